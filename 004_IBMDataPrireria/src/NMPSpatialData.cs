@@ -1,0 +1,5 @@
+using System.Security.Permissions;
+
+namespace IBM.Data.Prireria
+{
+}
