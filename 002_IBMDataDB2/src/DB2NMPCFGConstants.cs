@@ -13,6 +13,10 @@ namespace IBM.Data.DB2
     /// Empty culture string, kept as its own value alongside the name and key.
     /// </summary>
     internal const string PROVIDER_CULTURE   = "";
+    internal const string DB2_GEN_NAME       = PROVIDER_NAME;
+    internal const string IFX_GEN_NAME       = PROVIDER_IFX_NAME;
+    internal const string NTK_127            = PROVIDER_KEY;
+    internal const string CULTURE            = "neutral";
 
     internal const string PROVIDERV8_FW10    = "8.1.2.0";
     internal const string PROVIDERV8_FW11    = "8.1.2.1";

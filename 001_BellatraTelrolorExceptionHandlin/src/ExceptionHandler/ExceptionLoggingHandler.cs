@@ -14,12 +14,12 @@ namespace Bellatra.Telrolor.ExceptionHandling.ExceptionHandler
         /// <param name="exception">异常</param>
         public void Handle(Exception exception)
         {
-            // TargetSite is null for an exception that was never thrown, so ToString here would
-            // throw.
+            // TargetSite is null for an exception that was never thrown (such as the inner exception
+            // of new X("...", new Y("..."))); it is then logged as empty.
             LogEntity LogEntity = new LogEntity();
             LogEntity.Message = exception.Message;
             LogEntity.Source = exception.Source;
-            LogEntity.TargetSite = exception.TargetSite.ToString();
+            LogEntity.TargetSite = exception.TargetSite?.ToString();
             LogEntity.StackTrace = exception.StackTrace;
             LogEntity.TimePoint = System.DateTime.Now;
             LogEntity.Type = exception.GetType().AssemblyQualifiedName;
@@ -43,7 +43,7 @@ namespace Bellatra.Telrolor.ExceptionHandling.ExceptionHandler
             // nested exceptions adds fifteen lines.
             LogEntity.ExtendMessages.Add(string.Format("Message:{0}", exception.Message));
             LogEntity.ExtendMessages.Add(string.Format("Source:{0}", exception.Source));
-            LogEntity.ExtendMessages.Add(string.Format("TargetSite:{0}", exception.TargetSite.ToString()));
+            LogEntity.ExtendMessages.Add(string.Format("TargetSite:{0}", exception.TargetSite?.ToString()));
             LogEntity.ExtendMessages.Add(string.Format("StackTrace:{0}", exception.StackTrace));
             LogEntity.ExtendMessages.Add(string.Format("Type:{0}", exception.GetType().AssemblyQualifiedName));
 
