@@ -850,6 +850,8 @@ namespace IBM.Data.DB2
 		        systemWebElem = configDoc.CreateElement("system.web", root.NamespaceURI);
                 root.AppendChild(systemWebElem);
             }
+            if (systemWebElem == null)
+                return;
                        
             XmlElement membershipElem = null;
             XmlElement profileElem = null;
@@ -1019,20 +1021,20 @@ namespace IBM.Data.DB2
                 providers = configDoc.CreateElement("providers", aspProviderTypeEntry.NamespaceURI);
                 aspProviderTypeEntry.AppendChild(providers);
             }
+            if (providers == null)
+                return;
   
             // delete existing entries.
             XmlNodeList providerList = providers.ChildNodes;
-            // This goes forward while removing. After a removal the next sibling moves into slot i
-            // and is not checked in this pass.
-            for ( int i = 0; i < providerList.Count; i++ )
+            // This goes backward while removing, so no sibling moves past the index.
+            for ( int i = providerList.Count - 1; i >= 0; i-- )
             {
                 XmlElement elem = providerList[i] as XmlElement;
 
                 if ( elem != null )
                 {
-                    // This reads the type attribute directly. Every element child of providers is
-                    // expected to carry a type attribute.
-                    if (elem.Attributes["type"].Value.IndexOf("IBM.Data.DB2.ASP") != -1) {
+                    // An element without a type attribute (clear, remove) reads as "".
+                    if (elem.GetAttribute("type").IndexOf("IBM.Data.DB2.ASP") != -1) {
                         providers.RemoveChild(elem);
                     }
                 }
@@ -1672,7 +1674,7 @@ namespace IBM.Data.DB2
                     } 
                 }
             } 
-            else 
+            else if (DB2NMPCFGConstants.DB2_REDIRECT_OLD_VERS[(int)iFWVersion] != "Invalid")
             {
                 // IFX_REDIRECT_OLD_VERS and DB2_REDIRECT_OLD_VERS are indexed by the framework
                 // value. Each holds the old-version text for the redirect into FW_GEN_VERSIONS.
