@@ -2,7 +2,6 @@ namespace IBM.Data.Prireria {
     using System;
     using System.Runtime.InteropServices;
     using System.Security;
-    using Ifx32 = IBM.Data.Prireria.UnsafeNativeMethods.Ifx32;
     using System.Security.Permissions;
     using System.Text;
     using System.Data;
@@ -196,7 +195,7 @@ namespace IBM.Data.Prireria {
         [ SecuritySafeCritical()]
         protected virtual void Dispose( bool disposing) {
             if( !disposed) {
-                Ifx32.SQLFreeConnAttribsADONET( ref connAttrsFromXmlConfig);
+                UnsafeNativeMethods.Ifx32.SQLFreeConnAttribsADONET( ref connAttrsFromXmlConfig);
                 disposed = true;
             }
         }

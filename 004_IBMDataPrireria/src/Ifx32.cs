@@ -64,6 +64,9 @@ namespace IBM.Data.Prireria
 		public const Int32			SQL_CD_TRUE				= 1;
 		public const Int32			SQL_CD_FALSE			= 0;
 
+		// SQLEndTran completion type, the same value as SQL_TXN.ROLLBACK
+		public const Int32			SQL_ROLLBACK			= (Int32)SQL_TXN.ROLLBACK;
+
 		public const Int32			CLI_TIMEOUT_CONNECT_DEFAULT	= 0;
 		public const Int32			CLI_TIMEOUT_CONNECT_MAX	= 32767;
 
@@ -171,6 +174,11 @@ namespace IBM.Data.Prireria
             FET_BUF_SIZE            = 3001,
             DBC_SYS_NAMING          = 3017,
             INFO_CORRTOKEN          = 3024,
+            // Names some callers use for the attributes above
+            INFO_ARMCORRELATOR      = ARM_CORRELATOR,
+            SQL_ATTR_SYS_NAMING     = DBC_SYS_NAMING,
+            RETRY_ON_ERROR          = RETRYBINDONERROR,
+            CONNECT_DEAD            = CONNECTION_DEAD,
 		}
 
 		///
@@ -664,7 +672,84 @@ namespace IBM.Data.Prireria
 			DROP					= 1,
 			UNBIND					= 2,
 			RESET_PARAMS			= 3,
+			SQL_UNBIND				= UNBIND,
 		} 
+
+		///
+		/// The enums below give CLI-style names to values declared above; each member is
+		/// defined by the member it stands for, so the two cannot drift apart.
+		///
+		public enum SQLHANDLETYPE
+		{
+			SQL_HANDLE_DBC			= (int)SQL_HANDLE.DBC,
+			SQL_HANDLE_STMT			= (int)SQL_HANDLE.STMT,
+		}
+
+		public enum SQLENDTRAN
+		{
+			SQL_ROLLBACK			= (int)SQL_TXN.ROLLBACK,
+		}
+
+		public enum COMPLETE_TYPE
+		{
+			COMMIT					= (int)SQL_TXN.COMMIT,
+			ROLLBACK				= (int)SQL_TXN.ROLLBACK,
+		}
+
+		public enum SQLINTERNALCONSTANTS
+		{
+			SQL_ATTR_AUTOCOMMIT		= (int)SQL_ATTR.AUTOCOMMIT,
+		}
+
+		public enum SQLATTRIBUTEARGUMENT
+		{
+			SQL_IS_INTEGER			= (int)SQL_IS.INTEGER,
+		}
+
+		///
+		/// SQL_CLI: connection attributes under the names the connection code uses. The
+		/// debug string is read back through the attribute GetAndSetRemoteDebugString sets (2556).
+		///
+		public enum SQL_CLI
+		{
+			SQL_ATTR_ENLIST_IN_DTC	= (int)SQL_ATTR.ENLIST_IN_DTC,
+			VS_DBG_STRING			= (int)SQL_ATTR.CLIENT_DEBUGINFO,
+		}
+
+		///
+		/// SQL_CD: value SQL_ATTR.CONNECT_DEAD reports for a dead connection
+		///
+		public enum SQL_CD
+		{
+			TRUE					= SQL_CD_TRUE,
+		}
+
+		///
+		/// SQL_SC: SQLSpecialColumns identifier type and scope
+		///
+		public enum SQL_SC
+		{
+			SQL_ROWVER				= (int)SQL_SPECIALCOLS.ROWVER,
+			SQL_SCOPE_SESSION		= (int)SQL_SCOPE.SESSION,
+		}
+
+		///
+		/// SQL_NULLABLE: SQLSpecialColumns nullable argument
+		///
+		public enum SQL_NULLABLE
+		{
+			SQL_NO_NULLS			= (int)SQL_NULLABILITY.NO_NULLS,
+		}
+
+		///
+		/// SQL_STMT_TYPE: statement kind in IfxExecResultSetParameters.sStmtType for
+		/// IfxResultSet.Delete and Insert (the values 005's result set passes in the same field)
+		///
+		public enum SQL_STMT_TYPE
+		{
+			DELETE_STMT				= 8,
+			INSERT_STMT				= 15,
+		}
 
         /// <summary>
         /// Codes without a case here, such as NO_DATA or TOLERATED_ERROR, return the enum name from

@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 using System.Security;
 using System.Security.Permissions;
 using System.Security.Cryptography;
-using Ifx32 = IBM.Data.Prireria.UnsafeNativeMethods.Ifx32;
 namespace IBM.Data.Prireria
 {
 	/// <summary>
@@ -327,7 +326,7 @@ namespace IBM.Data.Prireria
 			// The statement is prepared with flags chosen from the extended-describe setting and
 			// the server type. A failed prepare is passed to HandleError before anything is
 			// described.
-			rc = (Ifx32.RETCODE)Ifx32.SQLPrepareADONET(stmtHandle, text,  (cmd._bPreparedWithExtendedDescribe ? 4 : 0) | (cmd.Connection.eServerType == IfxServerTypes.Ifx_390 ? 536870912 : 268435456), cmd.CommandTimeout);
+			rc = (Ifx32.RETCODE)UnsafeNativeMethods.Ifx32.SQLPrepareADONET(stmtHandle, text,  (cmd._bPreparedWithExtendedDescribe ? 4 : 0) | (cmd.Connection.eServerType == IfxServerTypes.Ifx_390 ? 536870912 : 268435456), cmd.CommandTimeout);
 			if (Ifx32.RETCODE.SUCCESS != rc)
 			{
 				con.HandleError(stmtHandle, Ifx32.SQL_HANDLE.STMT, rc);
@@ -580,7 +579,7 @@ namespace IBM.Data.Prireria
 					// in the same way as owner quote will behave (i.e. will use quote in typing rule).
 					try
 					{
-						rc = (Ifx32.RETCODE)Ifx32.SQLGetCurrentFunctionPathADONET(stmtHandle, out funcName);
+						rc = (Ifx32.RETCODE)UnsafeNativeMethods.Ifx32.SQLGetCurrentFunctionPathADONET(stmtHandle, out funcName);
 						if (Ifx32.RETCODE.SUCCESS != rc)
 						{
 							connection.HandleError(stmtHandle, Ifx32.SQL_HANDLE.STMT, rc);
@@ -675,7 +674,7 @@ namespace IBM.Data.Prireria
 				cmdText = cmdText.ToUpper();
 			}
 			if (connection.ServerSupports(IfxServerFeatures.MODULE))
-				rc = (Ifx32.RETCODE)Ifx32.SQLExtendedProcedureColumnsW(stmtHandle,
+				rc = (Ifx32.RETCODE)UnsafeNativeMethods.Ifx32.SQLExtendedProcedureColumnsW(stmtHandle,
 															   wServer,
 															   (short)((wServer == null) ? 0 : wServer.Length),
 															   procOwner,
@@ -687,7 +686,7 @@ namespace IBM.Data.Prireria
 															   procServer,
 															   (short)((procServer == null) ? 0 : procServer.Length));
 			else
-				rc = (Ifx32.RETCODE)Ifx32.SQLProcedureColumnsW(stmtHandle,
+				rc = (Ifx32.RETCODE)UnsafeNativeMethods.Ifx32.SQLProcedureColumnsW(stmtHandle,
 													   wServer,
 													   (short)((wServer == null) ? 0 : wServer.Length),
 													   procOwner,
@@ -716,7 +715,7 @@ namespace IBM.Data.Prireria
 			param.OrdinalPosition = 0;
 			parameterList.Add(param);
 
-			rc = (Ifx32.RETCODE)Ifx32.SQLGetDataDescriptorADONET(stmtHandle, out nameStruct, out stmtParams);
+			rc = (Ifx32.RETCODE)UnsafeNativeMethods.Ifx32.SQLGetDataDescriptorADONET(stmtHandle, out nameStruct, out stmtParams);
 			if (Ifx32.RETCODE.SUCCESS != rc)
 			{
 				connection.HandleError(stmtHandle, Ifx32.SQL_HANDLE.STMT, rc);
@@ -833,7 +832,7 @@ namespace IBM.Data.Prireria
 					parameterList.Add(param);
 				}
 			}
-			rc = (Ifx32.RETCODE)Ifx32.SQLCloseCursor(stmtHandle);
+			rc = (Ifx32.RETCODE)UnsafeNativeMethods.Ifx32.SQLCloseCursor(stmtHandle);
 
 			// If only RETURN was collected, first = 1 and last = 0. This makes the ordinal-sized
 			// array exactly one slot.

@@ -8,7 +8,6 @@ using System.IO;
 using Microsoft.Win32;
 using Microsoft.Win32.SafeHandles;
 using System.Reflection;
-using Ifx32 = IBM.Data.Prireria.UnsafeNativeMethods.Ifx32;
 using System.Security.Cryptography;
 using System.Security.Permissions;
 using System.Security;
@@ -1206,7 +1205,7 @@ namespace IBM.Data.Prireria
         {
                 long bytesAllocated = 0;
                 bytesAllocated = GC.GetTotalMemory(true);
-                Ifx32.nmp_md_DumpMsg("NMP Allocated Memory: " + bytesAllocated);
+                UnsafeNativeMethods.Ifx32.nmp_md_DumpMsg("NMP Allocated Memory: " + bytesAllocated);
 
         }
 

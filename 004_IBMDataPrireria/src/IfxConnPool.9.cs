@@ -326,7 +326,7 @@ namespace IBM.Data.Prireria
 						if(retcode != Ifx32.RETCODE.SUCCESS_WITH_INFO) 
 						{
 							connection.DisposeClose(); //- closes hDbc
-							UnsafeNativeMethods.Ifx32.SQLFreeHandle((ushort)Ifx32.SQL_HANDLE.DBC, this._hDbc);
+							UnsafeNativeMethods.Ifx32.SQLFreeHandle((short)Ifx32.SQL_HANDLE.DBC, this._hDbc);
 						}
 						if ( e!=null )
 						{
@@ -442,7 +442,7 @@ namespace IBM.Data.Prireria
 				// disconnect error.
 				try 
 				{
-					retcode = (Ifx32.RETCODE)UnsafeNativeMethods.Ifx32.SQLFreeHandle((ushort)Ifx32.SQL_HANDLE.DBC, this._hDbc);
+					retcode = (Ifx32.RETCODE)UnsafeNativeMethods.Ifx32.SQLFreeHandle((short)Ifx32.SQL_HANDLE.DBC, this._hDbc);
 					if(retcode != Ifx32.RETCODE.SUCCESS)
 					{
 						if (!Environment.HasShutdownStarted)

@@ -4974,5 +4974,17 @@ namespace IBM.Data.Prireria
 		internal bool _bThreadAborted = false;
 
 		internal String		_test_override_prdid = null;
+
+      /// <summary>
+      /// DB2Explain modes as stored in _kwDB2Explain and passed to the native connect; the values
+      /// match the connection-string parser (off 0, snapshot 1, table 2, snapshotandtable 3).
+      /// </summary>
+      internal enum DB2Explain_IMPLEMENTATION
+      {
+        OFF_VALUE = 0,
+        SNAPSHOT_VALUE = 1,
+        TABLE_VALUE = 2,
+        SNAPSHOTANDTABLE_VALUE = 3
+      }
     }
 }

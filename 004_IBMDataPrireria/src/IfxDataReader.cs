@@ -1346,7 +1346,7 @@ namespace IBM.Data.Prireria
                                 Ifx32.RETCODE enderr = (Ifx32.RETCODE)UnsafeNativeMethods.Ifx32.SQLEndTran(2, Connection._dbcWrapper._dbc, 0);
                                 if (disposing && ((Ifx32.RETCODE)enderr) != Ifx32.RETCODE.SUCCESS)
                                 {
-                                    IfxException exc = Connection.HandleErrorNoThrow(Connection._dbcWrapper._dbc, Ifx32.SQL_HANDLE.DBC, enderr);
+                                    IfxException exc = (IfxException)Connection.HandleErrorNoThrow(Connection._dbcWrapper._dbc, Ifx32.SQL_HANDLE.DBC, enderr);
                                     ADP.TraceException(exc);
                                     if (null == e)
                                     {
@@ -1361,7 +1361,7 @@ namespace IBM.Data.Prireria
                             }
                             if (disposing && Ifx32.RETCODE.SUCCESS != rc)
                             {
-                                IfxException exc = Connection.HandleErrorNoThrow(_keyinfostmt, Ifx32.SQL_HANDLE.STMT, rc);
+                                IfxException exc = (IfxException)Connection.HandleErrorNoThrow(_keyinfostmt, Ifx32.SQL_HANDLE.STMT, rc);
                                 ADP.TraceException(exc);
                                 if (null == e)
                                 {

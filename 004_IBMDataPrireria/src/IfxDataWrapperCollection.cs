@@ -2,7 +2,6 @@ namespace IBM.Data.Prireria
 {
 using System;
 using System.Text;
-using IBM.Data.Common;
 
     /// <summary>
     /// Holds one value wrapper per column and the native parameter buffers for generated insert,

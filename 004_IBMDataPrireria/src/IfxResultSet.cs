@@ -75,7 +75,7 @@ namespace IBM.Data.Prireria{
       }//if
       // The native side reads iSize to know the size of the struct. It must match the managed
       // layout exactly, so it is taken from sizeof and not hard-coded.
-      m_deleteWcoParams.iSize                           = (UInt32)sizeof(IfxDeleteWcoParameters);        
+      m_deleteWcoParams.iSize                           = (Int32)sizeof(IfxDeleteWcoParameters);        
       m_deleteWcoParams.hStmt                           = m_stmt;
       // 1 asks the native delete to build its statement again. NextResult sets it back to 1 so the
       // next result gets a fresh statement.
@@ -83,7 +83,7 @@ namespace IBM.Data.Prireria{
       // The command timeout is taken once here. Later changes to the command's timeout do not
       // reach these blocks.
       m_deleteWcoParams.iCommandTimeout                 = dataReader.Command.CommandTimeout;
-      m_execResultSetParams.iSize                       = (UInt32)sizeof(IfxExecResultSetParameters);
+      m_execResultSetParams.iSize                       = (Int32)sizeof(IfxExecResultSetParameters);
       m_execResultSetParams.hStmt                       = m_stmt;
       m_execResultSetParams.iCommandTimeout             = dataReader.Command.CommandTimeout;
       // A result with no columns has no metadata and no base table, so both fields stay null. The

@@ -57,6 +57,15 @@ namespace IBM.Data.Prireria
 		private const uint cSQLT_EF = 193;	/*> Entity Framework component	*/
 
 		/// <summary>
+		/// Bases of the NMP ecfids: the high bits every NMP identifier in the code carries, component
+		/// cSQLT_NMP in bits 19 to 26, and 3 (API entry point) or 2 (internal function) in bits 16 and
+		/// 17. Adding a TraceID constant gives the ecfid of that TraceStr entry: 0x1AA30000 + 16
+		/// (IfxCommand.ExecuteReader) is 446890000.
+		/// </summary>
+		internal const int cNMP_API_ECFID = 0x1AA30000;
+		internal const int cNMP_FNC_ECFID = 0x1AA20000;
+
+		/// <summary>
 		/// These flags are set from the native *TraceOn checks or from SetIfxTraceOn/Off. They
 		/// decide whether the native nmpPD* routines are called for each component.
 		/// </summary>
@@ -1212,6 +1221,339 @@ namespace IBM.Data.Prireria
 	internal static void SetIfxTraceOff() {
 		bNMPTrace = false;
 		bAnyNMPTrace = bConsoleTrace || MSTraceSwitch.Level != TraceLevel.Off;
+	}
+
+	/// <summary>
+	/// Type codes for the (type, value) pairs of the PDEntry, PDData and PDExit forms below.
+	/// Objects and strings go as strings (PDFixUp turns objects into their text).
+	/// </summary>
+	internal const uint DataObjParam = 6;
+	internal const uint StrParam = 6;
+	internal const uint IntParam = 13;
+	internal const uint BooleanParam = 34;
+
+	/// <summary>
+	/// Entry with (type, value) pairs: PDEntry(id, IntParam, i, StrParam, s) is
+	/// PDEntry2(id, IntParam, 0, i, StrParam, 0, s). Sizes are left to PDFixUp. Seven pairs at most
+	/// are recorded, as in PDEntry7; an unpaired last element is ignored.
+	/// </summary>
+	[Obfuscation (Exclude = true)]
+	internal static void PDEntry(uint ecfid, params object[] typeValuePairs) {
+		try {
+			object[] p = typeValuePairs;
+			switch (p.Length / 2) {
+				case 0: PDEntry(ecfid); break;
+				case 1: PDEntry1(ecfid, PairType(p, 0), 0, p[1]); break;
+				case 2: PDEntry2(ecfid, PairType(p, 0), 0, p[1], PairType(p, 1), 0, p[3]); break;
+				case 3: PDEntry3(ecfid, PairType(p, 0), 0, p[1], PairType(p, 1), 0, p[3], PairType(p, 2), 0, p[5]); break;
+				case 4: PDEntry4(ecfid, PairType(p, 0), 0, p[1], PairType(p, 1), 0, p[3], PairType(p, 2), 0, p[5], PairType(p, 3), 0, p[7]); break;
+				case 5: PDEntry5(ecfid, PairType(p, 0), 0, p[1], PairType(p, 1), 0, p[3], PairType(p, 2), 0, p[5], PairType(p, 3), 0, p[7], PairType(p, 4), 0, p[9]); break;
+				case 6: PDEntry6(ecfid, PairType(p, 0), 0, p[1], PairType(p, 1), 0, p[3], PairType(p, 2), 0, p[5], PairType(p, 3), 0, p[7], PairType(p, 4), 0, p[9], PairType(p, 5), 0, p[11]); break;
+				default: PDEntry7(ecfid, PairType(p, 0), 0, p[1], PairType(p, 1), 0, p[3], PairType(p, 2), 0, p[5], PairType(p, 3), 0, p[7], PairType(p, 4), 0, p[9], PairType(p, 5), 0, p[11], PairType(p, 6), 0, p[13]); break;
+			}
+		}
+		catch {}
+	} // PDEntry(pairs)
+
+	/// <summary>
+	/// Data record with (type, value) pairs and no probe number of its own: it goes out as probe 0.
+	/// Five pairs at most are recorded, as in PDData5.
+	/// </summary>
+	[Obfuscation (Exclude = true)]
+	internal static void PDData(uint ecfid, params object[] typeValuePairs) {
+		try {
+			object[] p = typeValuePairs;
+			switch (p.Length / 2) {
+				case 0: PD(ecfid, 0); break;
+				case 1: PDData1(ecfid, 0, PairType(p, 0), 0, p[1]); break;
+				case 2: PDData2(ecfid, 0, PairType(p, 0), 0, p[1], PairType(p, 1), 0, p[3]); break;
+				case 3: PDData3(ecfid, 0, PairType(p, 0), 0, p[1], PairType(p, 1), 0, p[3], PairType(p, 2), 0, p[5]); break;
+				case 4: PDData4(ecfid, 0, PairType(p, 0), 0, p[1], PairType(p, 1), 0, p[3], PairType(p, 2), 0, p[5], PairType(p, 3), 0, p[7]); break;
+				default: PDData5(ecfid, 0, PairType(p, 0), 0, p[1], PairType(p, 1), 0, p[3], PairType(p, 2), 0, p[5], PairType(p, 3), 0, p[7], PairType(p, 4), 0, p[9]); break;
+			}
+		}
+		catch {}
+	} // PDData(pairs)
+
+	private static uint PairType(object[] typeValuePairs, int pair) {
+		return Convert.ToUInt32(typeValuePairs[2 * pair]);
+	}
+
+	/// <summary>
+	/// A probe point with no data, written the way the code writes such probes elsewhere:
+	/// PDData1(id, probe, 6, 0, "PROBE ONLY").
+	/// </summary>
+	[Obfuscation (Exclude = true)]
+	internal static void PD(uint ecfid, int probe) {
+		PDData1(ecfid, (uint)probe, 6, 0, "PROBE ONLY");
+	} // PD
+
+	/// <summary>
+	/// Exit forms without a code path: PDExit(id) exits with rc 0, PDExit(id, rc) with the given
+	/// rc, and PDExit(id, type, value) with rc 0 and one traced value, as PDExit1.
+	/// </summary>
+	[Obfuscation (Exclude = true)]
+	internal static void PDExit(uint ecfid) {
+		PDExit(ecfid, 0, 0);
+	} // PDExit(id)
+
+	[Obfuscation (Exclude = true)]
+	internal static void PDExit(uint ecfid, int rc) {
+		PDExit(ecfid, rc, 0);
+	} // PDExit(id, rc)
+
+	[Obfuscation (Exclude = true)]
+	internal static void PDExit(uint ecfid, uint t1, object oData1) {
+		PDExit1(ecfid, 0, 0, t1, 0, oData1);
+	} // PDExit(id, type, value)
+
+	/// <summary>
+	/// What a name passed to traceCodeString denotes; ToMethod: a public method.
+	/// </summary>
+	internal enum TRACE_TYPE {
+		ToMethod
+	}
+
+	/// <summary>
+	/// This returns the API ecfid of the TraceID.TraceStr entry with the given name, for example
+	/// "IfxReal.Parse". A name missing from the table gives entry 0, "UnknownFunction".
+	/// </summary>
+	internal static uint traceCodeString(TRACE_TYPE traceType, string traceString) {
+		int fncid = Array.IndexOf(TraceID.TraceStr, traceString);
+		return (uint)(cNMP_API_ECFID + (fncid < 0 ? 0 : fncid));
+	}
+
+	/// <summary>
+	/// IfxResultSet members. Each is an ecfid built as described at cNMP_API_ECFID; the
+	/// constructor is internal, the others are public members.
+	/// </summary>
+	internal const uint RESULTSET_CONSTRUCTOR = cNMP_FNC_ECFID + TraceID.SQLT_NMP_IfxResultSet_IfxResultSet;
+	internal const uint RESULTSET_DISPOSE = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_Dispose;
+	internal const uint RESULTSET_GET_CACHE_DATA = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_CacheData_get;
+	internal const uint RESULTSET_SET_CACHE_DATA = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_CacheData_set;
+	internal const uint RESULTSET_CREATE_RECORD = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_CreateRecord;
+	internal const uint RESULTSET_GET_DEPTH = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_Depth;
+	internal const uint RESULTSET_GET_HAS_ROWS = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_HasRows;
+	internal const uint RESULTSET_GET_IS_CLOSED = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_IsClosed;
+	internal const uint RESULTSET_GET_RECORDS_AFFECTED = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_RecordsAffected;
+	internal const uint RESULTSET_GET_SCROLLABLE = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_Scrollable;
+	internal const uint RESULTSET_GET_IS_SENSITIVE = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_Sensitive;
+	internal const uint RESULTSET_GET_UPDATEABLE = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_Updatable;
+	internal const uint RESULTSET_GET_CURSORTYPE = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_CursorType;
+	internal const uint RESULTSET_GET_ISDELETED = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_IsDeleted;
+	internal const uint RESULTSET_GET_SKIPDELETED = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SkipDeleted;
+	internal const uint RESULTSET_GET_FIELDCOUNT = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_FieldCount;
+	internal const uint RESULTSET_CLOSE = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_Close;
+	internal const uint RESULTSET_GET_DATA = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetData;
+	internal const uint RESULTSET_GET_ITEM_INT = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_Item;
+	internal const uint RESULTSET_GET_ITEM_STRING = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_Item2;
+	internal const uint RESULTSET_GET_DATA_TYPE_NAME = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetDataTypeName;
+	internal const uint RESULTSET_GET_FIELD_TYPE = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetFieldType;
+	internal const uint RESULTSET_GET_NAME = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetName;
+	internal const uint RESULTSET_GET_ORDINAL = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetOrdinal;
+	internal const uint RESULTSET_GET_VALUE = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetValue;
+	internal const uint RESULTSET_GET_VALUES = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetValues;
+	internal const uint RESULTSET_GET_IFX_VALUE = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetIfxValue;
+	internal const uint RESULTSET_GET_IFX_VALUES = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetIfxValues;
+	internal const uint RESULTSET_GET_IS_DB_NULL = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_IsDBNull;
+	internal const uint RESULTSET_SET_NULL = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetNull;
+	internal const uint RESULTSET_IS_SET_AS_DEFAULT = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_IsSetAsDefault;
+	internal const uint RESULTSET_GET_BYTE = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetByte;
+	internal const uint RESULTSET_GET_CHAR = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetChar;
+	internal const uint RESULTSET_GET_INT16 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetInt16;
+	internal const uint RESULTSET_GET_INT32 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetInt32;
+	internal const uint RESULTSET_GET_INT64 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetInt64;
+	internal const uint RESULTSET_GET_BOOLEAN = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetBoolean;
+	internal const uint RESULTSET_GET_FLOAT = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetFloat;
+	internal const uint RESULTSET_GET_DATE = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetDate;
+	internal const uint RESULTSET_GET_DATETIME = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetDateTime;
+	internal const uint RESULTSET_GET_DECIMAL = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetDecimal;
+	internal const uint RESULTSET_GET_IFX_DECIMAL = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetIfxDecimal;
+	internal const uint RESULTSET_GET_IFX_DECIMALFLOAT = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetIfxDecimalFloat;
+	internal const uint RESULTSET_GET_DOUBLE = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetDouble;
+	internal const uint RESULTSET_GET_GUID = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetGuid;
+	internal const uint RESULTSET_GET_STRING = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetString;
+	internal const uint RESULTSET_GET_IFX_STRING = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetIfxString;
+	internal const uint RESULTSET_GET_TIME = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetTime;
+	internal const uint RESULTSET_GET_TIMESPAN = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetTimeSpan;
+	internal const uint RESULTSET_GET_BYTES = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetBytes;
+	internal const uint RESULTSET_GET_IFX_BINARY = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetIfxBinary;
+	internal const uint RESULTSET_GET_IFX_ROWID = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetIfxRowId;
+	internal const uint RESULTSET_GET_CHARS = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetChars;
+	internal const uint RESULTSET_GET_IFX_XML = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetIfxXml;
+	internal const uint RESULTSET_GET_IFX_DATE = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetIfxDate;
+	internal const uint RESULTSET_GET_IFX_DOUBLE = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetIfxDouble;
+	internal const uint RESULTSET_GET_IFX_INT16 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetIfxInt16;
+	internal const uint RESULTSET_GET_IFX_INT32 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetIfxInt32;
+	internal const uint RESULTSET_GET_IFX_INT64 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetIfxInt64;
+	internal const uint RESULTSET_GET_IFX_REAL = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetIfxReal;
+	internal const uint RESULTSET_GET_IFX_REAL370 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetIfxReal370;
+	internal const uint RESULTSET_GET_IFX_TIME = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetIfxTime;
+	internal const uint RESULTSET_GET_IFX_DATETIME = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetIfxDateTime;
+	internal const uint RESULTSET_GET_IFX_CLOB = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetIfxClob;
+	internal const uint RESULTSET_GET_IFX_BLOB = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetIfxBlob;
+	internal const uint RESULTSET_GET_XML_READER = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetXmlReader;
+	internal const uint RESULTSET_GET_XML_SAX_READER = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetXmlSaxReader;
+	internal const uint RESULTSET_GET_XML_SCHEMA_SET = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetXmlSchemaSet;
+	internal const uint RESULTSET_GET_IFX_XSROBJECTID = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetIfxXsrObjectId;
+	internal const uint RESULTSET_SET_VALUE = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetValue;
+	internal const uint RESULTSET_SET_VALUES = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetValues;
+	internal const uint RESULTSET_SET_DEFAULT = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetDefault;
+	internal const uint RESULTSET_SET_BYTE = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetByte;
+	internal const uint RESULTSET_SET_CHAR = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetChar;
+	internal const uint RESULTSET_SET_INT16 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetInt16;
+	internal const uint RESULTSET_SET_INT32 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetInt32;
+	internal const uint RESULTSET_SET_INT64 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetInt64;
+	internal const uint RESULTSET_SET_BOOLEAN = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetBoolean;
+	internal const uint RESULTSET_SET_FLOAT = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetFloat;
+	internal const uint RESULTSET_SET_DATE = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetDate;
+	internal const uint RESULTSET_SET_DATETIME = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetDateTime;
+	internal const uint RESULTSET_SET_DECIMAL = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetDecimal;
+	internal const uint RESULTSET_SET_DOUBLE = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetDouble;
+	internal const uint RESULTSET_SET_GUID = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetGuid;
+	internal const uint RESULTSET_SET_STRING = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetString;
+	internal const uint RESULTSET_SET_IFX_STRING = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetIfxString;
+	internal const uint RESULTSET_SET_TIME = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetTime;
+	internal const uint RESULTSET_SET_TIMESPAN = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetTimeSpan;
+	internal const uint RESULTSET_SET_BYTES = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetBytes;
+	internal const uint RESULTSET_SET_IFX_BINARY = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetIfxBinary;
+	internal const uint RESULTSET_SET_CHARS = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetChars;
+	internal const uint RESULTSET_SET_IFX_DATE = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetIfxDate;
+	internal const uint RESULTSET_SET_IFX_DECIMAL = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetIfxDecimal;
+	internal const uint RESULTSET_SET_IFX_DECIMALFLOAT = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetIfxDecimalFloat;
+	internal const uint RESULTSET_SET_IFX_XML = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetIfxXml;
+	internal const uint RESULTSET_SET_IFX_DOUBLE = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetIfxDouble;
+	internal const uint RESULTSET_SET_IFX_INT16 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetIfxInt16;
+	internal const uint RESULTSET_SET_IFX_INT32 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetIfxInt32;
+	internal const uint RESULTSET_SET_IFX_INT64 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetIfxInt64;
+	internal const uint RESULTSET_SET_IFX_REAL = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetIfxReal;
+	internal const uint RESULTSET_SET_IFX_REAL370 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetIfxReal370;
+	internal const uint RESULTSET_SET_IFX_TIME = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetIfxTime;
+	internal const uint RESULTSET_SET_IFX_DATETIME = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_SetIfxDateTime;
+	internal const uint RESULTSET_DELETE = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_Delete;
+	internal const uint RESULTSET_INSERT = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_Insert;
+	internal const uint RESULTSET_GET_SCHEMA_TABLE = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_GetSchemaTable;
+	internal const uint RESULTSET_READ = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_Read;
+	internal const uint RESULTSET_NEXT_RESULT = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_NextResult;
+	internal const uint RESULTSET_READ_ABSOLUTE = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_ReadAbsolute;
+	internal const uint RESULTSET_READ_FIRST = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_ReadFirst;
+	internal const uint RESULTSET_READ_LAST = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_ReadLast;
+	internal const uint RESULTSET_READ_PREVIOUS = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_ReadPrevious;
+	internal const uint RESULTSET_READ_RELATIVE = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxResultSet_ReadRelative;
+
+	/// <summary>
+	/// IfxUpdatableRecord members (this and this_2 are the int and string indexers,
+	/// GetXmlSchemaSet_2 and _3 the Int64 and IfxXsrObjectId overloads).
+	/// </summary>
+	internal static class IfxApi {
+		internal const uint IfxUpdatableRecord_IfxUpdatableRecord = cNMP_FNC_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_IfxUpdatableRecord;
+		internal const uint IfxUpdatableRecord_Dispose = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_Dispose;
+		internal const uint IfxUpdatableRecord_FieldCount = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_FieldCount;
+		internal const uint IfxUpdatableRecord_GetData = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetData;
+		internal const uint IfxUpdatableRecord_this = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_Item;
+		internal const uint IfxUpdatableRecord_this_2 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_Item2;
+		internal const uint IfxUpdatableRecord_GetDataTypeName = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetDataTypeName;
+		internal const uint IfxUpdatableRecord_GetFieldType = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetFieldType;
+		internal const uint IfxUpdatableRecord_GetName = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetName;
+		internal const uint IfxUpdatableRecord_GetOrdinal = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetOrdinal;
+		internal const uint IfxUpdatableRecord_GetValue = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetValue;
+		internal const uint IfxUpdatableRecord_GetValues = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetValues;
+		internal const uint IfxUpdatableRecord_GetIfxValue = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetIfxValue;
+		internal const uint IfxUpdatableRecord_GetIfxValues = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetIfxValues;
+		internal const uint IfxUpdatableRecord_IsDBNull = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_IsDBNull;
+		internal const uint IfxUpdatableRecord_SetNull = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetNull;
+		internal const uint IfxUpdatableRecord_IsSetAsDefault = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_IsSetAsDefault;
+		internal const uint IfxUpdatableRecord_GetByte = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetByte;
+		internal const uint IfxUpdatableRecord_GetChar = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetChar;
+		internal const uint IfxUpdatableRecord_GetInt16 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetInt16;
+		internal const uint IfxUpdatableRecord_GetInt32 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetInt32;
+		internal const uint IfxUpdatableRecord_GetInt64 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetInt64;
+		internal const uint IfxUpdatableRecord_GetBoolean = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetBoolean;
+		internal const uint IfxUpdatableRecord_GetFloat = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetFloat;
+		internal const uint IfxUpdatableRecord_GetDate = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetDate;
+		internal const uint IfxUpdatableRecord_GetDateTime = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetDateTime;
+		internal const uint IfxUpdatableRecord_GetDecimal = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetDecimal;
+		internal const uint IfxUpdatableRecord_GetIfxDecimal = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetIfxDecimal;
+		internal const uint IfxUpdatableRecord_GetIfxDecimalFloat = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetIfxDecimalFloat;
+		internal const uint IfxUpdatableRecord_GetDouble = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetDouble;
+		internal const uint IfxUpdatableRecord_GetGuid = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetGuid;
+		internal const uint IfxUpdatableRecord_GetString = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetString;
+		internal const uint IfxUpdatableRecord_GetIfxString = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetIfxString;
+		internal const uint IfxUpdatableRecord_GetTime = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetTime;
+		internal const uint IfxUpdatableRecord_GetTimeSpan = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetTimeSpan;
+		internal const uint IfxUpdatableRecord_GetBytes = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetBytes;
+		internal const uint IfxUpdatableRecord_GetIfxBinary = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetIfxBinary;
+		internal const uint IfxUpdatableRecord_GetIfxRowId = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetIfxRowId;
+		internal const uint IfxUpdatableRecord_GetChars = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetChars;
+		internal const uint IfxUpdatableRecord_GetIfxXml = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetIfxXml;
+		internal const uint IfxUpdatableRecord_GetIfxDate = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetIfxDate;
+		internal const uint IfxUpdatableRecord_GetIfxDouble = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetIfxDouble;
+		internal const uint IfxUpdatableRecord_GetIfxInt16 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetIfxInt16;
+		internal const uint IfxUpdatableRecord_GetIfxInt32 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetIfxInt32;
+		internal const uint IfxUpdatableRecord_GetIfxInt64 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetIfxInt64;
+		internal const uint IfxUpdatableRecord_GetIfxReal = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetIfxReal;
+		internal const uint IfxUpdatableRecord_GetIfxReal370 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetIfxReal370;
+		internal const uint IfxUpdatableRecord_GetIfxTime = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetIfxTime;
+		internal const uint IfxUpdatableRecord_GetIfxDateTime = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetIfxDateTime;
+		internal const uint IfxUpdatableRecord_GetIfxClob = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetIfxClob;
+		internal const uint IfxUpdatableRecord_GetIfxBlob = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetIfxBlob;
+		internal const uint IfxUpdatableRecord_GetXmlReader = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetXmlReader;
+		internal const uint IfxUpdatableRecord_GetXmlSaxReader = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetXmlSaxReader;
+		internal const uint IfxUpdatableRecord_GetXmlSchemaSet = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetXmlSchemaSet;
+		internal const uint IfxUpdatableRecord_GetXmlSchemaSet_2 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetXmlSchemaSet1;
+		internal const uint IfxUpdatableRecord_GetXmlSchemaSet_3 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetXmlSchemaSet2;
+		internal const uint IfxUpdatableRecord_GetIfxXsrObjectId = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_GetIfxXsrObjectId;
+		internal const uint IfxUpdatableRecord_SetValue = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetValue;
+		internal const uint IfxUpdatableRecord_SetValues = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetValues;
+		internal const uint IfxUpdatableRecord_SetDefault = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetDefault;
+		internal const uint IfxUpdatableRecord_SetByte = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetByte;
+		internal const uint IfxUpdatableRecord_SetChar = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetChar;
+		internal const uint IfxUpdatableRecord_SetInt16 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetInt16;
+		internal const uint IfxUpdatableRecord_SetInt32 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetInt32;
+		internal const uint IfxUpdatableRecord_SetInt64 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetInt64;
+		internal const uint IfxUpdatableRecord_SetBoolean = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetBoolean;
+		internal const uint IfxUpdatableRecord_SetFloat = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetFloat;
+		internal const uint IfxUpdatableRecord_SetDate = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetDate;
+		internal const uint IfxUpdatableRecord_SetDateTime = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetDateTime;
+		internal const uint IfxUpdatableRecord_SetDecimal = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetDecimal;
+		internal const uint IfxUpdatableRecord_SetDouble = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetDouble;
+		internal const uint IfxUpdatableRecord_SetGuid = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetGuid;
+		internal const uint IfxUpdatableRecord_SetString = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetString;
+		internal const uint IfxUpdatableRecord_SetIfxString = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetIfxString;
+		internal const uint IfxUpdatableRecord_SetTime = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetTime;
+		internal const uint IfxUpdatableRecord_SetTimeSpan = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetTimeSpan;
+		internal const uint IfxUpdatableRecord_SetBytes = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetBytes;
+		internal const uint IfxUpdatableRecord_SetIfxBinary = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetIfxBinary;
+		internal const uint IfxUpdatableRecord_SetChars = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetChars;
+		internal const uint IfxUpdatableRecord_SetIfxDate = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetIfxDate;
+		internal const uint IfxUpdatableRecord_SetIfxDecimal = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetIfxDecimal;
+		internal const uint IfxUpdatableRecord_SetIfxDecimalFloat = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetIfxDecimalFloat;
+		internal const uint IfxUpdatableRecord_SetIfxXml = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetIfxXml;
+		internal const uint IfxUpdatableRecord_SetIfxDouble = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetIfxDouble;
+		internal const uint IfxUpdatableRecord_SetIfxInt16 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetIfxInt16;
+		internal const uint IfxUpdatableRecord_SetIfxInt32 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetIfxInt32;
+		internal const uint IfxUpdatableRecord_SetIfxInt64 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetIfxInt64;
+		internal const uint IfxUpdatableRecord_SetIfxReal = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetIfxReal;
+		internal const uint IfxUpdatableRecord_SetIfxReal370 = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetIfxReal370;
+		internal const uint IfxUpdatableRecord_SetIfxTime = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetIfxTime;
+		internal const uint IfxUpdatableRecord_SetIfxDateTime = cNMP_API_ECFID + TraceID.SQLT_NMP_IfxUpdatableRecord_SetIfxDateTime;
+	}
+
+	/// <summary>
+	/// Type codes, size argument and probe number for the IfxUpdatableRecord trace calls. Second is
+	/// the size: 0 lets PDFixUp take it from the value.
+	/// </summary>
+	internal static class IfxApiData {
+		internal const uint Int32 = 13;
+		internal const uint vc = 6;
+	}
+
+	internal static class IfxApiFlags {
+		internal const int Second = 0;
+	}
+
+	internal static class IfxScope {
+		internal const uint MembersScope = 10;
 	}
 
   }

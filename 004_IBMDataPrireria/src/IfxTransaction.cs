@@ -200,7 +200,7 @@ namespace IBM.Data.Prireria
                // already ended, so there is nothing to commit.
                if (AutoCommit) throw ODC.NotInTransaction();
 
-               Ifx32.RETCODE retcode =  (Ifx32.RETCODE)UnsafeNativeMethods.Ifx32.SQLEndTran(Ifx32.SQL_HANDLE.DBC, connection._dbcWrapper._dbc, (short)Ifx32.COMPLETE_TYPE.COMMIT);
+               Ifx32.RETCODE retcode =  (Ifx32.RETCODE)UnsafeNativeMethods.Ifx32.SQLEndTran((short)Ifx32.SQL_HANDLE.DBC, connection._dbcWrapper._dbc, (short)Ifx32.COMPLETE_TYPE.COMMIT);
 					
 				if (Ifx32.RETCODE.SUCCESS != retcode)
 					connection.HandleError(connection._dbcWrapper._dbc, Ifx32.SQL_HANDLE.DBC, retcode);
@@ -306,7 +306,7 @@ namespace IBM.Data.Prireria
                     if (AutoCommit)
                         throw ODC.NotInTransaction();
            
-                    Ifx32.RETCODE retcode = (Ifx32.RETCODE)UnsafeNativeMethods.Ifx32.SQLEndTran(Ifx32.SQL_HANDLE.DBC, connection._dbcWrapper._dbc, (short)Ifx32.COMPLETE_TYPE.ROLLBACK);
+                    Ifx32.RETCODE retcode = (Ifx32.RETCODE)UnsafeNativeMethods.Ifx32.SQLEndTran((short)Ifx32.SQL_HANDLE.DBC, connection._dbcWrapper._dbc, (short)Ifx32.COMPLETE_TYPE.ROLLBACK);
 
                     if (Ifx32.RETCODE.SUCCESS != retcode)
                         connection.HandleError(connection._dbcWrapper._dbc, Ifx32.SQL_HANDLE.DBC, retcode);

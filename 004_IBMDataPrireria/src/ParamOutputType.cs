@@ -8,5 +8,9 @@ namespace IBM.Data.Prireria
     Default,
     DbType,
     IfxType,
+    /// <summary>
+    /// IfxTypeOutput set to false: an output parameter returns its plain value, not an Ifx type.
+    /// </summary>
+    Value,
   }
 }
