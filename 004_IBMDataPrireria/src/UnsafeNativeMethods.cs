@@ -62,8 +62,8 @@ namespace IBM.Data.Prireria {
                 // the driver relative to its own path. A GAC install has no usable path, so it
                 // falls back to the registry.
                 if ((!assembly.GlobalAssemblyCache) || (IfxConnPool._szCodebase != null)) {
-                    // CodeBase is a file URI, and LocalPath turns it into a Windows path with
-                    // backslashes, which the "\bin\" search below depends on.
+                    // CodeBase is a file URI, and LocalPath turns it into a path with the system's
+                    // separators, which the "\bin\" search below uses.
                     szCodebase = (new Uri(szCodebase)).LocalPath;
                     if (ifxTraceIsEnabled)
                     {
@@ -77,7 +77,7 @@ namespace IBM.Data.Prireria {
                     // The driver root is everything before the first "\bin\" in the assembly's
                     // local path, compared without regard to case. For example,
                     // C:\drv\bin\netf\x.dll gives C:\drv.
-                    szIfxPath = szIfxPath.Substring(0, szIfxPath.IndexOf("\\bin\\", StringComparison.InvariantCultureIgnoreCase));
+                    szIfxPath = szIfxPath.Substring(0, szIfxPath.IndexOf(Path.DirectorySeparatorChar + "bin" + Path.DirectorySeparatorChar, StringComparison.InvariantCultureIgnoreCase));
                 } else {
                     const String IBM_IFX_INSTALLEDCOPIES_REGISTRY_PATH = "SOFTWARE\\IBM\\DB2\\InstalledCopies";
                     String instance = "10.5.1.DEF.4";

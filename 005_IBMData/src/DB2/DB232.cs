@@ -219,6 +219,15 @@ namespace IBM.Data.DB2
             FET_BUF_SIZE = 3001,			// Connection String keyword FetchBufferSize
             DBC_SYS_NAMING = 3017,		// Used to set db2set DB2IQUOTEDSYSNAMES
             INFO_CORRTOKEN = 3024,  // Connection String keyword - programid.corrtoken 
+            // Names some callers use for the attributes above
+            INFO_ARM_CORRELATOR = ARM_CORRELATOR,
+            LAST_DEBUG_STRING = CLIENT_DEBUGINFO,   // read back what SendDebugInfoToServer sets
+            SYSTEM_NAMING = DBC_SYS_NAMING,
+            RETRY_ON_ERROR = RETRYBINDONERROR,
+            DEAD = CONNECTION_DEAD,
+            // No caller sets these two; the driver answers them (provider-chosen numbers)
+            DESCRIBE_PARAM = 2570,
+            INFO_KEYWORD = 2571,
         }
 
         //Sysplex Diag Ids
@@ -346,6 +355,7 @@ namespace IBM.Data.DB2
             TYPE_TIMESTAMP_EXT = (-362),  // represents TYPE_TIMESTAMP with precision upto 12 
             BINARYXML = (-363),
             TYPE_TIMESTAMP_EXT_TZ = (-364),
+            TCHAR = WCHAR,          // character data goes through the W entry points
 
         }
 
@@ -401,6 +411,26 @@ namespace IBM.Data.DB2
             DROP = 1,
             UNBIND = 2,
             RESET_PARAMS = 3,
+        }
+
+        /// <summary>
+        /// SQLFreeStmt, SQLEndTran and SQL_ATTR.DEAD values under the names the reader and the
+        /// connection use; each member is the value declared above, so the two cannot drift apart.
+        /// </summary>
+        public enum QUERYOPTION : int
+        {
+            CLOSE = (int)STMT.CLOSE,
+            UNBIND = (int)STMT.UNBIND,
+        }
+
+        public enum COMMITOPTION : int
+        {
+            COMMIT = (int)SQL_TXN.COMMIT,
+        }
+
+        public enum SQL_DEAD : int
+        {
+            YES = SQL_CD_TRUE,
         }
 
         public enum SQL_SCOPE : int

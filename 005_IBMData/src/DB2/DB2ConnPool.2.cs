@@ -5,7 +5,6 @@ namespace IBM.Data.DB2
   using System.Diagnostics;          // for Debug and ConDebug Class
   using System.Text.RegularExpressions; // for Regex c++ wrapper replacement
   using System.Threading;
-  using DB232 = UnsafeNativeMethods.DB232;
   using System.Transactions;                              // for DTC support
   using System.EnterpriseServices;                        // for DTC support
   using System.Security;
@@ -545,7 +544,7 @@ namespace IBM.Data.DB2
         // so a later GetDB2ConnPool reinitializes from scratch.
         if (_hEnvMemPool != IntPtr.Zero)
         {
-          DB232.SQLFreeMemPoolADONET(_hEnvMemPool);
+          UnsafeNativeMethods.DB232.SQLFreeMemPoolADONET(_hEnvMemPool);
         }
         _hEnvMemPool = IntPtr.Zero;
 
@@ -557,7 +556,7 @@ namespace IBM.Data.DB2
         // -1 marks an environment that failed to initialize
         if (_hEnv != new IntPtr(-1))
         {
-          DB232.SQLFreeHandle((Int32)DB232.SQL_HANDLE.ENV, _hEnv);
+          UnsafeNativeMethods.DB232.SQLFreeHandle((Int32)DB232.SQL_HANDLE.ENV, _hEnv);
         }
 
         if (_mEntirePool != null)

@@ -7,7 +7,6 @@ using System.Threading;
 using System.Runtime.InteropServices;
 using System.Data;
 using System.Text;
-using IBM.Data.DB2.BackCompat;
 using IBM.Data.DB2Types;
 using System.Security.Permissions;
 using System.Security.AccessControl;

@@ -19,6 +19,9 @@ namespace IBM.Data.DB2
     DB2_VM = 24,
     DB2_VSE = 40,
     DB2_IDS = 16,
+    // Names some callers use for a server type not yet known
+    None = DB2_UNKNOWN,
+    DB2_UNDEFINED = DB2_UNKNOWN,
   }
 
   /// <summary>

@@ -1622,7 +1622,7 @@ namespace IBM.Data.DB2
           tmpTypeMap = TypeMap.FromValue(dataWrapper.m_DB2DecimalFloatValue, ref iPrecision, null);
           paramInfo.cType = (byte)tmpTypeMap._cType;
           paramInfo.iPrecision = (byte)dataWrapper.m_DB2DecimalFloatValue.m_context.m_digits;
-          paramInfo.iSize = (uint)paramInfo.iPrecision;
+          paramInfo.iSize = paramInfo.iPrecision;
         }
         else
         {

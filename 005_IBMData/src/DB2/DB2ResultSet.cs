@@ -12,7 +12,8 @@ namespace IBM.Data.DB2
   public class DB2ResultSet : MarshalByRefObject,
    IDB2GetTypedData,
    IDB2SetTypedData,
-   IDataReader
+   IDataReader,
+   System.Collections.IEnumerable
   {
     private DB2CursorType m_cursorType;
     private DB2DataReader m_dataReader;
@@ -92,7 +93,7 @@ namespace IBM.Data.DB2
       m_deleteWcoParams.iSize = sizeof(DB2DeleteWcoParameters);
       m_deleteWcoParams.hStmt = m_stmt;
       // Requests that the native side build the delete statement on first use.
-      m_deleteWcoParams.fRebuildStmt = (short)1;
+      m_deleteWcoParams.fRebuildStmt = (byte)1;
       // Native deletes and executes use the command's timeout.
       m_deleteWcoParams.iCommandTimeout = dataReader.Command.CommandTimeout;
 
@@ -3259,7 +3260,7 @@ namespace IBM.Data.DB2
         m_recordsAffected = -1;
         // The next result set needs its own positioned-delete statement, so a rebuild is
         // requested.
-        m_deleteWcoParams.fRebuildStmt = (short)1;
+        m_deleteWcoParams.fRebuildStmt = (byte)1;
         m_cursorName = null;
 
         // The reader's count is cumulative over result sets. The difference gives this result's

@@ -403,6 +403,15 @@ namespace IBM.Data.DB2
         private const uint cSQLT_EF = 193;	// Entity framework
 
         /// <summary>
+        /// Bases of the NMP ecfids: the high bits every NMP identifier in the code carries, component
+        /// cSQLT_NMP in bits 19 to 26, and 3 (API entry point) or 2 (internal function) in bits 16 and
+        /// 17. Adding a TraceID constant gives the ecfid of that TraceStr entry: 0x1AA20000 + 237 is
+        /// 446824685, the identifier TraceVersion writes under.
+        /// </summary>
+        internal const int cNMP_API_ECFID = 0x1AA30000;
+        internal const int cNMP_FNC_ECFID = 0x1AA20000;
+
+        /// <summary>
         /// ThreadStatic fields run their initializer only on the thread that first touches the
         /// class. Every other thread starts with null, which is why the space property re-creates
         /// the builder on demand.
@@ -2535,5 +2544,471 @@ namespace IBM.Data.DB2
             bNMPTrace = false;
             bAnyNMPTrace = (bConsoleTrace || MSTraceSwitch.Level != TraceLevel.Off);
         }
+
+        #region Call forms with a variable argument list
+
+        /// <summary>
+        /// Type codes for the PDEntry, PDData and PDExit forms below, given before the value they
+        /// describe. Objects and strings go as strings (PDFixUp turns objects into their text).
+        /// </summary>
+        internal const TRC_OTHERS DataObjParam = (TRC_OTHERS)6;
+        internal const TRC_OTHERS StrParam = (TRC_OTHERS)6;
+        internal const TRC_OTHERS IntParam = (TRC_OTHERS)13;
+        internal const TRC_OTHERS BooleanParam = (TRC_OTHERS)34;
+
+        /// <summary>
+        /// Splits a variable argument list into at most max (type, value) pairs. A TRC_OTHERS
+        /// element gives the type code of the value after it; any other element is a value, of
+        /// type 6 when no code precedes it (PDFixUp replaces that code for everything that is not a
+        /// string). A code with no value after it is ignored, and a null list is one null value.
+        /// </summary>
+        private static int SplitTraceValues(object[] args, int max, uint[] types, object[] values)
+        {
+            if (args == null)
+            {
+                args = new object[] { null };
+            }
+            int n = 0;
+            uint type = 6;
+            for (int i = 0; i < args.Length && n < max; i++)
+            {
+                if (args[i] is TRC_OTHERS)
+                {
+                    type = (uint)(TRC_OTHERS)args[i];
+                    if (type == 0)
+                    {
+                        type = 6;
+                    }
+                    continue;
+                }
+                types[n] = type;
+                values[n] = args[i];
+                n++;
+                type = 6;
+            }
+            return n;
+        }
+
+        /// <summary>
+        /// Entry with the member's arguments: PDEntry(id, keyword, value) is
+        /// PDEntry2(id, 6, 0, keyword, 6, 0, value), and PDEntry(id, IntParam, i) is
+        /// PDEntry1(id, 13, 0, i). Sizes are left to PDFixUp. Seven values at most are recorded, as
+        /// in PDEntry7.
+        /// </summary>
+        [System.Reflection.Obfuscation(Exclude=true)]
+        internal static void PDEntry(uint ecfid, params object[] args)
+        {
+            try
+            {
+                uint[] t = new uint[7];
+                object[] v = new object[7];
+                switch (SplitTraceValues(args, 7, t, v))
+                {
+                    case 0: PDEntry(ecfid); break;
+                    case 1: PDEntry1(ecfid, t[0], 0, v[0]); break;
+                    case 2: PDEntry2(ecfid, t[0], 0, v[0], t[1], 0, v[1]); break;
+                    case 3: PDEntry3(ecfid, t[0], 0, v[0], t[1], 0, v[1], t[2], 0, v[2]); break;
+                    case 4: PDEntry4(ecfid, t[0], 0, v[0], t[1], 0, v[1], t[2], 0, v[2], t[3], 0, v[3]); break;
+                    case 5: PDEntry5(ecfid, t[0], 0, v[0], t[1], 0, v[1], t[2], 0, v[2], t[3], 0, v[3], t[4], 0, v[4]); break;
+                    case 6: PDEntry6(ecfid, t[0], 0, v[0], t[1], 0, v[1], t[2], 0, v[2], t[3], 0, v[3], t[4], 0, v[4], t[5], 0, v[5]); break;
+                    default: PDEntry7(ecfid, t[0], 0, v[0], t[1], 0, v[1], t[2], 0, v[2], t[3], 0, v[3], t[4], 0, v[4], t[5], 0, v[5], t[6], 0, v[6]); break;
+                }
+            } catch
+            {
+
+            }
+        }
+
+        /// <summary>
+        /// Entry with the one argument of a setter or method, recorded as PDEntry1 records it.
+        /// </summary>
+        [System.Reflection.Obfuscation(Exclude=true)]
+        internal static void PDEntryArg(uint ecfid, object arg)
+        {
+            PDEntry1(ecfid, 6, 0, arg);
+        }
+
+        /// <summary>
+        /// Data record with no probe number of its own (it goes out as probe 0), for example
+        /// PDData(id, "Authentication", DB2TraceDataDirection.IN, value). Five values at most are
+        /// recorded, as in PDData5; with none it is a probe point, as PD writes it.
+        /// </summary>
+        [System.Reflection.Obfuscation(Exclude=true)]
+        internal static void PDData(uint ecfid, params object[] args)
+        {
+            try
+            {
+                uint[] t = new uint[5];
+                object[] v = new object[5];
+                switch (SplitTraceValues(args, 5, t, v))
+                {
+                    case 0: PD(ecfid, 0); break;
+                    case 1: PDData1(ecfid, 0, t[0], 0, v[0]); break;
+                    case 2: PDData2(ecfid, 0, t[0], 0, v[0], t[1], 0, v[1]); break;
+                    case 3: PDData3(ecfid, 0, t[0], 0, v[0], t[1], 0, v[1], t[2], 0, v[2]); break;
+                    case 4: PDData4(ecfid, 0, t[0], 0, v[0], t[1], 0, v[1], t[2], 0, v[2], t[3], 0, v[3]); break;
+                    default: PDData5(ecfid, 0, t[0], 0, v[0], t[1], 0, v[1], t[2], 0, v[2], t[3], 0, v[3], t[4], 0, v[4]); break;
+                }
+            } catch
+            {
+
+            }
+        }
+
+        /// <summary>
+        /// A probe point with no data, written the way the code writes such probes elsewhere:
+        /// PDData1(id, probe, 6, 0, "PROBE ONLY").
+        /// </summary>
+        [System.Reflection.Obfuscation(Exclude=true)]
+        internal static void PD(uint ecfid, int probe)
+        {
+            PDData1(ecfid, (uint)probe, 6, 0, "PROBE ONLY");
+        }
+
+        /// <summary>
+        /// Exit with rc 0 and the member's result values, if any: PDExit(id) is PDExit(id, 0, 0),
+        /// PDExit(id, result) is PDExit1(id, 0, 0, 6, 0, result), and a type code may precede a
+        /// value, as in PDExit(id, DataObjParam, command) or PDExit(id, default(TRC_OTHERS), flag).
+        /// Three values at most are recorded, as in PDExit3.
+        /// </summary>
+        [System.Reflection.Obfuscation(Exclude=true)]
+        internal static void PDExit(uint ecfid, params object[] args)
+        {
+            try
+            {
+                uint[] t = new uint[3];
+                object[] v = new object[3];
+                switch (SplitTraceValues(args, 3, t, v))
+                {
+                    case 0: PDExit(ecfid, 0, 0); break;
+                    case 1: PDExit1(ecfid, 0, 0, t[0], 0, v[0]); break;
+                    case 2: PDExit2(ecfid, 0, 0, t[0], 0, v[0], t[1], 0, v[1]); break;
+                    default: PDExit3(ecfid, 0, 0, t[0], 0, v[0], t[1], 0, v[1], t[2], 0, v[2]); break;
+                }
+            } catch
+            {
+
+            }
+        }
+
+        #endregion
+
+        #region Identifiers and codes
+
+        /// <summary>
+        /// Type codes the connection code casts to int: CHAR is the native character code PDFixUp
+        /// also gives strings, STRING the string code it translates to it.
+        /// </summary>
+        internal enum DataTypeIds
+        {
+            BIGINT = 13,
+            BOOL = 34,
+            BYTE_ARRAY = 4,
+            CHAR = 4,
+            STRING = 6,
+            UINT32 = 13,
+        }
+
+        /// <summary>
+        /// Probe numbers of the connection code's data records (ProbeOnly21 is probe 21).
+        /// </summary>
+        internal enum Probes
+        {
+            Probe5 = 5,
+            Probe10 = 10,
+            Probe15 = 15,
+            Probe20 = 20,
+            ProbeOnly21 = 21,
+            Probe30 = 30,
+            Probe50 = 50,
+            Probe88 = 88,
+            Probe89 = 89,
+            Probe100 = 100,
+            Probe105 = 105,
+            Probe200 = 200,
+        }
+
+        /// <summary>
+        /// Type codes for ConnSettingsFromXmlConfig: character, 32-bit integer, floating point and
+        /// boolean.
+        /// </summary>
+        internal const uint PD_DB2_PDT_CHAR = 4;
+        internal const uint PD_DB2_PDT_INT32 = 13;
+        internal const uint PD_DB2_PDT_DOUBLE = 35;
+        internal const uint PD_DB2_PDT_BOOL = 34;
+
+        /// <summary>
+        /// DB2Connection members, as the int the callers cast them to. BeginTransaction,
+        /// CreateCommand and GetSchema overloads take the numbered TraceStr entries in declaration
+        /// order; InternalOperation1 is traced as ConnectionStringReplaced.get and ParameterStreaming
+        /// as EnableParameterStreaming.
+        /// </summary>
+        internal enum MethodIds
+        {
+            DB2ConnectionCtr1 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_DB2Connection,
+            DB2ConnectionCtr2 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_DB2Connection1,
+            ARMCorrelatorSet = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ARMCorrelator_set,
+            DB2ConnectionProp1 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ConnectionString_get,
+            DB2ConnectionProp2 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ConnectionString_set,
+            IsConnFromPoolGet = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_IsConnectionFromPool,
+            DB2ConnectionSetCS = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_SetConnectionString,
+            DB2ConnectionInternalOperation1 = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2Connection_ConnectionStringReplaced_get,
+            DB2ConnectionHidePW = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_HidePassword,
+            MetaDataFactoryGet = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2Connection_MetaDataFactory_Get,
+            DB2ConnectionProp3 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_DebugOn_get,
+            DB2ConnectionProp4 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_DebugOn_set,
+            DB2ConnectionProp5 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ConnectionTimeout_get,
+            DB2ConnectionProp6 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_Database_get,
+            DB2ConnectionProp7n = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_IsOpen_get,
+            DB2ConnectionProp8 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_CacheData_get,
+            DB2ConnectionProp9 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_CacheData_set,
+            DB2ConnectionProp10 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ExpressionColumnNameAsEmptyString_get,
+            DB2ConnectionProp11 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ExpressionColumnNameAsEmptyString_set,
+            DB2ConnectionProp12 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_EnableParameterStreaming_get,
+            DB2ConnectionProp13 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_EnableParameterStreaming_set,
+            DB2ConnectionProp14 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_DecimalFloatRoundingMode_get,
+            DB2ConnectionProp15 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_DecimalFloatRoundingMode_set,
+            DB2ConnectionProp16 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ServerVersion_get,
+            SvrFunctionalLevel = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ServerFunctionalLevel_get,
+            DB2ConnectionProp17 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ServerType_get,
+            DB2ConnectionProp18 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ServerMajorVersion_get,
+            DB2ConnectionProp19 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ServerMinorVersion_get,
+            DB2ConnectionProp20 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ServerBuildVersion_get,
+            DB2ConnectionProp21 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ServerRevisionVersion_get,
+            DB2ConnectionDataSourceProp = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_DataSource_get,
+            UserIdProp = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_UserID_get,
+            DB2ConnectionProp22 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ClientUser_get,
+            DB2ConnectionProp23 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ClientUser_set,
+            DB2ConnectionProp24 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ClientWorkStation_get,
+            DB2ConnectionProp25 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ClientWorkStation_set,
+            DB2ConnectionProp26 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ClientAccountingInformation_get,
+            DB2ConnectionProp27 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ClientAccountingInformation_set,
+            DB2ConnectionProp28 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ClientApplicationInformation_get,
+            DB2ConnectionProp29 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ClientApplicationInformation_set,
+            CliientPrgNameGet = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ClientProgramName_get,
+            CliientPrgNameSet = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ClientProgramName_set,
+            DB2ConnectionProp30 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ClientProgramID_get,
+            DB2ConnectionProp31 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ClientProgramID_set,
+            DB2ConnectionProp32 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ClientCorrelationToken_get,
+            DB2ConnectionProp33 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ClientCorrelationToken_set,
+            DB2ConnectionProp34 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_State_get,
+            DB2InfoMessageAdd = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_InfoMessage_Add,
+            DB2InfoMessageRemove = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_InfoMessage_Remove,
+            UseLocalTransGet = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_UseLocalTransaction_get,
+            UseLocalTransSet = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_UseLocalTransaction_set,
+            StateChangeAdd = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_StateChange_Add,
+            StateChangeRemove = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_StateChange_Remove,
+            RSaRValGet = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ResultSetAsReturnValue_get,
+            RSaRValSet = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ResultSetAsReturnValue_set,
+            SysNamingGet = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_SystemNaming_get,
+            SysNamingSet = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_SystemNaming_set,
+            BatchCommandTimeoutGet = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_BatchCommandTimeout_get,
+            BatchCommandTimeoutSet = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_BatchCommandTimeout_set,
+            RetryPBOnErrorGet = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_RetryParameterBindingOnError_get,
+            RetryPBOnErrorSet = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_RetryParameterBindingOnError_set,
+            ChainingGet = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_Chaining_get,
+            BeginChain = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_BeginChain,
+            EndChain = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_EndChain,
+            UpdateChain = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2Connection_UpdateChain,
+            BeginDbTrans = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2Connection_BeginDbTransaction,
+            BeginTransaction = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_BeginTransaction,
+            DbConnectionBeginTrans = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_BeginTransaction1,
+            BeginTransactionIL = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_BeginTransaction2,
+            DbConnectionBeginTrans1 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_BeginTransaction3,
+            BeginTransactionObject = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2Connection_BeginTransactionObject,
+            ChangeDB = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ChangeDatabase,
+            CloneIClone = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_Clone,
+            DbConnectionClose = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_Close,
+            ConnIsAlive = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2Connection_ConnectionIsAlive,
+            CreateDBCommand = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2Connection_CreateDbCommand,
+            DB2ConnectionCreateCommand = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_CreateCommand,
+            DbConnCreateCommand = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_CreateCommand1,
+            Dispose = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_Dispose,
+            DisposeClose = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2Connection_DisposeClose,
+            GetInfo = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2Connection_GetInfo,
+            HandleErrorNoThrow = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2Connection_HandleErrorNoThrow,
+            DB2ConnStaticHandleError = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2Connection_HandleErrorStatic,
+            DB2ConnectionInternalOperation19 = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2Connection_HandleError,
+            DB2ConnectionOpen = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_Open,
+            OpenNull = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2Connection_OpenNull,
+            EnlistDistributedTransaction = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_EnlistDisTran,
+            AddRsRef = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2Connection_AddRsRef,
+            DelRsRef = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2Connection_DelRsRef,
+            ReleaseObject = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ReleaseObjectPool,
+            PoolReleaseReset = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2Connection_ResetConnPoolRef,
+            SetIsoLevel = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2Connection_SetIsolationLevel,
+            ConnSetiInfoSet = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2Connection_SetiInfoSet,
+            DbGetSchema = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_GetSchema,
+            DbGetSchema1 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_GetSchema2,
+            DbGetSchema2 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_GetSchema3,
+            RegisterXsd1 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_RegisterXmlSchema,
+            GetXsdSet = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_GetXmlSchemaSet,
+            GetXsdorClnSet = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2Connection_GetXmlSchemaSetOrCollection,
+            AddXsrCmpnt = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2Connection_AddXsrComponent,
+            RegDtd = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_RegisterDTD,
+            GetDtd = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_GetDTD,
+            DropDtd = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_DropDTD,
+            DropXsd = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_DropXmlSchema,
+            GetLatchIf = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2Connection_GetLatchIfConfigured,
+            GetLatch = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2Connection_GetLatch,
+            RelLatchIf = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2Connection_ReleaseLatchIfConfigured,
+            RelLatch = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2Connection_ReleaseLatch,
+            EEIndGet = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_EnableExtendedIndicators_get,
+            EEIndSet = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_EnableExtendedIndicators_set,
+            SCacheDataGet = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_CacheUSRLIBLValue_get,
+            SCacheDataSet = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_CacheUSRLIBLValue_set,
+            ClearUSRLIBLCacheMethod = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2Connection_ClearUSRLIBLCache,
+        }
+
+        /// <summary>
+        /// DB2UpdatableRecord members (this and this_2 are the int and string indexers,
+        /// GetXmlSchemaSet_2 and _3 the Int64 and DB2XsrObjectId overloads).
+        /// </summary>
+        internal static class DB2Api
+        {
+            internal const uint DB2UpdatableRecord_DB2UpdatableRecord = cNMP_FNC_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_DB2UpdatableRecord;
+            internal const uint DB2UpdatableRecord_Dispose = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_Dispose;
+            internal const uint DB2UpdatableRecord_FieldCount = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_FieldCount;
+            internal const uint DB2UpdatableRecord_GetData = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetData;
+            internal const uint DB2UpdatableRecord_this = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_Item;
+            internal const uint DB2UpdatableRecord_this_2 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_Item2;
+            internal const uint DB2UpdatableRecord_GetDataTypeName = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDataTypeName;
+            internal const uint DB2UpdatableRecord_GetFieldType = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetFieldType;
+            internal const uint DB2UpdatableRecord_GetName = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetName;
+            internal const uint DB2UpdatableRecord_GetOrdinal = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetOrdinal;
+            internal const uint DB2UpdatableRecord_GetValue = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetValue;
+            internal const uint DB2UpdatableRecord_GetValues = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetValues;
+            internal const uint DB2UpdatableRecord_GetDB2Value = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDB2Value;
+            internal const uint DB2UpdatableRecord_GetDB2Values = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDB2Values;
+            internal const uint DB2UpdatableRecord_IsDBNull = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_IsDBNull;
+            internal const uint DB2UpdatableRecord_SetNull = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetNull;
+            internal const uint DB2UpdatableRecord_IsSetAsDefault = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_IsSetAsDefault;
+            internal const uint DB2UpdatableRecord_GetByte = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetByte;
+            internal const uint DB2UpdatableRecord_GetChar = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetChar;
+            internal const uint DB2UpdatableRecord_GetInt16 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetInt16;
+            internal const uint DB2UpdatableRecord_GetInt32 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetInt32;
+            internal const uint DB2UpdatableRecord_GetInt64 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetInt64;
+            internal const uint DB2UpdatableRecord_GetBoolean = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetBoolean;
+            internal const uint DB2UpdatableRecord_GetFloat = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetFloat;
+            internal const uint DB2UpdatableRecord_GetDate = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDate;
+            internal const uint DB2UpdatableRecord_GetDateTime = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDateTime;
+            internal const uint DB2UpdatableRecord_GetDecimal = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDecimal;
+            internal const uint DB2UpdatableRecord_GetDB2Decimal = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDB2Decimal;
+            internal const uint DB2UpdatableRecord_GetDB2DecimalFloat = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDB2DecimalFloat;
+            internal const uint DB2UpdatableRecord_GetDouble = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDouble;
+            internal const uint DB2UpdatableRecord_GetGuid = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetGuid;
+            internal const uint DB2UpdatableRecord_GetString = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetString;
+            internal const uint DB2UpdatableRecord_GetDB2String = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDB2String;
+            internal const uint DB2UpdatableRecord_GetTime = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetTime;
+            internal const uint DB2UpdatableRecord_GetTimeSpan = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetTimeSpan;
+            internal const uint DB2UpdatableRecord_GetBytes = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetBytes;
+            internal const uint DB2UpdatableRecord_GetDB2Binary = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDB2Binary;
+            internal const uint DB2UpdatableRecord_GetDB2RowId = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDB2RowId;
+            internal const uint DB2UpdatableRecord_GetChars = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetChars;
+            internal const uint DB2UpdatableRecord_GetDB2Xml = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDB2Xml;
+            internal const uint DB2UpdatableRecord_GetDB2Date = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDB2Date;
+            internal const uint DB2UpdatableRecord_GetDB2Double = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDB2Double;
+            internal const uint DB2UpdatableRecord_GetDB2Int16 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDB2Int16;
+            internal const uint DB2UpdatableRecord_GetDB2Int32 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDB2Int32;
+            internal const uint DB2UpdatableRecord_GetDB2Int64 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDB2Int64;
+            internal const uint DB2UpdatableRecord_GetDB2Real = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDB2Real;
+            internal const uint DB2UpdatableRecord_GetDB2Real370 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDB2Real370;
+            internal const uint DB2UpdatableRecord_GetDB2Time = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDB2Time;
+            internal const uint DB2UpdatableRecord_GetDB2TimeStamp = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDB2TimeStamp;
+            internal const uint DB2UpdatableRecord_GetDB2DateTime = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDB2DateTime;
+            internal const uint DB2UpdatableRecord_GetDB2Clob = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDB2Clob;
+            internal const uint DB2UpdatableRecord_GetDB2Blob = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDB2Blob;
+            internal const uint DB2UpdatableRecord_GetXmlReader = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetXmlReader;
+            internal const uint DB2UpdatableRecord_GetXmlSaxReader = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetXmlSaxReader;
+            internal const uint DB2UpdatableRecord_GetXmlSchemaSet = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetXmlSchemaSet;
+            internal const uint DB2UpdatableRecord_GetXmlSchemaSet_2 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetXmlSchemaSet1;
+            internal const uint DB2UpdatableRecord_GetXmlSchemaSet_3 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetXmlSchemaSet2;
+            internal const uint DB2UpdatableRecord_GetDB2XsrObjectId = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_GetDB2XsrObjectId;
+            internal const uint DB2UpdatableRecord_SetValue = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetValue;
+            internal const uint DB2UpdatableRecord_SetValues = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetValues;
+            internal const uint DB2UpdatableRecord_SetDefault = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetDefault;
+            internal const uint DB2UpdatableRecord_SetByte = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetByte;
+            internal const uint DB2UpdatableRecord_SetChar = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetChar;
+            internal const uint DB2UpdatableRecord_SetInt16 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetInt16;
+            internal const uint DB2UpdatableRecord_SetInt32 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetInt32;
+            internal const uint DB2UpdatableRecord_SetInt64 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetInt64;
+            internal const uint DB2UpdatableRecord_SetBoolean = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetBoolean;
+            internal const uint DB2UpdatableRecord_SetFloat = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetFloat;
+            internal const uint DB2UpdatableRecord_SetDate = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetDate;
+            internal const uint DB2UpdatableRecord_SetDateTime = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetDateTime;
+            internal const uint DB2UpdatableRecord_SetDecimal = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetDecimal;
+            internal const uint DB2UpdatableRecord_SetDouble = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetDouble;
+            internal const uint DB2UpdatableRecord_SetGuid = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetGuid;
+            internal const uint DB2UpdatableRecord_SetString = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetString;
+            internal const uint DB2UpdatableRecord_SetDB2String = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetDB2String;
+            internal const uint DB2UpdatableRecord_SetTime = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetTime;
+            internal const uint DB2UpdatableRecord_SetTimeSpan = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetTimeSpan;
+            internal const uint DB2UpdatableRecord_SetBytes = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetBytes;
+            internal const uint DB2UpdatableRecord_SetDB2Binary = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetDB2Binary;
+            internal const uint DB2UpdatableRecord_SetChars = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetChars;
+            internal const uint DB2UpdatableRecord_SetDB2Date = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetDB2Date;
+            internal const uint DB2UpdatableRecord_SetDB2Decimal = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetDB2Decimal;
+            internal const uint DB2UpdatableRecord_SetDB2DecimalFloat = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetDB2DecimalFloat;
+            internal const uint DB2UpdatableRecord_SetDB2Xml = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetDB2Xml;
+            internal const uint DB2UpdatableRecord_SetDB2Double = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetDB2Double;
+            internal const uint DB2UpdatableRecord_SetDB2Int16 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetDB2Int16;
+            internal const uint DB2UpdatableRecord_SetDB2Int32 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetDB2Int32;
+            internal const uint DB2UpdatableRecord_SetDB2Int64 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetDB2Int64;
+            internal const uint DB2UpdatableRecord_SetDB2Real = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetDB2Real;
+            internal const uint DB2UpdatableRecord_SetDB2Real370 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetDB2Real370;
+            internal const uint DB2UpdatableRecord_SetDB2Time = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetDB2Time;
+            internal const uint DB2UpdatableRecord_SetDB2TimeStamp = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2UpdatableRecord_SetDB2TimeStamp;
+        }
+
+        /// <summary>
+        /// ConnSettingsFromXmlConfig methods. GetXmlConfigConnAttrib1 and 2 are traced under the
+        /// TraceStr names GetConnAttrValueFromXmlConfig1 and 2.
+        /// </summary>
+        internal const uint PD_DB2_CONNSETTINGSFROMXMLCONFIG_GET = cNMP_FNC_ECFID + TraceID.SQLT_NMP_ConnSettingsFromXmlConfig_GetConnAttrValueFromXmlConfig1;
+        internal const uint PD_DB2_CONNSETTINGSFROMXMLCONFIG_GET_2 = cNMP_FNC_ECFID + TraceID.SQLT_NMP_ConnSettingsFromXmlConfig_GetConnAttrValueFromXmlConfig2;
+        internal const uint PD_DB2_CONNSETTINGSFROMXMLCONFIG_GET_3 = cNMP_FNC_ECFID + TraceID.SQLT_NMP_ConnSettingsFromXmlConfig_GetXmlConfigConnAttrib3;
+        internal const uint PD_DB2_CONNSETTINGSFROMXMLCONFIG_SETCONNSTRMASK1 = cNMP_FNC_ECFID + TraceID.SQLT_NMP_ConnSettingsFromXmlConfig_SetConnStrBitmask1;
+        internal const uint PD_DB2_CONNSETTINGSFROMXMLCONFIG_SETCONNSTRMASK3 = cNMP_FNC_ECFID + TraceID.SQLT_NMP_ConnSettingsFromXmlConfig_SetConnStrBitmask3;
+        internal const uint PD_DB2_CONNSETTINGSFROMXMLCONFIG_ISCONNSTRSET = cNMP_FNC_ECFID + TraceID.SQLT_NMP_ConnSettingsFromXmlConfig_IsConnStrSet;
+        internal const uint PD_DB2_CONNSETTINGSFROMXMLCONFIG_ISDSDRVCFGATTRSET = cNMP_FNC_ECFID + TraceID.SQLT_NMP_ConnSettingsFromXmlConfig_IsDSDriverCfgAttrSet;
+        internal const uint PD_DB2_CONNSETTINGSFROMXMLCONFIG_PROCESSFROMXMLCONFIG = cNMP_FNC_ECFID + TraceID.SQLT_NMP_ConnSettingsFromXmlConfig_ProcessFromXmlConfig;
+
+        /// <summary>
+        /// DB2DateTime members: ENTRY is the (DateTime, int) constructor, PARSE3 Parse(string, int),
+        /// DATETIME and DATETIME2 the conversions to and from DateTime, DB2TIMESTAMP and
+        /// DB2TIMESTAMP2 those to and from DB2TimeStamp.
+        /// </summary>
+        internal const uint IFX_IDS_DB2DATETIME_PARSE3 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2DateTime_Parse;
+        internal const uint IFX_IDS_DB2DATETIME_ENTRY = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2DateTime_DB2DateTime_DateTime;
+        internal const uint IFX_IDS_DB2DATETIME_VALUE = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2DateTime_Value_get;
+        internal const uint IFX_IDS_DB2DATETIME_ISNULL = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2DateTime_IsNull_get;
+        internal const uint IFX_IDS_DB2DATETIME_PRECISION = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2DateTime_Precision;
+        internal const uint IFX_IDS_DB2DATETIME_DATETIME = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2DateTime_OperatorToDateTime;
+        internal const uint IFX_IDS_DB2DATETIME_DATETIME2 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2DateTime_OperatorFromDateTime;
+        internal const uint IFX_IDS_DB2DATETIME_DB2TIMESTAMP = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2DateTime_OperatorToDB2TimeStamp;
+        internal const uint IFX_IDS_DB2DATETIME_DB2TIMESTAMP2 = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2DateTime_OperatorFromDB2TimeStamp;
+        internal const uint IFX_IDS_DB2DATETIME_TOSTRING = cNMP_API_ECFID + TraceID.SQLT_NMP_DB2DateTime_ToString;
+
+        /// <summary>
+        /// Type codes, size argument and probe number for the DB2UpdatableRecord trace calls. Second
+        /// is the size: 0 lets PDFixUp take it from the value.
+        /// </summary>
+        internal static class DB2ApiData
+        {
+            internal const uint Int32 = 13;
+            internal const uint vc = 6;
+        }
+
+        internal static class DB2ApiFlags
+        {
+            internal const int Second = 0;
+        }
+
+        internal static class DB2Scope
+        {
+            internal const uint MembersScope = 10;
+        }
+
+        #endregion
     }  // DB2Trace class
 }  // IBM.Data.DB2 namespace

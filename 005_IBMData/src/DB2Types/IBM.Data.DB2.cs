@@ -1,4 +1,5 @@
 using System;
+using IBM.Data.DB2;
 
 namespace IBM.Data.DB2Types
 {

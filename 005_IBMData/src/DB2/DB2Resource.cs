@@ -1,0 +1,481 @@
+using System;
+using System.IO;
+using System.Text;
+using System.Xml;
+using System.Security.Permissions;
+using System.Collections;
+using Microsoft.Win32;
+
+namespace IBM.Data.DB2
+{  
+public class DB2Resource : IEnumerator {
+  // Constants
+  private const string DEFAULT_RESOURCE_FILE_NAME = "db2vsnls.xml";
+
+  // private variables
+  private XmlNode m_topNode, m_currNode;
+  
+  // constructors
+  public DB2Resource() : this(System.Globalization.CultureInfo.CurrentCulture, null, null) {}
+  public DB2Resource(String szResFileName)             
+     : this(System.Globalization.CultureInfo.CurrentCulture, szResFileName, null) {}
+  public DB2Resource(String szResFileName, String szMsgPath)
+     : this(System.Globalization.CultureInfo.CurrentCulture, szResFileName, szMsgPath) {}
+  public DB2Resource(System.Globalization.CultureInfo cultureInfo, string szResFileName)
+     : this(cultureInfo, szResFileName, null) {}
+
+  [System.Security.SecuritySafeCritical]   // auto-generated
+  public DB2Resource(System.Globalization.CultureInfo cultureInfo, String szResFileName, String szMsgPath) {
+    
+    // Debug Trace
+    bool dbTraceOn = ((System.Environment.HasShutdownStarted == false) && DB2Trace.IsTraceOn());
+    ulong startTime = 0;
+    if (dbTraceOn)
+      DB2Trace.PDEntry3(446891164u, 
+                        6u, 0, cultureInfo,
+                        6u, 0, szResFileName,
+                        6u, 0, szMsgPath);
+    // End Debug Trace
+
+    if (szResFileName == null)
+      szResFileName = DEFAULT_RESOURCE_FILE_NAME;
+
+    // we need to find the msg directory, which should be
+    // located from where the provider was loaded
+    if (szMsgPath == null)
+      szMsgPath = GetMsgPath(cultureInfo, szResFileName);
+    
+    // Construct Path from Message path and File Name.
+    String fullXmlFileName = Path.Combine(szMsgPath, szResFileName);
+
+    FileStream fs = null;
+    // Since the XML files are considered to be a part of Resource file.
+    // throw a IOException if they can't be read.
+    FileIOPermission fIOperm = new FileIOPermission(FileIOPermissionAccess.Read, fullXmlFileName);
+    // The assert covers only reading this one file and is reverted in the finally block, so the
+    // load works even when callers lack file permission.
+    fIOperm.Assert();
+    try {
+      try {
+        fs = new FileStream(fullXmlFileName, FileMode.Open, FileAccess.Read, FileShare.Read);
+      }
+      catch (IOException) {
+        // Only IOException is rewrapped with the file name; other failures, such as access being
+        // denied, pass through unchanged.
+        throw new IOException("SQL0035N  The file \"" + fullXmlFileName + "\" cannot be opened.");
+      }
+      // handle DB2 nls type
+      XmlDocument xdoc = new XmlDocument();
+      // No resolver, so DTDs and external entities named in the file are not fetched while
+      // loading.
+      xdoc.XmlResolver = null;
+      xdoc.Load(fs);
+      fs.Close();
+
+      string xpath = "/NLS_STRINGS";
+        
+      // store the top node
+      m_topNode = xdoc.SelectSingleNode(xpath);
+    
+      // Initialize the Current Node for MoveNext
+      m_currNode = m_topNode;
+    }
+    finally {
+      System.Security.CodeAccessPermission.RevertAssert();
+
+      // Debug Trace
+      if (dbTraceOn)
+        DB2Trace.PDExit(446891164u, 0, startTime);
+    } // end try..finally
+    // End Debug Trace
+  }
+  
+
+  //helper function for retrieving Registry SubKey
+  //we open the subKey in HKEY_LOCAL_MACHINE
+  [System.Security.SecuritySafeCritical]  // auto-generated
+  internal static String GetRegistryValue(string subKey, string keyName) {
+    RegistryKey parentKey = Registry.LocalMachine;
+    RegistryKey childKey = null;
+
+    String value = null;
+
+    String pKeyName = parentKey.Name;
+    String regKeyName = pKeyName + "\\" + subKey;
+
+    // The read assert is scoped to this one key and reverted in the finally block.
+    RegistryPermission rPermission = new RegistryPermission(RegistryPermissionAccess.Read, regKeyName);
+    rPermission.Assert();
+    try {
+      childKey = parentKey.OpenSubKey(subKey);
+      if (childKey != null) {
+        // Returns null when the key or the value is missing; the cast throws if the value is not a
+        // string.
+        value = (String)childKey.GetValue(keyName);
+        childKey.Close();
+      }
+    }
+    finally {
+      System.Security.CodeAccessPermission.RevertAssert();
+    }
+
+    return value;
+  }
+ 
+  //helper function for retrieving NLS file location
+  [System.Security.SecuritySafeCritical]  // auto-generated
+  private static String GetMsgPath(System.Globalization.CultureInfo cultureInfo, String szResFileName) {
+    // DB2 provider
+    String szMsgPath; // return value
+    String szProviderPath = null;
+    DB2ConnPool connPool = null;
+
+    // If the DB2 Provider has not been loaded yet:
+    if (UnsafeNativeMethods.DB2Interop.szLoadedDB2Path == null)
+      // Load the DB2 Provider
+      connPool = new DB2ConnPool();
+
+    szProviderPath = UnsafeNativeMethods.DB2Interop.szLoadedDB2Path;
+
+    // Debug Trace
+    bool dbTraceOn = ((System.Environment.HasShutdownStarted == false) && DB2Trace.IsTraceOn());
+    ulong startTime = 0;
+    if (dbTraceOn) {
+      DB2Trace.PDEntry(446825629u);
+      DB2Trace.PDData1(446825629u,
+                       10u, 
+                       6u, 
+                       0, 
+                       szProviderPath); 
+    }
+    // End Debug Trace
+
+    if (szProviderPath != null) {
+      // Makes sure the path ends in a separator so "msg" is not joined onto the last folder name.
+      if (szProviderPath.EndsWith("\\") == false)
+        szProviderPath += Path.DirectorySeparatorChar;
+
+      // szProviderPath ends with the correct directory separator
+
+      // we need to find the msg directory which should be
+      // located from where the provider was loaded
+
+      // First Try the directory associated with the passed in culture Info
+      SecurityPermission secPerm = new SecurityPermission(SecurityPermissionFlag.UnmanagedCode);
+      secPerm.Assert();
+      try {
+        // Maps the culture's LCID to the locale folder name under msg; the cast keeps only the low
+        // 16 bits of the LCID.
+        IntPtr pLocale = UnsafeNativeMethods.DB2Locale.sqloGetNormalizedLangFromLangId((short)cultureInfo.LCID);
+        String sLocale = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(pLocale);
+
+        szMsgPath = (szProviderPath
+          + "msg"
+          + Path.DirectorySeparatorChar
+          + sLocale);
+
+        // Falls back to en_US without checking that it exists; if it is missing the constructor
+        // fails when opening the file.
+        if (File.Exists(Path.Combine(szMsgPath, szResFileName)) == false)
+          // If the Full File Name is not there then try the en_US dir.
+          szMsgPath = (szProviderPath
+            + "msg" + Path.DirectorySeparatorChar
+            + "en_US");
+      }
+      finally {
+        System.Security.CodeAccessPermission.RevertAssert();
+      } // end try..finally
+    } // end if
+    else {
+      // With no provider path the file name is combined with an empty directory, so it is looked
+      // up relative to the current directory.
+      szMsgPath = "";
+    } // end else
+
+    // Debug Trace
+    if (dbTraceOn)
+      DB2Trace.PDExit1(446825629u, 0, startTime, 
+                       6u, 0, szMsgPath);
+    // End Debug Trace
+
+    return szMsgPath;
+  } //end GetMsgPath
+  
+  public String GetString(String stringID) {
+    return GetString(stringID, null);
+  }
+
+  /// <summary>
+  /// Gets the localized string corresponding to the given string ID value
+  /// with the given substring replacements
+  /// </summary>
+  /// <param name="stringID">string ID of localized string to be retrieved</param>
+  /// <param name="subStrings">the replacements for %1, %2, ...</param>
+  public String GetString(String stringID, String[] subStrings) {
+    // Debug Trace
+    bool dbTraceOn = ((System.Environment.HasShutdownStarted == false) && DB2Trace.IsTraceOn());
+    ulong startTime = 0;
+    if (dbTraceOn)
+      DB2Trace.PDEntry2(446891721u, 
+                        6u, 0, stringID,
+                        6u, 0, subStrings);
+    // End Debug Trace
+    
+    try {
+      // pull out the node corresponding to the string ID
+      XmlNode xnode = m_topNode.SelectSingleNode(stringID);
+      
+      // get the inner text and trim it
+      String hr = xnode.InnerText.Trim();
+
+      if (hr != null) {
+        // Line breaks inside the XML text are removed.
+        hr = hr.Replace("\r\n", ""); // getting rid of "\r\n"
+      }
+
+      // if no sub strings, then just return the message
+      if (subStrings == null)
+        return hr;
+
+      for (int i = 0; i < subStrings.Length; i++)
+      {
+        String subString = subStrings[i];
+
+        // Placeholders are filled in order %1, %2, and so on, with plain text replacement, so with
+        // ten or more substrings "%1" also matches the start of "%10" and overwrites it first.
+        hr = hr.Replace("%" + (i + 1), subString);
+      }
+      return hr;
+    }
+    catch (System.Exception) {
+      // Any failure, including a missing node (null InnerText), a bad XPath from the ID or a null
+      // stringID, becomes this one generic exception.
+      throw new System.Exception("SQL10007N Message \"" + stringID + "\" could not be retrieved.  Reason code: \"4\".");
+    } // end try..catch
+    finally {
+      // Debug Trace
+      if (dbTraceOn)
+        DB2Trace.PDExit(446891721u, 0, startTime);
+      // End Debug Trace
+    }
+  }
+ 
+  public Object Current {
+    get {
+      // Debug Trace
+      bool dbTraceOn = ((System.Environment.HasShutdownStarted == false) && DB2Trace.IsTraceOn());
+      ulong startTime = 0;
+      if (dbTraceOn)
+        DB2Trace.PDEntry(446891722u);
+      // End Debug Trace
+      if (m_currNode == m_topNode || m_currNode == null) {
+        // Debug Trace
+        if (dbTraceOn)
+          DB2Trace.PDExit(446891722u, -1, startTime);
+        // End Debug Trace
+        throw new System.InvalidOperationException();
+      }
+      // Debug Trace
+      if (dbTraceOn)
+        DB2Trace.PDExit(446891722u, 0, startTime);
+      // End Debug Trace
+      return m_currNode.Name + ": " + m_currNode.InnerText.Trim();
+    }
+  }
+
+  public bool MoveNext()
+  {
+    // Debug Trace
+    bool dbTraceOn = ((System.Environment.HasShutdownStarted == false) && DB2Trace.IsTraceOn());
+    ulong startTime = 0;
+    if (dbTraceOn)
+      DB2Trace.PDEntry(446891723u);
+    // End Debug Trace
+    bool b1;
+    // A null current node means the walk has ended or no NLS_STRINGS root was found, so it stays
+    // ended until Reset.
+    if (m_currNode != null) {
+      // Point the Current Node to the Next String Message XmlNode (skip #comment node types)
+      if (m_currNode != m_topNode)
+        m_currNode = m_currNode.NextSibling;
+      else
+        m_currNode = m_topNode.FirstChild; 
+
+      // Only comment nodes are skipped; whitespace or other non-element siblings would still be
+      // returned by Current.
+      while (m_currNode != null && m_currNode.Name == "#comment") 
+          m_currNode = m_currNode.NextSibling;
+
+      if (m_currNode != null) {
+          b1 = true;
+      }
+      else {
+          b1 = false;
+      }
+    }
+    else {
+        b1 = false;
+    }
+    // Debug Trace
+    if (dbTraceOn)
+      DB2Trace.PDExit1(446891723u, 0, startTime, 
+                       34u, 0, b1);
+    // End Debug Trace
+    return b1;
+
+  }
+
+  public void Reset()
+  {
+    // Debug Trace
+    bool dbTraceOn = ((System.Environment.HasShutdownStarted == false) && DB2Trace.IsTraceOn());
+    ulong startTime = 0;
+    if (dbTraceOn)
+      DB2Trace.PDEntry(446891724u);
+    // End Debug Trace
+    // Reset Current Node back to Top Node
+    m_currNode = m_topNode;
+    // Debug Trace
+    if (dbTraceOn)
+      DB2Trace.PDExit(446891724u, 0, startTime);
+    // End Debug Trace
+  }
+
+  public IEnumerator GetEnumerator() {
+    // Debug Trace
+    bool dbTraceOn = ((System.Environment.HasShutdownStarted == false) && DB2Trace.IsTraceOn());
+    ulong startTime = 0;
+    if (dbTraceOn)
+      DB2Trace.PDEntry(446891725u); 
+    // End Debug Trace
+    // Debug Trace
+    if (dbTraceOn)
+      DB2Trace.PDExit(446891725u, 0, startTime); 
+    // End Debug Trace
+    return this;
+  }
+}
+  
+/// <summary>
+/// Keeps one loaded resource per culture, all from the same file, so each culture's XML is parsed
+/// only once.
+/// </summary>
+public class DB2Resources : IEnumerator
+{
+  private const String DB2NMP_RESOURCE_FILE = "db2nmp.xml";
+  private String m_resFileName = DB2NMP_RESOURCE_FILE;
+  private System.Collections.Generic.Dictionary<System.Globalization.CultureInfo, DB2Resource> m_resourceTable = new System.Collections.Generic.Dictionary<System.Globalization.CultureInfo, DB2Resource>();
+  private System.Globalization.CultureInfo m_defaultCulture = System.Globalization.CultureInfo.CurrentCulture;
+
+  public DB2Resources()
+  {
+    // Debug Trace
+    bool dbTraceOn = ((System.Environment.HasShutdownStarted == false) && DB2Trace.IsTraceOn());
+    ulong startTime = 0;
+    if (dbTraceOn)
+      DB2Trace.PDEntry(446891732u);
+    // End Debug Trace
+    // Debug Trace
+    if (dbTraceOn)
+      DB2Trace.PDExit(446891732u, 0, startTime);
+    // End Debug Trace
+  }
+  
+  public DB2Resources(System.Globalization.CultureInfo cultureInfo)
+  {
+    // Debug Trace
+    bool dbTraceOn = ((System.Environment.HasShutdownStarted == false) && DB2Trace.IsTraceOn());
+    ulong startTime = 0;
+    if (dbTraceOn)
+      DB2Trace.PDEntry1(446891733u, 
+                        6u, 0, cultureInfo);
+    // End Debug Trace
+    m_defaultCulture = cultureInfo;
+    // Debug Trace
+    if (dbTraceOn)
+      DB2Trace.PDExit(446891733u, 0, startTime);
+    // End Debug Trace
+  }
+
+  public DB2Resources(String resFileName)
+  {
+    // Debug Trace
+    bool dbTraceOn = ((System.Environment.HasShutdownStarted == false) && DB2Trace.IsTraceOn());
+    ulong startTime = 0;
+    if (dbTraceOn)
+      DB2Trace.PDEntry1(446891734u, 
+                        6u, 0, resFileName);
+    // End Debug Trace
+    m_resFileName = resFileName;
+    // Debug Trace
+    if (dbTraceOn)
+      DB2Trace.PDExit(446891734u, 0, startTime);
+    // End Debug Trace
+  }
+
+  public String GetString(String stringID)
+  {
+    return (GetResource(m_defaultCulture).GetString(stringID, null));
+  }
+
+  public String GetString(String stringID, String[] tokens)
+  {
+    return (GetResource(m_defaultCulture).GetString(stringID, tokens));
+  }
+
+  public String GetString(System.Globalization.CultureInfo cultureInfo, String stringID)
+  {
+    return (GetResource(cultureInfo).GetString(stringID, null));
+  }
+
+  public String GetString(System.Globalization.CultureInfo cultureInfo, String stringID, String[] tokens)
+  {
+    return (GetResource(cultureInfo).GetString(stringID, tokens));
+  }
+
+  private DB2Resource GetResource(System.Globalization.CultureInfo cultureInfo)
+  {
+    DB2Resource resource;
+    // Reads outside the lock for speed; the check is repeated inside so only one thread builds a
+    // given culture's resource. The dictionary is not made for reads during a write, so this
+    // relies on adds being rare.
+    if (m_resourceTable.ContainsKey(cultureInfo)) 
+      resource = (DB2Resource)m_resourceTable[cultureInfo];
+    else
+    {
+      lock (this) {
+        if (m_resourceTable.ContainsKey(cultureInfo)) {
+          resource = (DB2Resource)m_resourceTable[cultureInfo];
+        }
+        else {
+          resource = new DB2Resource(cultureInfo, m_resFileName);
+          m_resourceTable.Add(cultureInfo, resource);
+        }
+      } // end lock
+    }
+    return resource; 
+  }
+
+  public Object Current {
+    get {
+      // Enumeration always uses the default culture's resource, whose position is shared by every
+      // caller of this object.
+      return GetResource(m_defaultCulture).Current;
+    }
+  }
+  
+  public bool MoveNext()
+  {
+    return GetResource(m_defaultCulture).MoveNext();
+  }
+
+  public void Reset()
+  {
+    GetResource(m_defaultCulture).Reset();
+  }
+
+  public IEnumerator GetEnumerator() {
+    return this;
+  }
+}
+} // namespace IBM.Data.DB2

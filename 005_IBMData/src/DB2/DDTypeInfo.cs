@@ -1,0 +1,55 @@
+using System;
+
+namespace IBM.Data.DB2
+{
+  /// <summary>
+  /// One row of the DD type table (DB2DataDescriptor.g_DDTypeInfo): what a DD type code maps to
+  /// on the provider and .NET side.
+  /// </summary>
+  internal sealed class DDTypeInfo
+  {
+    internal readonly DB2Type DB2Type;
+    internal readonly string TypeName;
+    internal readonly Type DataType;
+    internal readonly DWTypes DWType;
+    internal readonly short Precision;
+    internal readonly short Scale;
+
+    private readonly bool m_isLong;
+    private readonly bool m_isLocator;
+    private readonly bool m_isLobOrXml;
+
+    /// <summary>
+    /// isLong marks long columns (long varchar, LOB, XML), isLocator the LOB locator types and
+    /// isLobOrXml the LOB and XML values that travel as external data.
+    /// </summary>
+    internal DDTypeInfo(DB2Type db2Type, string typeName, Type dataType, DWTypes dwType,
+                        bool isLong, bool isLocator, bool isLobOrXml, int precision, int scale)
+    {
+      DB2Type = db2Type;
+      TypeName = typeName;
+      DataType = dataType;
+      DWType = dwType;
+      m_isLong = isLong;
+      m_isLocator = isLocator;
+      m_isLobOrXml = isLobOrXml;
+      Precision = (short)precision;
+      Scale = (short)scale;
+    }
+
+    internal bool IsLong()
+    {
+      return m_isLong;
+    }
+
+    internal bool IsLocator()
+    {
+      return m_isLocator;
+    }
+
+    internal bool IsLobOrXml()
+    {
+      return m_isLobOrXml;
+    }
+  }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace IBM.Data.DB2Types
+{
+  [Obsolete("Current incompatabality between the IBM Data Server Provider for .NET and the Client SDK IBM Prireria .NET Provider")]
+  public enum DB2SmartLOBLockMode
+  {
+    /// <summary>
+    /// Starts at 1, so a zero value is neither Shared nor Exclusive.
+    /// </summary>
+    Shared = 1,
+    Exclusive = 2,
+  }
+}
