@@ -418,6 +418,8 @@ namespace IBM.Data.Prireria
             // Initialize the encryption for the password
             _des = new DESCryptoServiceProvider();
             byte[] temp = new byte[8];
+            // _Key only guards passwords held by this process, so each process draws its own.
+            RandomNumberGenerator.Create().GetBytes(_Key);
             // The eight-byte DES key is taken from _Key starting at offset 12.
             Array.Copy(_Key, 12, temp, 0, 8);
 
@@ -687,7 +689,15 @@ namespace IBM.Data.Prireria
 
       // A COM+ context transaction is checked first; the ambient System.Transactions transaction
       // is used only when there is none.
-      bInTxn = System.EnterpriseServices.ContextUtil.IsInTransaction;
+      try
+      {
+        bInTxn = System.EnterpriseServices.ContextUtil.IsInTransaction;
+      }
+      catch (NotImplementedException)
+      {
+        // Mono has no COM+ contexts, so there is no context transaction.
+        bInTxn = false;
+      }
 
       if (bTracing)
         IfxTrace.PDData1(446824904, 10, 34, 0, bInTxn);

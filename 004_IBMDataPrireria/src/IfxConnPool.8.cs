@@ -565,7 +565,7 @@ namespace IBM.Data.Prireria
 		private static CheckCloseState _mTimerState = null;
 
 		// Roll our own Crypto code for 1.0
-		private static byte[] _Key = new byte[32]; // placeholder key
+		private static byte[] _Key = new byte[32]; // random bytes drawn when the pool starts
 		private static byte[] _IV = new byte[8]; // placeholder IV
 
 		// If these env vars are set, we don't need the timer at all

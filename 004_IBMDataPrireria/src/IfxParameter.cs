@@ -994,6 +994,13 @@ namespace IBM.Data.Prireria
                     IfxTrace.PDEntry1(446890065u, 6u, 0, value);
                 }
 
+                // The Unassigned sentinel is kept as a flag; the value itself becomes null.
+                if (value == (object)Unassigned)
+                {
+                    IsUnassigned = true;
+                    value = null;
+                }
+
                 // The values are compared by reference, so re-assigning an equal boxed value still
                 // counts as a change and resets the inferred type.
                 if(m_oValue != value)

@@ -30,6 +30,8 @@
 #include <stdlib.h>
 #include <string.h>
 #include <strings.h>
+#include <dirent.h>
+#include <unistd.h>
 #include <sqlite3.h>
 
 #include "db2app.h"
@@ -839,6 +841,50 @@ static void store_seti(dbc_t *d, const seti_info *si)
 }
 
 /* Value of key (case-insensitive) in a "k=v;k=v" string, trimmed and unquoted; malloc'd. */
+/* A server matches database names without regard to case, and the providers upper-case the name
+ * they pass on; a SQLite file is found the same way: each part of the path that does not exist as
+ * written is matched against its folder's entries ignoring case. Returns a malloc'ed path (the
+ * one given when nothing matches, so that SQLite reports the missing file). */
+static char *resolve_path_nocase(const char *given)
+{
+    if (access(given, F_OK) == 0)
+        return strdup(given);
+    size_t cap = strlen(given) + 2;
+    char *out = calloc(1, cap), *copy = strdup(given), *save = NULL;
+    if (out == NULL || copy == NULL) {
+        free(out);
+        free(copy);
+        return strdup(given);
+    }
+    if (given[0] == '/')
+        strcpy(out, "/");
+    for (char *part = strtok_r(copy, "/", &save); part; part = strtok_r(NULL, "/", &save)) {
+        size_t len = strlen(out);
+        const char *dir = len ? out : ".";
+        const char *found = part;
+        DIR *dh = opendir(dir);
+        struct dirent *ent = NULL;
+        if (dh != NULL) {
+            while ((ent = readdir(dh)) != NULL)
+                if (strcmp(ent->d_name, part) == 0)
+                    break;
+            if (ent == NULL) {
+                rewinddir(dh);
+                while ((ent = readdir(dh)) != NULL)
+                    if (strcasecmp(ent->d_name, part) == 0)
+                        break;
+            }
+            if (ent != NULL)
+                found = ent->d_name;
+        }
+        snprintf(out + len, cap - len, "%s%s", (len && out[len - 1] != '/') ? "/" : "", found);
+        if (dh != NULL)
+            closedir(dh);
+    }
+    free(copy);
+    return out;
+}
+
 static char *connstr_value(const char *cs, const char *key)
 {
     size_t klen = strlen(key);
@@ -944,6 +990,9 @@ EXPORT short SQLConnectADONET(void *hEnv, void **phDbc, const seti_info *pSetiIn
                   "[db2app] The connection string names no database (database=<SQLite file>).");
         return RC_ERROR;
     }
+    char *found = resolve_path_nocase(path);
+    free(path);
+    path = found;
     int rc = sqlite3_open_v2(path, &d->db,
                              SQLITE_OPEN_READWRITE | SQLITE_OPEN_FULLMUTEX, NULL);
     for (size_t i = 0; rc == SQLITE_OK && i < sizeof catalog_views / sizeof catalog_views[0]; i++)

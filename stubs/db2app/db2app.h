@@ -149,6 +149,35 @@
  *   Booleans travel as SHORT 0/1; provider decimals (IfxDecimal) and other text forms as
  *   WCHAR.
  *
+ * ==== Lifetime of the records ====
+ *   The IfxParamInfo array is managed memory, pinned only during ExecDirect and any
+ *   ParamData/PutData loop that follows it: the driver copies the records it needs before
+ *   returning (values for later statements of a batch included). The native buffers the
+ *   records point to (piDataLength, piIndicator, pData) stay valid until the next execution on
+ *   the statement. SQLFreeStmt(hStmt, 0 CLOSE) closes the result and any pending batch
+ *   statements; the prepared text stays.
+ *
+ * ==== SQLGetData (LOB columns read as streams: IfxDataStream.Read) ====
+ *   SQLGetData(hStmt, short col (1-based), short cType, void* buf, int bufLen, out int ind)
+ *   on the current row; cType -2 BINARY, -363 BINARYXML (bytes), -8 WCHAR (UTF-16LE, each
+ *   piece ends with a 2-byte NUL counted in bufLen, not in the data). Piecewise, forward only:
+ *   ind = bytes left before this call (-4 unknown, -1 NULL); returns 1 (01004) when the piece
+ *   filled the buffer and more follows, 0 with the last piece, 100 once nothing is left.
+ *
+ * ==== Bulk copy (IfxBulkCopy.WriteToServer) ====
+ *   SQLBulkCopyFirstRowADONET(IfxBulkCopyFirstRowParameters*): iSize (40), bDisableTimeout
+ *     (1 = the caller runs its own abort timer: no statement timeout), iOrgCommandTimeout,
+ *     iNumParams, hStmt (+16), pInsertStmt (+24, UTF-16LE "INSERT INTO t (c1, ...) VALUES
+ *     (?, ...)"), prgParamInfo (+32, records as above, scalar layout). Prepares the INSERT on
+ *     hStmt, starts the copy (a driver transaction when the connection is in autocommit),
+ *     inserts the first row. Returns 0/1/-1.
+ *   SQLBulkCopyOneRowADONET(IfxBulkCopyOneRowParameters*): iSize (24), iNumParams, hStmt (+8),
+ *     prgParamInfo (+16): inserts one more row with the prepared INSERT.
+ *   SQLStopBulkCopyADONET(hStmt, iCommandTimeout, bWantCommit): ends the copy, restores the
+ *     statement timeout; bWantCommit 1 commits the rows of a driver transaction, 0 rolls them
+ *     back (inside a user transaction nothing is ended). SQLCancel from the abort timer makes
+ *     the running or next row call fail.
+ *
  * ==== Row-side LOB bookkeeping ====
  *   SQLClearDataInfoListADONET(hStmt): called by IfxDataInfoList.Reset before the next row
  *   when the previous row asked for LOB values with SQLFetchLobsADONET (EXTDTA count > 0);
@@ -159,11 +188,14 @@
  *
  * ==== 005 (IBM.Data.DB2) ====
  *   Same contract and IfxParamInfo layout (005's DB2ParamInfo is not in the tree; its users
- *   mirror 004's). Only the ExecDirect block differs: DB2ExecDirectParameters, 88 bytes, the 16
+ *   mirror 004's; the bulk-copy blocks are the same too). Only the ExecDirect block differs: DB2ExecDirectParameters, 88 bytes, the 16
  *   int32s first (same order), then hStmt, pszStatementText, pParamInfo.
  *
  * Changes after the first version are listed here:
- *   (none yet)
+ *   - record i binds marker i + 1 (array order), not iCol + 1 (IfxResultSet's records carry the
+ *     source column in iCol); SchemaOnly; lifetime of the records; SQLClearDataInfoListADONET;
+ *     SQLGetData; the bulk-copy calls (no managed caller existed when the first version was
+ *     written).
  */
 #ifndef DB2APP_H
 #define DB2APP_H
@@ -261,6 +293,27 @@ _Static_assert(sizeof(IfxExecDirectParameters) == 96, "IfxExecDirectParameters i
 _Static_assert(offsetof(IfxExecDirectParameters, bfCommandBehavior) == 40, "ExecDirect behavior");
 _Static_assert(offsetof(IfxExecDirectParameters, iRetValForSP) == 92, "ExecDirect iRetValForSP");
 _Static_assert(sizeof(DB2ExecDirectParameters) == 88, "DB2ExecDirectParameters is 88 bytes");
+
+/* IfxBulkCopyFirstRowParameters / IfxBulkCopyOneRowParameters (004), 40 / 24 bytes. */
+typedef struct IfxBulkCopyFirstRowParameters {
+    int32_t iSize;               /* +0  40 */
+    int32_t bDisableTimeout;     /* +4 */
+    int32_t iOrgCommandTimeout;  /* +8 */
+    int32_t iNumParams;          /* +12 */
+    void *hStmt;                 /* +16 */
+    const uint16_t *pInsertStmt; /* +24 */
+    IfxParamInfo *prgParamInfo;  /* +32 */
+} IfxBulkCopyFirstRowParameters;
+
+typedef struct IfxBulkCopyOneRowParameters {
+    int32_t iSize;               /* +0  24 */
+    int32_t iNumParams;          /* +4 */
+    void *hStmt;                 /* +8 */
+    IfxParamInfo *prgParamInfo;  /* +16 */
+} IfxBulkCopyOneRowParameters;
+
+_Static_assert(sizeof(IfxBulkCopyFirstRowParameters) == 40, "IfxBulkCopyFirstRowParameters");
+_Static_assert(sizeof(IfxBulkCopyOneRowParameters) == 24, "IfxBulkCopyOneRowParameters");
 _Static_assert(offsetof(DB2ExecDirectParameters, hStmt) == 64, "DB2 ExecDirect hStmt");
 
 #endif

@@ -651,7 +651,15 @@ namespace IBM.Data.DB2
       }
 
       // The COM+ context is checked first, so it takes precedence over Transaction.Current.
-      bInTxn = ContextUtil.IsInTransaction;
+      try
+      {
+        bInTxn = ContextUtil.IsInTransaction;
+      }
+      catch (NotImplementedException)
+      {
+        // Mono has no COM+ contexts, so there is no context transaction.
+        bInTxn = false;
+      }
       if (bTraceOn)
       {
         DB2Trace.PDData1(446824906u, 10u, 34u, 0, bInTxn);

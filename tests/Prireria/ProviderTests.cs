@@ -1,0 +1,113 @@
+using System;
+using System.Data;
+using System.IO;
+using IBM.Data.Prireria;
+using Xunit;
+
+namespace Tests.Prireria
+{
+    // IBM.Data.Prireria through the native driver stand-in (stubs/db2app): each test gets a fresh
+    // SQLite file (an empty file is an empty database).
+    public class ProviderTests : IDisposable
+    {
+        private readonly string m_db = Path.Combine(Path.GetTempPath(), "prireria-" + Guid.NewGuid().ToString("N") + ".db");
+        private readonly IfxConnection m_conn;
+
+        public ProviderTests()
+        {
+            File.WriteAllBytes(m_db, new byte[0]);
+            m_conn = new IfxConnection("Database=" + m_db);
+            m_conn.Open();
+        }
+
+        public void Dispose()
+        {
+            m_conn.Close();
+            File.Delete(m_db);
+        }
+
+        private int Execute(string sql, IfxTransaction transaction = null)
+        {
+            IfxCommand command = m_conn.CreateCommand();
+            command.CommandText = sql;
+            command.Transaction = transaction;
+            return command.ExecuteNonQuery();
+        }
+
+        private object Scalar(string sql)
+        {
+            IfxCommand command = m_conn.CreateCommand();
+            command.CommandText = sql;
+            return command.ExecuteScalar();
+        }
+
+        [Fact]
+        public void OpenReportsTheServerOfTheDatabase()
+        {
+            Assert.Equal(ConnectionState.Open, m_conn.State);
+            Assert.StartsWith("IDS", m_conn.ServerType);
+            Assert.False(string.IsNullOrEmpty(m_conn.ServerVersion));
+        }
+
+        [Fact]
+        public void ParametersGoInAndTheSameValuesComeBackTyped()
+        {
+            Execute("CREATE TABLE t (i INTEGER, d DECIMAL(10,2), s VARCHAR(20), dt DATE, ts TIMESTAMP, n INTEGER)");
+            IfxCommand insert = m_conn.CreateCommand();
+            insert.CommandText = "INSERT INTO t VALUES (?, ?, ?, ?, ?, ?)";
+            insert.Parameters.Add(new IfxParameter("i", 42));
+            insert.Parameters.Add(new IfxParameter("d", 12.34m));
+            insert.Parameters.Add(new IfxParameter("s", "héllo"));
+            insert.Parameters.Add(new IfxParameter("dt", new DateTime(2024, 5, 6)));
+            insert.Parameters.Add(new IfxParameter("ts", new DateTime(2024, 5, 6, 7, 8, 9, 123)));
+            IfxParameter missing = new IfxParameter("n", IfxType.Integer);
+            missing.Value = DBNull.Value;
+            insert.Parameters.Add(missing);
+            Assert.Equal(1, insert.ExecuteNonQuery());
+
+            IfxCommand select = m_conn.CreateCommand();
+            select.CommandText = "SELECT i, d, s, dt, ts, n FROM t";
+            using (IfxDataReader reader = select.ExecuteReader())
+            {
+                Assert.True(reader.Read());
+                Assert.Equal(42, reader.GetInt32(0));
+                Assert.Equal(12.34m, reader.GetDecimal(1));
+                Assert.Equal("héllo", reader.GetString(2));
+                Assert.Equal(new DateTime(2024, 5, 6), reader.GetDateTime(3));
+                Assert.Equal(new DateTime(2024, 5, 6, 7, 8, 9, 123), reader.GetDateTime(4));
+                Assert.True(reader.IsDBNull(5));
+                Assert.False(reader.Read());
+            }
+        }
+
+        [Fact]
+        public void BadSqlRaisesTheServersMessage()
+        {
+            IfxException error = Assert.Throws<IfxException>(() => Scalar("SELECT * FROM nosuch"));
+            Assert.Contains("no such table: nosuch", error.Message);
+            Assert.Equal("42S02", error.Errors[0].SQLState);
+        }
+
+        [Fact]
+        public void CommitKeepsAndRollbackDropsAChange()
+        {
+            Execute("CREATE TABLE t (i INTEGER)");
+            IfxTransaction kept = m_conn.BeginTransaction();
+            Execute("INSERT INTO t VALUES (1)", kept);
+            kept.Commit();
+            IfxTransaction dropped = m_conn.BeginTransaction();
+            Execute("INSERT INTO t VALUES (2)", dropped);
+            dropped.Rollback();
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM t")));
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT MAX(i) FROM t")));
+        }
+
+        [Fact]
+        public void AMissingDatabaseIsRefused()
+        {
+            IfxConnection other = new IfxConnection("Database=" + m_db + ".missing");
+            IfxException error = Assert.Throws<IfxException>(() => other.Open());
+            Assert.Contains("unable to open database file", error.Message);
+        }
+    }
+}
