@@ -667,7 +667,7 @@ namespace IBM.Data.DB2
                                 ref int iServerCP)
             {
                 DB232.RETCODE rc = DB232.RETCODE.SUCCESS;
-                DB2ConnPool.DB2SQLConnectADONETParams conParams = new DB2SQLConnectADONETParams( true );
+                DB2SQLConnectADONETParams conParams = new DB2SQLConnectADONETParams( true );
                 bool TracingEnabled = Environment.HasShutdownStarted == false && DB2Trace.IsTraceOn();
                 UInt64 traceMask = 0;
                 if(TracingEnabled)

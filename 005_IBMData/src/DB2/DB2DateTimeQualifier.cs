@@ -10,14 +10,17 @@ namespace IBM.Data.DB2
   internal static class DB2DateTimeQualifier
   {
     /// <summary>
-    /// The fraction units as short values, for switching on a (short)DB2TimeUnit.
+    /// The fraction units as short values, for switching on a (short)DB2TimeUnit. FRACTION is the
+    /// first fraction digit and FRACTIONn the (n+1)th, as DB2DateTime.CalculateTicks scales them
+    /// (10^6 ticks a unit for one digit down to 10^2 for five); FRACTION5 is the bare Fraction
+    /// unit, which it scales as three digits (milliseconds), as IfxDateTime does.
     /// </summary>
-    internal const short FRACTION1 = (short)DB2TimeUnit.Fraction1;
-    internal const short FRACTION2 = (short)DB2TimeUnit.Fraction2;
-    internal const short FRACTION3 = (short)DB2TimeUnit.Fraction3;
-    internal const short FRACTION4 = (short)DB2TimeUnit.Fraction4;
-    internal const short FRACTION5 = (short)DB2TimeUnit.Fraction5;
-    internal const short FRACTION = (short)DB2TimeUnit.Fraction;
+    internal const short FRACTION = (short)DB2TimeUnit.Fraction1;
+    internal const short FRACTION1 = (short)DB2TimeUnit.Fraction2;
+    internal const short FRACTION2 = (short)DB2TimeUnit.Fraction3;
+    internal const short FRACTION3 = (short)DB2TimeUnit.Fraction4;
+    internal const short FRACTION4 = (short)DB2TimeUnit.Fraction5;
+    internal const short FRACTION5 = (short)DB2TimeUnit.Fraction;
 
     /// <summary>
     /// Indexed by the DB2TimeUnit value; -1 for values that are not a unit.

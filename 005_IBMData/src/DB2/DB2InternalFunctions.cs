@@ -337,6 +337,14 @@ namespace IBM.Data.DB2
             m_pGetDataColMask = value;
          }
       }
+
+      /// <summary>
+      /// Method to reset CLI_COLUMNMASK structure: no column of the new row has been read yet
+      /// </summary>
+      internal unsafe void Reset()
+      {
+         m_pGetDataColMask->info = 0;
+      }
    }
 
    /// <summary>
