@@ -101,7 +101,7 @@ namespace TestConn
         internal static void ConnectIDS()
         {
             // stepNum is post-incremented, so the printed number is the value before this step.
-            Console.WriteLine("\nStep " + myClassName.stepNum++ + ": Connecting using Common Prireria provider \"" + myClassName.connStr + "\"");
+            Console.WriteLine("\nStep " + myClassName.stepNum++ + ": Connecting using Common Prireria provider \"" + myClassName.MaskPassword(myClassName.connStr) + "\"");
 
             iconn = new IfxConnection(myClassName.connStr);
             iconn.Open();

@@ -60,6 +60,7 @@ namespace TestConn
             {
                 Console.WriteLine(e.ToString());
                 rc = -1;
+                goto end;
             }
 
             // With -nocatch, exceptions from RunSteps are not caught here, so the runtime prints
@@ -274,6 +275,7 @@ namespace TestConn
                         // that the connection string was ignored.
                         Console.WriteLine("connection string not valid for local db enum");
                         rc = -1;
+                        connStr = null;
                     }
 
                     // Passing false with connStr null makes EnumerateDBs take its local branch.
@@ -347,14 +349,11 @@ namespace TestConn
                 {
                     bValidateEI = true;
                     bValidateEIConnect = false;
-                    // This also skips the argument that follows the option.
-                    i++;
                 }
                 else if (arg.Equals("-validateextendedinsightwithconnect") || arg.Equals("-validateeiwithconnect"))
                 {
                     bValidateEI = true;
                     bValidateEIConnect = true;
-                    i++;
                 }
                 else if (arg.Equals("-maxstep"))
                 {
@@ -424,7 +423,7 @@ namespace TestConn
                 {
                     // The connection string is masked before printing because it may hold a
                     // password.
-                    Console.WriteLine("ERROR unknown arg " + arg + ", conn string already set as " + MaskPassword(connStr));
+                    Console.WriteLine("ERROR unknown arg " + MaskPassword(arg) + ", conn string already set as " + MaskPassword(connStr));
                     rc = -1;
                 }
             }
@@ -829,7 +828,7 @@ namespace TestConn
         }
 
         // Hides the password value of a connection string before it is printed.
-        private static string MaskPassword(string connectionString)
+        internal static string MaskPassword(string connectionString)
         {
             // A null string is passed back unchanged so callers can print it without checking
             // first.
@@ -842,7 +841,7 @@ namespace TestConn
             // everything up to the next semicolon is replaced. For example
             // "Database=x;Password=abc;" prints as "Database=x;Password=xxxxxxxx;". The match
             // ignores case because of the "i" option.
-            return Regex.Replace(connectionString, "(?in:(?<a>\\s*password\\s*=)[^;]*)", "${a}xxxxxxxx");
+            return Regex.Replace(connectionString, "(?in:(?<a>\\s*(password|pwd)\\s*=)[^;]*)", "${a}xxxxxxxx");
         }
 
         internal static int Connect()

@@ -706,7 +706,17 @@ namespace IBM.Data.Prireria
       // earlier skip-enlist setting.
       if (bInTxn == false && Transaction.Current != null)
       {
-        oTxn = System.Transactions.TransactionInterop.GetDtcTransaction(Transaction.Current);
+        try
+        {
+          oTxn = System.Transactions.TransactionInterop.GetDtcTransaction(Transaction.Current);
+        }
+        catch (NotImplementedException)
+        {
+          // Mono has no DTC: the connection does not enlist and opens as a local one.
+          if (bTracing)
+            IfxTrace.PDExit1(446824904, 0, tickReturn, 34, 0, bInTxn);
+          return;
+        }
         xID = System.Transactions.Transaction.Current.TransactionInformation.DistributedIdentifier;
 
         bInTxn = true;

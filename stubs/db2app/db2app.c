@@ -30,6 +30,7 @@
 #include <stdlib.h>
 #include <string.h>
 #include <strings.h>
+#include <time.h>
 #include <dirent.h>
 #include <unistd.h>
 #include <sqlite3.h>
@@ -477,14 +478,15 @@ typedef struct dbc {
 
 /* How a result column is described (DD type) and sent (row format). */
 enum col_kind { K_INT2, K_INT4, K_INT8, K_FLT4, K_FLT8, K_DEC, K_DATE, K_TIME, K_TS, K_CHAR,
-                K_VARCHAR, K_VARBIN };
+                K_VARCHAR, K_VARBIN, K_BLOB, K_CLOB, K_XML, K_DECFLT };
 
 typedef struct {
     int kind;
     uint16_t ddtype;
     uint32_t ddlen;
     uint16_t cp;
-    int prec, scale;   /* K_DEC */
+    uint16_t extdta;   /* DDExtDtaLenSize: 9 for the LOB and XML kinds (flag byte, 8-byte length) */
+    int prec, scale;   /* K_DEC; K_DECFLT: prec 16 or 34 */
     int chars;         /* K_CHAR: characters to pad to */
 } col_t;
 
@@ -494,6 +496,16 @@ typedef struct {
     size_t n;
     int is_null;
 } dae_value;
+
+/* A column bound with SQLBindCol, for the catalog results read with SQLFetch. */
+typedef struct {
+    short type;              /* -8 WCHAR, 1 CHAR, 5/-15 SHORT, 4/-16 LONG */
+    void *buf;
+    int len;
+    int32_t *ind;            /* byte length written, -1 NULL */
+} bound_col;
+
+#define MAX_BOUND 16
 
 typedef struct stmt {
     uint32_t magic;
@@ -523,9 +535,17 @@ typedef struct stmt {
     unsigned char *row;      /* the row buffer handed out by the fetch calls */
     size_t rowcap;
     int rows_affected;
-    int timeout;             /* seconds to wait for locks (command timeout) */
+    int timeout;             /* command timeout (s): lock wait and run time of an execution */
+    struct timespec deadline;   /* when the running execution times out (timeout > 0) */
     int max_rows;            /* rows handed out at most (0 = all) */
     int rows_sent;
+    int behavior;            /* bfCommandBehavior of the execution (16 SequentialAccess) */
+    int gd_col;              /* SQLGetData: column (1-based) being read piecewise, 0 none */
+    long gd_off;             /* SQLGetData: bytes of that column already handed out */
+    int bulk;                /* a bulk copy runs on the statement (SQLBulkCopyFirstRowADONET) */
+    int bulk_txn;            /* ... in a transaction the driver began for it */
+    int bulk_cancel;         /* SQLCancel came during the copy: the next row fails */
+    bound_col binds[MAX_BOUND];  /* SQLBindCol, columns 1..MAX_BOUND */
     diag_list diag;
     pthread_mutex_t latch;
 } stmt_t;
@@ -693,12 +713,35 @@ EXPORT void nmp_md_DumpMsg(const char *pszMsg)
     fprintf(stderr, "%s\n", pszMsg ? pszMsg : "");
 }
 
-/* SQLGetCfgFileName: this library reads no configuration file; the name is empty. */
+/* SQLGetCfgFileName: the name of the driver's db2dsdriver.cfg, which TestConn validates:
+ * $DB2DSDRIVER_CFG_PATH when set, else <install root>/cfg/db2dsdriver.cfg, the install root
+ * being the folder above this library's bin/ folder. The file need not exist. This library
+ * reads no settings from it (SQLGetConnAttribsADONET). */
 EXPORT short SQLGetCfgFileName(char *pszCfgFileName, int cbCfgFileName)
 {
-    if (pszCfgFileName != NULL && cbCfgFileName > 0)
-        pszCfgFileName[0] = 0;
-    return RC_NO_DATA;
+    char path[4096];
+    const char *env = getenv("DB2DSDRIVER_CFG_PATH");
+    Dl_info dli;
+    if (pszCfgFileName == NULL || cbCfgFileName <= 0)
+        return RC_ERROR;
+    pszCfgFileName[0] = 0;
+    if (env != NULL && env[0] != 0) {
+        snprintf(path, sizeof path, "%s", env);
+    } else {
+        if (!dladdr((void *)SQLGetCfgFileName, &dli) || dli.dli_fname == NULL)
+            return RC_ERROR;
+        snprintf(path, sizeof path, "%s", dli.dli_fname);
+        for (int up = 0; up < 2; up++) {     /* drop the file name, then bin */
+            char *slash = strrchr(path, '/');
+            if (slash == NULL)
+                return RC_ERROR;
+            *slash = 0;
+        }
+        size_t n = strlen(path);
+        snprintf(path + n, sizeof path - n, "/cfg/db2dsdriver.cfg");
+    }
+    snprintf(pszCfgFileName, (size_t)cbCfgFileName, "%s", path);
+    return strlen(path) < (size_t)cbCfgFileName ? RC_SUCCESS : RC_SUCCESS_WITH_INFO;
 }
 
 EXPORT short SQLGetEnvAttrW(void *hEnv, int Attribute, void *Value, int BufferLength,
@@ -1716,6 +1759,10 @@ static void first_word(const char *s, char *buf, size_t cap)
 #define DD_NVBYTES 65
 #define DD_NFCMIXED 85
 #define DD_NVCMIXED 87
+#define DD_NLOBBYTES 103
+#define DD_NLOBCMIXED 109
+#define DD_NXMLSTR_EXTENC 115
+#define DD_NDECFLOAT 117
 
 #define DRDA_TYPDEFNAM_INTEL 2   /* dates and times travel as ASCII (IfxDataBuffer.cs ReadDate) */
 
@@ -1732,7 +1779,7 @@ static int has(const char *u, const char *w) { return strstr(u, w) != NULL; }
  * declared type), from the storage class of its value in the first row. */
 static void describe_col(col_t *c, const char *decl, int vtype, sqlite3_int64 ival)
 {
-    char u[96];
+    char u[96], unit = 0;
     int a = -1, b = -1;
     size_t k = 0;
     memset(c, 0, sizeof *c);
@@ -1742,9 +1789,18 @@ static void describe_col(col_t *c, const char *decl, int vtype, sqlite3_int64 iv
             u[k] = (decl[k] >= 'a' && decl[k] <= 'z') ? (char)(decl[k] - 'a' + 'A') : decl[k];
         u[k] = 0;
         const char *paren = strchr(u, '(');
-        if (paren)
-            sscanf(paren, "( %d , %d", &a, &b);
-        if (has(u, "BIGINT") || has(u, "INT8"))
+        if (paren && sscanf(paren, "( %d , %d", &a, &b) < 2)
+            sscanf(paren, "( %*d %c", &unit);   /* a LOB size may end in K, M or G */
+        if (has(u, "DECFLOAT")) {
+            c->kind = K_DECFLT;
+            c->prec = a == 16 ? 16 : 34;
+        } else if (has(u, "CLOB"))
+            c->kind = K_CLOB;
+        else if (has(u, "BLOB"))
+            c->kind = K_BLOB;
+        else if (has(u, "XML"))
+            c->kind = K_XML;
+        else if (has(u, "BIGINT") || has(u, "INT8"))
             c->kind = K_INT8;
         else if (has(u, "SMALLINT") || has(u, "TINYINT") || has(u, "INT2") || has(u, "BOOL"))
             c->kind = K_INT2;
@@ -1816,6 +1872,28 @@ static void describe_col(col_t *c, const char *decl, int vtype, sqlite3_int64 iv
         c->ddtype = DD_NVBYTES;
         c->ddlen = (a > 0 && a <= MAX_VARLEN) ? (uint32_t)a : MAX_VARLEN;
         break;
+    case K_BLOB:
+    case K_CLOB:
+    case K_XML: {
+        /* Values travel after a flag byte and an 8-byte big-endian length (IfxDataBuffer.cs
+         * ReadLobOrXml): inline, or as a reference read later with SQLGetData. DDlen is the
+         * declared size in bytes (CLOB: UTF-16 code units), at most 2 GB - 1. */
+        double max = a > 0 ? (double)a * (unit == 'K' ? 1024.0 : unit == 'M' ? 1048576.0
+                                           : unit == 'G' ? 1073741824.0 : 1.0) : 2147483647.0;
+        if (c->kind == K_CLOB)
+            max *= 2;
+        c->ddtype = c->kind == K_BLOB ? DD_NLOBBYTES : c->kind == K_CLOB ? DD_NLOBCMIXED
+                                                                         : DD_NXMLSTR_EXTENC;
+        c->ddlen = max < 2147483647.0 ? (uint32_t)max : 2147483647u;
+        c->cp = c->kind == K_CLOB ? 1200 : c->kind == K_XML ? 1208 : 0;
+        c->extdta = 9;
+        break;
+    }
+    case K_DECFLT:
+        /* IEEE 754-2008 decimal64 / decimal128, densely packed, most significant byte first. */
+        c->ddtype = DD_NDECFLOAT;
+        c->ddlen = c->prec == 16 ? 8 : 16;
+        break;
     }
 }
 
@@ -1828,6 +1906,10 @@ static size_t col_max_bytes(const col_t *c)
     case K_VARCHAR:
     case K_VARBIN:
         return 1 + 2 + c->ddlen;
+    case K_BLOB:
+    case K_CLOB:
+    case K_XML:
+        return 1 + 9 + 8;   /* flag, length, reference; inline data is reserved as it comes */
     }
     return 1 + c->ddlen;
 }
@@ -1924,6 +2006,7 @@ static int build_dd(stmt_t *s)
         put32(v + 4, s->cols[i].ddlen);
         put16(v + 8, s->cols[i].ddtype);
         put16(v + 10, s->cols[i].cp);
+        put16(v + 12, s->cols[i].extdta);
         put32(ext + 20 + 4 * (size_t)i, (uint32_t)off);
         off += ext_col(data + off, s->st, i);
     }
@@ -1954,9 +2037,10 @@ static int describe(stmt_t *s)
 
 /* SQLLatchStmtAndGetDDsADONET(hStmt, flags, out pStmtInfo, out pOutputDD, out pColInfoDD,
  * out pParamInfoDD, out cursorName) (IfxDataReader.cs SetDataDescriptors, IfxDataBuffer.cs
- * Fetch, IfxCommandBuilder.cs:359). Everything, names included, is in the output descriptor; the
- * column-info and parameter-info slots stay NULL (the readers then use the output descriptor for
- * both roles). The statement stays latched until SQLUnlatchStmtADONET(pStmtInfo). */
+ * Fetch, IfxCommandBuilder.cs:359). Everything, names included, is in the output descriptor; a
+ * COLINFO request (flag 2) gets that same descriptor in the column-info slot, which the command
+ * builder reads through IfxCommand.ReaderColumnDDInfo; the parameter-info slot stays NULL. The
+ * statement stays latched until SQLUnlatchStmtADONET(pStmtInfo). */
 EXPORT short SQLLatchStmtAndGetDDsADONET(void *hStmt, int flags, void **pStmtInfo,
                                          void **pOutputDD, void **pColInfoDD,
                                          void **pParamInfoDD, char **ppszCursorName)
@@ -1979,6 +2063,8 @@ EXPORT short SQLLatchStmtAndGetDDsADONET(void *hStmt, int flags, void **pStmtInf
         *pStmtInfo = s;
     if ((flags & 1) && pOutputDD && s->ncols > 0)
         *pOutputDD = s->dd;
+    if ((flags & 2) && pColInfoDD && s->ncols > 0)
+        *pColInfoDD = s->dd;   /* COLINFO: the same descriptor (the command builder reads it) */
     return RC_SUCCESS;
 }
 
@@ -2113,6 +2199,277 @@ static void swap16(unsigned char *dst, const unsigned char *src, size_t n)
         dst[i] = src[i + 1];
         dst[i + 1] = src[i];
     }
+}
+
+/* ---- Decimal floating point: IEEE 754-2008 decimal64 / decimal128 interchange formats ----
+ * (DECFLOAT columns and the DECIMAL64/128 C types). Bytes most significant first: sign bit,
+ * 5-bit combination field, exponent continuation (8 / 12 bits), then the trailing digits in
+ * 10-bit densely packed declets (5 / 11 of them); 16 / 34 coefficient digits, bias 398 / 6176. */
+typedef struct {
+    int neg;
+    int special;        /* 0 finite, 1 Infinity, 2 NaN, 3 sNaN */
+    char digits[400];   /* ASCII coefficient digits, most significant first, "0" for zero */
+    int exp;            /* value = digits * 10^exp */
+} decflt;
+
+static void dfp_format(int bytes, int *digits, int *ebits, int *bias)
+{
+    *digits = bytes == 8 ? 16 : 34;
+    *ebits = bytes == 8 ? 8 : 12;
+    *bias = bytes == 8 ? 398 : 6176;
+}
+
+static unsigned get_bits(const unsigned char *b, int start, int count)
+{
+    unsigned v = 0;
+    for (int i = start; i < start + count; i++)
+        v = (v << 1) | ((b[i / 8] >> (7 - i % 8)) & 1u);
+    return v;
+}
+
+static void set_bits(unsigned char *b, int start, int count, unsigned v)
+{
+    for (int i = start + count - 1; i >= start; i--, v >>= 1)
+        b[i / 8] = (unsigned char)((b[i / 8] & ~(0x80 >> (i % 8))) | ((v & 1u) << (7 - i % 8)));
+}
+
+/* Three digits to a declet (bits p q r s t u v w x y, p the most significant). */
+static unsigned dpd_encode3(unsigned a, unsigned b, unsigned c)
+{
+    unsigned big = (a > 7) << 2 | (b > 7) << 1 | (c > 7);
+    unsigned y = c & 1, u = b & 1, r = a & 1;
+    switch (big) {
+    case 0: return a << 7 | b << 4 | c;
+    case 1: return a << 7 | b << 4 | 0x8 | y;
+    case 2: return a << 7 | (c >> 1) << 5 | u << 4 | 0xA | y;
+    case 3: return a << 7 | 2 << 5 | u << 4 | 0xE | y;
+    case 4: return (c >> 1) << 8 | r << 7 | b << 4 | 0xC | y;
+    case 5: return (b >> 1) << 8 | r << 7 | 1 << 5 | u << 4 | 0xE | y;
+    case 6: return (c >> 1) << 8 | r << 7 | u << 4 | 0xE | y;
+    }
+    return r << 7 | 3 << 5 | u << 4 | 0xE | y;
+}
+
+static void dpd_decode3(unsigned d, char *out)
+{
+    unsigned pqr = d >> 7, pq = d >> 8, r = (d >> 7) & 1, st = (d >> 5) & 3, stu = (d >> 4) & 7;
+    unsigned u = (d >> 4) & 1, v = (d >> 3) & 1, wx = (d >> 1) & 3, y = d & 1;
+    unsigned a, b, c;
+    if (!v) {
+        a = pqr; b = stu; c = d & 7;
+    } else if (wx == 0) {
+        a = pqr; b = stu; c = 8 + y;
+    } else if (wx == 1) {
+        a = pqr; b = 8 + u; c = st << 1 | y;
+    } else if (wx == 2) {
+        a = 8 + r; b = stu; c = pq << 1 | y;
+    } else if (st == 0) {
+        a = 8 + r; b = 8 + u; c = pq << 1 | y;
+    } else if (st == 1) {
+        a = 8 + r; b = pq << 1 | u; c = 8 + y;
+    } else if (st == 2) {
+        a = pqr; b = 8 + u; c = 8 + y;
+    } else {
+        a = 8 + r; b = 8 + u; c = 8 + y;
+    }
+    out[0] = (char)('0' + a);
+    out[1] = (char)('0' + b);
+    out[2] = (char)('0' + c);
+}
+
+static void dfp_strip(decflt *v)
+{
+    size_t z = strspn(v->digits, "0"), n = strlen(v->digits);
+    if (z == n)
+        z = n - 1;
+    memmove(v->digits, v->digits + z, n - z + 1);
+}
+
+/* Rounds the coefficient to at most `digits` digits, half to even. */
+static void dfp_round(decflt *v, int digits)
+{
+    int n = (int)strlen(v->digits);
+    if (n <= digits)
+        return;
+    int drop = n - digits, up;
+    char first = v->digits[digits];
+    int rest = strspn(v->digits + digits + 1, "0") < (size_t)(drop - 1);
+    up = first > '5' || (first == '5' && (rest || (v->digits[digits - 1] - '0') % 2 == 1));
+    v->digits[digits] = 0;
+    v->exp += drop;
+    for (int i = digits - 1; up && i >= 0; i--) {
+        if (v->digits[i] == '9') {
+            v->digits[i] = '0';
+        } else {
+            v->digits[i]++;
+            up = 0;
+        }
+    }
+    if (up) {   /* 99..9 became 00..0: one more digit, dropped again */
+        memmove(v->digits + 1, v->digits, (size_t)digits);
+        v->digits[0] = '1';
+        v->digits[digits] = 0;
+        v->exp++;
+    }
+}
+
+/* Text to a decimal float: [sign] digits [. digits] [E [sign] digits], or Inf / Infinity, NaN,
+ * sNaN in any case. Returns 0, or -1 if the text is no number. */
+static int dfp_parse(const char *s, decflt *v)
+{
+    int n = 0, point = 0, frac = 0, any = 0;
+    memset(v, 0, sizeof *v);
+    while (*s == ' ')
+        s++;
+    if (*s == '-' || *s == '+')
+        v->neg = *s++ == '-';
+    if (strcasecmp(s, "inf") == 0 || strcasecmp(s, "infinity") == 0) {
+        v->special = 1;
+        strcpy(v->digits, "0");
+        return 0;
+    }
+    if (strcasecmp(s, "nan") == 0 || strcasecmp(s, "snan") == 0) {
+        v->special = (*s == 's' || *s == 'S') ? 3 : 2;
+        strcpy(v->digits, "0");
+        return 0;
+    }
+    char buf[400];
+    for (; (*s >= '0' && *s <= '9') || (*s == '.' && !point); s++) {
+        if (*s == '.') {
+            point = 1;
+            continue;
+        }
+        any = 1;
+        if (n == 0 && *s == '0') {   /* leading zeros count only in the fraction */
+            frac += point;
+            continue;
+        }
+        if (n + 1 >= (int)sizeof buf)
+            return -1;
+        buf[n++] = *s;
+        frac += point;
+    }
+    if (!any)
+        return -1;
+    long e = 0;
+    if (*s == 'e' || *s == 'E') {
+        char *end;
+        e = strtol(s + 1, &end, 10);
+        if (end == s + 1)
+            return -1;
+        s = end;
+    }
+    while (*s == ' ')
+        s++;
+    if (*s)
+        return -1;
+    if (n == 0)
+        buf[n++] = '0';
+    buf[n] = 0;
+    if (n >= (int)sizeof v->digits || e > 100000 || e < -100000)
+        return -1;
+    v->exp = (int)(e - frac);
+    memcpy(v->digits, buf, (size_t)n + 1);
+    dfp_strip(v);
+    return 0;
+}
+
+/* Packs v into 8 or 16 bytes (most significant first), rounding it to the format. Returns 0, or
+ * -1 when the exponent is too large for the format (overflow). */
+static int dfp_encode(decflt v, int bytes, unsigned char *out)
+{
+    int digits, ebits, bias;
+    dfp_format(bytes, &digits, &ebits, &bias);
+    memset(out, 0, (size_t)bytes);
+    set_bits(out, 0, 1, (unsigned)v.neg);
+    if (v.special) {
+        set_bits(out, 1, 5, v.special == 1 ? 0x1E : 0x1F);
+        set_bits(out, 6, 1, v.special == 3);
+        return 0;
+    }
+    int emax = 3 * (1 << ebits) - 1;
+    dfp_round(&v, digits);
+    while (v.exp + bias < 0 && strcmp(v.digits, "0") != 0) {
+        /* below the smallest exponent: drop digits (rounded), down to zero */
+        int n = (int)strlen(v.digits);
+        if (n == 1) {
+            int up = v.digits[0] > '5';
+            strcpy(v.digits, up ? "1" : "0");
+            v.exp++;
+            if (!up)
+                break;
+            continue;
+        }
+        dfp_round(&v, n - 1);
+    }
+    if (v.exp + bias < 0)
+        v.exp = -bias;
+    while (v.exp + bias > emax && (int)strlen(v.digits) < digits && strcmp(v.digits, "0") != 0) {
+        strcat(v.digits, "0");
+        v.exp--;
+    }
+    if (v.exp + bias > emax) {
+        if (strcmp(v.digits, "0") != 0)
+            return -1;
+        v.exp = emax - bias;
+    }
+    char c[40];
+    int n = (int)strlen(v.digits);
+    memset(c, '0', (size_t)(digits - n));
+    memcpy(c + digits - n, v.digits, (size_t)n);
+    unsigned be = (unsigned)(v.exp + bias), lead = (unsigned)(c[0] - '0'), top = be >> ebits;
+    set_bits(out, 1, 5, lead < 8 ? top << 3 | lead : 0x18 | top << 1 | (lead & 1));
+    set_bits(out, 6, ebits, be & ((1u << ebits) - 1));
+    for (int i = 0; i < (digits - 1) / 3; i++)
+        set_bits(out, 6 + ebits + 10 * i, 10,
+                 dpd_encode3((unsigned)(c[1 + 3 * i] - '0'), (unsigned)(c[2 + 3 * i] - '0'),
+                             (unsigned)(c[3 + 3 * i] - '0')));
+    return 0;
+}
+
+static void dfp_decode(const unsigned char *in, int bytes, decflt *v)
+{
+    int digits, ebits, bias;
+    dfp_format(bytes, &digits, &ebits, &bias);
+    memset(v, 0, sizeof *v);
+    v->neg = (int)get_bits(in, 0, 1);
+    unsigned comb = get_bits(in, 1, 5);
+    if ((comb & 0x1E) == 0x1E) {
+        v->special = (comb & 1) == 0 ? 1 : get_bits(in, 6, 1) ? 3 : 2;
+        strcpy(v->digits, "0");
+        return;
+    }
+    unsigned top = (comb & 0x18) == 0x18 ? (comb >> 1) & 3 : comb >> 3;
+    v->digits[0] = (char)('0' + ((comb & 0x18) == 0x18 ? 8 | (comb & 1) : comb & 7));
+    for (int i = 0; i < (digits - 1) / 3; i++)
+        dpd_decode3(get_bits(in, 6 + ebits + 10 * i, 10), v->digits + 1 + 3 * i);
+    v->digits[digits] = 0;
+    v->exp = (int)((top << ebits) | get_bits(in, 6, ebits)) - bias;
+    dfp_strip(v);
+}
+
+/* Text SQLite takes as a number (or the name of the special value). */
+static void dfp_text(const decflt *v, char *out)
+{
+    int n = (int)strlen(v->digits), k = 0;
+    if (v->neg)
+        out[k++] = '-';
+    if (v->special) {
+        strcpy(out + k, v->special == 1 ? "Infinity" : v->special == 2 ? "NaN" : "sNaN");
+        return;
+    }
+    if (v->exp > 0 || v->exp < -(n + 20))
+        sprintf(out + k, "%sE%d", v->digits, v->exp);
+    else if (v->exp == 0)
+        strcpy(out + k, v->digits);
+    else if (-v->exp >= n) {
+        out[k++] = '0';
+        out[k++] = '.';
+        for (int z = 0; z < -v->exp - n; z++)
+            out[k++] = '0';
+        strcpy(out + k, v->digits);
+    } else
+        sprintf(out + k, "%.*s.%s", n + v->exp, v->digits, v->digits + n + v->exp);
 }
 
 static int row_reserve(stmt_t *s, size_t need)
@@ -2301,6 +2658,71 @@ static long encode_row(stmt_t *s)
             p += nb;
             break;
         }
+        case K_BLOB:
+        case K_CLOB:
+        case K_XML: {
+            /* Flag byte, 8-byte big-endian byte length, then the value (flag 1: BLOB bytes, CLOB
+             * UTF-16BE, XML UTF-8) or, under SequentialAccess, flag 3 and an 8-byte reference
+             * (row, column): the value stays here and is read with SQLGetData. */
+            const unsigned char *lv = c->kind == K_CLOB ? sqlite3_column_text16(st, i)
+                                                        : sqlite3_column_blob(st, i);
+            size_t nb = (size_t)(c->kind == K_CLOB ? sqlite3_column_bytes16(st, i)
+                                                   : sqlite3_column_bytes(st, i));
+            int inline_value = !(s->behavior & 16);
+            size_t at = (size_t)(p - s->row);
+            if (row_reserve(s, at + 17 + (inline_value ? nb : 0) + need) < 0) {
+                bad = "HY001";
+                break;
+            }
+            p = s->row + at;
+            *p++ = inline_value ? 1 : 3;
+            for (int z = 7; z >= 0; z--)
+                *p++ = (unsigned char)((uint64_t)nb >> (8 * z));
+            if (!inline_value) {
+                put32(p, (uint32_t)s->rows_sent + 1);
+                put32(p + 4, (uint32_t)i + 1);
+                p += 8;
+            } else if (c->kind == K_CLOB) {
+                swap16(p, lv, nb);
+                p += nb;
+            } else {
+                if (nb)
+                    memcpy(p, lv, nb);
+                p += nb;
+            }
+            break;
+        }
+        case K_DECFLT: {
+            /* The value as SQLite keeps it (REAL: its shortest round-trip text), packed. */
+            char txt[512];
+            decflt v;
+            int t = sqlite3_column_type(st, i);
+            if (t == SQLITE_INTEGER) {
+                snprintf(txt, sizeof txt, "%lld", (long long)sqlite3_column_int64(st, i));
+            } else if (t == SQLITE_FLOAT) {
+                double d = sqlite3_column_double(st, i);
+                for (int prec = 15; prec <= 17; prec++) {
+                    snprintf(txt, sizeof txt, "%.*g", prec, d);
+                    if (strtod(txt, NULL) == d)
+                        break;
+                }
+            } else if (t == SQLITE_TEXT) {
+                snprintf(txt, sizeof txt, "%s", (const char *)sqlite3_column_text(st, i));
+            } else {
+                bad = "22018";
+                break;
+            }
+            if (dfp_parse(txt, &v) != 0) {
+                bad = "22018";
+                break;
+            }
+            if (dfp_encode(v, (int)c->ddlen, p) != 0) {
+                bad = "22003";
+                break;
+            }
+            p += c->ddlen;
+            break;
+        }
         }
         if (bad) {
             const char *what = strcmp(bad, "22003") == 0 ? "Numeric value out of range"
@@ -2436,7 +2858,8 @@ EXPORT short SQLFreeStmt(void *hStmt, short Option)
         stmt_free(s);
         return RC_SUCCESS;
     case 2:
-        return RC_SUCCESS;   /* no columns are ever bound here */
+        memset(s->binds, 0, sizeof s->binds);   /* UNBIND */
+        return RC_SUCCESS;
     case 3:
         dae_clear(s);
         s->nparams = 0;
@@ -2468,6 +2891,8 @@ EXPORT short SQLCancel(void *hStmt)
     if (s == NULL)
         return RC_INVALID_HANDLE;
     diag_clear(&s->diag);
+    if (s->bulk)
+        s->bulk_cancel = 1;
     if (s->dbc != NULL && s->dbc->db != NULL)
         sqlite3_interrupt(s->dbc->db);
     return RC_SUCCESS;
@@ -2523,6 +2948,7 @@ static short step_row(stmt_t *s, int *size, unsigned char **buf)
 {
     *size = 0;
     *buf = NULL;
+    s->gd_col = 0;
     if (s->max_rows > 0 && s->rows_sent >= s->max_rows)
         return RC_NO_DATA;
     if (!s->has_row) {
@@ -2937,11 +3363,56 @@ static void *param_stmt(const void *p, size_t off)
 }
 
 /* Catalog functions behind KeyInfo, the command builder and DeriveParameters. */
+
+/* Opens a catalog result on hStmt: a query over SQLite's pragmas with the schema (?1) and table
+ * (?2) names bound as text (lengths in characters, -3 NUL-terminated; a NULL schema matches every
+ * database). The rows are read with SQLBindCol / SQLFetch (IfxDataReader.cs RetrieveKeyInfo). */
+static short catalog_open(void *hStmt, const char *sql, const uint16_t *schema, short n2,
+                          const uint16_t *table, short n3)
+{
+    stmt_t *s = as_stmt(hStmt);
+    if (s == NULL)
+        return RC_INVALID_HANDLE;
+    diag_clear(&s->diag);
+    stmt_close_cursor(s);
+    stmt_release(s);
+    if (!stmt_check_conn(s))
+        return RC_ERROR;
+    if (table == NULL) {
+        diag_push(&s->diag, "HY009", -1, "[db2app] The table name is missing.");
+        return RC_ERROR;
+    }
+    s->sql = strdup(sql);
+    int rc = s->sql ? sqlite3_prepare_v2(s->dbc->db, s->sql, -1, &s->first, NULL) : SQLITE_NOMEM;
+    if (rc != SQLITE_OK) {
+        diag_sqlite(&s->diag, s->dbc->db, rc);
+        stmt_release(s);
+        return RC_ERROR;
+    }
+    s->st = s->first;
+    s->next_off = s->first_tail = strlen(s->sql);
+    s->marker_base = 0;
+    char *v = schema ? utf16_to_utf8(schema, n2 >= 0 ? n2 : -1) : NULL;
+    if (v)
+        sqlite3_bind_text(s->st, 1, v, -1, free);
+    v = utf16_to_utf8(table, n3 >= 0 ? n3 : -1);
+    if (v)
+        sqlite3_bind_text(s->st, 2, v, -1, free);
+    s->open = 1;
+    return RC_SUCCESS;
+}
+
+/* SQLPrimaryKeysW: TABLE_CAT, TABLE_SCHEM, TABLE_NAME, COLUMN_NAME, KEY_SEQ, PK_NAME (NULL: SQLite
+ * does not name primary keys), from the pk positions of pragma table_info. */
 EXPORT short SQLPrimaryKeysW(void *hStmt, const uint16_t *c, short n1, const uint16_t *s,
                              short n2, const uint16_t *t, short n3)
 {
-    (void)c; (void)n1; (void)s; (void)n2; (void)t; (void)n3;
-    return stmt_unsupported(hStmt, "SQLPrimaryKeysW");
+    (void)c; (void)n1;
+    return catalog_open(hStmt,
+        "SELECT NULL AS TABLE_CAT, coalesce(?1, 'main') AS TABLE_SCHEM, ?2 AS TABLE_NAME, p.name AS"
+        " COLUMN_NAME, p.pk AS KEY_SEQ, NULL AS PK_NAME FROM pragma_table_info(?2, ?1) p"
+        " WHERE p.pk > 0 ORDER BY p.pk",
+        s, n2, t, n3);
 }
 
 EXPORT short SQLSpecialColumnsW(void *hStmt, short type, const uint16_t *c, short n1,
@@ -2953,11 +3424,25 @@ EXPORT short SQLSpecialColumnsW(void *hStmt, short type, const uint16_t *c, shor
     return stmt_unsupported(hStmt, "SQLSpecialColumnsW");
 }
 
+/* SQLStatisticsW: one row per key column of each index of the table (unique 0: unique indexes
+ * only, 1: all): TABLE_CAT, TABLE_SCHEM, TABLE_NAME, NON_UNIQUE, INDEX_QUALIFIER, INDEX_NAME,
+ * TYPE (3 other), ORDINAL_POSITION, COLUMN_NAME (NULL for an expression), ASC_OR_DESC,
+ * CARDINALITY, PAGES, FILTER_CONDITION; no statistics row (SQLite keeps none by default). A NULL
+ * schema finds the table as an unqualified name would. */
 EXPORT short SQLStatisticsW(void *hStmt, const uint16_t *c, short n1, const uint16_t *s, short n2,
                             const uint16_t *t, short n3, short unique, short reserved)
 {
-    (void)c; (void)n1; (void)s; (void)n2; (void)t; (void)n3; (void)unique; (void)reserved;
-    return stmt_unsupported(hStmt, "SQLStatisticsW");
+    (void)c; (void)n1; (void)reserved;
+#define STATISTICS_SQL(only_unique)                                                              \
+        "SELECT NULL AS TABLE_CAT, coalesce(?1, 'main') AS TABLE_SCHEM, ?2 AS TABLE_NAME,"           \
+        " 1 - il.\"unique\" AS NON_UNIQUE, NULL AS INDEX_QUALIFIER, il.name AS INDEX_NAME, 3 AS TYPE,"\
+        " x.seqno + 1 AS ORDINAL_POSITION, x.name AS COLUMN_NAME, CASE x.\"desc\" WHEN 1 THEN 'D'"   \
+        " ELSE 'A' END AS ASC_OR_DESC, NULL AS CARDINALITY, NULL AS PAGES, NULL AS FILTER_CONDITION"\
+        " FROM pragma_index_list(?2, ?1) il, pragma_index_xinfo(il.name, ?1) x WHERE x.key = 1"     \
+        only_unique " ORDER BY NON_UNIQUE, INDEX_NAME, ORDINAL_POSITION"
+    return catalog_open(hStmt, unique == 0 ? STATISTICS_SQL(" AND il.\"unique\" = 1")
+                                           : STATISTICS_SQL(""), s, n2, t, n3);
+#undef STATISTICS_SQL
 }
 
 EXPORT short SQLProcedureColumnsW(void *hStmt, const uint16_t *c, short n1, const uint16_t *s,
@@ -2978,31 +3463,170 @@ EXPORT short SQLExtendedProcedureColumnsW(void *hStmt, const uint16_t *c, short 
     return stmt_unsupported(hStmt, "stored procedures (SQLExtendedProcedureColumnsW)");
 }
 
+/* 005's DeriveParameters reads the current function path first; SQLite has none, so the answer
+   is no path (NULL) and the caller goes on to SQLProcedureColumnsW, which gives the diagnostic. */
 EXPORT short SQLGetCurrentFunctionPathADONET(void *hStmt, void **ppPath)
 {
     if (ppPath)
         *ppPath = NULL;
-    return stmt_unsupported(hStmt, "function path");
+    return as_stmt(hStmt) ? RC_SUCCESS : RC_INVALID_HANDLE;
 }
 
 /* Column-bound access (SQLBindCol/SQLFetch/SQLGetData), used after the catalog functions above. */
+/* SQLBindCol(hStmt, col (1-based), cType, buf, bufLen, int32 *ind): SQLFetch writes the column
+ * there (WCHAR: UTF-16LE NUL-terminated, CHAR: NUL-terminated bytes, ind = byte length without
+ * the NUL; SHORT/LONG: the integer); buf and ind NULL unbind the column. */
 EXPORT short SQLBindCol(void *hStmt, short col, short type, void *value, int len, void *ind)
 {
-    (void)col; (void)type; (void)value; (void)len; (void)ind;
-    return stmt_unsupported(hStmt, "bound columns (SQLBindCol)");
+    stmt_t *s = as_stmt(hStmt);
+    if (s == NULL)
+        return RC_INVALID_HANDLE;
+    diag_clear(&s->diag);
+    if (col < 1 || col > MAX_BOUND) {
+        diag_push(&s->diag, "07009", -1, "[db2app] Invalid descriptor index %d.", col);
+        return RC_ERROR;
+    }
+    if (type != -8 && type != 1 && type != 5 && type != -15 && type != 4 && type != -16) {
+        diag_push(&s->diag, "HY003", -1, "[db2app] Program type %d is not supported.", type);
+        return RC_ERROR;
+    }
+    bound_col *b = &s->binds[col - 1];
+    b->type = type;
+    b->buf = value;
+    b->len = len;
+    b->ind = ind;
+    return RC_SUCCESS;
 }
 
+/* SQLFetch: the next row of the result open on hStmt into the bound columns; 0, 1 (01004 when a
+ * string was cut to its buffer), 100 at the end. */
 EXPORT short SQLFetch(void *hStmt)
 {
-    return stmt_unsupported(hStmt, "bound columns (SQLFetch)");
+    stmt_t *s = as_stmt(hStmt);
+    if (s == NULL)
+        return RC_INVALID_HANDLE;
+    diag_clear(&s->diag);
+    if (!s->open || s->st == NULL) {
+        diag_push(&s->diag, "24000", -1, "[db2app] Invalid cursor state: no result is open.");
+        return RC_ERROR;
+    }
+    if (s->done)
+        return RC_NO_DATA;
+    int rc = sqlite3_step(s->st);
+    if (rc == SQLITE_DONE) {
+        s->done = 1;
+        return RC_NO_DATA;
+    }
+    if (rc != SQLITE_ROW) {
+        diag_sqlite(&s->diag, s->dbc->db, rc);
+        s->done = 1;
+        return RC_ERROR;
+    }
+    int trunc = 0, ncols = sqlite3_column_count(s->st);
+    for (int i = 0; i < MAX_BOUND; i++) {
+        bound_col *b = &s->binds[i];
+        long bytes = 0;
+        if (b->buf == NULL && b->ind == NULL)
+            continue;
+        if (i >= ncols || sqlite3_column_type(s->st, i) == SQLITE_NULL) {
+            if (b->ind)
+                *b->ind = -1;
+            continue;
+        }
+        const char *text = (const char *)sqlite3_column_text(s->st, i);
+        if (b->type == -8) {
+            trunc |= put_wstr(b->buf, b->len, text, &bytes);
+        } else if (b->type == 1) {
+            bytes = (long)strlen(text);
+            if (b->buf != NULL && b->len > 0) {
+                long fit = bytes < b->len - 1 ? bytes : b->len - 1;
+                memcpy(b->buf, text, (size_t)fit);
+                ((char *)b->buf)[fit] = 0;
+                trunc |= fit < bytes;
+            }
+        } else if (b->type == 5 || b->type == -15) {
+            int16_t v = (int16_t)sqlite3_column_int(s->st, i);
+            if (b->buf)
+                memcpy(b->buf, &v, sizeof v);
+            bytes = sizeof v;
+        } else {
+            int32_t v = sqlite3_column_int(s->st, i);
+            if (b->buf)
+                memcpy(b->buf, &v, sizeof v);
+            bytes = sizeof v;
+        }
+        if (b->ind)
+            *b->ind = (int32_t)bytes;
+    }
+    if (trunc) {
+        diag_push(&s->diag, "01004", 0, "[db2app] String data, right truncated.");
+        return RC_SUCCESS_WITH_INFO;
+    }
+    return RC_SUCCESS;
 }
 
+/* SQLGetData(hStmt, col, cType, buf, bufLen, out ind) (db2app.h; IfxDataStream.Read): the value
+ * of column col of the row last handed out, piece by piece: -2 BINARY and -363 BINARYXML as the
+ * value's bytes (text as UTF-8), -8 WCHAR as UTF-16LE with a 2-byte NUL after each piece. */
 EXPORT short SQLGetData(void *hStmt, short col, short type, void *value, int len, int *ind)
 {
-    (void)col; (void)type; (void)value; (void)len;
+    stmt_t *s = as_stmt(hStmt);
     if (ind)
         *ind = 0;
-    return stmt_unsupported(hStmt, "SQLGetData");
+    if (s == NULL)
+        return RC_INVALID_HANDLE;
+    diag_clear(&s->diag);
+    if (!s->open || s->st == NULL || s->rows_sent == 0 || s->has_row || s->done) {
+        diag_push(&s->diag, "24000", -1, "[db2app] Invalid cursor state: no current row.");
+        return RC_ERROR;
+    }
+    if (col < 1 || col > s->ncols) {
+        diag_push(&s->diag, "07009", -1, "[db2app] Invalid descriptor index %d.", col);
+        return RC_ERROR;
+    }
+    if (type != -2 && type != -363 && type != -8) {
+        diag_push(&s->diag, "HY003", -1, "[db2app] Program type %d out of range.", type);
+        return RC_ERROR;
+    }
+    if (s->gd_col != col) {
+        s->gd_col = col;
+        s->gd_off = 0;
+    } else if (s->gd_off < 0) {
+        return RC_NO_DATA;
+    }
+    if (sqlite3_column_type(s->st, col - 1) == SQLITE_NULL) {
+        if (ind)
+            *ind = DB2APP_IND_NULL;
+        s->gd_off = -1;
+        return RC_SUCCESS;
+    }
+    const unsigned char *v = type == -8 ? sqlite3_column_text16(s->st, col - 1)
+                                        : sqlite3_column_blob(s->st, col - 1);
+    long total = type == -8 ? sqlite3_column_bytes16(s->st, col - 1)
+                            : sqlite3_column_bytes(s->st, col - 1);
+    long left = total - s->gd_off;
+    if (left <= 0 && s->gd_off > 0)
+        return RC_NO_DATA;
+    int term = type == -8 ? 2 : 0;
+    long room = len - term;
+    if (type == -8)
+        room &= ~1L;
+    if (room < 0 || value == NULL)
+        room = 0;
+    long piece = left < room ? left : room;
+    if (piece > 0)
+        memcpy(value, v + s->gd_off, (size_t)piece);
+    if (term && len >= piece + term && value != NULL)
+        memset((unsigned char *)value + piece, 0, 2);
+    if (ind)
+        *ind = (int)left;
+    s->gd_off += piece;
+    if (piece < left) {
+        diag_push(&s->diag, "01004", 0, "[db2app] String data, right truncation.");
+        return RC_SUCCESS_WITH_INFO;
+    }
+    s->gd_off = -1;
+    return RC_SUCCESS;
 }
 
 EXPORT short SQLColAttributeW(void *hStmt, short col, short field, void *cattr, short len,
@@ -3081,21 +3705,109 @@ EXPORT short SQLFreeLOBLocatorsADONET(void *hStmt)
     return SQLClearDataInfoListADONET(hStmt);
 }
 
+/* Bulk copy (db2app.h "Bulk copy"; IfxBulkCopy.2.cs WriteToServer): the INSERT is compiled once
+ * by the first row, each row binds its records to it and runs it. */
+static short stmt_compile(stmt_t *s, const uint16_t *text);
+static void exec_restart(stmt_t *s);
+static short run_current(stmt_t *s);
+
+static short bulk_row(stmt_t *s, int n, const IfxParamInfo *recs)
+{
+    if (s->bulk_cancel) {
+        diag_push(&s->diag, "HY008", -1, "[db2app] Operation canceled.");
+        return RC_ERROR;
+    }
+    exec_restart(s);
+    free(s->params);
+    s->params = NULL;
+    s->nparams = 0;
+    s->array_rows = 0;
+    if (n > 0 && recs != NULL) {
+        s->params = calloc((size_t)n, sizeof(IfxParamInfo));
+        if (s->params == NULL) {
+            diag_push(&s->diag, "HY001", -1, "[db2app] Memory allocation error.");
+            return RC_ERROR;
+        }
+        const unsigned char *p = (const unsigned char *)recs;
+        for (int i = 0; i < n; i++) {
+            memcpy(&s->params[i], p, sizeof(IfxParamInfo));
+            p += s->params[i].iDb2ParamInfoSize > 0 ? s->params[i].iDb2ParamInfoSize
+                                                    : (int)sizeof(IfxParamInfo);
+        }
+        s->nparams = n;
+    }
+    if (run_current(s) != RC_SUCCESS)
+        return RC_ERROR;
+    if (s->open) {
+        stmt_close_cursor(s);
+        diag_push(&s->diag, "42601", -1, "[db2app] The bulk copy statement returned a result set.");
+        return RC_ERROR;
+    }
+    return RC_SUCCESS;
+}
+
 EXPORT short SQLBulkCopyFirstRowADONET(void *pParam)
 {
-    return stmt_unsupported(param_stmt(pParam, 16), "bulk copy");
+    IfxBulkCopyFirstRowParameters *x = pParam;
+    if (x == NULL || x->iSize != (int32_t)sizeof(IfxBulkCopyFirstRowParameters))
+        return RC_ERROR;
+    stmt_t *s = as_stmt(x->hStmt);
+    if (s == NULL)
+        return RC_INVALID_HANDLE;
+    diag_clear(&s->diag);
+    if (s->bulk) {
+        diag_push(&s->diag, "HY010", -1, "[db2app] Function sequence error: a bulk copy is running.");
+        return RC_ERROR;
+    }
+    if (stmt_compile(s, x->pInsertStmt) != RC_SUCCESS)
+        return RC_ERROR;
+    s->prepared = 1;
+    s->timeout = x->bDisableTimeout ? 0 : x->iOrgCommandTimeout;
+    s->behavior = 0;
+    s->max_rows = 0;
+    s->bulk_cancel = 0;
+    s->bulk_txn = 0;
+    if (s->dbc->autocommit && sqlite3_get_autocommit(s->dbc->db)) {
+        if (run_sql(s->dbc, &s->diag, "BEGIN") != RC_SUCCESS)
+            return RC_ERROR;
+        s->bulk_txn = 1;
+    }
+    s->bulk = 1;
+    return bulk_row(s, x->iNumParams, x->prgParamInfo);
 }
 
 EXPORT short SQLBulkCopyOneRowADONET(void *pParam)
 {
-    return stmt_unsupported(param_stmt(pParam, 8), "bulk copy");
+    IfxBulkCopyOneRowParameters *x = pParam;
+    if (x == NULL || x->iSize != (int32_t)sizeof(IfxBulkCopyOneRowParameters))
+        return RC_ERROR;
+    stmt_t *s = as_stmt(x->hStmt);
+    if (s == NULL)
+        return RC_INVALID_HANDLE;
+    diag_clear(&s->diag);
+    if (!s->bulk) {
+        diag_push(&s->diag, "HY010", -1, "[db2app] Function sequence error: no bulk copy is running.");
+        return RC_ERROR;
+    }
+    return bulk_row(s, x->iNumParams, x->prgParamInfo);
 }
 
 EXPORT short SQLStopBulkCopyADONET(void *hStmt, int iCommandTimeout, int bWantCommit)
 {
-    (void)iCommandTimeout;
-    (void)bWantCommit;
-    return stmt_unsupported(hStmt, "bulk copy");
+    stmt_t *s = as_stmt(hStmt);
+    if (s == NULL)
+        return RC_INVALID_HANDLE;
+    diag_clear(&s->diag);
+    if (!s->bulk) {
+        diag_push(&s->diag, "HY010", -1, "[db2app] Function sequence error: no bulk copy is running.");
+        return RC_ERROR;
+    }
+    short rc = RC_SUCCESS;
+    if (s->bulk_txn && !sqlite3_get_autocommit(s->dbc->db))
+        rc = (short)run_sql(s->dbc, &s->diag, bWantCommit ? "COMMIT" : "ROLLBACK");
+    s->bulk = s->bulk_txn = s->bulk_cancel = 0;
+    s->timeout = iCommandTimeout;
+    return rc;
 }
 
 /* Database and package administration (TestConn -bind and the create/drop calls). */
@@ -3273,6 +3985,23 @@ static short stmt_compile(stmt_t *s, const uint16_t *text)
         diag_push(&s->diag, "HY001", -1, "[db2app] Memory allocation error.");
         return RC_ERROR;
     }
+    /* A routine call (CommandType.StoredProcedure builds "{CALL p(?)}" or "{?=CALL p(?)}"):
+     * SQLite has no stored procedures. */
+    const char *c = s->sql + strspn(s->sql, " \t\r\n");
+    if (*c == '{')
+        c += 1 + strspn(c + 1, " \t\r\n");
+    if (*c == '?') {
+        c += 1 + strspn(c + 1, " \t\r\n");
+        if (*c == '=')
+            c += 1 + strspn(c + 1, " \t\r\n");
+    }
+    if (strncasecmp(c, "CALL", 4) == 0 && !word_char((unsigned char)c[4])) {
+        c += 4 + strspn(c + 4, " \t\r\n");
+        diag_push(&s->diag, "HYC00", -1, "[db2app] Optional feature not implemented: stored procedures"
+                  " (CALL %.*s): SQLite has none.", (int)strcspn(c, " \t\r\n(}"), c);
+        stmt_release(s);
+        return RC_ERROR;
+    }
     if (compile_next(s, 0, &s->first, &s->first_tail) != RC_SUCCESS || s->first == NULL) {
         if (s->first == NULL && s->diag.n == 0)
             diag_push(&s->diag, "42617", -1, "[db2app] The statement text is empty.");
@@ -3357,6 +4086,8 @@ static void scaled_text(const char *digits, int scale, int neg, char *out)
 #define C_TYPE_TIMESTAMP 19
 #define C_DECIMAL_IBM 20
 #define C_DECIMAL_OLEDB 26
+#define C_DECIMAL64 33
+#define C_DECIMAL128 34
 #define C_TYPE_TIMESTAMP_EXT 35
 
 static int ctype_size(int ctype)
@@ -3364,7 +4095,8 @@ static int ctype_size(int ctype)
     switch (ctype) {
     case C_SHORT: case C_USHORT: return 2;
     case C_LONG: case C_ULONG: case C_FLOAT: return 4;
-    case C_BIGINT: case C_UBIGINT: case C_DOUBLE: return 8;
+    case C_BIGINT: case C_UBIGINT: case C_DOUBLE: case C_DECIMAL64: return 8;
+    case C_DECIMAL128: return 16;
     case C_TYPE_DATE: case C_TYPE_TIME: return 6;
     case C_TYPE_TIMESTAMP: case C_DECIMAL_OLEDB: return 16;
     case C_TYPE_TIMESTAMP_EXT: return 20;
@@ -3475,6 +4207,27 @@ static short bind_value(stmt_t *s, int idx, const IfxParamInfo *p, const unsigne
             rc = sqlite3_bind_text(st, idx, txt, -1, SQLITE_TRANSIENT);
             break;
         }
+        case C_DECIMAL64:
+        case C_DECIMAL128: {
+            /* IEEE decimal64/128, byte order reversed (least significant byte first): as text. */
+            unsigned char be[16];
+            char dtxt[512];
+            int nb = p->cType == C_DECIMAL64 ? 8 : 16;
+            decflt dv;
+            for (int z = 0; z < nb; z++)
+                be[z] = v[nb - 1 - z];
+            dfp_decode(be, nb, &dv);
+            dfp_text(&dv, dtxt);
+            /* A DECFLOAT column has REAL affinity in SQLite (its name holds "FLOA"): a value a
+             * double holds to its 15 digits goes as that double, correctly rounded (SQLite's own
+             * text conversion is not for large exponents); others as text. */
+            int nd = (int)strlen(dv.digits);
+            if (!dv.special && nd <= 15 && dv.exp + nd > -307 && dv.exp + nd <= 308)
+                rc = sqlite3_bind_double(st, idx, strtod(dtxt, NULL));
+            else
+                rc = sqlite3_bind_text(st, idx, dtxt, -1, SQLITE_TRANSIENT);
+            break;
+        }
         default:
             diag_push(&s->diag, "HYC00", -1,
                       "[db2app] Optional feature not implemented: C type %d (parameter %d).",
@@ -3539,8 +4292,19 @@ static short bind_row(stmt_t *s, int row)
     return RC_SUCCESS;
 }
 
+/* Progress handler of an execution with a command timeout: non-zero once the deadline is past,
+ * which interrupts the statement (stmt_run reports HYT00). */
+static int past_deadline(void *arg)
+{
+    const stmt_t *s = arg;
+    struct timespec now;
+    clock_gettime(CLOCK_MONOTONIC, &now);
+    return now.tv_sec > s->deadline.tv_sec ||
+           (now.tv_sec == s->deadline.tv_sec && now.tv_nsec >= s->deadline.tv_nsec);
+}
+
 /* Runs s->st up to its first row (a query) or to its end: opens the transaction for autocommit
- * off, waits for locks up to the command timeout, describes the result. Rows affected: SQLite's
+ * off, waits for locks and runs up to the command timeout, describes the result. Rows affected: SQLite's
  * change count for INSERT, UPDATE and DELETE, -1 otherwise. */
 static short stmt_run(stmt_t *s)
 {
@@ -3558,11 +4322,22 @@ static short stmt_run(stmt_t *s)
     s->has_row = s->done = s->open = 0;
     s->rows_affected = -1;
     s->rows_sent = 0;
+    if (s->timeout > 0) {
+        clock_gettime(CLOCK_MONOTONIC, &s->deadline);
+        s->deadline.tv_sec += s->timeout;
+        sqlite3_progress_handler(d->db, 1000, past_deadline, s);
+    }
     int rc = sqlite3_step(s->st);
+    sqlite3_progress_handler(d->db, 0, NULL, NULL);
     if (rc == SQLITE_ROW) {
         s->has_row = 1;
     } else if (rc == SQLITE_DONE) {
         s->done = 1;
+    } else if (rc == SQLITE_INTERRUPT && s->timeout > 0 && past_deadline(s)) {
+        diag_push(&s->diag, "HYT00", -rc, "[db2app] Timeout expired: the statement ran longer than"
+                  " the command timeout of %d s.", s->timeout);
+        sqlite3_reset(s->st);
+        return RC_ERROR;
     } else {
         diag_sqlite(&s->diag, d->db, rc);
         sqlite3_reset(s->st);
@@ -3624,6 +4399,7 @@ typedef struct {
     const IfxParamInfo *params;
     int32_t numParams, timeout, maxRows, dataAtExec, arrayCount;
     int32_t *rows, *cursorType, *flags, *cursorOut;
+    int32_t behavior;
 } exec_args;
 
 static int exec_args_read(void *p, exec_args *a)
@@ -3635,7 +4411,7 @@ static int exec_args_read(void *p, exec_args *a)
         *a = (exec_args){ x->hStmt, x->pszStatementText, x->pParamInfo, x->iNumParams,
                           x->commandTimeoutValue, x->iMaxRows, x->iDataAtExecParams,
                           x->iArrayBindCount, &x->iRowsAffected, &x->cursorType, &x->bfFlags,
-                          &x->iNumCursorOutputParams };
+                          &x->iNumCursorOutputParams, x->bfCommandBehavior };
         return 0;
     }
     if (size == (int32_t)sizeof(DB2ExecDirectParameters)) {
@@ -3643,7 +4419,7 @@ static int exec_args_read(void *p, exec_args *a)
         *a = (exec_args){ x->hStmt, x->pszStatementText, x->pParamInfo, x->iNumParams,
                           x->commandTimeoutValue, x->iMaxRows, x->iDataAtExecParams,
                           x->iArrayBindCount, &x->iRowsAffected, &x->cursorType, &x->bfFlags,
-                          &x->iNumCursorOutputParams };
+                          &x->iNumCursorOutputParams, x->bfCommandBehavior };
         return 0;
     }
     return -1;
@@ -3681,6 +4457,7 @@ EXPORT short SQLExecDirectADONET(void *pParam)
         exec_restart(s);
     }
     s->timeout = a.timeout;
+    s->behavior = a.behavior;
     s->max_rows = a.maxRows > 0 ? a.maxRows : 0;
     s->array_rows = a.arrayCount >= 2 ? a.arrayCount : 0;
     free(s->params);
@@ -3840,6 +4617,7 @@ EXPORT short SQLExecuteADONET(void *hStmt, int *iRowsAffected)
     s->nparams = 0;
     s->array_rows = 0;
     s->max_rows = 0;
+    s->behavior = 0;
     if (run_current(s) != RC_SUCCESS)
         return RC_ERROR;
     if (iRowsAffected)
@@ -3853,7 +4631,6 @@ EXPORT short SQLExecuteADONET(void *hStmt, int *iRowsAffected)
 EXPORT short SQLMoreResultsADONET(void *hStmt, int bfCommandBehavior, int iMaxRows,
                                   int *iRowsAffected, int *pCursorType, int *pbfOutFlags)
 {
-    (void)bfCommandBehavior;
     stmt_t *s = as_stmt(hStmt);
     if (iRowsAffected)
         *iRowsAffected = -1;
@@ -3880,6 +4657,7 @@ EXPORT short SQLMoreResultsADONET(void *hStmt, int bfCommandBehavior, int iMaxRo
     if (s->st != s->first)
         sqlite3_finalize(s->st);
     s->st = nx;
+    s->behavior = bfCommandBehavior;
     s->max_rows = iMaxRows > 0 ? iMaxRows : 0;
     if (run_current(s) != RC_SUCCESS)
         return RC_ERROR;

@@ -666,7 +666,19 @@ namespace IBM.Data.DB2
       } // if(bTraceOn)
       if (!bInTxn && System.Transactions.Transaction.Current != null)
       {
-        oTxn = TransactionInterop.GetDtcTransaction(System.Transactions.Transaction.Current);
+        try
+        {
+          oTxn = TransactionInterop.GetDtcTransaction(System.Transactions.Transaction.Current);
+        }
+        catch (NotImplementedException)
+        {
+          // Mono has no DTC: the connection does not enlist and opens as a local one.
+          if (bTraceOn)
+          {
+            DB2Trace.PDExit1(446824906u, 0, uFuncID, 34u, 0, bInTxn);
+          }
+          return;
+        }
         xID = System.Transactions.Transaction.Current.TransactionInformation.DistributedIdentifier;
         bInTxn = true;
         if (pSettingsInternal._bIsoLevelFromTransaction)

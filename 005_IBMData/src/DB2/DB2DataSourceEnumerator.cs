@@ -169,7 +169,11 @@ namespace IBM.Data.DB2
       try
       {
         if (rc != DB232.RETCODE.SUCCESS && rc != DB232.RETCODE.SUCCESS_WITH_INFO && rc != DB232.RETCODE.NO_DATA)
-          throw ADP.InvalidOperation("SQLEnumerateLocalCatalogADONET returned " + ((int)rc).ToString(CultureInfo.InvariantCulture));
+        {
+          // The driver's diagnostic when it left one on the environment handle.
+          Exception e = DB2Connection.HandleErrorStatic(DB2ConnPool._hEnv, DB232.SQL_HANDLE.ENV, rc, null);
+          throw (e != null) ? e : ADP.InvalidOperation("SQLEnumerateLocalCatalogADONET returned " + ((int)rc).ToString(CultureInfo.InvariantCulture));
+        }
 
         int size = IntPtr.Size;
         for (IntPtr pRecord = pFirst; pRecord != IntPtr.Zero; pRecord = Marshal.ReadIntPtr(pRecord, 0))
