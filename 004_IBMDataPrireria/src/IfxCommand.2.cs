@@ -166,6 +166,9 @@ namespace IBM.Data.Prireria
 
         reader = new IfxDataReader(stmt, keyinfostmt, this, behavior, _cmdWrapper, (IfxCursorType)iCursorType, skipDeleted, isResultSet);
         reader.MaxRows = maxRows;
+        // through the property, so the data buffer knows the cursor type too (a keyset cursor's
+        // deleted rows)
+        reader.CursorType = (IfxCursorType)iCursorType;
         reader.Updatable = (0 != (bfFlags & 2));
         // Any result after this one is left to NextResult, also when the reader is disposed.
         reader.MoreResults = true;

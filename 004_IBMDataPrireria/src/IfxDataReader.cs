@@ -523,7 +523,7 @@ namespace IBM.Data.Prireria
                 IntPtr pColInfoDD;
                 IntPtr pCursorNamePtr;
 
-                UnsafeNativeMethods.Ifx32.SQLLatchStmtAndGetDDsADONET(_stmt, (int)flags, out pObjectWithSemaphore, out pOutputDD, out pParamInfoDD, out pColInfoDD, out pCursorNamePtr);
+                UnsafeNativeMethods.Ifx32.SQLLatchStmtAndGetDDsADONET(_stmt, (int)flags, out pObjectWithSemaphore, out pOutputDD, out pColInfoDD, out pParamInfoDD, out pCursorNamePtr);
 
                 SetDataDescriptors(pOutputDD, pColInfoDD);
 

@@ -18,7 +18,7 @@ namespace IBM.Data.Prireria
   /// +0 next record (NULL at the end), then ANSI, NUL-terminated strings, each possibly NULL:
   /// database alias, database name, server (host), service (port), instance name.
   /// The call returns 0 with the first record, or 100 (no data) with NULL when the catalog is
-  /// empty.
+  /// empty; an error comes back as an IfxException with the driver's diagnostics.
   /// </summary>
   public sealed class IfxDataSourceEnumerator : DbDataSourceEnumerator
   {
@@ -180,7 +180,7 @@ namespace IBM.Data.Prireria
       try
       {
         if (rc != Ifx32.RETCODE.SUCCESS && rc != Ifx32.RETCODE.SUCCESS_WITH_INFO && rc != Ifx32.RETCODE.NO_DATA)
-          throw ADP.InvalidOperation("SQLEnumerateLocalCatalogADONET returned " + ((int)rc).ToString(CultureInfo.InvariantCulture));
+          throw new IfxException(Ifx32.GetDiagErrors(IfxConnPool._hEnv, Ifx32.SQL_HANDLE.ENV, rc), rc);
 
         int size = IntPtr.Size;
         for (IntPtr pRecord = pFirst; pRecord != IntPtr.Zero; pRecord = Marshal.ReadIntPtr(pRecord, 0))

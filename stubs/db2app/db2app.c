@@ -349,14 +349,16 @@ static void pool_free(mem_pool *p)
 }
 
 /* nmpAllocMem(pool, size, ref ptr) (DBCWrapper.cs:158, 183, IfxCommand.cs:1468): 0 on success.
- * 005 passes a source file and line after these; they are not needed here. */
+ * 005 passes a source file and line after these; they are not needed here. A NULL pool
+ * (IfxDataWrapperCollection.GetParamInfoList) gives a block of no pool, freed only by
+ * nmpFreeMem. */
 EXPORT int nmpAllocMem(void *pPool, int iSize, void **ppBuffer)
 {
     mem_pool *p = pPool;
     if (ppBuffer == NULL)
         return -1;
     *ppBuffer = NULL;
-    if (p == NULL || p->magic != POOL_MAGIC || iSize < 0)
+    if ((p != NULL && p->magic != POOL_MAGIC) || iSize < 0)
         return -1;
     mem_blk *b = calloc(1, sizeof(mem_blk) + (size_t)iSize + sizeof(uint32_t));
     if (b == NULL)
@@ -366,6 +368,11 @@ EXPORT int nmpAllocMem(void *pPool, int iSize, void **ppBuffer)
     b->guard = BLK_GUARD;
     uint32_t tail = TAIL_GUARD;
     memcpy((char *)(b + 1) + iSize, &tail, sizeof tail);
+    if (p == NULL) {
+        b->prev = b->next = b;
+        *ppBuffer = b + 1;
+        return 0;
+    }
     pthread_mutex_lock(&p->lock);
     b->next = p->head.next;
     b->prev = &p->head;
@@ -384,6 +391,11 @@ EXPORT void nmpFreeMem(void *pBuffer)
     if (b->guard != BLK_GUARD)
         return;
     mem_pool *p = b->pool;
+    if (p == NULL) {
+        b->guard = 0;
+        free(b);
+        return;
+    }
     pthread_mutex_lock(&p->lock);
     b->prev->next = b->next;
     b->next->prev = b->prev;
@@ -507,6 +519,14 @@ typedef struct {
 
 #define MAX_BOUND 16
 
+/* A row of a scrollable cursor: its bytes in the row format, its base-table rowid (keyset). */
+typedef struct srow {
+    unsigned char *bytes;
+    size_t len;
+    sqlite3_int64 rowid;
+    int deleted;             /* deleted through the cursor (SQLDeleteWcoADONET) */
+} srow_t;
+
 typedef struct stmt {
     uint32_t magic;
     dbc_t *dbc;
@@ -545,6 +565,16 @@ typedef struct stmt {
     int bulk;                /* a bulk copy runs on the statement (SQLBulkCopyFirstRowADONET) */
     int bulk_txn;            /* ... in a transaction the driver began for it */
     int bulk_cancel;         /* SQLCancel came during the copy: the next row fails */
+    int want_cursor;         /* cursor type the execution asked for (IfxCursorType) */
+    int first_hidden;        /* `first` ends with a hidden rowid column (keyset cursor) */
+    char *base_table;        /* ... the table those rowids belong to */
+    int cursor;              /* cursor type opened: 0 forward-only, 1 keyset, 3 static */
+    int updatable;           /* a keyset cursor whose rows carry their base-table rowid */
+    struct srow *srows;      /* scrollable cursor: every row of the result, encoded */
+    long nsrows, srowcap;
+    long spos;               /* scrollable cursor: row a relative fetch counts from */
+    unsigned char *sbuf;     /* scrollable cursor: the rowset handed out */
+    size_t sbufcap;
     bound_col binds[MAX_BOUND];  /* SQLBindCol, columns 1..MAX_BOUND */
     diag_list diag;
     pthread_mutex_t latch;
@@ -977,7 +1007,58 @@ static const char *const catalog_views[] = {
     " AS TABLE_CAT, 'main' AS TABLE_SCHEM, name AS TABLE_NAME, CASE WHEN name LIKE 'sqlite!_%'"
     " ESCAPE '!' THEN 'SYSTEM TABLE' WHEN type = 'view' THEN 'VIEW' ELSE 'TABLE' END AS TABLE_TYPE,"
     " CAST(NULL AS VARCHAR(254)) AS REMARKS FROM main.sqlite_master WHERE type IN ('table','view')",
+    /* The rest of the 004 catalog, behind IfxConnection.GetSchema (IfxMetaDataFactory.cs):
+     * columns (coltype: the ODBC SQL type code of Ifx32.cs SQL_TYPE; collength: characters for
+     * strings, precision for decimals, bytes otherwise; both from the declared type by the rules
+     * of the result descriptors, catalog_functions); indexes with the column numbers of their
+     * keys in part1..part16 (negative: descending); the rowid primary key (INTEGER PRIMARY KEY),
+     * which SQLite keeps without an index, as the unique index <table>_pk; constraints P (primary
+     * key) and U (unique), named as their index, and R (foreign key, <table>_fk<n>) with their
+     * references (the primary key, or the unique key starting with the referenced column); the
+     * database list of sysmaster:prireria.sysdatabases (an SQLite file is not an ANSI database).
+     * SQLite keeps no privileges and no procedures: those catalog tables do not exist. */
+    "CREATE TEMP VIEW IF NOT EXISTS \"PRIRERIA.SYSCOLUMNS\" AS SELECT m.rowid AS tabid, p.name AS"
+    " colname, p.cid + 1 AS colno, db2app_coltype(p.type) AS coltype, db2app_collength(p.type) AS"
+    " collength FROM main.sqlite_master m, pragma_table_info(m.name, 'main') p"
+    " WHERE m.type IN ('table','view')",
+#define IDX_PART(k, seq)                                                                         \
+    ", (SELECT CASE x.\"desc\" WHEN 1 THEN -(x.cid + 1) ELSE x.cid + 1 END FROM"                  \
+    " pragma_index_xinfo(il.name, 'main') x WHERE x.key = 1 AND x.cid >= 0 AND x.seqno = " #seq   \
+    ") AS part" #k
+    "CREATE TEMP VIEW IF NOT EXISTS \"PRIRERIA.SYSINDEXES\" AS SELECT il.name AS idxname, m.rowid"
+    " AS tabid, CASE il.\"unique\" WHEN 1 THEN 'U' ELSE 'D' END AS idxtype, il.origin AS origin,"
+    " (SELECT i.rowid FROM main.sqlite_master i WHERE i.type = 'index' AND i.name = il.name) AS"
+    " idxid" IDX_PART(1, 0) IDX_PART(2, 1) IDX_PART(3, 2) IDX_PART(4, 3) IDX_PART(5, 4)
+    IDX_PART(6, 5) IDX_PART(7, 6) IDX_PART(8, 7) IDX_PART(9, 8) IDX_PART(10, 9) IDX_PART(11, 10)
+    IDX_PART(12, 11) IDX_PART(13, 12) IDX_PART(14, 13) IDX_PART(15, 14) IDX_PART(16, 15)
+    " FROM main.sqlite_master m, pragma_index_list(m.name, 'main') il WHERE m.type = 'table'"
+    " UNION ALL SELECT m.name || '_pk', m.rowid, 'U', 'pk', -1000 * m.rowid, p.cid + 1, NULL, NULL,"
+    " NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL"
+    " FROM main.sqlite_master m, pragma_table_info(m.name, 'main') p WHERE m.type = 'table'"
+    " AND p.pk = 1 AND NOT EXISTS (SELECT 1 FROM pragma_index_list(m.name, 'main')"
+    " WHERE origin = 'pk')",
+#undef IDX_PART
+    "CREATE TEMP VIEW IF NOT EXISTS \"PRIRERIA.SYSCONSTRAINTS\" AS SELECT i.idxid AS constrid,"
+    " i.idxname AS constrname, i.tabid AS tabid, CASE i.origin WHEN 'pk' THEN 'P' ELSE 'U' END AS"
+    " constrtype, i.idxname AS idxname FROM \"PRIRERIA.SYSINDEXES\" i WHERE i.origin IN ('pk', 'u')"
+    " UNION ALL SELECT -(1000 * m.rowid + f.id + 1), m.name || '_fk' || (f.id + 1), m.rowid, 'R',"
+    " NULL FROM main.sqlite_master m, pragma_foreign_key_list(m.name, 'main') f"
+    " WHERE m.type = 'table' AND f.seq = 0",
+    "CREATE TEMP VIEW IF NOT EXISTS \"PRIRERIA.SYSREFERENCES\" AS SELECT -(1000 * m.rowid + f.id"
+    " + 1) AS constrid, (SELECT k.constrid FROM \"PRIRERIA.SYSCONSTRAINTS\" k,"
+    " \"PRIRERIA.SYSINDEXES\" i, main.sqlite_master pm WHERE pm.type = 'table' AND pm.name ="
+    " f.\"table\" COLLATE NOCASE AND k.tabid = pm.rowid AND i.idxname = k.idxname AND"
+    " (f.\"to\" IS NULL AND k.constrtype = 'P' OR i.part1 = (SELECT c.cid + 1 FROM"
+    " pragma_table_info(pm.name, 'main') c WHERE c.name = f.\"to\" COLLATE NOCASE))"
+    " ORDER BY k.constrtype LIMIT 1) AS \"primary\", (SELECT pm.rowid FROM main.sqlite_master pm"
+    " WHERE pm.type = 'table' AND pm.name = f.\"table\" COLLATE NOCASE) AS ptabid"
+    " FROM main.sqlite_master m, pragma_foreign_key_list(m.name, 'main') f"
+    " WHERE m.type = 'table' AND f.seq = 0",
+    "CREATE TEMP VIEW IF NOT EXISTS \"PRIRERIA.SYSDATABASES\" AS SELECT file AS name, 0 AS is_ansi"
+    " FROM pragma_database_list WHERE name <> 'temp'",
 };
+
+static int catalog_functions(sqlite3 *db);
 
 /* SQLConnectADONET(hEnv, out hDbc, SetiInfo* or NULL, out pXADone, ref Params)
  * (IfxConnPool.9.cs:175-270). On failure the handle is still returned with its diagnostics; the
@@ -1038,6 +1119,8 @@ EXPORT short SQLConnectADONET(void *hEnv, void **phDbc, const seti_info *pSetiIn
     path = found;
     int rc = sqlite3_open_v2(path, &d->db,
                              SQLITE_OPEN_READWRITE | SQLITE_OPEN_FULLMUTEX, NULL);
+    if (rc == SQLITE_OK)
+        rc = catalog_functions(d->db);
     for (size_t i = 0; rc == SQLITE_OK && i < sizeof catalog_views / sizeof catalog_views[0]; i++)
         rc = sqlite3_exec(d->db, catalog_views[i], NULL, NULL, NULL);
     if (rc != SQLITE_OK) {
@@ -1586,13 +1669,102 @@ static void sb_upper(sbuf *b, const char *s, size_t n)
     }
 }
 
-/* CALL SYSIBM.SQLTABLES(catalog, schema, table, types, options): the table list, as a query over
- * the SYSIBM.SQLTABLES view; schema and table are LIKE patterns, types a list such as
- * 'TABLE,VIEW'; NULL (or an empty type list) matches all; catalog and options are accepted and
- * not applied. Returns 0 if the text is not such a call. */
+/* The catalog procedures behind 005's GetSchema (DB2MetaDataFactory.cs) and TestConn: CALL
+ * SYSIBM.<procedure>(arguments) becomes a query with the result columns of the CLI catalog
+ * function of that name, over the SYSIBM.SQLTABLES view and SQLite's pragmas. $k in a query is
+ * argument k (see rewrite_sqltables). Schema, table and column arguments of SQLTABLES and
+ * SQLCOLUMNS are LIKE patterns, the others names matched without regard to case (as SQLite
+ * matches names); NULL matches all; catalog and options arguments are accepted and not applied
+ * (a database is its only catalog). Names SQLite does not keep (primary and foreign key names,
+ * remarks) are NULL; the rowid key of an INTEGER PRIMARY KEY has no index, so SQLSTATISTICS
+ * does not list it. SQLite keeps no privileges and has no procedures: SQLCOLPRIVILEGES,
+ * SQLTABLEPRIVILEGES, SQLPROCEDURES and SQLPROCEDURECOLS stay calls and fail in stmt_compile. */
+#define CATALOG_TYPE_NAME(t)                                                                     \
+    "CASE db2app_coltype(" t ") WHEN 5 THEN 'SMALLINT' WHEN 4 THEN 'INTEGER' WHEN -5 THEN"          \
+    " 'BIGINT' WHEN 7 THEN 'REAL' WHEN 8 THEN 'DOUBLE' WHEN 3 THEN 'DECIMAL' WHEN 91 THEN 'DATE'"    \
+    " WHEN 92 THEN 'TIME' WHEN 93 THEN 'TIMESTAMP' WHEN 1 THEN 'CHAR' WHEN 12 THEN 'VARCHAR'"       \
+    " WHEN -3 THEN 'VARBINARY' WHEN -98 THEN 'BLOB' WHEN -99 THEN 'CLOB' WHEN -370 THEN 'XML'"      \
+    " WHEN -360 THEN 'DECFLOAT' END"
+static const struct {
+    const char *name;
+    size_t nargs;
+    const char *sql;
+} catalog_procs[] = {
+    { "SQLTABLES", 5,
+      "SELECT TABLE_CAT, TABLE_SCHEM, TABLE_NAME, TABLE_TYPE, REMARKS FROM \"SYSIBM.SQLTABLES\""
+      " WHERE ($2 IS NULL OR TABLE_SCHEM LIKE $2) AND ($3 IS NULL OR TABLE_NAME LIKE $3)"
+      " AND ($4 IS NULL OR $4 = '' OR instr(',' || upper(replace(replace($4, '''', ''), ' ', ''))"
+      " || ',', ',' || replace(TABLE_TYPE, ' ', '') || ',') > 0)"
+      " AND coalesce($1, $5, 1) IS NOT NULL ORDER BY TABLE_TYPE, TABLE_SCHEM, TABLE_NAME" },
+    /* COLUMN_SIZE: characters for strings and dates, precision for numbers (integers and
+     * floats as 005's TypeMap sizes them), bytes for binary; BUFFER_LENGTH the bytes a value
+     * travels in; strings travel as UTF-16 (CHAR_OCTET_LENGTH two bytes a character). */
+    { "SQLCOLUMNS", 5,
+      "SELECT CAST(NULL AS VARCHAR(128)) AS TABLE_CAT, 'main' AS TABLE_SCHEM, m.name AS TABLE_NAME,"
+      " p.name AS COLUMN_NAME, db2app_coltype(p.type) AS DATA_TYPE, " CATALOG_TYPE_NAME("p.type")
+      " AS TYPE_NAME, CASE db2app_coltype(p.type) WHEN 5 THEN 5 WHEN 4 THEN 10 WHEN -5 THEN 19"
+      " WHEN 7 THEN 7 WHEN 8 THEN 15 ELSE db2app_collength(p.type) END AS COLUMN_SIZE,"
+      " CASE WHEN db2app_coltype(p.type) IN"
+      " (1, 12, -99) THEN 2 * db2app_collength(p.type) WHEN db2app_coltype(p.type) = 3 THEN"
+      " db2app_collength(p.type) / 2 + 1 ELSE db2app_collength(p.type) END AS BUFFER_LENGTH,"
+      " db2app_colscale(p.type) AS DECIMAL_DIGITS, CASE WHEN db2app_coltype(p.type) IN (5, 4, -5, 3)"
+      " THEN 10 END AS NUM_PREC_RADIX, 1 - p.\"notnull\" AS NULLABLE, CAST(NULL AS VARCHAR(254)) AS"
+      " REMARKS, p.dflt_value AS COLUMN_DEF, CASE WHEN db2app_coltype(p.type) IN (91, 92, 93) THEN 9"
+      " ELSE db2app_coltype(p.type) END AS SQL_DATA_TYPE, CASE db2app_coltype(p.type) WHEN 91 THEN 1"
+      " WHEN 92 THEN 2 WHEN 93 THEN 3 END AS SQL_DATETIME_SUB, CASE WHEN db2app_coltype(p.type) IN"
+      " (1, 12, -99) THEN 2 * db2app_collength(p.type) WHEN db2app_coltype(p.type) IN (-3, -98) THEN"
+      " db2app_collength(p.type) END AS CHAR_OCTET_LENGTH, p.cid + 1 AS ORDINAL_POSITION,"
+      " CASE p.\"notnull\" WHEN 1 THEN 'NO' ELSE 'YES' END AS IS_NULLABLE"
+      " FROM main.sqlite_master m, pragma_table_info(m.name, 'main') p"
+      " WHERE m.type IN ('table', 'view') AND ($2 IS NULL OR 'main' LIKE $2)"
+      " AND ($3 IS NULL OR m.name LIKE $3) AND ($4 IS NULL OR p.name LIKE $4)"
+      " AND coalesce($1, $5, 1) IS NOT NULL ORDER BY TABLE_SCHEM, TABLE_NAME, ORDINAL_POSITION" },
+    { "SQLPRIMARYKEYS", 4,
+      "SELECT CAST(NULL AS VARCHAR(128)) AS TABLE_CAT, 'main' AS TABLE_SCHEM, m.name AS TABLE_NAME,"
+      " p.name AS COLUMN_NAME, p.pk AS KEY_SEQ, CAST(NULL AS VARCHAR(128)) AS PK_NAME"
+      " FROM main.sqlite_master m, pragma_table_info(m.name, 'main') p"
+      " WHERE m.type = 'table' AND p.pk > 0 AND ($2 IS NULL OR 'main' = $2 COLLATE NOCASE)"
+      " AND ($3 IS NULL OR m.name = $3 COLLATE NOCASE) AND coalesce($1, $4, 1) IS NOT NULL"
+      " ORDER BY TABLE_SCHEM, TABLE_NAME, KEY_SEQ" },
+    /* Rules as the CLI codes them: 0 CASCADE, 1 RESTRICT, 2 SET NULL, 3 NO ACTION, 4 SET
+     * DEFAULT; a reference without columns names the parent's primary key. */
+    { "SQLFOREIGNKEYS", 7,
+      "SELECT CAST(NULL AS VARCHAR(128)) AS PKTABLE_CAT, 'main' AS PKTABLE_SCHEM, f.\"table\" AS"
+      " PKTABLE_NAME, coalesce(f.\"to\", (SELECT c.name FROM pragma_table_info(f.\"table\", 'main') c"
+      " WHERE c.pk = f.seq + 1)) AS PKCOLUMN_NAME, CAST(NULL AS VARCHAR(128)) AS FKTABLE_CAT,"
+      " 'main' AS FKTABLE_SCHEM, m.name AS FKTABLE_NAME, f.\"from\" AS FKCOLUMN_NAME, f.seq + 1 AS"
+      " KEY_SEQ, CASE f.on_update WHEN 'CASCADE' THEN 0 WHEN 'RESTRICT' THEN 1 WHEN 'SET NULL' THEN 2"
+      " WHEN 'NO ACTION' THEN 3 WHEN 'SET DEFAULT' THEN 4 END AS UPDATE_RULE, CASE f.on_delete WHEN"
+      " 'CASCADE' THEN 0 WHEN 'RESTRICT' THEN 1 WHEN 'SET NULL' THEN 2 WHEN 'NO ACTION' THEN 3 WHEN"
+      " 'SET DEFAULT' THEN 4 END AS DELETE_RULE, CAST(NULL AS VARCHAR(128)) AS FK_NAME,"
+      " CAST(NULL AS VARCHAR(128)) AS PK_NAME FROM main.sqlite_master m,"
+      " pragma_foreign_key_list(m.name, 'main') f WHERE m.type = 'table'"
+      " AND ($2 IS NULL OR 'main' = $2 COLLATE NOCASE) AND ($3 IS NULL OR f.\"table\" = $3 COLLATE"
+      " NOCASE) AND ($5 IS NULL OR 'main' = $5 COLLATE NOCASE) AND ($6 IS NULL OR m.name = $6"
+      " COLLATE NOCASE) AND coalesce($1, $4, $7, 1) IS NOT NULL"
+      " ORDER BY FKTABLE_SCHEM, FKTABLE_NAME, f.id, KEY_SEQ" },
+    /* Argument 4: 0 unique indexes only, 1 all; argument 5 (quick or ensured statistics) is
+     * accepted: SQLite keeps no statistics, so no statistics row and no cardinality. */
+    { "SQLSTATISTICS", 6,
+      "SELECT CAST(NULL AS VARCHAR(128)) AS TABLE_CAT, 'main' AS TABLE_SCHEM, m.name AS TABLE_NAME,"
+      " 1 - il.\"unique\" AS NON_UNIQUE, CAST(NULL AS VARCHAR(128)) AS INDEX_QUALIFIER, il.name AS"
+      " INDEX_NAME, 3 AS TYPE, x.seqno + 1 AS ORDINAL_POSITION, x.name AS COLUMN_NAME,"
+      " CASE x.\"desc\" WHEN 1 THEN 'D' ELSE 'A' END AS ASC_OR_DESC, CAST(NULL AS INTEGER) AS"
+      " CARDINALITY, CAST(NULL AS INTEGER) AS PAGES, CAST(NULL AS VARCHAR(128)) AS FILTER_CONDITION"
+      " FROM main.sqlite_master m, pragma_index_list(m.name, 'main') il,"
+      " pragma_index_xinfo(il.name, 'main') x WHERE m.type = 'table' AND x.key = 1"
+      " AND ($2 IS NULL OR 'main' = $2 COLLATE NOCASE) AND ($3 IS NULL OR m.name = $3 COLLATE"
+      " NOCASE) AND (coalesce($4, 1) <> 0 OR il.\"unique\" = 1) AND coalesce($1, $5, $6, 1) IS NOT"
+      " NULL ORDER BY TABLE_SCHEM, TABLE_NAME, NON_UNIQUE, INDEX_NAME, ORDINAL_POSITION" },
+};
+#undef CATALOG_TYPE_NAME
+
+/* CALL SYSIBM.<procedure>(arguments) of catalog_procs: the query, with each $k replaced by
+ * argument k as SQL text: NULL when empty, a ? marker as ?j (so it may be used more than once),
+ * anything else in parentheses. Returns 0 if the text is not such a call. */
 static int rewrite_sqltables(const char *s, const token *t, size_t n, sbuf *out)
 {
-    size_t i = next_sig(t, n, 0), args[5][2], na = 0, depth = 0, start, q = 0;
+    size_t i = next_sig(t, n, 0), args[9][2], na = 0, depth = 0, start, q = 0, p = 0;
     if (i >= n || !tok_is(s, &t[i], "CALL"))
         return 0;
     i = next_sig(t, n, i + 1);
@@ -1602,7 +1774,10 @@ static int rewrite_sqltables(const char *s, const token *t, size_t n, sbuf *out)
     if (i >= n || !tok_punct(s, &t[i], '.'))
         return 0;
     i = next_sig(t, n, i + 1);
-    if (i >= n || !tok_is(s, &t[i], "SQLTABLES"))
+    while (i < n && p < sizeof catalog_procs / sizeof catalog_procs[0] &&
+           !tok_is(s, &t[i], catalog_procs[p].name))
+        p++;
+    if (i >= n || p == sizeof catalog_procs / sizeof catalog_procs[0])
         return 0;
     i = next_sig(t, n, i + 1);
     if (i >= n || !tok_punct(s, &t[i], '('))
@@ -1614,7 +1789,7 @@ static int rewrite_sqltables(const char *s, const token *t, size_t n, sbuf *out)
         else if (tok_punct(s, &t[i], ')') && depth > 0)
             depth--;
         else if ((tok_punct(s, &t[i], ',') || tok_punct(s, &t[i], ')')) && depth == 0) {
-            if (na == 5)
+            if (na == catalog_procs[p].nargs)
                 return 0;
             args[na][0] = start;
             args[na][1] = i;
@@ -1624,11 +1799,11 @@ static int rewrite_sqltables(const char *s, const token *t, size_t n, sbuf *out)
                 break;
         }
     }
-    if (na != 5 || i >= n || next_sig(t, n, i + 1) < n)
+    if (na != catalog_procs[p].nargs || i >= n || next_sig(t, n, i + 1) < n)
         return 0;
     /* Each argument as SQL text; a ? marker becomes ?k so it may be used more than once. */
-    char *a[5];
-    for (size_t k = 0; k < 5; k++) {
+    char *a[9];
+    for (size_t k = 0; k < na; k++) {
         sbuf ab = {0};
         size_t f = next_sig(t, n, args[k][0]);
         if (f >= args[k][1]) {
@@ -1644,26 +1819,23 @@ static int rewrite_sqltables(const char *s, const token *t, size_t n, sbuf *out)
         }
         a[k] = ab.p;
     }
-    char *sql = sqlite3_mprintf(
-        "SELECT TABLE_CAT, TABLE_SCHEM, TABLE_NAME, TABLE_TYPE, REMARKS FROM \"SYSIBM.SQLTABLES\""
-        " WHERE (%s IS NULL OR TABLE_SCHEM LIKE %s) AND (%s IS NULL OR TABLE_NAME LIKE %s)"
-        " AND (%s IS NULL OR %s = '' OR instr(',' || upper(replace(replace(%s, '''', ''), ' ', ''))"
-        " || ',', ',' || replace(TABLE_TYPE, ' ', '') || ',') > 0)"
-        " AND coalesce(%s, %s, 1) IS NOT NULL ORDER BY TABLE_TYPE, TABLE_SCHEM, TABLE_NAME",
-        a[1], a[1], a[2], a[2], a[3], a[3], a[3], a[0], a[4]);
-    for (size_t k = 0; k < 5; k++)
+    for (const char *c = catalog_procs[p].sql; *c; c++) {
+        if (*c == '$' && c[1] >= '1' && (size_t)(c[1] - '1') < na)
+            sb_str(out, a[*++c - '1']);
+        else
+            sb_add(out, c, 1);
+    }
+    for (size_t k = 0; k < na; k++)
         free(a[k]);
-    if (sql == NULL)
-        return 0;
-    sb_str(out, sql);
-    sqlite3_free(sql);
     return 1;
 }
 
 /* Rewrites the providers' SQL for SQLite; returns malloc'd UTF-8. The forms rewritten:
  *   FETCH FIRST [n] ROW|ROWS ONLY (also FETCH NEXT)   ->  LIMIT n   (TestConn's catalog query)
  *   SYSIBM.X, SYSCAT.X, PRIRERIA.X, QSYS2.X            ->  "SCHEMA.X" (temporary catalog views)
- *   CALL SYSIBM.SQLTABLES(...)                         ->  the table list (rewrite_sqltables)
+ *   CALL SYSIBM.SQLTABLES(...), SQLCOLUMNS(...) ...    ->  catalog queries (catalog_procs)
+ *   db:PRIRERIA.X (another database's catalog)         ->  "PRIRERIA.X" (the connection's own)
+ *   alias.keyword (a column named like a keyword)      ->  alias."keyword"
  * Strings, quoted identifiers and comments are left alone. */
 static char *rewrite_sql(const char *s)
 {
@@ -1697,6 +1869,18 @@ static char *rewrite_sql(const char *s)
                     }
                 }
             }
+        }
+        if (t[i].type == T_WORD && i + 2 < n && tok_punct(s, &t[i + 1], ':') &&
+            catalog_schema(s, &t[i + 2])) {
+            i++;   /* sysmaster:prireria.sysdatabases: the one database answers */
+            continue;
+        }
+        if (t[i].type == T_WORD && i > 0 && tok_punct(s, &t[i - 1], '.') &&
+            sqlite3_keyword_check(s + t[i].b, (int)(t[i].e - t[i].b))) {
+            sb_str(&out, "\"");   /* r.primary (sysreferences) */
+            sb_add(&out, s + t[i].b, t[i].e - t[i].b);
+            sb_str(&out, "\"");
+            continue;
         }
         if (catalog_schema(s, &t[i]) && (i == 0 || !tok_punct(s, &t[i - 1], '.'))) {
             size_t j = next_sig(t, n, i + 1);
@@ -1897,6 +2081,56 @@ static void describe_col(col_t *c, const char *decl, int vtype, sqlite3_int64 iv
     }
 }
 
+/* db2app_coltype(declared type) and db2app_collength(declared type), for the catalog views: the
+ * ODBC SQL type code (Ifx32.cs SQL_TYPE) and the length of a column described by describe_col. */
+static void catalog_coltype(sqlite3_context *ctx, int argc, sqlite3_value **argv)
+{
+    static const int sql_type[] = { [K_INT2] = 5, [K_INT4] = 4, [K_INT8] = -5, [K_FLT4] = 7,
+        [K_FLT8] = 8, [K_DEC] = 3, [K_DATE] = 91, [K_TIME] = 92, [K_TS] = 93, [K_CHAR] = 1,
+        [K_VARCHAR] = 12, [K_VARBIN] = -3, [K_BLOB] = -98, [K_CLOB] = -99, [K_XML] = -370,
+        [K_DECFLT] = -360 };
+    col_t c;
+    (void)argc;
+    describe_col(&c, (const char *)sqlite3_value_text(argv[0]), SQLITE_TEXT, 0);
+    if (sqlite3_user_data(ctx) == NULL)
+        sqlite3_result_int(ctx, sql_type[c.kind]);
+    else if (c.kind == K_DEC || c.kind == K_DECFLT)
+        sqlite3_result_int(ctx, c.prec);
+    else if (c.kind == K_CHAR)
+        sqlite3_result_int(ctx, c.chars);
+    else if (c.kind == K_VARCHAR || c.kind == K_CLOB)
+        sqlite3_result_int64(ctx, c.ddlen / 2);
+    else
+        sqlite3_result_int64(ctx, c.ddlen);
+}
+
+/* db2app_colscale(declared type), for CALL SYSIBM.SQLCOLUMNS: the scale of a decimal, 0 for the
+ * integers, NULL for the other kinds. */
+static void catalog_colscale(sqlite3_context *ctx, int argc, sqlite3_value **argv)
+{
+    col_t c;
+    (void)argc;
+    describe_col(&c, (const char *)sqlite3_value_text(argv[0]), SQLITE_TEXT, 0);
+    if (c.kind == K_DEC || c.kind == K_INT2 || c.kind == K_INT4 || c.kind == K_INT8)
+        sqlite3_result_int(ctx, c.scale);
+    else
+        sqlite3_result_null(ctx);
+}
+
+static int catalog_functions(sqlite3 *db)
+{
+    static int length = 1;
+    int rc = sqlite3_create_function(db, "db2app_coltype", 1, SQLITE_UTF8 | SQLITE_DETERMINISTIC,
+                                     NULL, catalog_coltype, NULL, NULL);
+    if (rc == SQLITE_OK)
+        rc = sqlite3_create_function(db, "db2app_collength", 1, SQLITE_UTF8 | SQLITE_DETERMINISTIC,
+                                     &length, catalog_coltype, NULL, NULL);
+    if (rc == SQLITE_OK)
+        rc = sqlite3_create_function(db, "db2app_colscale", 1, SQLITE_UTF8 | SQLITE_DETERMINISTIC,
+                                     NULL, catalog_colscale, NULL, NULL);
+    return rc;
+}
+
 /* Bytes a column can take in a row: null byte, length prefix, data. */
 static size_t col_max_bytes(const col_t *c)
 {
@@ -2017,7 +2251,8 @@ static int build_dd(stmt_t *s)
  * the DD block. */
 static int describe(stmt_t *s)
 {
-    s->ncols = sqlite3_column_count(s->st);
+    /* a keyset cursor's statement ends with the hidden rowid column (scroll_keyset) */
+    s->ncols = sqlite3_column_count(s->st) - (s->st == s->first ? s->first_hidden : 0);
     free(s->cols);
     s->cols = calloc((size_t)(s->ncols ? s->ncols : 1), sizeof(col_t));
     if (s->cols == NULL)
@@ -2793,6 +3028,190 @@ static void dae_clear(stmt_t *s)
     s->dae_next = 0;
 }
 
+/* ---- Scrollable and updatable cursors (IfxResultSet / DB2ResultSet, through the readers'
+ * Fetch and IfxDataBuffer.FetchScroll) ----
+ * A scrollable cursor (static; keyset for an updatable result, also when a dynamic one is asked
+ * for) holds every row of its result, encoded when the statement runs, and hands out a rowset
+ * from any position (SQLFetchScrollADONET). A keyset cursor's query gets its base table's rowid
+ * as a hidden last column, so SQLDeleteWcoADONET can delete the row a handle names; rows deleted
+ * through the cursor stay as holes (row flag 0xFF, IfxDataBuffer.cs GetRowData). Rows inserted
+ * through it (SQLExecResultSetADONET) are not added to it. */
+static void scroll_clear(stmt_t *s)
+{
+    for (long i = 0; i < s->nsrows; i++)
+        free(s->srows[i].bytes);
+    free(s->srows);
+    s->srows = NULL;
+    s->nsrows = s->srowcap = 0;
+    s->spos = 0;
+    s->cursor = 0;
+    s->updatable = 0;
+}
+
+/* Adds the base table's rowid as a hidden last column to the first statement, when it is a
+ * query of one table (no DISTINCT, grouping, set operation or join); otherwise the cursor stays
+ * read-only. */
+static void scroll_keyset(stmt_t *s)
+{
+    const char *sql = sqlite3_sql(s->first);
+    token *t = NULL;
+    size_t n = tokenize(sql, &t), i = next_sig(t, n, 0), from = 0;
+    int depth = 0, in_from = 0, ok = i < n && tok_is(sql, &t[i], "SELECT");
+    static const char *const stop[] = { "DISTINCT", "GROUP", "UNION", "INTERSECT", "EXCEPT",
+                                        "JOIN", "VALUES" };
+    for (; ok && i < n; i++) {
+        if (tok_punct(sql, &t[i], '(')) {
+            depth++;
+        } else if (tok_punct(sql, &t[i], ')')) {
+            depth--;
+        } else if (depth == 0) {
+            for (size_t k = 0; k < sizeof stop / sizeof stop[0]; k++)
+                ok &= !tok_is(sql, &t[i], stop[k]);
+            if (!from && tok_is(sql, &t[i], "FROM"))
+                from = t[i].b, in_from = 1;
+            else if (tok_is(sql, &t[i], "WHERE") || tok_is(sql, &t[i], "ORDER") ||
+                     tok_is(sql, &t[i], "LIMIT") || tok_is(sql, &t[i], "HAVING"))
+                in_from = 0;
+            else if (in_from && tok_punct(sql, &t[i], ','))
+                ok = 0;
+        }
+    }
+    free(t);
+    if (!ok || !from)
+        return;
+    size_t len = strlen(sql);
+    char *text = malloc(len + 16);
+    sqlite3_stmt *nst = NULL;
+    if (text == NULL)
+        return;
+    memcpy(text, sql, from);
+    strcpy(text + from, ", rowid ");
+    strcat(text, sql + from);
+    int rc = sqlite3_prepare_v2(s->dbc->db, text, -1, &nst, NULL);
+    free(text);
+    if (rc != SQLITE_OK || nst == NULL)
+        return;
+    int count = sqlite3_column_count(nst);
+    const char *tab = count > 1 ? sqlite3_column_table_name(nst, 0) : NULL;
+    for (int c = 0; tab && c < count - 1; c++) {
+        const char *tc = sqlite3_column_table_name(nst, c);
+        if (tc == NULL || strcmp(tc, tab) != 0)
+            tab = NULL;
+    }
+    char *copy = tab ? strdup(tab) : NULL;
+    if (copy == NULL) {
+        sqlite3_finalize(nst);
+        return;
+    }
+    sqlite3_finalize(s->first);
+    s->first = s->st = nst;
+    s->first_hidden = 1;
+    free(s->base_table);
+    s->base_table = copy;
+}
+
+/* Runs the query to its end and keeps its rows (LOB values inline, whatever the behavior). */
+static int scroll_fill(stmt_t *s)
+{
+    int behavior = s->behavior, rc = 0;
+    s->behavior &= ~16;
+    for (;;) {
+        if (s->max_rows > 0 && s->nsrows >= s->max_rows)
+            break;
+        if (!s->has_row) {
+            int step = sqlite3_step(s->st);
+            if (step == SQLITE_DONE)
+                break;
+            if (step != SQLITE_ROW) {
+                diag_sqlite(&s->diag, s->dbc->db, step);
+                rc = -1;
+                break;
+            }
+        }
+        s->has_row = 0;
+        long len = encode_row(s);
+        if (len < 0) {
+            rc = -1;
+            break;
+        }
+        if (s->nsrows == s->srowcap) {
+            long cap = s->srowcap ? s->srowcap * 2 : 64;
+            srow_t *nr = realloc(s->srows, (size_t)cap * sizeof *nr);
+            if (nr == NULL) {
+                diag_push(&s->diag, "HY001", -1, "[db2app] Memory allocation error.");
+                rc = -1;
+                break;
+            }
+            s->srows = nr;
+            s->srowcap = cap;
+        }
+        srow_t *r = &s->srows[s->nsrows];
+        r->bytes = malloc((size_t)len);
+        if (r->bytes == NULL) {
+            diag_push(&s->diag, "HY001", -1, "[db2app] Memory allocation error.");
+            rc = -1;
+            break;
+        }
+        memcpy(r->bytes, s->row, (size_t)len);
+        r->len = (size_t)len;
+        r->rowid = s->first_hidden ? sqlite3_column_int64(s->st, s->ncols) : 0;
+        r->deleted = 0;
+        s->nsrows++;
+    }
+    s->behavior = behavior;
+    sqlite3_reset(s->st);
+    s->has_row = 0;
+    s->done = 1;
+    if (rc != 0) {
+        scroll_clear(s);
+        return rc;
+    }
+    s->cursor = s->want_cursor == 3 ? 3 : 1;
+    s->updatable = s->cursor == 1 && s->first_hidden && s->st == s->first;
+    s->spos = 0;
+    return 0;
+}
+
+/* Rows start .. start+k-1 in one buffer; a row deleted through the cursor as 0xFF 0xFF. */
+static short scroll_rowset(stmt_t *s, long start, long k, int *size, unsigned char **buf)
+{
+    size_t need = 0, at = 0;
+    for (long i = start; i < start + k; i++)
+        need += s->srows[i].deleted ? 2 : s->srows[i].len;
+    if (need > s->sbufcap) {
+        unsigned char *nb = realloc(s->sbuf, need);
+        if (nb == NULL) {
+            diag_push(&s->diag, "HY001", -1, "[db2app] Memory allocation error.");
+            return RC_ERROR;
+        }
+        s->sbuf = nb;
+        s->sbufcap = need;
+    }
+    for (long i = start; i < start + k; i++) {
+        if (s->srows[i].deleted) {
+            s->sbuf[at++] = 0xFF;
+            s->sbuf[at++] = 0xFF;
+        } else {
+            memcpy(s->sbuf + at, s->srows[i].bytes, s->srows[i].len);
+            at += s->srows[i].len;
+        }
+    }
+    *size = (int)need;
+    *buf = s->sbuf;
+    return RC_SUCCESS;
+}
+
+/* A forward fetch (SQLFetchADONET, SQLGetNextDataBufferADONET) on a scrollable cursor. */
+static short scroll_next(stmt_t *s, int *size, unsigned char **buf)
+{
+    if (s->spos >= s->nsrows)
+        return RC_NO_DATA;
+    short rc = scroll_rowset(s, s->spos, 1, size, buf);
+    if (rc == RC_SUCCESS)
+        s->spos++;
+    return rc;
+}
+
 /* Closes the open cursor; the statements stay compiled and the description stays until the
  * next execution (the readers re-read it). */
 static void stmt_close_cursor(stmt_t *s)
@@ -2802,6 +3221,7 @@ static void stmt_close_cursor(stmt_t *s)
     s->has_row = 0;
     s->done = 0;
     s->open = 0;
+    scroll_clear(s);
 }
 
 /* Drops the compiled text (a new text, disconnect, free). */
@@ -2815,6 +3235,10 @@ static void stmt_release(stmt_t *s)
     s->sql = NULL;
     s->prepared = 0;
     s->has_row = s->done = s->open = 0;
+    s->first_hidden = 0;
+    free(s->base_table);
+    s->base_table = NULL;
+    scroll_clear(s);
     dae_clear(s);
 }
 
@@ -2838,6 +3262,7 @@ static void stmt_free(stmt_t *s)
     free(s->ext);
     free(s->work);
     free(s->row);
+    free(s->sbuf);
     pthread_mutex_destroy(&s->latch);
     s->magic = 0;
     free(s);
@@ -2949,6 +3374,8 @@ static short step_row(stmt_t *s, int *size, unsigned char **buf)
     *size = 0;
     *buf = NULL;
     s->gd_col = 0;
+    if (s->cursor)
+        return scroll_next(s, size, buf);
     if (s->max_rows > 0 && s->rows_sent >= s->max_rows)
         return RC_NO_DATA;
     if (!s->has_row) {
@@ -3654,34 +4081,237 @@ EXPORT short SQLGetStmtAttrW(void *hStmt, int attr, void *value, int len, int *o
 }
 
 /* Scrollable and updatable cursors, LOB streaming, result-set objects, bulk copy. */
+/* SQLFetchScrollADONET(IfxFetchScrollParameters*) (IfxDataBuffer.cs FetchScroll): a rowset of
+ * iRowsToFetch rows of a scrollable cursor. sFetchType 2 First, 3 Last, 5 Absolute (lRowsOffset
+ * 0-based), 6 Relative (lRowsOffset from the row after the last rowset handed out). Out:
+ * pDataBuffer / iDataBufferSize (the rows, in the row format), hRow (the handle of the rowset's
+ * first row, for SQLDeleteWcoADONET), fetchInfo.uiRowsFetched / uiRowsObtained (rows in the
+ * rowset), bfRowStatus 0. NO_DATA before the first or after the last row. Layout (x86-64):
+ * 104 bytes (iDataBufferSize 8 bytes at +16; 004 with 006's FetchParameters.cs, and 005), or
+ * 96 (004's own IfxFetchScrollParameters.cs: 4 bytes at +12), told apart by iSize. */
 EXPORT short SQLFetchScrollADONET(void *pParam)
 {
-    /* hStmt at +16 (004, 96 bytes) or +24 (005, 104 bytes: iDataBufferSize is 8 bytes). */
-    int32_t size = 0;
-    if (pParam)
-        memcpy(&size, pParam, 4);
-    return stmt_unsupported(param_stmt(pParam, size == 104 ? 24 : 16), "scrollable cursors");
+    unsigned char *p = pParam;
+    int32_t size = 0, want = 0;
+    int16_t type = 0;
+    int64_t off = 0;
+    if (p == NULL)
+        return RC_ERROR;
+    memcpy(&size, p, 4);
+    int wide = size == 104, o_stmt = wide ? 24 : 16, o_info = wide ? 56 : 48;
+    stmt_t *s = as_stmt(param_stmt(p, (size_t)o_stmt));
+    if (s == NULL)
+        return RC_INVALID_HANDLE;
+    diag_clear(&s->diag);
+    memcpy(&type, p + 6, 2);
+    memcpy(&want, p + 8, 4);
+    memcpy(&off, p + o_stmt + 24, 8);
+    void *none = NULL;
+    int32_t zero = 0;
+    memset(p + (wide ? 16 : 12), 0, wide ? 8 : 4);
+    memcpy(p + o_stmt + 8, &none, sizeof none);
+    memcpy(p + o_stmt + 16, &none, sizeof none);
+    memcpy(p + o_info + 12, &zero, 4);
+    memcpy(p + o_info + 40, &zero, 4);
+    memcpy(p + o_info + 44, &zero, 4);
+    if (!s->open || !s->cursor) {
+        diag_push(&s->diag, "HY106", -1, "[db2app] Fetch type out of range: the cursor is not scrollable.");
+        return RC_ERROR;
+    }
+    long k = want > 0 ? want : 1, start;
+    switch (type) {
+    case 2: start = 0; break;
+    case 3: start = s->nsrows - k < 0 ? 0 : s->nsrows - k; break;
+    case 5: start = (long)off; break;
+    case 6: start = s->spos + (long)off; break;
+    default:
+        diag_push(&s->diag, "HY106", -1, "[db2app] Fetch type %d out of range.", type);
+        return RC_ERROR;
+    }
+    if (start < 0 || start >= s->nsrows) {
+        s->spos = start < 0 ? 0 : s->nsrows;
+        return RC_NO_DATA;
+    }
+    if (start + k > s->nsrows)
+        k = s->nsrows - start;
+    int len = 0;
+    unsigned char *buf = NULL;
+    if (scroll_rowset(s, start, k, &len, &buf) != RC_SUCCESS)
+        return RC_ERROR;
+    uint64_t blen = (uint64_t)len;
+    uint32_t blen32 = (uint32_t)len;
+    int32_t got = (int32_t)k;
+    void *hrow = (void *)(intptr_t)(start + 1);
+    if (wide)
+        memcpy(p + 16, &blen, 8);
+    else
+        memcpy(p + 12, &blen32, 4);
+    memcpy(p + o_stmt + 8, &buf, sizeof buf);
+    memcpy(p + o_stmt + 16, &hrow, sizeof hrow);
+    memcpy(p + o_info + 12, &got, 4);
+    memcpy(p + o_info + 40, &got, 4);
+    s->spos = start + k;
+    return RC_SUCCESS;
 }
 
+/* SQLGetWorkingDataSetADONET(IfxGetWorkingDataSetParameters*), after a scroll fetch: +0 iSize,
+ * +8 hStmt; out +16 pStmtInfoOut (NULL: nothing stays latched), +24 pOutputDD, +32 cursor name
+ * (NULL), +40 .. +88 the work areas SQLFetchADONET hands out, in its order. */
 EXPORT short SQLGetWorkingDataSetADONET(void *pParam)
 {
-    return stmt_unsupported(param_stmt(pParam, 8), "scrollable cursors");
+    unsigned char *p = pParam;
+    stmt_t *s = as_stmt(param_stmt(p, 8));
+    if (s == NULL)
+        return RC_INVALID_HANDLE;
+    diag_clear(&s->diag);
+    if (s->work == NULL)
+        s->work = calloc(1, 5 * WORK_PART + WORK_SCRATCH + WORK_BIG);
+    if (s->work == NULL) {
+        diag_push(&s->diag, "HY001", -1, "[db2app] Memory allocation error.");
+        return RC_ERROR;
+    }
+    void *v[10] = { NULL, s->open && s->ncols > 0 ? s->dd : NULL, NULL, s->work,
+                    s->work + WORK_PART, s->work + 2 * WORK_PART, s->work + 3 * WORK_PART,
+                    s->work + 4 * WORK_PART, s->work + 5 * WORK_PART,
+                    s->work + 5 * WORK_PART + WORK_SCRATCH };
+    memcpy(p + 16, v, sizeof v);
+    return RC_SUCCESS;
 }
 
+/* Asked only for rows added through the cursor (fetchInfo.bfRowStatus 1), which is never. */
 EXPORT short SQLGetFlowDDsADONET(void *hStmt, void *pFlowDDs)
 {
     (void)pFlowDDs;
-    return stmt_unsupported(hStmt, "scrollable cursors (flow descriptors)");
+    stmt_t *s = as_stmt(hStmt);
+    if (s == NULL)
+        return RC_INVALID_HANDLE;
+    diag_clear(&s->diag);
+    diag_push(&s->diag, "HY010", -1, "[db2app] Function sequence error: the cursor has no added rows.");
+    return RC_ERROR;
 }
 
+static short bind_value(stmt_t *s, int idx, const IfxParamInfo *p, const unsigned char *v,
+                        int32_t len, int32_t ind);
+
+/* Runs a statement of its own beside the cursor (positioned delete, insert or delete through the
+ * cursor) in the connection's transaction, waiting for locks up to timeout seconds. */
+static short side_run(stmt_t *s, sqlite3_stmt *st, int timeout, int *changes)
+{
+    dbc_t *d = s->dbc;
+    if (!stmt_check_conn(s))
+        return RC_ERROR;
+    if (!d->autocommit && sqlite3_get_autocommit(d->db) && run_sql(d, &s->diag, "BEGIN") != RC_SUCCESS)
+        return RC_ERROR;
+    sqlite3_busy_timeout(d->db, (timeout > 0 && timeout < INT32_MAX / 1000) ? timeout * 1000 : INT32_MAX);
+    int rc = sqlite3_step(st);
+    if (rc != SQLITE_DONE && rc != SQLITE_ROW) {
+        diag_sqlite(&s->diag, d->db, rc);
+        return RC_ERROR;
+    }
+    *changes = sqlite3_changes(d->db);
+    return RC_SUCCESS;
+}
+
+/* SQLDeleteWcoADONET(IfxDeleteWcoParameters*) (IfxResultSet.Delete): +0 iSize (32), +4
+ * fRebuildStmt, +8 iCommandTimeout, +16 hStmt, +24 hRow (a handle SQLFetchScrollADONET gave):
+ * deletes that row of an updatable cursor from its base table, by its rowid. 24512 when the row
+ * is gone already (changed by another statement: a concurrency violation to the caller). */
 EXPORT short SQLDeleteWcoADONET(void *pParam)
 {
-    return stmt_unsupported(param_stmt(pParam, 16), "positioned delete");
+    unsigned char *p = pParam;
+    int32_t timeout = 0;
+    void *hrow = NULL;
+    stmt_t *s = as_stmt(param_stmt(p, 16));
+    if (s == NULL)
+        return RC_INVALID_HANDLE;
+    diag_clear(&s->diag);
+    memcpy(&timeout, p + 8, 4);
+    memcpy(&hrow, p + 24, sizeof hrow);
+    long r = (long)(intptr_t)hrow - 1;
+    if (!s->open || !s->updatable || s->base_table == NULL) {
+        diag_push(&s->diag, "HY092", -1, "[db2app] The cursor is not updatable.");
+        return RC_ERROR;
+    }
+    if (r < 0 || r >= s->nsrows || s->srows[r].deleted) {
+        diag_push(&s->diag, "HY109", -1, "[db2app] Invalid cursor position: no row to delete.");
+        return RC_ERROR;
+    }
+    char *sql = sqlite3_mprintf("DELETE FROM \"%w\" WHERE rowid = ?", s->base_table);
+    sqlite3_stmt *st = NULL;
+    int changes = 0;
+    short rc = RC_ERROR;
+    if (sql == NULL || sqlite3_prepare_v2(s->dbc->db, sql, -1, &st, NULL) != SQLITE_OK) {
+        diag_sqlite(&s->diag, s->dbc->db, sqlite3_errcode(s->dbc->db));
+    } else {
+        sqlite3_bind_int64(st, 1, s->srows[r].rowid);
+        rc = side_run(s, st, timeout, &changes);
+    }
+    sqlite3_finalize(st);
+    sqlite3_free(sql);
+    if (rc == RC_SUCCESS && changes == 0) {
+        diag_push(&s->diag, "24512", -1, "[db2app] The row was deleted or changed by another statement.");
+        return RC_ERROR;
+    }
+    if (rc == RC_SUCCESS)
+        s->srows[r].deleted = 1;
+    return rc;
 }
 
+/* SQLExecResultSetADONET(IfxExecResultSetParameters*) (IfxResultSet.Insert / Delete): +0 iSize
+ * (56), +4 sStmtType (15 INSERT, 8 DELETE), +8 iCommandTimeout, +12 iNumParams, out +16
+ * iRowsAffected, +20 bfCommandBehavior, +24 hStmt, +32 hRow, +40 pszSqlStrIn (UTF-16), +48
+ * rgParamInfo (record i binds marker i + 1). Runs the text beside the cursor, which stays as it
+ * is; a DELETE that finds no row answers NO_DATA. */
 EXPORT short SQLExecResultSetADONET(void *pParam)
 {
-    return stmt_unsupported(param_stmt(pParam, 24), "updatable result sets");
+    unsigned char *p = pParam;
+    int16_t type = 0;
+    int32_t timeout = 0, n = 0, rows = 0;
+    const uint16_t *text = NULL;
+    const unsigned char *recs = NULL;
+    stmt_t *s = as_stmt(param_stmt(p, 24));
+    if (s == NULL)
+        return RC_INVALID_HANDLE;
+    diag_clear(&s->diag);
+    memcpy(&type, p + 4, 2);
+    memcpy(&timeout, p + 8, 4);
+    memcpy(&n, p + 12, 4);
+    memcpy(&text, p + 40, sizeof text);
+    memcpy(&recs, p + 48, sizeof recs);
+    memcpy(p + 16, &rows, 4);
+    if (!s->open || !s->updatable) {
+        diag_push(&s->diag, "HY092", -1, "[db2app] The cursor is not updatable.");
+        return RC_ERROR;
+    }
+    char *u8 = text ? utf16_to_utf8(text, -1) : NULL;
+    char *sql = u8 ? rewrite_sql(u8) : NULL;
+    free(u8);
+    sqlite3_stmt *st = NULL, *cursor_st = s->st;
+    short rc = RC_ERROR;
+    if (sql == NULL) {
+        diag_push(&s->diag, "HY009", -1, "[db2app] No statement text.");
+    } else if (sqlite3_prepare_v2(s->dbc->db, sql, -1, &st, NULL) != SQLITE_OK || st == NULL) {
+        diag_sqlite(&s->diag, s->dbc->db, sqlite3_errcode(s->dbc->db));
+    } else {
+        rc = RC_SUCCESS;
+        s->st = st;   /* bind_value binds on s->st */
+        for (int i = 0; i < n && recs && rc == RC_SUCCESS; i++) {
+            IfxParamInfo r;
+            memcpy(&r, recs, sizeof r);
+            recs += r.iDb2ParamInfoSize > 0 ? r.iDb2ParamInfoSize : (int)sizeof r;
+            rc = bind_value(s, i + 1, &r, r.pData, r.piDataLength ? *r.piDataLength : 0,
+                            r.piIndicator ? *r.piIndicator : 0);
+        }
+        s->st = cursor_st;
+        if (rc == RC_SUCCESS)
+            rc = side_run(s, st, timeout, &rows);
+    }
+    sqlite3_finalize(st);
+    free(sql);
+    if (rc != RC_SUCCESS)
+        return rc;
+    memcpy(p + 16, &rows, 4);
+    return (type == 8 && rows == 0) ? RC_NO_DATA : RC_SUCCESS;
 }
 
 EXPORT short SQLFetchLobsADONET(void *hStmt, unsigned int uiRowSetEXTDTAs)
@@ -3764,6 +4394,7 @@ EXPORT short SQLBulkCopyFirstRowADONET(void *pParam)
     s->prepared = 1;
     s->timeout = x->bDisableTimeout ? 0 : x->iOrgCommandTimeout;
     s->behavior = 0;
+    s->want_cursor = 0;
     s->max_rows = 0;
     s->bulk_cancel = 0;
     s->bulk_txn = 0;
@@ -4089,6 +4720,7 @@ static void scaled_text(const char *digits, int scale, int neg, char *out)
 #define C_DECIMAL64 33
 #define C_DECIMAL128 34
 #define C_TYPE_TIMESTAMP_EXT 35
+#define C_TYPE_TIMESTAMP_EXT_TZ 37
 
 static int ctype_size(int ctype)
 {
@@ -4100,6 +4732,7 @@ static int ctype_size(int ctype)
     case C_TYPE_DATE: case C_TYPE_TIME: return 6;
     case C_TYPE_TIMESTAMP: case C_DECIMAL_OLEDB: return 16;
     case C_TYPE_TIMESTAMP_EXT: return 20;
+    case C_TYPE_TIMESTAMP_EXT_TZ: return 24;
     }
     return 0;   /* variable length: CHAR, BINARY, WCHAR, DECIMAL_IBM text */
 }
@@ -4171,9 +4804,11 @@ static short bind_value(stmt_t *s, int idx, const IfxParamInfo *p, const unsigne
             break;
         }
         case C_TYPE_TIMESTAMP:
-        case C_TYPE_TIMESTAMP_EXT: {
-            /* Six shorts, nanoseconds at +12 (and picoseconds at +16 for the extended form, whose
-             * iScale gives the fraction digits); text as SQLite keeps timestamps. */
+        case C_TYPE_TIMESTAMP_EXT:
+        case C_TYPE_TIMESTAMP_EXT_TZ: {
+            /* Six shorts, nanoseconds at +12 (and picoseconds at +16 for the extended forms; the
+             * iScale of the one without zone gives the fraction digits); text as SQLite keeps
+             * timestamps. */
             int16_t d[6];
             uint32_t ns, ps = 0;
             char frac[16];
@@ -4183,6 +4818,9 @@ static short bind_value(stmt_t *s, int idx, const IfxParamInfo *p, const unsigne
             if (p->cType == C_TYPE_TIMESTAMP_EXT) {
                 memcpy(&ps, v + 16, 4);
                 digits = p->iScale > 12 ? 12 : p->iScale;
+            } else if (p->cType == C_TYPE_TIMESTAMP_EXT_TZ) {
+                memcpy(&ps, v + 16, 4);
+                digits = ps % 1000u ? 12 : ns % 1000 ? 9 : 6;
             } else {
                 digits = ns % 1000 ? 9 : 6;
             }
@@ -4190,6 +4828,16 @@ static short bind_value(stmt_t *s, int idx, const IfxParamInfo *p, const unsigne
             frac[digits] = 0;
             snprintf(txt, sizeof txt, "%04d-%02d-%02d %02d:%02d:%02d%s%s", d[0], d[1], d[2], d[3],
                      d[4], d[5], digits ? "." : "", frac);
+            if (p->cType == C_TYPE_TIMESTAMP_EXT_TZ) {
+                /* The offset's hours at +20 and minutes at +22 (both negative west of UTC), as
+                 * the +HH:MM suffix SQLite's date functions read. */
+                int16_t tz[2];
+                memcpy(tz, v + 20, 4);
+                int minutes = tz[0] * 60 + tz[1];
+                size_t used = strlen(txt);
+                snprintf(txt + used, sizeof txt - used, "%c%02d:%02d", minutes < 0 ? '-' : '+',
+                         abs(minutes) / 60, abs(minutes) % 60);
+            }
             rc = sqlite3_bind_text(st, idx, txt, -1, SQLITE_TRANSIENT);
             break;
         }
@@ -4304,8 +4952,9 @@ static int past_deadline(void *arg)
 }
 
 /* Runs s->st up to its first row (a query) or to its end: opens the transaction for autocommit
- * off, waits for locks and runs up to the command timeout, describes the result. Rows affected: SQLite's
- * change count for INSERT, UPDATE and DELETE, -1 otherwise. */
+ * off, waits for locks and runs up to the command timeout, describes the result. Rows affected:
+ * SQLite's change count for INSERT, UPDATE and DELETE, -1 otherwise. A query plan that built an
+ * automatic index (SQLite's SQLITE_WARNING_AUTOINDEX) leaves a 01000 warning on the statement. */
 static short stmt_run(stmt_t *s)
 {
     dbc_t *d = s->dbc;
@@ -4322,6 +4971,7 @@ static short stmt_run(stmt_t *s)
     s->has_row = s->done = s->open = 0;
     s->rows_affected = -1;
     s->rows_sent = 0;
+    scroll_clear(s);
     if (s->timeout > 0) {
         clock_gettime(CLOCK_MONOTONIC, &s->deadline);
         s->deadline.tv_sec += s->timeout;
@@ -4343,12 +4993,19 @@ static short stmt_run(stmt_t *s)
         sqlite3_reset(s->st);
         return RC_ERROR;
     }
+    int autoindex = sqlite3_stmt_status(s->st, SQLITE_STMTSTATUS_AUTOINDEX, 1);
+    if (autoindex > 0)
+        diag_push(&s->diag, "01000", SQLITE_WARNING_AUTOINDEX,
+                  "[SQLite] The query plan built an automatic index (rows: %d).", autoindex);
     if (describe(s) != 0) {
         diag_push(&s->diag, "HY001", -1, "[db2app] Memory allocation error.");
         return RC_ERROR;
     }
     if (s->ncols > 0) {
         s->open = 1;
+        /* a scrollable cursor asked for (the first statement of the text only) */
+        if (s->want_cursor && s->st == s->first && scroll_fill(s) != 0)
+            return RC_ERROR;
     } else {
         if (strcmp(kw, "INSERT") == 0 || strcmp(kw, "UPDATE") == 0 || strcmp(kw, "DELETE") == 0 ||
             strcmp(kw, "REPLACE") == 0 || (strcmp(kw, "WITH") == 0 && !sqlite3_stmt_readonly(s->st)))
@@ -4387,9 +5044,9 @@ static void exec_outputs(stmt_t *s, int32_t *rows, int32_t *cursorType, int32_t 
     if (rows)
         *rows = s->rows_affected;
     if (cursorType)
-        *cursorType = 0;   /* forward-only */
+        *cursorType = s->cursor;   /* forward-only unless a scrollable cursor opened */
     if (flags)
-        *flags = s->open ? DB2APP_XF_RESULTSET : 0;
+        *flags = (s->open ? DB2APP_XF_RESULTSET : 0) | (s->updatable ? DB2APP_XF_UPDATABLE : 0);
 }
 
 /* The ExecDirect block of either layout (told apart by iSize: 96 for 004, 88 for 005). */
@@ -4442,6 +5099,7 @@ EXPORT short SQLExecDirectADONET(void *pParam)
     if (s == NULL)
         return RC_INVALID_HANDLE;
     diag_clear(&s->diag);
+    s->want_cursor = *a.cursorType;
     *a.rows = -1;
     *a.cursorType = 0;
     *a.flags = 0;
@@ -4477,6 +5135,10 @@ EXPORT short SQLExecDirectADONET(void *pParam)
         }
         s->nparams = a.numParams;
     }
+    /* an updatable (keyset) cursor asked for: its rows need their base-table rowid */
+    if ((s->want_cursor == 1 || s->want_cursor == 2) && s->array_rows < 2 && s->st == s->first &&
+        !s->first_hidden)
+        scroll_keyset(s);
     int dae = a.dataAtExec > 0;
     for (int i = 0; i < s->nparams && s->array_rows < 2; i++)
         dae |= is_dae(&s->params[i]);
@@ -4497,7 +5159,7 @@ EXPORT short SQLExecDirectADONET(void *pParam)
     if (run_current(s) != RC_SUCCESS)
         return RC_ERROR;
     exec_outputs(s, a.rows, a.cursorType, a.flags);
-    return RC_SUCCESS;
+    return s->diag.n > 0 ? RC_SUCCESS_WITH_INFO : RC_SUCCESS;   /* warnings (stmt_run) */
 }
 
 /* SQLParamDataADONET(hStmt, out token, out rows, out cursorType, out flags): NEED_DATA with the
@@ -4618,6 +5280,7 @@ EXPORT short SQLExecuteADONET(void *hStmt, int *iRowsAffected)
     s->array_rows = 0;
     s->max_rows = 0;
     s->behavior = 0;
+    s->want_cursor = 0;
     if (run_current(s) != RC_SUCCESS)
         return RC_ERROR;
     if (iRowsAffected)

@@ -139,6 +139,8 @@
  *   19 TYPE_TIMESTAMP  6 x int16 (year .. second), uint32 fraction in nanoseconds at +12
  *   35 TYPE_TIMESTAMP_EXT  as 19, uint32 nanoseconds at +12, uint32 picoseconds below the
  *                      nanosecond (0..999) at +16; iScale = fraction digits (0..12)
+ *   37 TYPE_TIMESTAMP_EXT_TZ  as 35 (fraction digits from the value), then the offset: int16
+ *                      hours at +20, int16 minutes at +22 (both negative west of UTC); 24 bytes
  *   20 DECIMAL_IBM     ASCII decimal text, NUL-terminated (e.g. "-12.50"); only an output form,
  *                      the managed side does not write it
  *   26 DECIMAL_OLEDB   16 bytes, the System.Decimal image: byte 2 scale, byte 3 sign (0x80 =
@@ -163,6 +165,39 @@
  *   piece ends with a 2-byte NUL counted in bufLen, not in the data). Piecewise, forward only:
  *   ind = bytes left before this call (-4 unknown, -1 NULL); returns 1 (01004) when the piece
  *   filled the buffer and more follows, 0 with the last piece, 100 once nothing is left.
+ *
+ * ==== LOB, XML and DECFLOAT columns in rows ====
+ *   BLOB (DD 103), CLOB/DBCLOB (109, code page 1200) and XML (115, UTF-8) columns have
+ *   DDExtDtaLenSize 9: a flag byte and an 8-byte big-endian byte length, then the value (flag 1:
+ *   BLOB bytes, CLOB UTF-16BE, XML UTF-8) or, when bfCommandBehavior has SequentialAccess,
+ *   flag 3 and an 8-byte reference: the value stays on the row and is read with SQLGetData
+ *   (IfxDataBuffer.cs ReadLobOrXml; flag 2, EXTDTA, is never sent). DECFLOAT(16)/(34) (DD 117,
+ *   DDlen 8/16): the decimal64/128 encoding most significant byte first (DecimalNumber.cs).
+ *
+ * ==== Scrollable and updatable cursors (IfxResultSet through IfxDataBuffer.FetchScroll) ====
+ *   ExecDirect's cursorType asks for one: 3 Static opens a static cursor, 1 Keyset and 2
+ *   Dynamic a keyset cursor (reported as 1), updatable (bfFlags bit 1) when the query reads one
+ *   table (its rows keep their rowid); 0 forward-only. The cursor holds every row of the result.
+ *   SQLFetchScrollADONET(IfxFetchScrollParameters*), 104 bytes (006 FetchParameters.cs, 005;
+ *   96 with 004's own struct, iDataBufferSize 4 bytes at +12): in +0 iSize, +6 sFetchType
+ *   (2 First, 3 Last, 5 Absolute: lRowsOffset 0-based, 6 Relative: lRowsOffset from the row
+ *   after the last rowset), +8 iRowsToFetch, +24 hStmt, +48 lRowsOffset; out +16
+ *   iDataBufferSize, +32 pDataBuffer (the rowset in the row format; a row deleted through the
+ *   cursor is 0xFF 0xFF), +40 hRow (handle of the rowset's first row), fetchInfo (+56)
+ *   uiRowsFetched (+12) and uiRowsObtained (+40) = rows in the rowset, bfRowStatus (+44) 0.
+ *   Returns 0, or 100 before the first / after the last row. SQLFetchADONET and
+ *   SQLGetNextDataBufferADONET step through the rows from the same position.
+ *   SQLGetWorkingDataSetADONET(IfxGetWorkingDataSetParameters*), 96 bytes: +8 hStmt; out +16
+ *   pStmtInfoOut (NULL, nothing latched), +24 pOutputDD, +32 cursor name (NULL), +40..+88 the
+ *   seven work areas of SQLFetchADONET in its order. SQLGetFlowDDsADONET is for added rows
+ *   (bfRowStatus 1), never reported.
+ *   SQLDeleteWcoADONET(IfxDeleteWcoParameters*), 32 bytes: +8 iCommandTimeout, +16 hStmt, +24
+ *   hRow: deletes that row from the base table; 24512 if it is gone already.
+ *   SQLExecResultSetADONET(IfxExecResultSetParameters*), 56 bytes: +4 sStmtType (15 INSERT,
+ *   8 DELETE), +8 iCommandTimeout, +12 iNumParams, out +16 iRowsAffected, +24 hStmt, +40
+ *   pszSqlStrIn (UTF-16), +48 rgParamInfo (record i binds marker i + 1): runs the text beside
+ *   the cursor, which keeps its rows; a DELETE that finds no row returns 100.
+ *   005 uses the same layouts (DB2FetchScrollParameters 104, DB2ExecResultSet 56, DeleteWco 32).
  *
  * ==== Bulk copy (IfxBulkCopy.WriteToServer) ====
  *   SQLBulkCopyFirstRowADONET(IfxBulkCopyFirstRowParameters*): iSize (40), bDisableTimeout
@@ -196,6 +231,20 @@
  *     source column in iCol); SchemaOnly; lifetime of the records; SQLClearDataInfoListADONET;
  *     SQLGetData; the bulk-copy calls (no managed caller existed when the first version was
  *     written).
+ *   - issue 12: LOB, XML and DECFLOAT columns; C types 33/34 (DECIMAL64/128) bound; scrollable
+ *     and updatable cursors; nmpAllocMem takes a NULL pool (IfxDataWrapperCollection); a routine
+ *     call (CALL, {CALL ...}, {?=CALL ...}) answers HYC00: SQLite has no stored procedures;
+ *     SQLGetCurrentFunctionPathADONET (005's DeriveParameters) answers success with no path
+ *     (NULL), so the call goes on to SQLProcedureColumnsW and its HYC00.
+ *   - issue 11: commandTimeoutValue also bounds the run time of the execution (HYT00 "Timeout
+ *     expired"); ExecDirect returns 1 with a 01000 record when the query plan built an automatic
+ *     index (SQLITE_WARNING_AUTOINDEX, native 284); SQLLatchStmtAndGetDDsADONET answers a
+ *     COLINFO request (flag 2) with the output descriptor in the column-info slot; the catalog
+ *     calls behind KeyInfo (SQLPrimaryKeysW, SQLStatisticsW, read with SQLBindCol / SQLFetch and
+ *     SQLFreeStmt UNBIND); the prireria.sys* catalog views behind GetSchema.
+ *   - issue 11 (005): CALL SYSIBM.SQLCOLUMNS / SQLPRIMARYKEYS / SQLFOREIGNKEYS / SQLSTATISTICS
+ *     answer as SQLTABLES does, with the result columns of the CLI catalog functions (behind
+ *     DB2Connection.GetSchema); C type 37 (TYPE_TIMESTAMP_EXT_TZ, DateTimeOffset) bound.
  */
 #ifndef DB2APP_H
 #define DB2APP_H

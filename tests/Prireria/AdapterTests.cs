@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using IBM.Data.Prireria;
+using Xunit;
+
+namespace Tests.Prireria
+{
+    // IfxDataAdapter with the statements IfxCommandBuilder generates from the key columns.
+    public class AdapterTests : JobDatabase
+    {
+        private IfxDataAdapter Adapter(string create)
+        {
+            Execute(create);
+            Execute("INSERT INTO part VALUES (1, 'bolt', 10), (2, 'nut', 20), (3, 'washer', 30)");
+            IfxDataAdapter adapter = new IfxDataAdapter("SELECT id, name, qty FROM part ORDER BY id", m_conn);
+            new IfxCommandBuilder(adapter);
+            return adapter;
+        }
+
+        private string Contents()
+        {
+            return Convert.ToString(Scalar("SELECT group_concat(id || ':' || name || ':' || qty, ' ') FROM (SELECT * FROM part ORDER BY id)"));
+        }
+
+        [Fact]
+        public void UpdateWritesBackInsertedChangedAndDeletedRows()
+        {
+            IfxDataAdapter adapter = Adapter("CREATE TABLE part (id INTEGER NOT NULL PRIMARY KEY, name VARCHAR(20), qty INTEGER)");
+            List<string> events = new List<string>();
+            adapter.RowUpdating += (sender, e) => events.Add("updating " + e.StatementType);
+            adapter.RowUpdated += (sender, e) => events.Add("updated " + e.StatementType + " " + e.RecordsAffected);
+            DataTable table = new DataTable();
+            Assert.Equal(3, adapter.Fill(table));
+
+            table.Rows[0]["qty"] = 11;
+            table.Rows[1].Delete();
+            table.Rows.Add(4, "screw", 40);
+            Assert.Equal(3, adapter.Update(table));
+
+            Assert.Equal("1:bolt:11 3:washer:30 4:screw:40", Contents());
+            Assert.Equal(new[] { "updating Update", "updated Update 1", "updating Delete", "updated Delete 1", "updating Insert", "updated Insert 1" }, events);
+        }
+
+        [Fact]
+        public void ARowChangedMeanwhileIsAConcurrencyViolation()
+        {
+            IfxDataAdapter adapter = Adapter("CREATE TABLE part (id INTEGER NOT NULL PRIMARY KEY, name VARCHAR(20), qty INTEGER)");
+            DataTable table = new DataTable();
+            adapter.Fill(table);
+            Execute("UPDATE part SET qty = 99 WHERE id = 2");
+
+            table.Rows[1]["qty"] = 21;
+            Assert.Throws<DBConcurrencyException>(() => adapter.Update(table));
+            Assert.Equal("1:bolt:10 2:nut:99 3:washer:30", Contents());
+        }
+
+        [Fact]
+        public void WithoutAKeyNoUpdateCommandIsGenerated()
+        {
+            IfxDataAdapter adapter = Adapter("CREATE TABLE part (id INTEGER, name VARCHAR(20), qty INTEGER)");
+            IfxCommandBuilder builder = new IfxCommandBuilder(adapter);
+            adapter.Fill(new DataTable());
+            Assert.StartsWith("INSERT INTO", builder.GetInsertCommand().CommandText);
+            Assert.Throws<InvalidOperationException>(() => builder.GetUpdateCommand());
+        }
+    }
+}

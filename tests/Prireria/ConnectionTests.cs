@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using IBM.Data.Prireria;
+using Xunit;
+
+namespace Tests.Prireria
+{
+    // Connections and pooling.
+    public class ConnectionTests : JobDatabase
+    {
+        [Fact]
+        public void AClosedConnectionIsHandedOutAgainFromThePool()
+        {
+            // Pooling=true: a Pooling=false seen earlier turns pooling off for the process (IfxConnPool._bPooling).
+            IfxConnection conn = new IfxConnection(ConnectionString + ";Pooling=true;Connect Timeout=15");
+            List<string> changes = new List<string>();
+            conn.StateChange += (sender, e) => changes.Add(e.OriginalState + ">" + e.CurrentState);
+
+            conn.Open();
+            Assert.False(conn.IsConnectionFromPool);
+            Assert.Equal(m_db, conn.Database);
+            IntPtr handle = conn.InternalConnectionHandle;
+            conn.Close();
+            conn.Open();
+            Assert.True(conn.IsConnectionFromPool);
+            Assert.Equal(handle, conn.InternalConnectionHandle);
+            conn.Close();
+
+            Assert.Equal(new[] { "Closed>Open", "Open>Closed", "Closed>Open", "Open>Closed" }, changes);
+        }
+    }
+}

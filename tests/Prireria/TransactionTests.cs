@@ -1,0 +1,45 @@
+using System;
+using System.Data;
+using IBM.Data.Prireria;
+using Xunit;
+
+namespace Tests.Prireria
+{
+    // Transactions: the isolation levels a transaction may ask for (commit and rollback are in
+    // ProviderTests).
+    public class TransactionTests : JobDatabase
+    {
+        [Theory]
+        [InlineData(IsolationLevel.ReadUncommitted)]
+        [InlineData(IsolationLevel.ReadCommitted)]
+        [InlineData(IsolationLevel.RepeatableRead)]
+        [InlineData(IsolationLevel.Serializable)]
+        public void ATransactionRunsAtTheLevelItAskedFor(IsolationLevel level)
+        {
+            Execute("CREATE TABLE t (i INTEGER)");
+            IfxTransaction transaction = m_conn.BeginTransaction(level);
+            Assert.Equal(level, transaction.IsolationLevel);
+            IfxCommand insert = Command("INSERT INTO t VALUES (1)");
+            insert.Transaction = transaction;
+            insert.ExecuteNonQuery();
+            transaction.Commit();
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM t")));
+        }
+
+        [Theory]
+        [InlineData(IsolationLevel.Chaos)]
+        [InlineData(IsolationLevel.Snapshot)]
+        public void ALevelTheServerDoesNotKnowIsRefused(IsolationLevel level)
+        {
+            Assert.Throws<ArgumentException>(() => m_conn.BeginTransaction(level));
+        }
+
+        [Fact]
+        public void ASecondTransactionOnTheConnectionIsRefused()
+        {
+            IfxTransaction first = m_conn.BeginTransaction();
+            Assert.Throws<InvalidOperationException>(() => m_conn.BeginTransaction());
+            first.Rollback();
+        }
+    }
+}
