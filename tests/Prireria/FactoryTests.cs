@@ -6,6 +6,9 @@ using Xunit;
 namespace Tests.Prireria
 {
     // The factory through DbProviderFactories, registered in tests/App.config (Tests.dll.config).
+    // Alone, with IBM.Data.DB2's (Tests.DB2.FactoryTestsAlone): the enumerator's diagnostic sits
+    // on the driver's one environment handle.
+    [Collection("FactoryTests")]
     public class FactoryTests : JobDatabase
     {
         [Fact]

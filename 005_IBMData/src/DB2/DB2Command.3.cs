@@ -85,6 +85,9 @@ namespace IBM.Data.DB2
 
         reader = new DB2DataReader(stmt, keyinfostmt, this, behavior, _cmdWrapper, (DB2CursorType)iCursorType, skipDeleted, isResultSet);
         reader.MaxRows = maxRows;
+        // through the property, so the data buffer knows the cursor type too (a keyset cursor's
+        // deleted rows)
+        reader.CursorType = (DB2CursorType)iCursorType;
         reader.Updatable = (0 != (bfFlags & 2));
         // Any result after this one is left to NextResult, also when the reader is disposed.
         reader.MoreResults = true;

@@ -725,6 +725,8 @@ namespace IBM.Data.DB2
         MemoryStream ms = new MemoryStream();
         XmlWriterSettings settings = new XmlWriterSettings();
         settings.Encoding = new UTF8Encoding(false);
+        // the value is the document itself, as for XmlDocument (OuterXml): no declaration
+        settings.OmitXmlDeclaration = true;
         using (XmlWriter writer = XmlWriter.Create(ms, settings))
         {
           writer.WriteNode((XmlReader)value, true);

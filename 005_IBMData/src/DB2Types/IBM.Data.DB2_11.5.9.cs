@@ -1102,7 +1102,7 @@ ulong index = 0;
 
         m_is24hrFormat = true;
 
-        m_value = String.Format("{0:D4}-{1:D2}-{2:D2}-{3:D2}.{4:D2}.{5:D2}.{6:D" + precision + "}", year, month, day, hour, minute, second, fraction);
+        m_value = String.Format("{0:D4}-{1:D2}-{2:D2}-{3:D2}.{4:D2}.{5:D2}" + (precision > 0 ? ".{6:D" + precision + "}" : ""), year, month, day, hour, minute, second, fraction);
 
         m_dtvalue_ = new DateTime(year, month, day);
 

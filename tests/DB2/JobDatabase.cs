@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using IBM.Data.DB2;
+
+namespace Tests.DB2
+{
+    // A fresh SQLite file behind an open DB2Connection through the native driver stand-in, for the
+    // job tests of issue 11 (an empty file is an empty database).
+    public abstract class JobDatabase : IDisposable
+    {
+        protected readonly string m_db = Path.Combine(Path.GetTempPath(), "db2-" + Guid.NewGuid().ToString("N") + ".db");
+        protected readonly DB2Connection m_conn;
+
+        protected JobDatabase()
+        {
+            File.WriteAllBytes(m_db, new byte[0]);
+            m_conn = new DB2Connection(ConnectionString);
+            m_conn.Open();
+        }
+
+        protected string ConnectionString => "Database=" + m_db;
+
+        public void Dispose()
+        {
+            m_conn.Close();
+            File.Delete(m_db);
+        }
+
+        // The values bind to the markers in order.
+        protected DB2Command Command(string sql, params object[] values)
+        {
+            DB2Command command = m_conn.CreateCommand();
+            command.CommandText = sql;
+            for (int i = 0; i < values.Length; i++)
+                command.Parameters.Add(new DB2Parameter("p" + i, values[i]));
+            return command;
+        }
+
+        protected int Execute(string sql, params object[] values) => Command(sql, values).ExecuteNonQuery();
+
+        protected object Scalar(string sql, params object[] values) => Command(sql, values).ExecuteScalar();
+    }
+}
