@@ -222,7 +222,7 @@ namespace PrireriaExample
                 // A statement that never ends: Cancel from another thread, then the timeout.
                 command.CommandText = "WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n) SELECT COUNT(*) FROM n";
                 IfxCommand running = command;
-                using (new Timer(_ => running.Cancel(), null, 300, Timeout.Infinite))
+                using (new Timer(_ => running.Cancel(), null, 300, 300))
                 {
                     try
                     {

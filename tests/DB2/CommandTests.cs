@@ -114,7 +114,7 @@ namespace Tests.DB2
         {
             DB2Command command = Command(Runaway);
             command.CommandTimeout = 10;
-            using (new Timer(_ => command.Cancel(), null, 300, Timeout.Infinite))
+            using (new Timer(_ => command.Cancel(), null, 300, 300))
             {
                 DB2Exception error = Assert.Throws<DB2Exception>(() => command.ExecuteScalar());
                 Assert.Equal("HY008", error.Errors[0].SQLState);

@@ -118,7 +118,7 @@ namespace Tests.Prireria
         public void CancelStopsARunningStatement()
         {
             IfxCommand command = Command(Endless);
-            using (new System.Threading.Timer(_ => command.Cancel(), null, 200, System.Threading.Timeout.Infinite))
+            using (new System.Threading.Timer(_ => command.Cancel(), null, 200, 200))
             {
                 IfxException error = Assert.Throws<IfxException>(() => command.ExecuteScalar());
                 Assert.Equal("HY008", error.Errors[0].SQLState);
