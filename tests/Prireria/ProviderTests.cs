@@ -1,46 +1,14 @@
 using System;
 using System.Data;
-using System.IO;
 using IBM.Data.Prireria;
 using Xunit;
 
 namespace Tests.Prireria
 {
     // IBM.Data.Prireria through the native driver stand-in (stubs/db2app): each test gets a fresh
-    // SQLite file (an empty file is an empty database).
-    public class ProviderTests : IDisposable
+    // SQLite file (JobDatabase).
+    public class ProviderTests : JobDatabase
     {
-        private readonly string m_db = Path.Combine(Path.GetTempPath(), "prireria-" + Guid.NewGuid().ToString("N") + ".db");
-        private readonly IfxConnection m_conn;
-
-        public ProviderTests()
-        {
-            File.WriteAllBytes(m_db, new byte[0]);
-            m_conn = new IfxConnection("Database=" + m_db);
-            m_conn.Open();
-        }
-
-        public void Dispose()
-        {
-            m_conn.Close();
-            File.Delete(m_db);
-        }
-
-        private int Execute(string sql, IfxTransaction transaction = null)
-        {
-            IfxCommand command = m_conn.CreateCommand();
-            command.CommandText = sql;
-            command.Transaction = transaction;
-            return command.ExecuteNonQuery();
-        }
-
-        private object Scalar(string sql)
-        {
-            IfxCommand command = m_conn.CreateCommand();
-            command.CommandText = sql;
-            return command.ExecuteScalar();
-        }
-
         [Fact]
         public void OpenReportsTheServerOfTheDatabase()
         {
@@ -92,12 +60,14 @@ namespace Tests.Prireria
         public void CommitKeepsAndRollbackDropsAChange()
         {
             Execute("CREATE TABLE t (i INTEGER)");
-            IfxTransaction kept = m_conn.BeginTransaction();
-            Execute("INSERT INTO t VALUES (1)", kept);
-            kept.Commit();
-            IfxTransaction dropped = m_conn.BeginTransaction();
-            Execute("INSERT INTO t VALUES (2)", dropped);
-            dropped.Rollback();
+            IfxCommand insert = Command("INSERT INTO t VALUES (1)");
+            insert.Transaction = m_conn.BeginTransaction();
+            insert.ExecuteNonQuery();
+            insert.Transaction.Commit();
+            insert.CommandText = "INSERT INTO t VALUES (2)";
+            insert.Transaction = m_conn.BeginTransaction();
+            insert.ExecuteNonQuery();
+            insert.Transaction.Rollback();
             Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM t")));
             Assert.Equal(1, Convert.ToInt32(Scalar("SELECT MAX(i) FROM t")));
         }
