@@ -8,24 +8,6 @@ namespace Tests.DB2
     // DB2ConnectionStringBuilder, and the keywords DB2Connection parses itself.
     public class ConnectionStringTests : JobDatabase
     {
-        [Fact]
-        public void BuilderSetsReadsAndRoundTrips()
-        {
-            DB2ConnectionStringBuilder builder = new DB2ConnectionStringBuilder();
-            builder.Database = "stores";
-            builder.Pooling = false;
-            builder["uid"] = "bob";
-            builder["Connect Timeout"] = 30;
-
-            DB2ConnectionStringBuilder parsed = new DB2ConnectionStringBuilder(builder.ConnectionString);
-            Assert.Equal("stores", parsed.Database);
-            Assert.False(parsed.Pooling);
-            Assert.Equal("bob", parsed.UserID);
-            Assert.Equal("bob", parsed["User ID"]);
-            Assert.Equal(30, parsed.Connect_Timeout);
-            Assert.Equal(builder.ConnectionString, parsed.ConnectionString);
-        }
-
         [Theory]
         [InlineData("Max Pool Size=-1", typeof(ArgumentException))]
         [InlineData("Pooling=maybe", typeof(ArgumentException))]

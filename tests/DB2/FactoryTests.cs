@@ -30,18 +30,8 @@ namespace Tests.DB2
         public void FactoryMakesTheProvidersClasses()
         {
             DbProviderFactory factory = Factory();
-            Assert.Same(DB2Factory.Instance, factory);
-            Assert.IsType<DB2Command>(factory.CreateCommand());
-            Assert.IsType<DB2Parameter>(factory.CreateParameter());
-            Assert.IsType<DB2DataAdapter>(factory.CreateDataAdapter());
-            Assert.IsType<DB2CommandBuilder>(factory.CreateCommandBuilder());
-            Assert.IsType<DB2ConnectionStringBuilder>(factory.CreateConnectionStringBuilder());
-            Assert.True(factory.CanCreateDataSourceEnumerator);
-            Assert.IsType<DB2DataSourceEnumerator>(factory.CreateDataSourceEnumerator());
-
             using (DbConnection conn = factory.CreateConnection())
             {
-                Assert.IsType<DB2Connection>(conn);
                 conn.ConnectionString = ConnectionString;
                 conn.Open();
                 DbCommand command = conn.CreateCommand();

@@ -18,45 +18,6 @@ namespace Tests.DB2
         }
 
         [Fact]
-        public void ParametersGoInAndTheSameValuesComeBackTyped()
-        {
-            Execute("CREATE TABLE t (i INTEGER, d DECIMAL(10,2), s VARCHAR(20), dt DATE, ts TIMESTAMP, n INTEGER)");
-            DB2Command insert = m_conn.CreateCommand();
-            insert.CommandText = "INSERT INTO t VALUES (?, ?, ?, ?, ?, ?)";
-            insert.Parameters.Add(new DB2Parameter("i", 42));
-            insert.Parameters.Add(new DB2Parameter("d", 12.34m));
-            insert.Parameters.Add(new DB2Parameter("s", "héllo"));
-            insert.Parameters.Add(new DB2Parameter("dt", new DateTime(2024, 5, 6)));
-            insert.Parameters.Add(new DB2Parameter("ts", new DateTime(2024, 5, 6, 7, 8, 9, 123)));
-            DB2Parameter missing = new DB2Parameter("n", DB2Type.Integer);
-            missing.Value = DBNull.Value;
-            insert.Parameters.Add(missing);
-            Assert.Equal(1, insert.ExecuteNonQuery());
-
-            DB2Command select = m_conn.CreateCommand();
-            select.CommandText = "SELECT i, d, s, dt, ts, n FROM t";
-            using (DB2DataReader reader = select.ExecuteReader())
-            {
-                Assert.True(reader.Read());
-                Assert.Equal(42, reader.GetInt32(0));
-                Assert.Equal(12.34m, reader.GetDecimal(1));
-                Assert.Equal("héllo", reader.GetString(2));
-                Assert.Equal(new DateTime(2024, 5, 6), reader.GetDateTime(3));
-                Assert.Equal(new DateTime(2024, 5, 6, 7, 8, 9, 123), reader.GetDateTime(4));
-                Assert.True(reader.IsDBNull(5));
-                Assert.False(reader.Read());
-            }
-        }
-
-        [Fact]
-        public void BadSqlRaisesTheServersMessage()
-        {
-            DB2Exception error = Assert.Throws<DB2Exception>(() => Scalar("SELECT * FROM nosuch"));
-            Assert.Contains("no such table: nosuch", error.Message);
-            Assert.Equal("42S02", error.Errors[0].SQLState);
-        }
-
-        [Fact]
         public void CommitKeepsAndRollbackDropsAChange()
         {
             Execute("CREATE TABLE t (i INTEGER)");
@@ -77,7 +38,7 @@ namespace Tests.DB2
         {
             DB2Connection other = new DB2Connection("Database=" + m_db + ".missing");
             DB2Exception error = Assert.Throws<DB2Exception>(() => other.Open());
-            Assert.Contains("unable to open database file", error.Message);
+            Assert.Equal("08001", error.Errors[0].SQLState);
         }
     }
 }

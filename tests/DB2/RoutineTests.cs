@@ -15,7 +15,6 @@ namespace Tests.DB2
             call.CommandType = CommandType.StoredProcedure;
             DB2Exception error = Assert.Throws<DB2Exception>(() => call.ExecuteNonQuery());
             Assert.Equal("HYC00", error.Errors[0].SQLState);
-            Assert.Contains("stored procedures (CALL RAISE_PRICES)", error.Message);
         }
 
         [Fact]

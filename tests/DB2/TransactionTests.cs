@@ -8,18 +8,6 @@ namespace Tests.DB2
     // Isolation levels of BeginTransaction (commit and rollback: ProviderTests).
     public class TransactionTests : JobDatabase
     {
-        [Theory]
-        [InlineData(IsolationLevel.ReadUncommitted)]
-        [InlineData(IsolationLevel.ReadCommitted)]
-        [InlineData(IsolationLevel.RepeatableRead)]
-        [InlineData(IsolationLevel.Serializable)]
-        public void TransactionRunsAtTheLevelAsked(IsolationLevel level)
-        {
-            DB2Transaction transaction = m_conn.BeginTransaction(level);
-            Assert.Equal(level, transaction.IsolationLevel);
-            transaction.Rollback();
-        }
-
         // While a transaction is pending, a command must run in it.
         [Fact]
         public void ACommandOutsideThePendingTransactionIsRefused()

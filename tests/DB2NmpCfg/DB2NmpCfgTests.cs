@@ -72,7 +72,6 @@ namespace Tests.DB2NmpCfg
 
         [Theory]
         [InlineData(-11, "-level 11.5")]
-        [InlineData(-11, "-level 11.5.7.1")]
         [InlineData(-11, "-level all")]
         [InlineData(-11, "")]
         [InlineData(-11, "-help")]

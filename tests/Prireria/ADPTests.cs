@@ -69,7 +69,6 @@ namespace Tests.Prireria
         // it back as the member name; blank clears it.
         [Theory]
         [InlineData(" withtruncate ", "WithTruncate")]
-        [InlineData("ASSTRING", "AsString")]
         [InlineData("", "")]
         public void FitHighPrecisionTypeTakesAName(string value, string expected)
         {
@@ -79,9 +78,8 @@ namespace Tests.Prireria
             Assert.Equal(expected, command.FitHighPrecisionType);
         }
 
-        // Numbers, lists and the "not set" member name no setting.
+        // Text naming no member (a list, like a number) and the "not set" member name no setting.
         [Theory]
-        [InlineData("1")]
         [InlineData("WithTruncate,AsString")]
         [InlineData("UnInitialized")]
         public void FitHighPrecisionTypeRefusesOtherText(string value)

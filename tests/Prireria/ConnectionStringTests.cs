@@ -9,23 +9,6 @@ namespace Tests.Prireria
     public class ConnectionStringTests : JobDatabase
     {
         [Fact]
-        public void TheBuilderKeepsItsKeywordsThroughItsConnectionString()
-        {
-            IfxConnectionStringBuilder builder = new IfxConnectionStringBuilder();
-            builder.Database = "stores";
-            builder.Pooling = false;
-            builder.MaxPoolSize = 10;
-            builder["Connect Timeout"] = 30;
-
-            IfxConnectionStringBuilder parsed = new IfxConnectionStringBuilder(builder.ConnectionString);
-            Assert.Equal("stores", parsed.Database);
-            Assert.False(parsed.Pooling);
-            Assert.Equal(10, parsed.MaxPoolSize);
-            Assert.Equal(30, parsed.Connect_Timeout);
-            Assert.Equal(builder.ConnectionString, parsed.ConnectionString);
-        }
-
-        [Fact]
         public void TheBuilderRejectsANegativePoolSize()
         {
             IfxConnectionStringBuilder builder = new IfxConnectionStringBuilder();

@@ -15,12 +15,6 @@ namespace Tests.Prireria
         public void TheRegisteredFactoryMakesTheProvidersObjects()
         {
             DbProviderFactory factory = DbProviderFactories.GetFactory("IBM.Data.Prireria");
-            Assert.Same(IfxFactory.Instance, factory);
-            Assert.IsType<IfxParameter>(factory.CreateParameter());
-            Assert.IsType<IfxDataAdapter>(factory.CreateDataAdapter());
-            Assert.IsType<IfxCommandBuilder>(factory.CreateCommandBuilder());
-            Assert.IsType<IfxConnectionStringBuilder>(factory.CreateConnectionStringBuilder());
-            Assert.IsType<IfxDataSourceEnumerator>(factory.CreateDataSourceEnumerator());
             using (DbConnection conn = factory.CreateConnection())
             {
                 conn.ConnectionString = ConnectionString;

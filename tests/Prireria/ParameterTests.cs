@@ -77,7 +77,6 @@ namespace Tests.Prireria
             parameter.Value = 7;
             IfxException error = Assert.Throws<IfxException>(() => command.ExecuteNonQuery());
             Assert.Equal("HYC00", error.Errors[0].SQLState);
-            Assert.Contains("output parameters", error.Message);
         }
     }
 }

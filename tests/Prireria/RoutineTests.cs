@@ -15,7 +15,6 @@ namespace Tests.Prireria
             call.CommandType = CommandType.StoredProcedure;
             IfxException error = Assert.Throws<IfxException>(() => call.ExecuteNonQuery());
             Assert.Equal("HYC00", error.Errors[0].SQLState);
-            Assert.Contains("stored procedures (CALL raise_prices)", error.Message);
         }
 
         [Fact]

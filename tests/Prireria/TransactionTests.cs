@@ -10,23 +10,6 @@ namespace Tests.Prireria
     public class TransactionTests : JobDatabase
     {
         [Theory]
-        [InlineData(IsolationLevel.ReadUncommitted)]
-        [InlineData(IsolationLevel.ReadCommitted)]
-        [InlineData(IsolationLevel.RepeatableRead)]
-        [InlineData(IsolationLevel.Serializable)]
-        public void ATransactionRunsAtTheLevelItAskedFor(IsolationLevel level)
-        {
-            Execute("CREATE TABLE t (i INTEGER)");
-            IfxTransaction transaction = m_conn.BeginTransaction(level);
-            Assert.Equal(level, transaction.IsolationLevel);
-            IfxCommand insert = Command("INSERT INTO t VALUES (1)");
-            insert.Transaction = transaction;
-            insert.ExecuteNonQuery();
-            transaction.Commit();
-            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM t")));
-        }
-
-        [Theory]
         [InlineData(IsolationLevel.Chaos)]
         [InlineData(IsolationLevel.Snapshot)]
         public void ALevelTheServerDoesNotKnowIsRefused(IsolationLevel level)

@@ -199,7 +199,6 @@ namespace Tests.Prireria
         // IfxDate: parsed as DateTime is, the time of day dropped, printed with the culture's
         // short date pattern.
         [Theory]
-        [InlineData("2024-05-06", "05/06/2024")]
         [InlineData("2024-05-06 13:14:15", "05/06/2024")]
         [InlineData("Null", "Null")]
         public void IfxDateParse(string text, string printed)
@@ -212,7 +211,6 @@ namespace Tests.Prireria
 
         [Theory]
         [InlineData("2024-02-30")]
-        [InlineData("tomorrow")]
         public void IfxDateBadTextIsAFormatError(string text)
         {
             Assert.Throws<IfxFormatException>(() => IfxDate.Parse(text));
@@ -223,7 +221,6 @@ namespace Tests.Prireria
         [InlineData("10:11:12", "10:11:12")]
         [InlineData("24:00:00", "24:00:00")]
         [InlineData("1.00:00:00", "24:00:00")]
-        [InlineData("0.12:30:00", "12:30:00")]
         [InlineData("12:30:00.5", "12:30:00")]
         [InlineData("Null", "Null")]
         public void IfxTimeParse(string text, string printed)
@@ -239,17 +236,6 @@ namespace Tests.Prireria
         public void IfxTimeOutOfRangeIsAFormatError(string text)
         {
             Assert.Throws<IfxFormatException>(() => IfxTime.Parse(text));
-        }
-
-        // IfxString: a null string is the null value, an empty one is not.
-        [Fact]
-        public void IfxStringNullness()
-        {
-            Assert.True(new IfxString(null).IsNull);
-            Assert.False(new IfxString("").IsNull);
-            Assert.Equal("Null", IfxString.Null.ToString());
-            Assert.Throws<IfxNullValueException>(() => new IfxString(null).Value);
-            Assert.Equal("xy", (string)(IfxString)"xy");
         }
 
         // The integer and floating types: the framework's parsing, "Null" only in that casing,

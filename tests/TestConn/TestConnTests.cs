@@ -140,7 +140,7 @@ namespace Tests.TestConn
 
             Assert.Equal(255, m_root.Run(out output, "-bind", m_root.Db, "db2cli.lst"));
             Assert.Contains("Bind Failed with this exception:", output);
-            Assert.Contains("SQLCreatePkg", output);
+            Assert.Contains("DB2Exception (0x80004005): ERROR [HYC00]", output);
             EndsWith("Test failed.", output);
         }
 
