@@ -4563,6 +4563,7 @@ namespace IBM.Data.Prireria
 	    try
 	    {
 		Open();
+		_connSettings.database_ori = value;
       }
 	catch(Exception ex)
 	{

@@ -42,6 +42,18 @@ namespace Tests.DB2
         }
 
         [Fact]
+        public void ChangeDatabaseGoesThereAndBack()
+        {
+            string other = Path.ChangeExtension(m_db, ".b");
+            File.WriteAllBytes(other, new byte[0]);
+            m_conn.ChangeDatabase(other);
+            Assert.Equal(other, m_conn.Database);
+            m_conn.ChangeDatabase(m_db);
+            Assert.Equal(m_db, m_conn.Database);
+            File.Delete(other);
+        }
+
+        [Fact]
         public void AClosedConnectionRunsNothing()
         {
             DB2Connection conn = new DB2Connection(ConnectionString);

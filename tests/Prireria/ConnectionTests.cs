@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using IBM.Data.Prireria;
 using Xunit;
 
@@ -28,6 +29,18 @@ namespace Tests.Prireria
             conn.Close();
 
             Assert.Equal(new[] { "Closed>Open", "Open>Closed", "Closed>Open", "Open>Closed" }, changes);
+        }
+
+        [Fact]
+        public void ChangeDatabaseGoesThereAndBack()
+        {
+            string other = Path.ChangeExtension(m_db, ".b");
+            File.WriteAllBytes(other, new byte[0]);
+            m_conn.ChangeDatabase(other);
+            Assert.Equal(other, m_conn.Database);
+            m_conn.ChangeDatabase(m_db);
+            Assert.Equal(m_db, m_conn.Database);
+            File.Delete(other);
         }
     }
 }

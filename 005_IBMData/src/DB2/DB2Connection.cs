@@ -2561,6 +2561,7 @@ namespace IBM.Data.DB2
           try
           {
               Open();
+              _connSettings.database_ori = value;
           }
           catch (System.Exception e)
           {
