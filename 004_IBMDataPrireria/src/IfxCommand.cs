@@ -1375,6 +1375,7 @@ namespace IBM.Data.Prireria
         // Since we don't have a command wrapper which signifies LINKED to the statement list. We can't possible have a stmt handle from a prepared stmt.
         _isPrepared = false;
         _bPreparedWithExtendedDescribe = false;
+        _canceling = false; // a new handle has no statement running that a Cancel could apply to
         AllocateAndLinkStatementHandle(out stmt, ref _cmdWrapper._pStmtListLink, out _bHostVarParamEnabled); //UNSAFE
         _cmdWrapper._stmt = stmt;
       }
@@ -1520,8 +1521,8 @@ namespace IBM.Data.Prireria
       }
 
       // Cancel needs an open connection. It sets _canceling even when there is no statement to
-      // cancel, so the next GetStatementHandle closes the cursor. The native return code is
-      // ignored.
+      // cancel; the next GetStatementHandle closes the cursor of a handle it reuses and clears the
+      // flag on a new one. The native return code is ignored.
       if (null == _connection)
       {
         throw ADP.ConnectionRequired(@"Cancel");

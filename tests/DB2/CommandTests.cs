@@ -110,6 +110,14 @@ namespace Tests.DB2
         }
 
         [Fact]
+        public void ACancelWithNothingRunningLeavesTheNextExecuteAlone()
+        {
+            DB2Command command = Command("SELECT 42");
+            command.Cancel();
+            Assert.Equal(42, Convert.ToInt32(command.ExecuteScalar()));
+        }
+
+        [Fact]
         public void CancelEndsARunningStatement()
         {
             DB2Command command = Command(Runaway);

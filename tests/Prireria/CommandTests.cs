@@ -115,6 +115,14 @@ namespace Tests.Prireria
         }
 
         [Fact]
+        public void ACancelWithNothingRunningLeavesTheNextExecuteAlone()
+        {
+            IfxCommand command = Command("SELECT 42");
+            command.Cancel();
+            Assert.Equal(42, Convert.ToInt32(command.ExecuteScalar()));
+        }
+
+        [Fact]
         public void CancelStopsARunningStatement()
         {
             IfxCommand command = Command(Endless);

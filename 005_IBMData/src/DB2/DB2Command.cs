@@ -1139,6 +1139,7 @@ namespace IBM.Data.DB2
             // allocation.
             _isPrepared = false;
             _bPreparedWithExtendedDescribe = false;
+            _canceling = false; // a new handle has no statement running that a Cancel could apply to
             AllocateAndLinkStatementHandle(out stmt, ref _cmdWrapper._pStmtListLink, out _bHostVarParamEnabled);
             _cmdWrapper._stmt = stmt;
          }
@@ -1280,8 +1281,8 @@ namespace IBM.Data.DB2
          ulong traceRc = 0;
          if (bTraceOn) DB2Trace.PDEntry(446889985u);
          // Cancel requires an open connection. It sets the canceling flag even when there is no
-         // statement, so the next GetStatementHandle closes the cursor first. The SQLCancel return
-         // code is ignored.
+         // statement; the next GetStatementHandle closes the cursor of a handle it reuses and
+         // clears the flag on a new one. The SQLCancel return code is ignored.
          if (null == _connection)
          {
             throw ADP.ConnectionRequired("Cancel");
