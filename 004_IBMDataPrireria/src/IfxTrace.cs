@@ -41,13 +41,13 @@ namespace IBM.Data.Prireria
 		/// signalled, so writes do not block until a redirect begins.
 		/// </summary>
 		internal static System.Threading.EventWaitHandle consoleLock = new System.Threading.EventWaitHandle(true, EventResetMode.ManualReset);
-		private static IfxConnPool _gConnPool = new IfxConnPool ();
 
 		/// <summary>
 		/// This System.Diagnostics switch is named IfxNMPTRACE and defaults to Off. Any level other
 		/// than Off turns on Trace output for API-level calls.
 		/// </summary>
 		private static TraceSwitch MSTraceSwitch = new TraceSwitch ("IfxNMPTRACE","System.Diagnostics.Trace switch", TraceLevel.Off.ToString ());
+		private static IfxConnPool _gConnPool = new IfxConnPool ();
 
 		private const string szIndent = "| ";
 		private const int iIndentSize = 2;

@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.Diagnostics;
+using System.IO;
 using IBM.Data.Prireria;
 using Xunit;
 
@@ -78,6 +80,30 @@ namespace Tests.Prireria
             IfxConnection other = new IfxConnection("Database=" + m_db + ".missing");
             IfxException error = Assert.Throws<IfxException>(() => other.Open());
             Assert.Contains("unable to open database file", error.Message);
+        }
+
+        // The IfxNMPTRACE switch of the application's config sends the API calls to the Trace
+        // listeners: a child AppDomain with a config of its own.
+        [Fact]
+        public void TheTraceSwitchOfTheConfigTracesTheCalls()
+        {
+            string file = m_db + ".config";
+            File.WriteAllText(file, "<configuration><system.diagnostics><switches><add name=\"IfxNMPTRACE\" value=\"4\"/></switches></system.diagnostics></configuration>");
+            AppDomain domain = AppDomain.CreateDomain("trace", null, new AppDomainSetup
+            {
+                ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
+                ConfigurationFile = file
+            });
+            domain.DoCallBack(() =>
+            {
+                StringWriter log = new StringWriter();
+                Trace.Listeners.Add(new TextWriterTraceListener(log));
+                new IfxConnection("Database=x").Dispose();
+                AppDomain.CurrentDomain.SetData("trace", log.ToString());
+            });
+            Assert.Contains("IfxConnection.IfxConnection1 api entry", (string)domain.GetData("trace"));
+            AppDomain.Unload(domain);
+            File.Delete(file);
         }
     }
 }
