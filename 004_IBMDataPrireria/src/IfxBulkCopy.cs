@@ -496,7 +496,7 @@ namespace IBM.Data.Prireria
 
                 // Deleted rows are read through this one spare row from the same table, so it has
                 // the same columns. It is only made when deleted rows are asked for.
-                if(m_srcStateCheck == DataRowState.Deleted) m_dupDeletedDataRow = dataTable.NewRow();
+                if(0 != (m_srcStateCheck & DataRowState.Deleted)) m_dupDeletedDataRow = dataTable.NewRow();
 
                 m_srcFieldNameLookup = new FieldNameLookup(dataTable.Columns, -1);
 
@@ -616,9 +616,9 @@ namespace IBM.Data.Prireria
                             m_curDataRow = m_srcDataTable.Rows[m_srcDataRowNextPos];
                             m_srcDataRowNextPos++;
 
-                            if(m_curDataRow.RowState == m_srcStateCheck)
+                            if(0 != (m_curDataRow.RowState & m_srcStateCheck))
                             {
-                                if(m_srcStateCheck == DataRowState.Deleted)
+                                if(m_curDataRow.RowState == DataRowState.Deleted)
                                 {
                                     //
                                     // This section is trick to detour

@@ -85,6 +85,19 @@ namespace Tests.Prireria
             Assert.Equal(9.5m, Convert.ToDecimal(Scalar("SELECT price FROM stock WHERE name = 'other'")));
         }
 
+        // DataRowState is a set of flags: a row in any of the states named is copied.
+        [Fact]
+        public void RowsInAnyOfTheStatesNamedAreCopied()
+        {
+            m_items.AcceptChanges();
+            m_items.Rows[0]["label"] = "changed";
+            m_items.Rows[1].Delete();
+            m_items.Rows.Add(11, "new", 1m);
+            using (IfxBulkCopy copy = Copy("code", "id", "label", "name"))
+                copy.WriteToServer(m_items, DataRowState.Added | DataRowState.Modified | DataRowState.Deleted);
+            Assert.Equal("3:14", Scalar("SELECT COUNT(*) || ':' || SUM(id) FROM stock"));
+        }
+
         // Abort from the notification stops the copy and rolls its rows back.
         [Fact]
         public void AnAbortedCopyLeavesNoRows()
