@@ -7,8 +7,8 @@ using Xunit;
 
 namespace Tests.DB2
 {
-    // ExecuteNonQuery / ExecuteScalar / ExecuteReader, the reader's getters and schema, the
-    // command behaviors, the command timeout and Cancel.
+    // ExecuteNonQuery / ExecuteScalar / ExecuteReader / ExecutePageReader, the reader's getters
+    // and schema, the command behaviors, the command timeout and Cancel.
     public class CommandTests : JobDatabase
     {
         private const string Runaway = "WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n) SELECT COUNT(*) FROM n";
@@ -98,6 +98,14 @@ namespace Tests.DB2
                 reader.Read();
             }
             Assert.Equal(ConnectionState.Closed, other.State);
+        }
+
+        [Fact]
+        public void APageReaderPastTheLastRowReadsNothing()
+        {
+            AddTwoItems();
+            using (DB2DataReader reader = Command("SELECT id FROM item").ExecutePageReader(3, 2))
+                Assert.False(reader.Read());
         }
 
         [Fact]

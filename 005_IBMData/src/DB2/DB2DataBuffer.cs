@@ -726,6 +726,7 @@ namespace IBM.Data.DB2
             if (offset >= 0)
             {
               m_EOF = true;
+              m_BOF = false;
             }
             else
             {
