@@ -252,8 +252,10 @@ namespace IBM.Data.Prireria
             byte cType = paramInfo.cType;
             object nativeForm = ToNativeForm(value, cType, paramInfo.iScale);
             int iLength = NativeLength(nativeForm, cType);
+            // an InputOutput value comes back in this buffer: room for Size, as for Output
+            int iOutput = (2 != paramInfo.iDirection) ? 0 : (3 == cType) ? paramInfo.iSize * sizeof(char) : (2 == cType) ? paramInfo.iSize : 0;
 
-            EnsureScalarBuffer(ref paramInfo, iLength);
+            EnsureScalarBuffer(ref paramInfo, Math.Max(iLength, iOutput));
             iLength = WriteNativeForm(nativeForm, cType, (byte*)paramInfo.pData, paramInfo.iBufferSize);
             paramInfo.iDataLength = iLength;
             paramInfo.iIndicator = 0;

@@ -207,8 +207,10 @@ namespace IBM.Data.DB2
       byte cType = paramInfo.cType;
       object nativeForm = ToNativeForm(value, cType, paramInfo.iScale);
       int iLength = NativeLength(nativeForm, cType);
+      // an InputOutput value comes back in this buffer: room for Size, as for Output
+      int iOutput = (CLI.SQL_PARAM_INPUT_OUTPUT != paramInfo.iDirection) ? 0 : (3 == cType) ? paramInfo.iSize * 2 : (2 == cType) ? paramInfo.iSize : 0;
 
-      EnsureScalarBuffer(ref paramInfo, iLength);
+      EnsureScalarBuffer(ref paramInfo, Math.Max(iLength, iOutput));
       iLength = WriteNativeForm(nativeForm, cType, (byte*)paramInfo.pData, paramInfo.iBufferSize);
       paramInfo.iDataLength = iLength;
       paramInfo.iIndicator = 0;
