@@ -83,7 +83,8 @@ namespace IBM.Data.DB2
         int bfFlags;
         ExecuteStatement(stmt, behavior, reqCursorType, maxRows, false, out iRowsAffected, out iCursorType, out bfFlags);
 
-        reader = new DB2DataReader(stmt, keyinfostmt, this, behavior, _cmdWrapper, (DB2CursorType)iCursorType, skipDeleted, isResultSet);
+        reader = (ConnectionState.Fetching == cmdState) ? (DB2DataReader)weakDataReaderReference.Target
+               : new DB2DataReader(stmt, keyinfostmt, this, behavior, _cmdWrapper, (DB2CursorType)iCursorType, skipDeleted, isResultSet);
         reader.MaxRows = maxRows;
         // through the property, so the data buffer knows the cursor type too (a keyset cursor's
         // deleted rows)
@@ -394,6 +395,14 @@ namespace IBM.Data.DB2
       execParams.iChainingOn = _connection._bChainStarted ? 1 : 0;
       execParams.iDataAtExecParams = iDataAtExecParams;
       execParams.iNumCursorOutputParams = 0;
+      for (int i = 0; i < iNumParams; i++)
+      {
+        // the cursor output records (DB2Type.Cursor, Output); the driver answers how many it opened
+        if ((CLI.SQL_PARAM_OUTPUT == rgParamInfo[i].iDirection) && ((byte)CTypes.CLI_C_CURSORHANDLE == rgParamInfo[i].cType))
+        {
+          execParams.iNumCursorOutputParams++;
+        }
+      }
       execParams.iBlockForNRows = BlockForNRows;
       execParams.iArrayBindCount = _iArrayBindCount;
       execParams.iCommitOnEOF = CommitOnEOF ? 1 : 0;
@@ -469,6 +478,11 @@ namespace IBM.Data.DB2
         else
         {
           _parameterCollection.GetOutputValues();
+        }
+        // ExecuteReader hands the opened cursors to their parameters, the first one as its reader.
+        if (!bIsExecNonQuery && (0 < execParams.iNumCursorOutputParams))
+        {
+          ProcessCursorOutputParams(execParams.iNumCursorOutputParams);
         }
       }
 
