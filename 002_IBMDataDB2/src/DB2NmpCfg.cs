@@ -840,8 +840,8 @@ namespace IBM.Data.DB2
                 }
             }
 
-            // On removal a missing system.web is not created. The code below then reads its
-            // ChildNodes.
+            // On removal a missing system.web is not created, and there is nothing to remove from
+            // it.
             if ((systemWebElem == null) && register )
             {                
                 Log("Unable to locate runtime element. Creating one.");
