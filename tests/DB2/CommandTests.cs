@@ -7,8 +7,8 @@ using Xunit;
 
 namespace Tests.DB2
 {
-    // ExecuteNonQuery / ExecuteScalar / ExecuteReader, the reader's getters and schema, the
-    // command behaviors, the command timeout and Cancel.
+    // ExecuteNonQuery / ExecuteScalar / ExecuteReader / ExecutePageReader, the reader's getters
+    // and schema, the command behaviors, the command timeout and Cancel.
     public class CommandTests : JobDatabase
     {
         private const string Runaway = "WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n) SELECT COUNT(*) FROM n";
@@ -101,12 +101,28 @@ namespace Tests.DB2
         }
 
         [Fact]
+        public void APageReaderPastTheLastRowReadsNothing()
+        {
+            AddTwoItems();
+            using (DB2DataReader reader = Command("SELECT id FROM item").ExecutePageReader(3, 2))
+                Assert.False(reader.Read());
+        }
+
+        [Fact]
         public void CommandTimeoutEndsALongStatement()
         {
             DB2Command command = Command(Runaway);
             command.CommandTimeout = 1;
             DB2Exception error = Assert.Throws<DB2Exception>(() => command.ExecuteScalar());
             Assert.Equal("HYT00", error.Errors[0].SQLState);
+        }
+
+        [Fact]
+        public void ACancelWithNothingRunningLeavesTheNextExecuteAlone()
+        {
+            DB2Command command = Command("SELECT 42");
+            command.Cancel();
+            Assert.Equal(42, Convert.ToInt32(command.ExecuteScalar()));
         }
 
         [Fact]
