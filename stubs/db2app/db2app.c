@@ -197,6 +197,7 @@ typedef struct {
     char state[6];
     int native;
     char *msg;
+    int row;     /* array input: the row (from 1) the record is about; 0 none */
 } diag_rec;
 
 typedef struct {
@@ -224,6 +225,7 @@ static void diag_push(diag_list *d, const char *state, int native, const char *f
     snprintf(r->state, sizeof r->state, "%s", state);
     r->native = native;
     r->msg = strdup(buf);
+    r->row = 0;
 }
 
 /* SQLSTATE for an SQLite result code. Native codes are SQLite's extended result codes, negated
@@ -541,6 +543,7 @@ typedef struct stmt {
     IfxParamInfo *params;    /* copy of the parameter records of the execution */
     int nparams;
     int array_rows;          /* iArrayBindCount when >= 2 */
+    int atomic;              /* ... with EnableAtomicArrayInput: all rows or none */
     int need_data;           /* execution waits for data-at-execution values */
     int dae_next, dae_cur;   /* next record to ask for, record of the last token */
     dae_value *dae;          /* per record */
@@ -1503,7 +1506,7 @@ EXPORT short SQLGetDiagRecADONET(short HandleType, void *Handle, short RecNumber
     if (NativeError)
         *NativeError = r->native;
     if (RowNumber)
-        *RowNumber = -1;
+        *RowNumber = r->row > 0 ? r->row : -1;
     long bytes = 0;
     int trunc = put_wstr(MessageText, (long)BufferLength * 2, r->msg, &bytes);
     if (TextLength)
@@ -1830,10 +1833,54 @@ static int rewrite_sqltables(const char *s, const token *t, size_t n, sbuf *out)
     return 1;
 }
 
+/* SAVEPOINT name [UNIQUE] [ON ROLLBACK RETAIN CURSORS] [ON ROLLBACK RETAIN LOCKS] (SetSavepoint)
+ * -> SAVEPOINT name: SQLite has neither clause (it keeps its locks to the end of the transaction)
+ * and does not check UNIQUE. Returns 0 for any other text. */
+static int rewrite_savepoint(const char *s, const token *t, size_t n, sbuf *out)
+{
+    static const char *const opt[] = { "UNIQUE", "ON", "ROLLBACK", "RETAIN", "CURSORS", "LOCKS" };
+    size_t i = next_sig(t, n, 0), j = next_sig(t, n, i + 1), k, o;
+    if (j >= n || !tok_is(s, &t[i], "SAVEPOINT"))
+        return 0;
+    for (k = next_sig(t, n, j + 1); k < n; k = next_sig(t, n, k + 1)) {
+        for (o = 0; o < 6 && !tok_is(s, &t[k], opt[o]); o++)
+            ;
+        if (o == 6)
+            return 0;
+    }
+    sb_add(out, s + t[i].b, t[j].e - t[i].b);
+    return 1;
+}
+
+/* LOCK TABLE t IN SHARE|EXCLUSIVE MODE (IfxBulkCopyOptions.TableLock) -> DELETE FROM t WHERE 0:
+ * SQLite locks the whole database, and a change takes its write lock (other connections wait to
+ * write, not to read) to the end of the transaction, in autocommit the end of the statement.
+ * Returns 0 for any other text. */
+static int rewrite_lock_table(const char *s, const token *t, size_t n, sbuf *out)
+{
+    size_t i = next_sig(t, n, 0), j = next_sig(t, n, i + 1), k = j + 1, m;
+    if (j >= n || !tok_is(s, &t[i], "LOCK") || !tok_is(s, &t[j], "TABLE"))
+        return 0;
+    while (k < n && !tok_is(s, &t[k], "IN"))
+        k++;
+    m = next_sig(t, n, k + 1);
+    if (m >= n || (!tok_is(s, &t[m], "SHARE") && !tok_is(s, &t[m], "EXCLUSIVE")))
+        return 0;
+    m = next_sig(t, n, m + 1);
+    if (m >= n || !tok_is(s, &t[m], "MODE") || next_sig(t, n, m + 1) < n)
+        return 0;
+    sb_str(out, "DELETE FROM ");
+    sb_add(out, s + t[j + 1].b, t[k].b - t[j + 1].b);
+    sb_str(out, " WHERE 0");
+    return 1;
+}
+
 /* Rewrites the providers' SQL for SQLite; returns malloc'd UTF-8. The forms rewritten:
  *   FETCH FIRST [n] ROW|ROWS ONLY (also FETCH NEXT)   ->  LIMIT n   (TestConn's catalog query)
  *   SYSIBM.X, SYSCAT.X, PRIRERIA.X, QSYS2.X            ->  "SCHEMA.X" (temporary catalog views)
  *   CALL SYSIBM.SQLTABLES(...), SQLCOLUMNS(...) ...    ->  catalog queries (catalog_procs)
+ *   SAVEPOINT s [UNIQUE] [ON ROLLBACK RETAIN ...]      ->  SAVEPOINT s (rewrite_savepoint)
+ *   LOCK TABLE t IN SHARE|EXCLUSIVE MODE               ->  DELETE FROM t WHERE 0 (its write lock)
  *   db:PRIRERIA.X (another database's catalog)         ->  "PRIRERIA.X" (the connection's own)
  *   alias.keyword (a column named like a keyword)      ->  alias."keyword"
  * Strings, quoted identifiers and comments are left alone. */
@@ -1843,7 +1890,8 @@ static char *rewrite_sql(const char *s)
     size_t n = tokenize(s, &t);
     sbuf out = {0};
     sb_str(&out, "");
-    if (t == NULL || rewrite_sqltables(s, t, n, &out)) {
+    if (t == NULL || rewrite_sqltables(s, t, n, &out) || rewrite_savepoint(s, t, n, &out) ||
+        rewrite_lock_table(s, t, n, &out)) {
         free(t);
         return out.p;
     }
@@ -3620,8 +3668,12 @@ EXPORT const char *sqloGetNormalizedLangFromLangId(short lcid)
 
 /* AES-128 in counter mode under a key drawn at random once per process: the provider encrypts
  * the password it keeps in its pooled connection string and hands it back to SQLConnectADONET in
- * this same process (SQLite itself takes no password). Cipher text = 16-byte counter block +
- * the encrypted bytes; at most 255 bytes, the limit of the provider's length byte. */
+ * this same process (SQLite itself takes no password), or decrypts it to switch the user of a
+ * trusted context (DB2ConnPool.10.cs SwitchUser). Cipher text = 8 random bytes (the counter
+ * block's first half; its second half counts from 0) + the encrypted bytes, as hexadecimal
+ * digits, at most 255 (the provider's length byte): the provider carries it through an ASCII
+ * string and back as an ANSI string, which keep text only. The ASCII string keeps a length byte
+ * of up to 127, so only a value of up to 55 bytes comes back whole. */
 static const uint8_t aes_sbox[256] = {
     0x63,0x7c,0x77,0x7b,0xf2,0x6b,0x6f,0xc5,0x30,0x01,0x67,0x2b,0xfe,0xd7,0xab,0x76,
     0xca,0x82,0xc9,0x7d,0xfa,0x59,0x47,0xf0,0xad,0xd4,0xa2,0xaf,0x9c,0xa4,0x72,0xc0,
@@ -3725,31 +3777,38 @@ static void aes_ctr(const uint8_t ctr0[16], const uint8_t *in, uint8_t *out, siz
 }
 
 /* AESEncryptADONET(value, out, ref len) (005 DB2ConnPool.5.cs:68): len in = characters of the
- * value; out: the cipher text, len = its bytes. */
+ * value; out: the cipher text (hexadecimal digits, NUL-terminated), len = its characters. */
 EXPORT short AESEncryptADONET(const char *value, uint8_t *out, int *len)
 {
     pthread_once(&aes_once, aes_init);
     if (value == NULL || out == NULL || len == NULL || !aes_ready)
         return RC_ERROR;
     size_t n = strlen(value);
-    if (n + 16 > 255)
+    uint8_t ctr[16] = {0}, c[127];
+    if (2 * (8 + n) > 255 || random_bytes(ctr, 8) != 0)
         return RC_ERROR;
-    if (random_bytes(out, 16) != 0)
-        return RC_ERROR;
-    aes_ctr(out, (const uint8_t *)value, out + 16, n);
-    *len = (int)(n + 16);
+    memcpy(c, ctr, 8);
+    aes_ctr(ctr, (const uint8_t *)value, c + 8, n);
+    for (size_t i = 0; i < 8 + n; i++)
+        sprintf((char *)out + 2 * i, "%02X", c[i]);
+    *len = (int)(2 * (8 + n));
     return RC_SUCCESS;
 }
 
-/* AESDecryptADONET(cipher, out, ref len) (005 DB2ConnPool.5.cs:143): len in = cipher bytes,
- * out = the value's bytes, len = their number. */
+/* AESDecryptADONET(cipher, out, ref len) (005 DB2ConnPool.5.cs:143): len in = characters of the
+ * cipher text, out = the value's bytes, len = their number. */
 EXPORT short AESDecryptADONET(const char *cipher, uint8_t *out, int *len)
 {
     pthread_once(&aes_once, aes_init);
-    if (cipher == NULL || out == NULL || len == NULL || *len < 16 || !aes_ready)
+    if (cipher == NULL || out == NULL || len == NULL || *len < 16 || *len > 255 || *len % 2 ||
+        strspn(cipher, "0123456789ABCDEFabcdef") < (size_t)*len || !aes_ready)
         return RC_ERROR;
-    size_t n = (size_t)*len - 16;
-    aes_ctr((const uint8_t *)cipher, (const uint8_t *)cipher + 16, out, n);
+    uint8_t ctr[16] = {0}, c[127];
+    size_t n = (size_t)*len / 2 - 8;
+    for (size_t i = 0; i < 8 + n; i++)
+        sscanf(cipher + 2 * i, "%2hhx", &c[i]);
+    memcpy(ctr, c, 8);
+    aes_ctr(ctr, c + 8, out, n);
     out[n] = 0;
     *len = (int)n;
     return RC_SUCCESS;
@@ -4562,10 +4621,11 @@ TRACE_SINK(nmpFncDataAltByte)
 /* Statements: prepare, parameters, execution (the contract in db2app.h)                       */
 /* ------------------------------------------------------------------------------------------ */
 
-/* Statements that must not be wrapped in the transaction opened for autocommit off. */
+/* Statements that must not be wrapped in the transaction opened for autocommit off (a SAVEPOINT
+ * is wrapped: it nests in that transaction, so releasing it commits nothing). */
 static int txn_control(const char *kw)
 {
-    static const char *const k[] = { "BEGIN", "COMMIT", "END", "ROLLBACK", "SAVEPOINT", "RELEASE",
+    static const char *const k[] = { "BEGIN", "COMMIT", "END", "ROLLBACK", "RELEASE",
                                      "VACUUM", "ATTACH", "DETACH" };
     for (size_t i = 0; i < sizeof k / sizeof k[0]; i++)
         if (strcmp(kw, k[i]) == 0)
@@ -4895,13 +4955,14 @@ static short bind_value(stmt_t *s, int idx, const IfxParamInfo *p, const unsigne
  * array row `row`. Output records are refused: SQLite has no procedures to fill them. */
 static short bind_row(stmt_t *s, int row)
 {
-    int count = sqlite3_bind_parameter_count(s->st);
+    int count = sqlite3_bind_parameter_count(s->st), bound = 0;
     sqlite3_clear_bindings(s->st);
     for (int i = 0; i < s->nparams; i++) {
         const IfxParamInfo *p = &s->params[i];
         int idx = p->iCol + 1 - s->marker_base;
         if (idx < 1 || idx > count)
             continue;
+        bound++;
         if (p->iDirection != 1) {
             diag_push(&s->diag, "HYC00", -1,
                       "[db2app] Optional feature not implemented: output parameters (parameter %d).",
@@ -4936,6 +4997,12 @@ static short bind_row(stmt_t *s, int row)
         }
         if (bind_value(s, idx, p, v, len, ind) != RC_SUCCESS)
             return RC_ERROR;
+    }
+    /* a marker left without a value (a describe, SchemaOnly, needs none) */
+    if (bound < count && !(s->behavior & 2)) {
+        diag_push(&s->diag, "07002", -1, "[db2app] Wrong number of parameters: the statement has %d"
+                  " markers, %d of them bound.", count, bound);
+        return RC_ERROR;
     }
     return RC_SUCCESS;
 }
@@ -5028,15 +5095,34 @@ static short run_current(stmt_t *s)
                   "[db2app] Optional feature not implemented: array input for a statement with a result.");
         return RC_ERROR;
     }
-    int total = -1;
+    /* Atomic: the rows run inside a savepoint (within the transaction of autocommit off), rolled
+     * back to at the first failing row. Otherwise every row runs; each failing row leaves its
+     * records (numbered with the row) and the execution ends with an error. */
+    dbc_t *d = s->dbc;
+    if (s->atomic && ((!d->autocommit && sqlite3_get_autocommit(d->db) &&
+                       run_sql(d, &s->diag, "BEGIN") != RC_SUCCESS) ||
+                      run_sql(d, &s->diag, "SAVEPOINT db2app_array") != RC_SUCCESS))
+        return RC_ERROR;
+    int total = -1, failed = 0;
     for (int r = 0; r < s->array_rows; r++) {
-        if (bind_row(s, r) != RC_SUCCESS || stmt_run(s) != RC_SUCCESS)
-            return RC_ERROR;
+        int first = s->diag.n;
+        if (bind_row(s, r) != RC_SUCCESS || stmt_run(s) != RC_SUCCESS) {
+            for (int k = first; k < s->diag.n; k++)
+                s->diag.r[k].row = r + 1;
+            failed = 1;
+            if (s->atomic) {
+                run_sql(d, &s->diag, "ROLLBACK TO db2app_array");
+                break;
+            }
+            continue;
+        }
         if (s->rows_affected >= 0)
             total = (total < 0 ? 0 : total) + s->rows_affected;
     }
+    if (s->atomic)
+        run_sql(d, &s->diag, "RELEASE db2app_array");
     s->rows_affected = total;
-    return RC_SUCCESS;
+    return failed ? RC_ERROR : RC_SUCCESS;
 }
 
 static void exec_outputs(stmt_t *s, int32_t *rows, int32_t *cursorType, int32_t *flags)
@@ -5082,6 +5168,16 @@ static int exec_args_read(void *p, exec_args *a)
     return -1;
 }
 
+/* bfCmdProperties of either ExecDirect layout. */
+static int32_t exec_props(const void *p)
+{
+    int32_t size;
+    memcpy(&size, p, 4);
+    return size == (int32_t)sizeof(IfxExecDirectParameters)
+               ? ((const IfxExecDirectParameters *)p)->bfCmdProperties
+               : ((const DB2ExecDirectParameters *)p)->bfCmdProperties;
+}
+
 static int is_dae(const IfxParamInfo *p)
 {
     return p->piIndicator != NULL && *p->piIndicator == DB2APP_IND_DATA_AT_EXEC;
@@ -5118,6 +5214,7 @@ EXPORT short SQLExecDirectADONET(void *pParam)
     s->behavior = a.behavior;
     s->max_rows = a.maxRows > 0 ? a.maxRows : 0;
     s->array_rows = a.arrayCount >= 2 ? a.arrayCount : 0;
+    s->atomic = (exec_props(pParam) & 8192) != 0;   /* IfxCmdProperty.EnableAtomicArrayInput */
     free(s->params);
     s->params = NULL;
     s->nparams = 0;

@@ -236,6 +236,11 @@
  *     call (CALL, {CALL ...}, {?=CALL ...}) answers HYC00: SQLite has no stored procedures;
  *     SQLGetCurrentFunctionPathADONET (005's DeriveParameters) answers success with no path
  *     (NULL), so the call goes on to SQLProcedureColumnsW and its HYC00.
+ *   - issue 16: iArrayBindCount >= 2 with bfCmdProperties EnableAtomicArrayInput runs all rows
+ *     or none; without it every row runs, and the execution fails if any row did: the records of
+ *     a failing row carry its number from 1 in SQLGetDiagRecADONET's RowNumber (-1: no row). A
+ *     marker left without a record answers 07002 (unless SchemaOnly). AESEncryptADONET hands out
+ *     its cipher text as hexadecimal digits, which AESDecryptADONET takes back.
  *   - issue 11: commandTimeoutValue also bounds the run time of the execution (HYT00 "Timeout
  *     expired"); ExecDirect returns 1 with a 01000 record when the query plan built an automatic
  *     index (SQLITE_WARNING_AUTOINDEX, native 284); SQLLatchStmtAndGetDDsADONET answers a

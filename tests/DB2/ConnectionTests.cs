@@ -41,6 +41,18 @@ namespace Tests.DB2
             conn.Close();
         }
 
+        // The pool keeps the password encrypted; the reopen switches the user with it decrypted.
+        [Fact]
+        public void APooledTrustedContextConnectionReopens()
+        {
+            DB2Connection conn = new DB2Connection(ConnectionString + ";TrustedContextSystemUserID=sys;TrustedContextSystemPassword=syspw;UID=user;PWD=secret;Pooling=true");
+            conn.Open();
+            conn.Close();
+            conn.Open();
+            Assert.True(conn.IsConnectionFromPool);
+            conn.Close();
+        }
+
         [Fact]
         public void AClosedConnectionRunsNothing()
         {

@@ -94,6 +94,33 @@ namespace Tests.DB2
             Assert.Equal(42, Convert.ToInt32(command.ExecuteScalar()));
         }
 
+        // A marker left without a parameter is refused (07002), not taken as NULL.
+        [Fact]
+        public void AMarkerWithoutAParameterIsRefused()
+        {
+            Execute("CREATE TABLE t (a INTEGER, b INTEGER, c INTEGER)");
+            DB2Exception error = Assert.Throws<DB2Exception>(() => Execute("INSERT INTO t VALUES (?, ?, ?)"));
+            Assert.Equal("07002", error.Errors[0].SQLState);
+            Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM t")));
+        }
+
+        // ArrayBindCount 3, a duplicate key in row 2: atomic (the default) keeps no row; otherwise
+        // every row is tried and the failing one is reported by its row number.
+        [Theory]
+        [InlineData(true, 0)]
+        [InlineData(false, 2)]
+        public void ArrayInputIsAllOrNoneOrRowByRow(bool atomic, int kept)
+        {
+            Execute("CREATE TABLE t (id INTEGER PRIMARY KEY)");
+            DB2Command insert = Command("INSERT INTO t VALUES (?)", new[] { 1, 1, 2 });
+            insert.ArrayBindCount = 3;
+            insert.AtomicArrayInput = atomic;
+            DB2Exception error = Assert.Throws<DB2Exception>(() => insert.ExecuteNonQuery());
+            Assert.Equal("23505", error.Errors[0].SQLState);
+            Assert.Equal(2, error.Errors[0].RowNumber);
+            Assert.Equal(kept, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM t")));
+        }
+
         // SQLite has no routines to hand values back: the driver refuses output directions.
         [Theory]
         [InlineData(ParameterDirection.Output)]

@@ -85,6 +85,18 @@ namespace Tests.Prireria
             Assert.Equal(9.5m, Convert.ToDecimal(Scalar("SELECT price FROM stock WHERE name = 'other'")));
         }
 
+        // TableLock sends LOCK TABLE stock IN EXCLUSIVE MODE before the rows.
+        [Fact]
+        public void ACopyWithTableLockCopiesItsRows()
+        {
+            using (IfxBulkCopy copy = new IfxBulkCopy(m_conn, IfxBulkCopyOptions.TableLock))
+            {
+                copy.DestinationTableName = "stock";
+                copy.WriteToServer(m_items);
+            }
+            Assert.Equal(10, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM stock")));
+        }
+
         // Abort from the notification stops the copy and rolls its rows back.
         [Fact]
         public void AnAbortedCopyLeavesNoRows()

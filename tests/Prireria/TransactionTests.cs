@@ -34,6 +34,21 @@ namespace Tests.Prireria
             Assert.Throws<ArgumentException>(() => m_conn.BeginTransaction(level));
         }
 
+        // The IDS form: SAVEPOINT s UNIQUE.
+        [Fact]
+        public void RollbackToASavepointDropsWhatCameAfterIt()
+        {
+            Execute("CREATE TABLE t (i INTEGER)");
+            IfxTransaction transaction = m_conn.BeginTransaction();
+            transaction.SetSavepoint("s1", true);
+            IfxCommand insert = Command("INSERT INTO t VALUES (1)");
+            insert.Transaction = transaction;
+            insert.ExecuteNonQuery();
+            transaction.Rollback("s1");
+            transaction.Commit();
+            Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM t")));
+        }
+
         [Fact]
         public void ASecondTransactionOnTheConnectionIsRefused()
         {
