@@ -281,7 +281,8 @@ namespace PrireriaExample
         }
 
         // CommandType.StoredProcedure and DeriveParameters: the call travels to the stand-in,
-        // whose SQLite has no stored procedures, and comes back with its diagnostic.
+        // whose SQLite has no stored procedures, and comes back with its diagnostic; the
+        // procedure has no parameters, so only the return value is derived.
         private static void Routines()
         {
             using (IfxConnection conn = Open(s_connStr))
@@ -301,6 +302,8 @@ namespace PrireriaExample
                 try
                 {
                     IfxCommandBuilder.DeriveParameters(derive);
+                    foreach (IfxParameter parameter in derive.Parameters)
+                        Print("DeriveParameters", parameter.ParameterName + " " + parameter.Direction);
                 }
                 catch (IfxException e)
                 {

@@ -298,7 +298,8 @@ namespace DB2Example
         }
 
         // CommandType.StoredProcedure and DeriveParameters: the call travels to the stand-in,
-        // whose SQLite has no stored procedures, and comes back with its diagnostic.
+        // whose SQLite has no stored procedures, and comes back with its diagnostic; the
+        // procedure has no parameters, so only the return value is derived.
         private static void Routines()
         {
             using (DB2Connection conn = Open(s_connStr))
@@ -318,6 +319,8 @@ namespace DB2Example
                 try
                 {
                     DB2CommandBuilder.DeriveParameters(derive);
+                    foreach (DB2Parameter parameter in derive.Parameters)
+                        Print("DeriveParameters", parameter.ParameterName + " " + parameter.Direction);
                 }
                 catch (DB2Exception e)
                 {

@@ -117,7 +117,11 @@ namespace DB2Example
                   + factory.CreateDataSourceEnumerator().GetType().Name);
             try
             {
-                Print("data sources", factory.CreateDataSourceEnumerator().GetDataSources().Rows.Count);
+                // The driver's catalog: the <dsn> entries of db2dsdriver.cfg (README, stand-ins).
+                DataTable sources = factory.CreateDataSourceEnumerator().GetDataSources();
+                Print("data sources", sources.Rows.Count);
+                foreach (DataRow row in sources.Rows)
+                    Print("data source", string.Join(" | ", row.ItemArray));
             }
             catch (DB2Exception e)
             {

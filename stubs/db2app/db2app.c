@@ -32,6 +32,7 @@
 #include <strings.h>
 #include <time.h>
 #include <dirent.h>
+#include <fcntl.h>
 #include <unistd.h>
 #include <sqlite3.h>
 
@@ -707,8 +708,8 @@ EXPORT short SQLInitializeADONET(void **phEnv, void **pMemPool, const uint16_t *
 }
 
 /* SQLGetConnAttribsADONET fills a block of pointers to settings read from the driver's XML
- * configuration file (ConnSettingsFromXmlConfig.cs). This library reads no such file, so every
- * pointer stays NULL and the caller keeps its own settings. */
+ * configuration file (ConnSettingsFromXmlConfig.cs). This library reads no settings from that
+ * file, so every pointer stays NULL and the caller keeps its own settings. */
 EXPORT short SQLGetConnAttribsADONET(void *hEnv, const char *pszDbName, const char *pszServer,
                                      const char *pszPort, void *pParam)
 {
@@ -746,7 +747,7 @@ EXPORT void nmp_md_DumpMsg(const char *pszMsg)
 /* SQLGetCfgFileName: the name of the driver's db2dsdriver.cfg, which TestConn validates:
  * $DB2DSDRIVER_CFG_PATH when set, else <install root>/cfg/db2dsdriver.cfg, the install root
  * being the folder above this library's bin/ folder. The file need not exist. This library
- * reads no settings from it (SQLGetConnAttribsADONET). */
+ * reads its catalog of databases from it (dsn_catalog), no settings (SQLGetConnAttribsADONET). */
 EXPORT short SQLGetCfgFileName(char *pszCfgFileName, int cbCfgFileName)
 {
     char path[4096];
@@ -852,6 +853,7 @@ typedef struct {
 #define ATTR_INFO_PROGRAMID 2511
 #define ATTR_INFO_PROGRAMNAME 2516
 #define ATTR_INFO_CORRTOKEN 3024
+#define ATTR_DECFLOAT_ROUNDING_MODE 2565
 
 static conn_attr *attr_find(dbc_t *d, int id)
 {
@@ -1016,7 +1018,7 @@ static const char *const catalog_views[] = {
      * key) and U (unique), named as their index, and R (foreign key, <table>_fk<n>) with their
      * references (the primary key, or the unique key starting with the referenced column); the
      * database list of sysmaster:prireria.sysdatabases (an SQLite file is not an ANSI database).
-     * SQLite keeps no privileges and no procedures: those catalog tables do not exist. */
+     * SQLite keeps no privileges and has no procedures: those catalog tables have no rows. */
     "CREATE TEMP VIEW IF NOT EXISTS \"PRIRERIA.SYSCOLUMNS\" AS SELECT m.rowid AS tabid, p.name AS"
     " colname, p.cid + 1 AS colno, db2app_coltype(p.type) AS coltype, db2app_collength(p.type) AS"
     " collength FROM main.sqlite_master m, pragma_table_info(m.name, 'main') p"
@@ -1056,9 +1058,18 @@ static const char *const catalog_views[] = {
     " WHERE m.type = 'table' AND f.seq = 0",
     "CREATE TEMP VIEW IF NOT EXISTS \"PRIRERIA.SYSDATABASES\" AS SELECT file AS name, 0 AS is_ansi"
     " FROM pragma_database_list WHERE name <> 'temp'",
+    "CREATE TEMP VIEW IF NOT EXISTS \"PRIRERIA.SYSPROCEDURES\" AS SELECT NULL AS procid, NULL AS"
+    " procname, NULL AS owner WHERE 0",
+    "CREATE TEMP VIEW IF NOT EXISTS \"PRIRERIA.SYSPROCCOLUMNS\" AS SELECT NULL AS procid, NULL AS"
+    " paramname, NULL AS paramid, NULL AS paramtype, NULL AS paramlen WHERE 0",
+    "CREATE TEMP VIEW IF NOT EXISTS \"PRIRERIA.SYSTABAUTH\" AS SELECT NULL AS tabid, NULL AS"
+    " grantor, NULL AS grantee, NULL AS tabauth WHERE 0",
+    "CREATE TEMP VIEW IF NOT EXISTS \"PRIRERIA.SYSCOLAUTH\" AS SELECT NULL AS tabid, NULL AS colno,"
+    " NULL AS grantor, NULL AS grantee, NULL AS colauth WHERE 0",
 };
 
 static int catalog_functions(sqlite3 *db);
+static char *dsn_lookup(const char *alias);
 
 /* SQLConnectADONET(hEnv, out hDbc, SetiInfo* or NULL, out pXADone, ref Params)
  * (IfxConnPool.9.cs:175-270). On failure the handle is still returned with its diagnostics; the
@@ -1107,14 +1118,25 @@ EXPORT short SQLConnectADONET(void *hEnv, void **phDbc, const seti_info *pSetiIn
     else if (P->iConnectTimeout < 0)
         P->iConnectTimeout = 0;
     free(ct);
+    /* An attachment to the server with no database (ATTACH=TRUE: IfxConnPool.6.cs,
+     * DB2ConnPool.6.cs CreateDatabase / DropDatabase) opens an in-memory database. */
+    ct = cs ? connstr_value(cs, "ATTACH") : NULL;
+    int attach = ct != NULL && strcasecmp(ct, "TRUE") == 0 && (path == NULL || path[0] == 0);
+    free(ct);
     free(cs);
+    if (attach) {
+        free(path);
+        path = strdup(":memory:");
+    }
     if (path == NULL || path[0] == 0) {
         free(path);
         diag_push(&d->diag, "08001", -1,
                   "[db2app] The connection string names no database (database=<SQLite file>).");
         return RC_ERROR;
     }
-    char *found = resolve_path_nocase(path);
+    char *entry = attach ? NULL : dsn_lookup(path);   /* a catalogued alias opens its database */
+    char *found = attach ? strdup(path) : resolve_path_nocase(entry ? entry : path);
+    free(entry);
     free(path);
     path = found;
     int rc = sqlite3_open_v2(path, &d->db,
@@ -1167,6 +1189,10 @@ EXPORT short SQLConnectADONET(void *hEnv, void **phDbc, const seti_info *pSetiIn
     P->iServerSupportBitMask1 = 0;
     if (pSetiInfo != NULL)
         store_seti(d, pSetiInfo);
+    /* DECFLOAT values round half to even (dfp_round; DecimalFloatRoundingMode 0) from the start. */
+    conn_attr *rm = attr_slot(d, ATTR_DECFLOAT_ROUNDING_MODE);
+    if (rm)
+        rm->is_int = 1;
     return RC_SUCCESS;
 }
 
@@ -1326,6 +1352,9 @@ EXPORT short SQLGetInfoW(void *hdbc, short fInfoType, void *rgbInfoValue, short 
         break;
     case 18:  /* DBMS_VER */
         s = d->version;
+        break;
+    case 203: /* DBMS_FUNCTIONLVL: the SQLite library's own version */
+        s = sqlite3_libversion();
         break;
     }
     if (s == NULL) {
@@ -1511,21 +1540,37 @@ EXPORT short SQLGetDiagRecADONET(short HandleType, void *Handle, short RecNumber
     return trunc ? RC_SUCCESS_WITH_INFO : RC_SUCCESS;
 }
 
-/* SQLGetDiagFieldW serves only the connection-routing fields (CLIENT_SYSPLEX*) and the SQLCA
- * (005 DB232.cs GetDiagField); records here carry neither. */
+/* SQLGetDiagFieldW: the SQLCA (record 0, field 3037; 005 DB2Connection.GetCAInfo) from the
+ * first diagnostic record the handle keeps, or a clean one (SQLCODE 0, SQLSTATE 00000) when its
+ * last call left none; the 136-byte layout of DB2Parameter.cs sqlca as Mono marshals it
+ * (CharSet.Auto: one byte a character). The connection-routing fields (CLIENT_SYSPLEX*, 005
+ * DB232.cs GetDiagField) stay NO_DATA: no record carries them. */
 EXPORT short SQLGetDiagFieldW(short fHandleType, void *hHandle, short iRecNumber,
                               short fDiagIdentifier, void *pDiagInfo, int cbDiagInfoMax,
                               int *pcbDiagInfo)
 {
-    (void)iRecNumber;
-    (void)fDiagIdentifier;
-    (void)pDiagInfo;
-    (void)cbDiagInfoMax;
+    diag_list *dl = diag_of(fHandleType, hHandle);
     if (pcbDiagInfo)
         *pcbDiagInfo = 0;
-    if (diag_of(fHandleType, hHandle) == NULL)
+    if (dl == NULL)
         return RC_INVALID_HANDLE;
-    return RC_NO_DATA;
+    if (fDiagIdentifier != 3037 || iRecNumber != 0 || pDiagInfo == NULL || cbDiagInfoMax < 136)
+        return RC_NO_DATA;
+    unsigned char *ca = pDiagInfo;
+    const diag_rec *r = dl->n > 0 ? &dl->r[0] : NULL;
+    int32_t size = 136, code = r ? r->native : 0;
+    int16_t ml = r ? (int16_t)(strlen(r->msg) < 70 ? strlen(r->msg) : 70) : 0;
+    memset(ca, 0, 136);
+    memcpy(ca, "SQLCA   ", 8);                 /* sqlcaid */
+    memcpy(ca + 8, &size, 4);                  /* sqlcabc */
+    memcpy(ca + 12, &code, 4);                 /* sqlcode */
+    memcpy(ca + 16, &ml, 2);                   /* sqlerrml, then sqlerrmc[70] */
+    if (r)
+        memcpy(ca + 18, r->msg, (size_t)ml);
+    memcpy(ca + 131, r ? r->state : "00000", 5);   /* sqlstate */
+    if (pcbDiagInfo)
+        *pcbDiagInfo = 136;
+    return RC_SUCCESS;
 }
 
 /* ------------------------------------------------------------------------------------------ */
@@ -1678,13 +1723,20 @@ static void sb_upper(sbuf *b, const char *s, size_t n)
  * (a database is its only catalog). Names SQLite does not keep (primary and foreign key names,
  * remarks) are NULL; the rowid key of an INTEGER PRIMARY KEY has no index, so SQLSTATISTICS
  * does not list it. SQLite keeps no privileges and has no procedures: SQLCOLPRIVILEGES,
- * SQLTABLEPRIVILEGES, SQLPROCEDURES and SQLPROCEDURECOLS stay calls and fail in stmt_compile. */
+ * SQLTABLEPRIVILEGES, SQLPROCEDURES and SQLPROCEDURECOLS answer with their columns and no rows. */
 #define CATALOG_TYPE_NAME(t)                                                                     \
     "CASE db2app_coltype(" t ") WHEN 5 THEN 'SMALLINT' WHEN 4 THEN 'INTEGER' WHEN -5 THEN"          \
     " 'BIGINT' WHEN 7 THEN 'REAL' WHEN 8 THEN 'DOUBLE' WHEN 3 THEN 'DECIMAL' WHEN 91 THEN 'DATE'"    \
     " WHEN 92 THEN 'TIME' WHEN 93 THEN 'TIMESTAMP' WHEN 1 THEN 'CHAR' WHEN 12 THEN 'VARCHAR'"       \
     " WHEN -3 THEN 'VARBINARY' WHEN -98 THEN 'BLOB' WHEN -99 THEN 'CLOB' WHEN -370 THEN 'XML'"      \
     " WHEN -360 THEN 'DECFLOAT' END"
+/* The result columns of a procedure's parameters (SQLPROCEDURECOLS, SQLProcedureColumnsW). */
+#define PROCEDURE_COLUMNS(schema, name)                                                          \
+    "SELECT NULL AS PROCEDURE_CAT, " #schema " AS PROCEDURE_SCHEM, " #name " AS PROCEDURE_NAME,"   \
+    " NULL AS COLUMN_NAME, NULL AS COLUMN_TYPE, NULL AS DATA_TYPE, NULL AS TYPE_NAME, NULL AS"     \
+    " COLUMN_SIZE, NULL AS BUFFER_LENGTH, NULL AS DECIMAL_DIGITS, NULL AS NUM_PREC_RADIX, NULL AS" \
+    " NULLABLE, NULL AS REMARKS, NULL AS COLUMN_DEF, NULL AS SQL_DATA_TYPE, NULL AS"               \
+    " SQL_DATETIME_SUB, NULL AS CHAR_OCTET_LENGTH, NULL AS ORDINAL_POSITION, NULL AS IS_NULLABLE"
 static const struct {
     const char *name;
     size_t nargs;
@@ -1756,6 +1808,20 @@ static const struct {
       " AND ($2 IS NULL OR 'main' = $2 COLLATE NOCASE) AND ($3 IS NULL OR m.name = $3 COLLATE"
       " NOCASE) AND (coalesce($4, 1) <> 0 OR il.\"unique\" = 1) AND coalesce($1, $5, $6, 1) IS NOT"
       " NULL ORDER BY TABLE_SCHEM, TABLE_NAME, NON_UNIQUE, INDEX_NAME, ORDINAL_POSITION" },
+    { "SQLPROCEDURES", 4,
+      "SELECT NULL AS PROCEDURE_CAT, NULL AS PROCEDURE_SCHEM, NULL AS PROCEDURE_NAME, NULL AS"
+      " NUM_INPUT_PARAMS, NULL AS NUM_OUTPUT_PARAMS, NULL AS NUM_RESULT_SETS, NULL AS REMARKS,"
+      " NULL AS PROCEDURE_TYPE WHERE 0 AND coalesce($1, $2, $3, $4, 1) IS NOT NULL" },
+    { "SQLPROCEDURECOLS", 5,
+      PROCEDURE_COLUMNS(NULL, NULL) " WHERE 0 AND coalesce($1, $2, $3, $4, $5, 1) IS NOT NULL" },
+    { "SQLTABLEPRIVILEGES", 4,
+      "SELECT NULL AS TABLE_CAT, NULL AS TABLE_SCHEM, NULL AS TABLE_NAME, NULL AS GRANTOR, NULL AS"
+      " GRANTEE, NULL AS PRIVILEGE, NULL AS IS_GRANTABLE WHERE 0"
+      " AND coalesce($1, $2, $3, $4, 1) IS NOT NULL" },
+    { "SQLCOLPRIVILEGES", 5,
+      "SELECT NULL AS TABLE_CAT, NULL AS TABLE_SCHEM, NULL AS TABLE_NAME, NULL AS COLUMN_NAME, NULL"
+      " AS GRANTOR, NULL AS GRANTEE, NULL AS PRIVILEGE, NULL AS IS_GRANTABLE WHERE 0"
+      " AND coalesce($1, $2, $3, $4, $5, 1) IS NOT NULL" },
 };
 #undef CATALOG_TYPE_NAME
 
@@ -3842,13 +3908,20 @@ EXPORT short SQLPrimaryKeysW(void *hStmt, const uint16_t *c, short n1, const uin
         s, n2, t, n3);
 }
 
+/* SQLSpecialColumnsW, asked for the row-version columns (type 2; IfxDataReader.cs, 005
+ * DB2DataReader.cs KeyInfo): SCOPE, COLUMN_NAME, DATA_TYPE, TYPE_NAME, COLUMN_SIZE, BUFFER_LENGTH,
+ * DECIMAL_DIGITS, PSEUDO_COLUMN. SQLite changes no column by itself when a row is updated, so no
+ * column of the table is one. */
 EXPORT short SQLSpecialColumnsW(void *hStmt, short type, const uint16_t *c, short n1,
                                 const uint16_t *s, short n2, const uint16_t *t, short n3,
                                 short scope, short nullable)
 {
-    (void)type; (void)c; (void)n1; (void)s; (void)n2; (void)t; (void)n3; (void)scope;
-    (void)nullable;
-    return stmt_unsupported(hStmt, "SQLSpecialColumnsW");
+    (void)type; (void)c; (void)n1; (void)scope; (void)nullable;
+    return catalog_open(hStmt,
+        "SELECT NULL AS SCOPE, p.name AS COLUMN_NAME, db2app_coltype(p.type) AS DATA_TYPE, p.type"
+        " AS TYPE_NAME, NULL AS COLUMN_SIZE, NULL AS BUFFER_LENGTH, NULL AS DECIMAL_DIGITS, NULL AS"
+        " PSEUDO_COLUMN FROM pragma_table_info(?2, ?1) p WHERE 0",
+        s, n2, t, n3);
 }
 
 /* SQLStatisticsW: one row per key column of each index of the table (unique 0: unique indexes
@@ -3872,12 +3945,18 @@ EXPORT short SQLStatisticsW(void *hStmt, const uint16_t *c, short n1, const uint
 #undef STATISTICS_SQL
 }
 
+/* SQLProcedureColumnsW (DeriveParameters, IfxCommandBuilder.cs; 005 DB2CommandBuilder.cs): the
+ * parameters of the procedure, read through a data reader on the result description. SQLite has
+ * no procedures: the columns, no rows. */
 EXPORT short SQLProcedureColumnsW(void *hStmt, const uint16_t *c, short n1, const uint16_t *s,
                                   short n2, const uint16_t *p, short n3, const uint16_t *col,
                                   short n4)
 {
-    (void)c; (void)n1; (void)s; (void)n2; (void)p; (void)n3; (void)col; (void)n4;
-    return stmt_unsupported(hStmt, "stored procedures (SQLProcedureColumnsW)");
+    (void)c; (void)n1; (void)col; (void)n4;
+    short rc = catalog_open(hStmt, PROCEDURE_COLUMNS(?1, ?2) " WHERE 0", s, n2, p, n3);
+    if (rc == RC_SUCCESS && describe(as_stmt(hStmt)) != 0)
+        return RC_ERROR;
+    return rc;
 }
 
 EXPORT short SQLExtendedProcedureColumnsW(void *hStmt, const uint16_t *c, short n1,
@@ -3891,7 +3970,7 @@ EXPORT short SQLExtendedProcedureColumnsW(void *hStmt, const uint16_t *c, short 
 }
 
 /* 005's DeriveParameters reads the current function path first; SQLite has none, so the answer
-   is no path (NULL) and the caller goes on to SQLProcedureColumnsW, which gives the diagnostic. */
+   is no path (NULL) and the caller goes on to SQLProcedureColumnsW. */
 EXPORT short SQLGetCurrentFunctionPathADONET(void *hStmt, void **ppPath)
 {
     if (ppPath)
@@ -4442,17 +4521,44 @@ EXPORT short SQLStopBulkCopyADONET(void *hStmt, int iCommandTimeout, int bWantCo
 }
 
 /* Database and package administration (TestConn -bind and the create/drop calls). */
+
+/* SQLCreateDb / SQLDropDb on an attachment (IfxConnPool.6.cs, DB2ConnPool.6.cs CreateDatabase,
+ * DropDatabase): a database is a SQLite file, so creating one makes an empty file (an empty file
+ * is an empty database; an existing file is an existing database) and dropping one deletes it,
+ * found as connect finds it. The name is the NUL-terminated string (the length passed counts
+ * characters); code set and mode have no meaning for SQLite. */
+static short db_file(void *hDbc, const char *dsn, int drop)
+{
+    dbc_t *d = as_dbc(hDbc);
+    if (d == NULL)
+        return RC_INVALID_HANDLE;
+    diag_clear(&d->diag);
+    if (dsn == NULL || dsn[0] == 0) {
+        diag_push(&d->diag, "HY009", -1, "[db2app] No database name.");
+        return RC_ERROR;
+    }
+    char *path = drop ? resolve_path_nocase(dsn) : strdup(dsn);
+    int fd = drop || path == NULL ? -1 : open(path, O_WRONLY | O_CREAT | O_EXCL, 0666);
+    int rc = drop ? (path ? unlink(path) : -1) : (fd < 0 ? -1 : close(fd));
+    if (rc != 0)
+        diag_push(&d->diag, errno == EEXIST ? "42710" : "HY000", -errno,
+                  "[db2app] Cannot %s database \"%s\": %s.", drop ? "drop" : "create", dsn,
+                  errno == EEXIST ? "it already exists" : strerror(errno));
+    free(path);
+    return rc == 0 ? RC_SUCCESS : RC_ERROR;
+}
+
 EXPORT short SQLCreateDb(void *hDbc, const char *dsn, int n1, const char *codeset, int n2,
                          const char *mode, int n3)
 {
-    (void)dsn; (void)n1; (void)codeset; (void)n2; (void)mode; (void)n3;
-    return dbc_unsupported(hDbc, "SQLCreateDb");
+    (void)n1; (void)codeset; (void)n2; (void)mode; (void)n3;
+    return db_file(hDbc, dsn, 0);
 }
 
 EXPORT short SQLDropDb(void *hDbc, const char *dsn, int n1)
 {
-    (void)dsn; (void)n1;
-    return dbc_unsupported(hDbc, "SQLDropDb");
+    (void)n1;
+    return db_file(hDbc, dsn, 1);
 }
 
 EXPORT short SQLCreatePkg(void *hDbc, const char *file, int n1, const char *opts, int n2)
@@ -4461,7 +4567,120 @@ EXPORT short SQLCreatePkg(void *hDbc, const char *file, int n1, const char *opts
     return dbc_unsupported(hDbc, "packages (SQLCreatePkg)");
 }
 
-/* Data source enumeration: there is no catalog of local databases. */
+/* The local database catalog: the <dsn alias=".." name=".." host=".." port=".."/> entries of the
+ * <dsncollection> of the driver's db2dsdriver.cfg (SQLGetCfgFileName), in file order, as the
+ * records the enumerators read (IfxDataSourceEnumerator.cs, 005 DB2DataSourceEnumerator.cs):
+ * next record, then alias, name, server (host), service (port) and instance name, each an ANSI
+ * string or NULL. An entry without a host is a database of this machine; none has an instance. */
+typedef struct dsn_rec {
+    struct dsn_rec *next;
+    char *alias, *name, *host, *port, *instance;
+} dsn_rec;
+
+/* The value of attribute key in the tag text [p, end), the five predefined XML entities decoded;
+ * malloc'd, NULL when the tag has no such attribute or it is empty. */
+static char *xml_attr(const char *p, const char *end, const char *key)
+{
+    static const char *const ent[][2] = { { "&amp;", "&" }, { "&lt;", "<" }, { "&gt;", ">" },
+                                          { "&quot;", "\"" }, { "&apos;", "'" } };
+    while (p < end) {
+        p += strspn(p, " \t\r\n");
+        const char *k = p;
+        p += strcspn(p, " \t\r\n=/>");
+        size_t kl = (size_t)(p - k);
+        p += strspn(p, " \t\r\n");
+        if (kl == 0 || p >= end || *p != '=')
+            return NULL;
+        p += 1 + strspn(p + 1, " \t\r\n");
+        const char *v = p + 1;
+        const char *ve = (*p == '"' || *p == '\'') ? memchr(v, *p, (size_t)(end - v)) : NULL;
+        if (ve == NULL)
+            return NULL;
+        p = ve + 1;
+        if (kl != strlen(key) || strncmp(k, key, kl) != 0)
+            continue;
+        if (ve == v)
+            return NULL;
+        char *out = malloc((size_t)(ve - v) + 1), *o = out;
+        while (out != NULL && v < ve) {
+            size_t e = 0;
+            while (e < 5 && strncmp(v, ent[e][0], strlen(ent[e][0])) != 0)
+                e++;
+            *o++ = e < 5 ? ent[e][1][0] : *v;
+            v += e < 5 ? strlen(ent[e][0]) : 1;
+        }
+        if (out != NULL)
+            *o = 0;
+        return out;
+    }
+    return NULL;
+}
+
+static void dsn_free(dsn_rec *r)
+{
+    while (r != NULL) {
+        dsn_rec *next = r->next;
+        free(r->alias);
+        free(r->name);
+        free(r->host);
+        free(r->port);
+        free(r);
+        r = next;
+    }
+}
+
+/* The entries of the file; NULL when there is no file or it has none. Comments hold none. */
+static dsn_rec *dsn_catalog(void)
+{
+    char path[4096], chunk[4096];
+    dsn_rec *first = NULL, **tail = &first;
+    sbuf b = {0};
+    size_t n;
+    FILE *f = SQLGetCfgFileName(path, sizeof path) == RC_SUCCESS ? fopen(path, "rb") : NULL;
+    if (f == NULL)
+        return NULL;
+    while ((n = fread(chunk, 1, sizeof chunk, f)) > 0)
+        sb_add(&b, chunk, n);
+    fclose(f);
+    for (char *c = b.p ? strstr(b.p, "<!--") : NULL; c; c = strstr(c, "<!--")) {
+        char *e = strstr(c, "-->");
+        e = e ? e + 3 : c + strlen(c);
+        memset(c, ' ', (size_t)(e - c));
+    }
+    char *coll = b.p ? strstr(b.p, "<dsncollection") : NULL;
+    char *cend = coll ? strstr(coll, "</dsncollection") : NULL;
+    for (char *t = coll ? strstr(coll + 1, "<dsn") : NULL; t && (!cend || t < cend);
+         t = strstr(t + 1, "<dsn")) {
+        char *end = strchr(t, '>');
+        dsn_rec *r = end && t[4] && strchr(" \t\r\n/", t[4]) ? calloc(1, sizeof *r) : NULL;
+        if (r == NULL)
+            continue;
+        r->alias = xml_attr(t + 4, end, "alias");
+        r->name = xml_attr(t + 4, end, "name");
+        r->host = xml_attr(t + 4, end, "host");
+        r->port = xml_attr(t + 4, end, "port");
+        *tail = r;
+        tail = &r->next;
+    }
+    free(b.p);
+    return first;
+}
+
+/* The name (the SQLite file) of the entry whose alias is db, matched without regard to case as
+ * database names are; NULL when db is no catalogued alias. */
+static char *dsn_lookup(const char *db)
+{
+    char *name = NULL;
+    dsn_rec *all = dsn_catalog();
+    for (dsn_rec *r = all; r != NULL && name == NULL; r = r->next)
+        if (r->alias != NULL && r->name != NULL && strcasecmp(r->alias, db) == 0)
+            name = strdup(r->name);
+    dsn_free(all);
+    return name;
+}
+
+/* SQLEnumerateLocalCatalogADONET: the first record, freed with SQLEnumerateCleanupADONET; an
+ * empty catalog is NO_DATA. */
 EXPORT short SQLEnumerateLocalCatalogADONET(void *hEnv, void **ppDbRecord)
 {
     env_t *e = as_env(hEnv);
@@ -4470,13 +4689,18 @@ EXPORT short SQLEnumerateLocalCatalogADONET(void *hEnv, void **ppDbRecord)
     if (e == NULL)
         return RC_INVALID_HANDLE;
     diag_clear(&e->diag);
-    diag_push(&e->diag, "HYC00", -1, "[db2app] Optional feature not implemented: database catalog.");
-    return RC_ERROR;
+    dsn_rec *first = dsn_catalog();
+    if (ppDbRecord)
+        *ppDbRecord = first;
+    else
+        dsn_free(first);
+    return first ? RC_SUCCESS : RC_NO_DATA;
 }
 
 EXPORT short SQLEnumerateCleanupADONET(void *pDbRecords)
 {
-    return pDbRecords == NULL ? RC_SUCCESS : RC_INVALID_HANDLE;
+    dsn_free(pDbRecords);
+    return RC_SUCCESS;
 }
 
 /* The licence check (IfxConnPool.6.cs InternalOperation23) always refuses here. */

@@ -3,12 +3,13 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using IBM.Data.DB2;
+using IBM.Data.DB2Types;
 using Xunit;
 
 namespace Tests.DB2
 {
     // Open/Close, the pool, the database of an open connection, StateChange (ServerType and
-    // ServerVersion: ProviderTests).
+    // ServerVersion: ProviderTests), creating and dropping a database, the server's values.
     public class ConnectionTests : JobDatabase
     {
         [Fact]
@@ -39,6 +40,28 @@ namespace Tests.DB2
             conn.Open();
             Assert.False(conn.IsConnectionFromPool);
             conn.Close();
+        }
+
+        // On an attachment to the server: a database is a SQLite file.
+        [Fact]
+        public void CreateDatabaseThenDropIt()
+        {
+            string db = m_db + ".new";
+            DB2ConnPool.InternalOperation17(db, null, null, null, null, null);
+            using (DB2Connection conn = new DB2Connection("Database=" + db + ";Pooling=false"))
+                conn.Open();
+            Assert.Equal("42710", Assert.Throws<DB2Exception>(() => DB2ConnPool.InternalOperation17(db, null, null, null, null, null)).Errors[0].SQLState);
+            DB2ConnPool.InternalOperation18(db, null, null, null, null);
+            Assert.False(File.Exists(db));
+        }
+
+        // What the server holds for a connection from the connect on, and the SQLCA of its last call.
+        [Fact]
+        public void ServerValuesOfTheConnection()
+        {
+            Assert.Equal(DB2RoundingMode.HalfEven, m_conn.DecimalFloatRoundingMode);
+            Assert.Matches(@"^3\.\d+\.\d+$", m_conn.ServerFunctionalLevel);
+            Assert.Equal("SQLCA   00000", m_conn.GetCAInfo().getsqlcaid() + m_conn.GetCAInfo().getsqlstate());
         }
 
         [Fact]

@@ -24,17 +24,17 @@ namespace Tests.DB2
         }
 
         // Collections that SQLite has something for answer with rows; the others (privileges,
-        // procedures) with the driver's diagnostic.
+        // procedures) with their columns and no rows.
         [Fact]
         public void EveryCollectionAnswers()
         {
-            string[] unsupported = { "ColumnPrivileges", "TablePrivileges", "Procedures", "ProcedureParameters" };
+            string[] empty = { "ColumnPrivileges", "TablePrivileges", "Procedures", "ProcedureParameters" };
             DataTable collections = m_conn.GetSchema();
             Assert.Equal(16, collections.Rows.Count);
             foreach (string name in Column(collections, DbMetaDataColumnNames.CollectionName))
             {
-                if (unsupported.Contains(name))
-                    Assert.Equal("HYC00", Assert.Throws<DB2Exception>(() => m_conn.GetSchema(name)).Errors[0].SQLState);
+                if (empty.Contains(name))
+                    Assert.Empty(m_conn.GetSchema(name).Rows);
                 else
                     Assert.True(m_conn.GetSchema(name).Rows.Count > 0, name);
             }

@@ -1,12 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using IBM.Data.Prireria;
 using Xunit;
 
 namespace Tests.Prireria
 {
-    // Connections and pooling.
+    // Connections and pooling, creating and dropping a database.
     public class ConnectionTests : JobDatabase
     {
         [Fact]
@@ -29,5 +30,19 @@ namespace Tests.Prireria
 
             Assert.Equal(new[] { "Closed>Open", "Open>Closed", "Closed>Open", "Open>Closed" }, changes);
         }
+
+        // On an attachment to the server: a database is a SQLite file.
+        [Fact]
+        public void CreateDatabaseThenDropIt()
+        {
+            string db = m_db + ".new";
+            IfxConnPool.InternalOperation17(db, null, null, null, null, null);
+            Assert.True(File.Exists(db));
+            IfxConnPool.InternalOperation18(db, null, null, null, null);
+            Assert.False(File.Exists(db));
+        }
+
+        [Fact]
+        public void TheServerRoundsDecimalFloatsHalfEvenFromTheConnectOn() => Assert.Equal(IfxRoundingMode.HalfEven, m_conn.DecimalFloatRoundingMode);
     }
 }

@@ -1,13 +1,15 @@
 using System;
+using System.Data;
 using System.Data.Common;
+using System.Linq;
 using IBM.Data.Prireria;
 using Xunit;
 
 namespace Tests.Prireria
 {
     // The factory through DbProviderFactories, registered in tests/App.config (Tests.dll.config).
-    // Alone, with IBM.Data.DB2's (Tests.DB2.FactoryTestsAlone): the enumerator's diagnostic sits
-    // on the driver's one environment handle.
+    // Alone, with IBM.Data.DB2's (Tests.DB2.FactoryTestsAlone): the enumerator's test names the
+    // driver's catalog file in the environment of the process.
     [Collection("FactoryTests")]
     public class FactoryTests : JobDatabase
     {
@@ -32,13 +34,16 @@ namespace Tests.Prireria
             }
         }
 
-        // The driver keeps no catalog of databases: its diagnostic comes back as an IfxException.
+        // The driver's catalog (db2dsdriver.cfg, Tests.DB2.Catalog): server, instance, service, alias.
         [Fact]
-        public void TheEnumeratorReportsTheDriversDiagnostic()
+        public void TheEnumeratorListsTheCataloguedDatabases()
         {
-            IfxException error = Assert.Throws<IfxException>(() => IfxFactory.Instance.CreateDataSourceEnumerator().GetDataSources());
-            Assert.Equal("HYC00", error.Errors[0].SQLState);
-            Assert.Contains("database catalog", error.Message);
+            using (new Tests.DB2.Catalog(m_db))
+            {
+                DataTable sources = IfxFactory.Instance.CreateDataSourceEnumerator().GetDataSources();
+                Assert.Equal(new[] { "   LOCALDB", "db.example.com  50000 SALES" },
+                             sources.Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)).ToArray());
+            }
         }
     }
 }

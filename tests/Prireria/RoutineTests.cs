@@ -1,11 +1,12 @@
 using System.Data;
+using System.Linq;
 using IBM.Data.Prireria;
 using Xunit;
 
 namespace Tests.Prireria
 {
     // CommandType.StoredProcedure and DeriveParameters reach the driver stand-in, whose SQLite has
-    // no stored procedures: each comes back with the stand-in's diagnostic.
+    // no stored procedures: a call comes back with its diagnostic, a procedure has no parameters.
     public class RoutineTests : JobDatabase
     {
         [Fact]
@@ -19,13 +20,12 @@ namespace Tests.Prireria
         }
 
         [Fact]
-        public void DeriveParametersComesBackWithTheDiagnostic()
+        public void DeriveParametersOfAnUnknownProcedureGivesTheReturnValueOnly()
         {
-            IfxCommand call = Command("raise_prices");
+            IfxCommand call = Command("raise_prices", 5);
             call.CommandType = CommandType.StoredProcedure;
-            IfxException error = Assert.Throws<IfxException>(() => IfxCommandBuilder.DeriveParameters(call));
-            Assert.Equal("HYC00", error.Errors[0].SQLState);
-            Assert.Contains("stored procedures", error.Message);
+            IfxCommandBuilder.DeriveParameters(call);
+            Assert.Equal(ParameterDirection.ReturnValue, Assert.Single(call.Parameters.Cast<IfxParameter>()).Direction);
         }
     }
 }

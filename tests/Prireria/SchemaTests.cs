@@ -54,16 +54,17 @@ namespace Tests.Prireria
             Assert.Equal(values.Replace("{db}", m_db), string.Join(" ", Column(table, column)));
         }
 
-        // SQLite keeps no privileges and no procedures: the server has no such catalog tables.
+        // SQLite keeps no privileges and has no procedures: those catalog tables have no rows.
         [Theory]
-        [InlineData("ColumnPrivileges")]
-        [InlineData("TablePrivileges")]
-        [InlineData("Procedures")]
-        [InlineData("ProcedureParameters")]
-        public void ACatalogSQLiteLacksIsTheServersError(string collection)
+        [InlineData("ColumnPrivileges", "GRANTEE")]
+        [InlineData("TablePrivileges", "PRIVILEGE")]
+        [InlineData("Procedures", "PROCEDURE_NAME")]
+        [InlineData("ProcedureParameters", "COLUMN_NAME")]
+        public void ACatalogSQLiteLacksIsEmpty(string collection, string column)
         {
-            IfxException error = Assert.Throws<IfxException>(() => m_conn.GetSchema(collection));
-            Assert.Equal("42S02", error.Errors[0].SQLState);
+            DataTable table = m_conn.GetSchema(collection);
+            Assert.Empty(table.Rows);
+            Assert.Contains(column, table.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
         }
 
         [Fact]

@@ -99,23 +99,22 @@ namespace Tests.TestConn
             EndsWith("Test failed.", output);
         }
 
+        // The driver's catalog: the <dsn> entries of <install root>/cfg/db2dsdriver.cfg.
         [Fact]
-        public void DiscoverEndsWithTheDriversErrorWithoutRunningTheSteps()
+        public void DiscoverAndLocalEnumerationListTheCatalogWithoutRunningTheSteps()
         {
-            Assert.Equal(255, m_root.Run(out string output, "-discover"));
-            Assert.Contains("Running discover ...", output);
-            Assert.Contains("ERROR [HYC00]", output);
-            Assert.DoesNotContain("Step 1", output);
-            EndsWith("Test failed.", output);
-        }
+            Directory.CreateDirectory(Path.GetDirectoryName(m_root.Cfg("x")));
+            File.WriteAllText(m_root.Cfg("db2dsdriver.cfg"), "<configuration><dsncollection><dsn alias=\"HERE\" name=\"" + m_root.Db
+                + "\"/><dsn alias=\"THERE\" name=\"sales\" host=\"db.example.com\" port=\"50000\"/></dsncollection></configuration>");
 
-        [Fact]
-        public void LocalEnumerationIgnoresAConnectionString()
-        {
-            Assert.Equal(1, m_root.Run(out string output, ConnStr, "-enumlocaldbs"));
+            Assert.Equal(1, m_root.Run(out string output, "-discover"));
+            Assert.Contains("\tLocalHost\n\tdb.example.com:50000", output);
+            Assert.DoesNotContain("Step 1", output);
+
+            Assert.Equal(1, m_root.Run(out output, ConnStr, "-enumlocaldbs"));
             Assert.Contains("connection string not valid for local db enum", output);
-            Assert.Contains("Enumerating local dbs:", output);
-            Assert.Contains("ERROR [HYC00]", output);
+            Assert.Contains("HERE\t" + m_root.Db + "\tLOCAL\tNull\tNull", output);
+            Assert.DoesNotContain("THERE", output);
             Assert.DoesNotContain("Test ", output);
         }
 
