@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests.Prireria
 {
-    // Connections and pooling.
+    // Connections and pooling, creating and dropping a database.
     public class ConnectionTests : JobDatabase
     {
         [Fact]
@@ -42,5 +42,19 @@ namespace Tests.Prireria
             Assert.Equal(m_db, m_conn.Database);
             File.Delete(other);
         }
+
+        // On an attachment to the server: a database is a SQLite file.
+        [Fact]
+        public void CreateDatabaseThenDropIt()
+        {
+            string db = m_db + ".new";
+            IfxConnPool.InternalOperation17(db, null, null, null, null, null);
+            Assert.True(File.Exists(db));
+            IfxConnPool.InternalOperation18(db, null, null, null, null);
+            Assert.False(File.Exists(db));
+        }
+
+        [Fact]
+        public void TheServerRoundsDecimalFloatsHalfEvenFromTheConnectOn() => Assert.Equal(IfxRoundingMode.HalfEven, m_conn.DecimalFloatRoundingMode);
     }
 }
