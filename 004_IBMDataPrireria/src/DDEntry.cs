@@ -109,6 +109,38 @@ namespace IBM.Data.Prireria
     }
 
     /// <summary>
+    /// Declared size of the column: the schema's column size, and the precision of character
+    /// columns. A decimal's precision (DDlen packs it with the scale); characters for a character
+    /// type sent as UTF-16 (code page 1200), whose DDlen counts bytes; else DDlen.
+    /// </summary>
+    internal uint MaxLength
+    {
+      get
+      {
+        byte precision, scale;
+        switch ((DDTypes)(DDtype & ~1))
+        {
+          case DDTypes.SQLDD_DECIMAL:
+          case DDTypes.SQLDD_ZONED:
+          case DDTypes.SQLDD_ZONED2:
+            IfxDataDescriptor.GetPrecisionAndScale(DDlen, out precision, out scale);
+            return precision;
+          case DDTypes.SQLDD_FCSBCS:
+          case DDTypes.SQLDD_VCSBCS:
+          case DDTypes.SQLDD_LVCSBCS:
+          case DDTypes.SQLDD_FCMIXED:
+          case DDTypes.SQLDD_VCMIXED:
+          case DDTypes.SQLDD_LVCMIXED:
+          case DDTypes.SQLDD_LOBCSBCS:
+          case DDTypes.SQLDD_LOBCMIXED:
+            return DDcodepage == 1200 ? DDlen / 2 : DDlen;
+          default:
+            return DDlen;
+        }
+      }
+    }
+
+    /// <summary>
     /// A result column the server had to name itself, such as an expression without AS.
     /// </summary>
     internal bool IsExpressionColumn

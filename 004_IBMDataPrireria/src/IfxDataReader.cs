@@ -6363,7 +6363,7 @@ namespace IBM.Data.Prireria
                 }
                 else
                 {
-                    metaData.size = (int)pColumn.DDlen;
+                    metaData.size = (int)pColumn.MaxLength;
                 }
 
 
@@ -6371,7 +6371,7 @@ namespace IBM.Data.Prireria
                 // get precision and scale depending on the data type in memory
                 if (ddTypeInfo.DataType == typeof(System.String))
                 {
-                    metaData.precision = (short)pColumn.DDlen;
+                    metaData.precision = (short)pColumn.MaxLength;
                     metaData.scale = 0;
                 }
                 else if (ddTypeInfo.IfxType == IfxType.Decimal)

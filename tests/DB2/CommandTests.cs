@@ -49,10 +49,11 @@ namespace Tests.DB2
             }
         }
 
+        // The key from the catalog; the declared sizes (the precision, characters).
         [Fact]
         public void KeyInfoSchemaNamesTheKeyFromTheCatalog()
         {
-            using (DB2DataReader reader = Command("SELECT id, name FROM item").ExecuteReader(CommandBehavior.KeyInfo))
+            using (DB2DataReader reader = Command("SELECT id, name, price FROM item").ExecuteReader(CommandBehavior.KeyInfo))
             {
                 DataTable schema = reader.GetSchemaTable();
                 Assert.Equal(typeof(int), schema.Rows[0]["DataType"]);
@@ -60,6 +61,8 @@ namespace Tests.DB2
                 Assert.Equal(false, schema.Rows[1]["IsKey"]);
                 Assert.Equal("item", schema.Rows[1]["BaseTableName"]);
                 Assert.Equal("name", schema.Rows[1]["BaseColumnName"]);
+                Assert.Equal(20, schema.Rows[1]["ColumnSize"]);
+                Assert.Equal(10, schema.Rows[2]["ColumnSize"]);
             }
         }
 

@@ -55,6 +55,25 @@ namespace Tests.Prireria
             Assert.Equal("1:bolt:10 2:nut:99 3:washer:30", Contents());
         }
 
+        // FillSchema from what the table declares; a column on the outer side of a join can be NULL.
+        [Fact]
+        public void FillSchemaTakesTheDeclaredColumns()
+        {
+            IfxDataAdapter adapter = Adapter("CREATE TABLE part (id INTEGER PRIMARY KEY AUTOINCREMENT, name VARCHAR(20), qty DECIMAL(9,2) NOT NULL)");
+            DataTable table = new DataTable();
+            adapter.FillSchema(table, SchemaType.Source);
+            Assert.Equal(new[] { table.Columns["id"] }, table.PrimaryKey);
+            Assert.True(table.Columns["id"].AutoIncrement);
+            Assert.Equal(new[] { true, false }, new[] { table.Columns["name"].AllowDBNull, table.Columns["qty"].AllowDBNull });
+            Assert.Equal(20, table.Columns["name"].MaxLength);
+            using (IfxDataReader reader = Command("SELECT p.qty FROM part LEFT JOIN part p ON 0").ExecuteReader())
+            {
+                DataRow column = reader.GetSchemaTable().Rows[0];
+                Assert.Equal(9, column["ColumnSize"]);
+                Assert.Equal(true, column["AllowDBNull"]);
+            }
+        }
+
         [Fact]
         public void WithoutAKeyNoUpdateCommandIsGenerated()
         {

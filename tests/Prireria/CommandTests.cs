@@ -59,12 +59,12 @@ namespace Tests.Prireria
         }
 
         // The key columns come from the catalog calls behind KeyInfo: the primary key, else the
-        // shortest unique index (a single-column one would also need a NOT NULL column, and the
-        // stand-in reports every column nullable), else none.
+        // shortest unique index (a single-column one only on a NOT NULL column), else none.
         [Theory]
         [InlineData("CREATE TABLE t (a INTEGER PRIMARY KEY, b INTEGER, c TEXT)", "a")]
         [InlineData("CREATE TABLE t (a INTEGER, b INTEGER, c TEXT, PRIMARY KEY (c, b))", "b c")]
         [InlineData("CREATE TABLE t (a INTEGER, b INTEGER, c TEXT, UNIQUE (a, b), UNIQUE (a, b, c))", "a b")]
+        [InlineData("CREATE TABLE t (a INTEGER, b INTEGER NOT NULL UNIQUE, c TEXT)", "b")]
         [InlineData("CREATE TABLE t (a INTEGER, b INTEGER, c TEXT)", "")]
         public void KeyInfoMarksTheKeyColumnsOfTheTable(string create, string keys)
         {

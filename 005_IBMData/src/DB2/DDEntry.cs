@@ -109,12 +109,35 @@ namespace IBM.Data.DB2
     }
 
     /// <summary>
-    /// Declared length of the column as the descriptor gives it (DDlen): the schema's column
-    /// size, and the precision of character columns.
+    /// Declared size of the column: the schema's column size, and the precision of character
+    /// columns. A decimal's precision (DDlen packs it with the scale); characters for a character
+    /// type sent as UTF-16 (code page 1200), whose DDlen counts bytes; else DDlen.
     /// </summary>
     internal uint MaxLength
     {
-      get { return DDlen; }
+      get
+      {
+        byte precision, scale;
+        switch ((DDTypes)(DDtype & ~1))
+        {
+          case DDTypes.SQLDD_DECIMAL:
+          case DDTypes.SQLDD_ZONED:
+          case DDTypes.SQLDD_ZONED2:
+            DB2DataDescriptor.GetPrecisionAndScale(DDlen, out precision, out scale);
+            return precision;
+          case DDTypes.SQLDD_FCSBCS:
+          case DDTypes.SQLDD_VCSBCS:
+          case DDTypes.SQLDD_LVCSBCS:
+          case DDTypes.SQLDD_FCMIXED:
+          case DDTypes.SQLDD_VCMIXED:
+          case DDTypes.SQLDD_LVCMIXED:
+          case DDTypes.SQLDD_LOBCSBCS:
+          case DDTypes.SQLDD_LOBCMIXED:
+            return DDcodepage == 1200 ? DDlen / 2 : DDlen;
+          default:
+            return DDlen;
+        }
+      }
     }
 
     /// <summary>
