@@ -484,6 +484,9 @@ typedef struct dbc {
     char *dbname;
     conn_attr *attrs;
     diag_list diag;
+    int chain;               /* a chain is open: BEGIN COMPOUND ran, END COMPOUND not yet */
+    int chain_rows;          /* rows affected by the chained statements */
+    diag_list chain_diag;    /* the first error among them, held for END COMPOUND */
     pthread_mutex_t lock;
     struct stmt *stmts;
 } dbc_t;
@@ -1167,7 +1170,7 @@ EXPORT short SQLConnectADONET(void *hEnv, void **phDbc, const seti_info *pSetiIn
     P->pszDBMS = d->dbms;
     if (P->pszPRDID != NULL)
         snprintf((char *)P->pszPRDID, 12, "%.11s", d->version);
-    P->iServerSupportBitMask1 = 0;
+    P->iServerSupportBitMask1 = 1ull << 18;   /* CHAINING (IfxServerFeatures, DB2ServerFeatures) */
     if (pSetiInfo != NULL)
         store_seti(d, pSetiInfo);
     return RC_SUCCESS;
@@ -5143,6 +5146,56 @@ static int is_dae(const IfxParamInfo *p)
     return p->piIndicator != NULL && *p->piIndicator == DB2APP_IND_DATA_AT_EXEC;
 }
 
+/* Chaining (IfxConnection / DB2Connection BeginChain, EndChain; the command sets of batched
+ * adapter updates): "BEGIN COMPOUND NOT ATOMIC STATIC" opens a chain on the connection, the
+ * statements executed while it is open run at once, and "END COMPOUND" closes it, answering with
+ * the rows they affected in all, or with the first error among them (held back till then: not
+ * atomic, so the statements after it still ran). Returns 1 when text was one of the two. */
+static int chain_control(stmt_t *s, const uint16_t *text, short *rc, int32_t *rows)
+{
+    dbc_t *d = s->dbc;
+    char *u = utf16_to_utf8(text, -1), w[5][16], more;
+    int n = u ? sscanf(u, "%15s %15s %15s %15s %15s %c", w[0], w[1], w[2], w[3], w[4], &more) : 0;
+    free(u);
+    if (d == NULL || n < 2 || strcasecmp(w[1], "COMPOUND") != 0)
+        return 0;
+    if (n == 5 && !strcasecmp(w[0], "BEGIN") && !strcasecmp(w[2], "NOT") &&
+        !strcasecmp(w[3], "ATOMIC") && !strcasecmp(w[4], "STATIC")) {
+        d->chain = 1;
+        d->chain_rows = 0;
+        diag_clear(&d->chain_diag);
+        *rc = RC_SUCCESS;
+        return 1;
+    }
+    if (n != 2 || strcasecmp(w[0], "END") != 0)
+        return 0;
+    d->chain = 0;
+    *rows = d->chain_rows;
+    s->diag = d->chain_diag;   /* the held error, if any, moves to the statement */
+    d->chain_diag.n = 0;
+    *rc = s->diag.n > 0 ? RC_ERROR : RC_SUCCESS;
+    return 1;
+}
+
+/* The answer of a statement run while a chain is open: its rows count toward END COMPOUND's, and
+ * its error is held for END COMPOUND (the statement answers success). */
+static short chain_result(stmt_t *s, short rc)
+{
+    dbc_t *d = s->dbc;
+    if (d == NULL || !d->chain)
+        return rc;
+    if (rc != RC_ERROR) {
+        d->chain_rows += s->rows_affected > 0 ? s->rows_affected : 0;
+        return rc;
+    }
+    if (d->chain_diag.n == 0) {
+        d->chain_diag = s->diag;
+        s->diag.n = 0;
+    }
+    diag_clear(&s->diag);
+    return RC_SUCCESS;
+}
+
 /* SQLExecDirectADONET(params) (db2app.h): compiles and runs pszStatementText (NULL: the text of
  * the last SQLPrepareADONET) with the parameter records; NEED_DATA when some record's value is
  * to come by SQLParamDataADONET / SQLPutData. */
@@ -5160,9 +5213,12 @@ EXPORT short SQLExecDirectADONET(void *pParam)
     *a.cursorType = 0;
     *a.flags = 0;
     *a.cursorOut = 0;
+    short chain_rc;
+    if (a.text != NULL && chain_control(s, a.text, &chain_rc, a.rows))
+        return chain_rc;
     if (a.text != NULL) {
         if (stmt_compile(s, a.text) != RC_SUCCESS)
-            return RC_ERROR;
+            return chain_result(s, RC_ERROR);
     } else {
         if (s->first == NULL || !s->prepared) {
             diag_push(&s->diag, "HY010", -1, "[db2app] Function sequence error: nothing is prepared.");
@@ -5213,9 +5269,10 @@ EXPORT short SQLExecDirectADONET(void *pParam)
         return RC_NEED_DATA;
     }
     if (run_current(s) != RC_SUCCESS)
-        return RC_ERROR;
+        return chain_result(s, RC_ERROR);
     exec_outputs(s, a.rows, a.cursorType, a.flags);
-    return s->diag.n > 0 ? RC_SUCCESS_WITH_INFO : RC_SUCCESS;   /* warnings (stmt_run) */
+    /* warnings (stmt_run) */
+    return chain_result(s, s->diag.n > 0 ? RC_SUCCESS_WITH_INFO : RC_SUCCESS);
 }
 
 /* SQLParamDataADONET(hStmt, out token, out rows, out cursorType, out flags): NEED_DATA with the

@@ -9,6 +9,8 @@ namespace Tests.Prireria
     // IfxDataAdapter with the statements IfxCommandBuilder generates from the key columns.
     public class AdapterTests : JobDatabase
     {
+        private const string Part = "CREATE TABLE part (id INTEGER NOT NULL PRIMARY KEY, name VARCHAR(20), qty INTEGER)";
+
         private IfxDataAdapter Adapter(string create)
         {
             Execute(create);
@@ -26,7 +28,7 @@ namespace Tests.Prireria
         [Fact]
         public void UpdateWritesBackInsertedChangedAndDeletedRows()
         {
-            IfxDataAdapter adapter = Adapter("CREATE TABLE part (id INTEGER NOT NULL PRIMARY KEY, name VARCHAR(20), qty INTEGER)");
+            IfxDataAdapter adapter = Adapter(Part);
             List<string> events = new List<string>();
             adapter.RowUpdating += (sender, e) => events.Add("updating " + e.StatementType);
             adapter.RowUpdated += (sender, e) => events.Add("updated " + e.StatementType + " " + e.RecordsAffected);
@@ -42,17 +44,41 @@ namespace Tests.Prireria
             Assert.Equal(new[] { "updating Update", "updated Update 1", "updating Delete", "updated Delete 1", "updating Insert", "updated Insert 1" }, events);
         }
 
+        // In batches the rows go through the connection's chain (BeginChain, EndChain): a
+        // statement's error comes at the end of its batch, and the chain is closed.
         [Fact]
-        public void ARowChangedMeanwhileIsAConcurrencyViolation()
+        public void UpdateSendsTheRowsInBatches()
         {
-            IfxDataAdapter adapter = Adapter("CREATE TABLE part (id INTEGER NOT NULL PRIMARY KEY, name VARCHAR(20), qty INTEGER)");
+            IfxDataAdapter adapter = Adapter(Part);
             DataTable table = new DataTable();
             adapter.Fill(table);
+            adapter.UpdateBatchSize = 2;
+            table.Rows[0]["qty"] = 11;
+            table.Rows[1].Delete();
+            table.Rows.Add(4, "screw", 40);
+            Assert.Equal(3, adapter.Update(table));
+            Assert.Equal("1:bolt:11 3:washer:30 4:screw:40", Contents());
+
+            table.Rows.Add(3, "copy", 0);
+            Assert.Equal("23505", Assert.Throws<IfxException>(() => adapter.Update(table)).Errors[0].SQLState);
+            Assert.False(m_conn.Chaining);
+        }
+
+        [Theory]
+        [InlineData(1)]
+        [InlineData(2)]
+        public void ARowChangedMeanwhileIsAConcurrencyViolation(int batchSize)
+        {
+            IfxDataAdapter adapter = Adapter(Part);
+            DataTable table = new DataTable();
+            adapter.Fill(table);
+            adapter.UpdateBatchSize = batchSize;
             Execute("UPDATE part SET qty = 99 WHERE id = 2");
 
+            table.Rows[0]["qty"] = 11;
             table.Rows[1]["qty"] = 21;
             Assert.Throws<DBConcurrencyException>(() => adapter.Update(table));
-            Assert.Equal("1:bolt:10 2:nut:99 3:washer:30", Contents());
+            Assert.Equal("1:bolt:11 2:nut:99 3:washer:30", Contents());
         }
 
         // FillSchema from what the table declares; a column on the outer side of a join can be NULL.
