@@ -239,6 +239,12 @@
  *     call (CALL, {CALL ...}, {?=CALL ...}) answers HYC00: SQLite has no stored procedures;
  *     SQLGetCurrentFunctionPathADONET (005's DeriveParameters) answers success with no path
  *     (NULL), so the call goes on to SQLProcedureColumnsW and its HYC00.
+ *   - issue 15: the catalog of databases is the <dsn> entries of db2dsdriver.cfg (a catalogued
+ *     alias connects to its file); an ATTACH=TRUE connection without a database opens an
+ *     in-memory one for SQLCreateDb / SQLDropDb (an empty file made, or the file deleted);
+ *     the procedure and privilege catalogs, SQLProcedureColumnsW and SQLSpecialColumnsW
+ *     answer with their columns and no rows; info type 203, the DECFLOAT rounding mode from
+ *     the connect on, and the SQLCA (SQLGetDiagFieldW 3037).
  *   - issue 16: iArrayBindCount >= 2 with bfCmdProperties EnableAtomicArrayInput runs all rows
  *     or none; without it every row runs, and the execution fails if any row did: the records of
  *     a failing row carry its number from 1 in SQLGetDiagRecADONET's RowNumber (-1: no row). A
