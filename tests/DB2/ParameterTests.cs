@@ -84,7 +84,6 @@ namespace Tests.DB2
             Assert.Equal(1, Convert.ToInt32(select.ExecuteScalar()));
         }
 
-        // Each marker of a name takes the parameter, however often the name appears.
         [Fact]
         public void ANameUsedTwiceBindsTwice()
         {

@@ -8,7 +8,6 @@ namespace Tests.DB2
     // Isolation levels of BeginTransaction (commit and rollback: ProviderTests).
     public class TransactionTests : JobDatabase
     {
-        // While a transaction is pending, a command must run in it.
         [Fact]
         public void ACommandOutsideThePendingTransactionIsRefused()
         {

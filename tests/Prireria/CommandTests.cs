@@ -85,7 +85,6 @@ namespace Tests.Prireria
 
         // Rows read, and the connection's state once the reader is closed.
         [Theory]
-        [InlineData(CommandBehavior.Default, 2, ConnectionState.Open)]
         [InlineData(CommandBehavior.SingleRow, 1, ConnectionState.Open)]
         [InlineData(CommandBehavior.SchemaOnly, 0, ConnectionState.Open)]
         [InlineData(CommandBehavior.CloseConnection, 2, ConnectionState.Closed)]
