@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.IO;
 using System.Linq;
 using IBM.Data.Prireria;
 using Xunit;
@@ -11,24 +10,8 @@ namespace Tests.Prireria
     // The provider's own exceptions (ADP) through the public members that raise them: each has
     // its type and a message from the embedded Res.xml with the call's arguments filled in. A
     // missing text would leave the bare "ADP_..." key without the arguments.
-    public class ADPTests : IDisposable
+    public class ADPTests : JobDatabase
     {
-        private readonly string m_db = Path.Combine(Path.GetTempPath(), "prireria-" + Guid.NewGuid().ToString("N") + ".db");
-        private readonly IfxConnection m_conn;
-
-        public ADPTests()
-        {
-            File.WriteAllBytes(m_db, new byte[0]);
-            m_conn = new IfxConnection("Database=" + m_db);
-            m_conn.Open();
-        }
-
-        public void Dispose()
-        {
-            m_conn.Close();
-            File.Delete(m_db);
-        }
-
         private static IfxDataReader OpenReader(IfxConnection connection)
         {
             IfxCommand command = connection.CreateCommand();

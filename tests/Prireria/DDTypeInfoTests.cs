@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.IO;
 using IBM.Data.Prireria;
 using Xunit;
 
@@ -10,24 +9,8 @@ namespace Tests.Prireria
     // it: each declared SQL type comes back from the stand-in as one DD type code, and the row
     // code/2 gives its .NET type, its name and, in the schema table, its precision, scale and
     // long flag (ProviderType is TypeMap's IfxType for the same code).
-    public class DDTypeInfoTests : IDisposable
+    public class DDTypeInfoTests : JobDatabase
     {
-        private readonly string m_db = Path.Combine(Path.GetTempPath(), "prireria-" + Guid.NewGuid().ToString("N") + ".db");
-        private readonly IfxConnection m_conn;
-
-        public DDTypeInfoTests()
-        {
-            File.WriteAllBytes(m_db, new byte[0]);
-            m_conn = new IfxConnection("Database=" + m_db);
-            m_conn.Open();
-        }
-
-        public void Dispose()
-        {
-            m_conn.Close();
-            File.Delete(m_db);
-        }
-
         // The names are those an IDS server reports (the stand-in's server type), which renames
         // DOUBLE PRECISION and TIMESTAMP, and BIGINT while the server lacks BIGSERIAL. Precision and scale of strings are their lengths, not
         // table rows, so they are not checked (-1).
