@@ -3483,12 +3483,13 @@ EXPORT short SQLCloseCursor(void *hStmt)
     return RC_SUCCESS;
 }
 
+/* SQLCancel comes from another thread while the statement runs, or after it ended: it leaves the
+ * statement's records alone (the execution's HY008 is still to be read). */
 EXPORT short SQLCancel(void *hStmt)
 {
     stmt_t *s = as_stmt(hStmt);
     if (s == NULL)
         return RC_INVALID_HANDLE;
-    diag_clear(&s->diag);
     if (s->bulk)
         s->bulk_cancel = 1;
     if (s->dbc != NULL && s->dbc->db != NULL)
