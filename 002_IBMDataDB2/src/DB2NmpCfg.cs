@@ -3026,6 +3026,7 @@ namespace IBM.Data.DB2
         {
             String strParam = String.Empty;
             String strLogFile = String.Empty;
+            Boolean bLevelRequired = false;
             String strDB2Path = String.Empty;
 
             Log("Process command line arguments" );
@@ -3048,6 +3049,7 @@ namespace IBM.Data.DB2
                         if ( strParam.StartsWith ("register") ) 
                         {
                             _bRegister = true;
+                            bLevelRequired = true;
 							_bReportServerAction = true;
 							_bRegisterReportServer = true;
                         }
@@ -3065,6 +3067,7 @@ namespace IBM.Data.DB2
                         {
                             // -unregister also removes the report server entries.
                             _bRegister = false;
+                            bLevelRequired = true;
 							_bReportServerAction = true;
 							_bRegisterReportServer = false;                             
                         }
@@ -3237,7 +3240,7 @@ namespace IBM.Data.DB2
                     {
                         _bOnlyMigrateIDS = true;
                     }
-                    else if ( !_bReportServerAction )
+                    else if ( !_bReportServerAction || bLevelRequired )
                     {
                         // Under -silent the missing-level error is only logged and the run
                         // continues with an empty level.
