@@ -1072,7 +1072,8 @@ namespace IBM.Data.Prireria {
                             throw ODC.InvalidArgument();
                     }
                         
-                    sSettingsInternal._iLifetime = (int)val;
+                    else
+                        sSettingsInternal._iLifetime = (int)val;
                 }
             }
 
