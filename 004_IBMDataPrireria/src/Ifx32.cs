@@ -1014,11 +1014,11 @@ namespace IBM.Data.Prireria
                 case (Ifx32.SQL_DIAG.CLIENT_SYSPLEX):
                 case (Ifx32.SQL_DIAG.CLIENT_SYSPLEX_STATISTICS):
                 {
-                    // The length from SQLGetDiagFieldW is passed as a character count to
-                    // PtrToStringUni; whether it counts bytes or characters depends on the driver.
+                    // The byte length from SQLGetDiagFieldW is halved to give the character
+                    // count passed to PtrToStringUni.
                     Value = System.Runtime.InteropServices.Marshal.PtrToStringUni(
                                     nativeBuffer.Ptr, 
-                                    StringLengthPtr);
+                                    StringLengthPtr / 2);
                     if (trace)
                     {
                         IfxTrace.PDData1(446825850u, 30u, 6u, 0, (string) Value);
