@@ -860,10 +860,10 @@ namespace IBM.Data.Prireria
       #region Read/Write Methods
       public long Read(byte[] buff)
       {
-         // This reads from the last position up to the size of buff. For example, buff.Length 10
-         // with last position 4 reads at most 6 bytes. With a last position of -1 it reads the
+         // This reads from the last position up to the size of buff. Fewer bytes are read when
+         // less data remains. With a last position of -1 it reads the
          // full buffer length from 0.
-         long k = Math.Min(buff.Length, buff.Length - m_iLastPos);
+         long k = buff.Length;
          return GetBytes(m_iLastPos == -1 ? 0 : m_iLastPos, buff, 0, (int) k);
       }
 
