@@ -406,10 +406,12 @@ namespace IBM.Data.Prireria
                 m_srcDataRow = dataRow;
                 m_srcDataRowNextPos = 0;
 
+                if(m_srcDataRowSize == 0) return;
+
                 m_srcFieldNameLookup = null;
                 // Column names come from the first row's table when it has one. A detached row
                 // falls back to a lookup built from the row itself. This reads element 0, so an
-                // empty array fails here.
+                // empty array returns before this point.
                 if(m_srcDataRow[0].RowState != DataRowState.Detached)
                 {
                     DataTable dtTable = m_srcDataRow[0].Table;
@@ -523,6 +525,7 @@ namespace IBM.Data.Prireria
                 if(dataReader.IsClosed) throw ADP.DataReaderClosed("WriteToServer");
                 // A reader on this same connection is rejected, because this copy needs the
                 // connection to itself while the reader is still open.
+                m_isIfxDataReader = false;
                 if(dataReader is IfxDataReader)
                 {
                     m_isIfxDataReader = true;
@@ -756,7 +759,7 @@ namespace IBM.Data.Prireria
                         {
                             if((parameters[i].DDType == DDTypes.SQLDD_NDECIMAL) &&
                                   ((m_sourceType == BulkCopySourceType.DataReader) ||
-                                   ((m_curDataRow != null) && (m_curDataRow.Table != null) && (m_curDataRow.Table.Columns[i].DataType != typeof(decimal)))))
+                                   ((m_curDataRow != null) && (m_curDataRow.Table != null) && (m_curDataRow.Table.Columns[listOfSrcOrdinalsToCopy[i]].DataType != typeof(decimal)))))
                                temparray[i].cType = (byte)TypeMap._IfxDecimal._cType;
                             else if(parameters[i].DDType == DDTypes.SQLDD_NDECFLOAT && parameters[i].m_iPrecision == 16)
                                 temparray[i].cType = (byte)TypeMap._DecimalFloat16._cType;
