@@ -619,10 +619,9 @@ namespace IBM.Data.Prireria
 		/// <include file='doc\IfxClob.uex' path='docs/doc[@for="IfxClob.Read"]/*' />
 		public long Read(char[] buff) {
 			// The first call starts at 0, because m_iLastPos is -1 until a read. For example, a
-			// 100-char buffer asks for 100 characters; after m_iLastPos reaches 40 it asks for 60,
+			// 100-char buffer asks for 100 characters; after m_iLastPos reaches 40 it asks for 100,
 			// starting at 40.
-			return GetChars(m_iLastPos == -1 ? 0 : m_iLastPos, buff, 0, Math.Min(buff.Length,
-					buff.Length - m_iLastPos));
+			return GetChars(m_iLastPos == -1 ? 0 : m_iLastPos, buff, 0, buff.Length);
 		}
 
 		/// <include file='doc\IfxClob.uex' path='docs/doc[@for="IfxClob.Read1"]/*' />
