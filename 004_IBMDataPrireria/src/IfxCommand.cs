@@ -1866,12 +1866,12 @@ namespace IBM.Data.Prireria
 
       XmlReader rdr = null;
       string stmtTxt = _cmdText.ToLower();
+      string szOrigCmdText = _cmdText;
       bool bDoSchema = false;
       bool bIsForXmlQuery = false;
 
-      // A "for xml" clause is cut off the command text before execution and rebuilt on the client.
-      // Because _cmdText is changed directly, the cached adjusted text and the prepared state are
-      // not reset, and the clause stays removed for later executions.
+      // A "for xml" clause is cut off the command text for this execution and rebuilt on the
+      // client. The original text is put back once the statement has been executed.
       if (false == _bIsXmlCommand)
       {
         int nIndex = stmtTxt.IndexOf(@"for xml");
@@ -1890,7 +1890,15 @@ namespace IBM.Data.Prireria
           }
         }
       }
-      IfxDataReader reader = ExecuteReaderObject(CommandBehavior.Default, @"ExecuteXmlReader");
+      IfxDataReader reader;
+      try
+      {
+        reader = ExecuteReaderObject(CommandBehavior.Default, @"ExecuteXmlReader");
+      }
+      finally
+      {
+        _cmdText = szOrigCmdText;
+      }
       if (null != _xmlRoot)
       {
         reader.RootTagStart = _xmlRoot;
@@ -2147,20 +2155,28 @@ namespace IBM.Data.Prireria
 
     /// <summary>
     /// The scan result is cached until CommandText is set to a different value, which nulls the
-    /// cache. Changing CommandType or the parameters does not clear it, so a stale text can remain
-    /// after such a change.
+    /// cache, or until the constructed text changes, for example after a change of CommandType or
+    /// of the parameters.
     /// </summary>
     internal string AdjustedCommandText
     {
       get
       {
-        if (null == _szAdjustedCommandText)
+        string szConstructed = ConstructedCommandText;
+        if ((null == _szAdjustedCommandText) || (szConstructed != _szConstructedCommandText))
         {
-          ScanCommandText(ConstructedCommandText, out _szAdjustedCommandText, out _stmtType, out _bRetValFound, out _namedParamList);
+          if (null != _szAdjustedCommandText)
+          {
+            _isPrepared = false;
+          }
+          _szConstructedCommandText = szConstructed;
+          ScanCommandText(szConstructed, out _szAdjustedCommandText, out _stmtType, out _bRetValFound, out _namedParamList);
         }
         return _szAdjustedCommandText;
       }
     }
+
+    private string _szConstructedCommandText = null;
 
     /// <summary>
     /// Builds the SQL for the command type. For a stored procedure "p" with a ReturnValue first and
@@ -2530,19 +2546,11 @@ namespace IBM.Data.Prireria
                           if (c == '*')
                           {
                             // maybe we've reached the end
-                            i++;
-                            if (i < N)
+                            if ((i + 1 < N) && (work[i + 1] == '/'))
                             {
-                              c = work[i];
-                              parsedString.Append(c);
-                              if (c == '/')
-                              {
-                                bBreak = true;
-                              }
-                            }
-                            else
-                            {
-                              break;
+                              i++;
+                              parsedString.Append('/');
+                              bBreak = true;
                             }
                           }
                         }
