@@ -1296,7 +1296,17 @@ namespace IBM.Data.Prireria
 				IfxTrace.PDEntry(446825113u);
 			}
 			IfxDataAdapter ifxDataAdapter = (IfxDataAdapter)adapter;
-			if (ifxDataAdapter != null)
+			if (ifxDataAdapter != null && (object)ifxDataAdapter == (object)base.DataAdapter)
+			{
+				// The base passes its current adapter when it detaches from it, so the handler is
+				// removed rather than added.
+				if (_rowUpdatingHandler != null)
+				{
+					ifxDataAdapter.RowUpdating -= _rowUpdatingHandler;
+					_rowUpdatingHandler = null;
+				}
+			}
+			else if (ifxDataAdapter != null)
 			{
 				Builder.DataAdapter = ifxDataAdapter;
 				// Any earlier handler is removed first, so the adapter never holds this builder's
