@@ -171,14 +171,29 @@ namespace IBM.Data.Prireria
             {
                 // This assumes Append has run at least once. Otherwise m_connList is still null
                 // here.
+                DBConcurrencyException pendingConflict = null;
                 for (int index = 0; index < m_connList.Count; index++)
                 {
                     if (m_connList[index] != null && m_connList[index]._bChainStarted)
                     {
                         // Each connection's total is added in list order. A conflict on one
-                        // connection throws and stops the loop, so later chains stay open.
-                        m_recordsAffected += EndChain(m_connList[index]);
+                        // connection is held until every chain has been ended, then thrown.
+                        try
+                        {
+                            m_recordsAffected += EndChain(m_connList[index]);
+                        }
+                        catch (DBConcurrencyException e)
+                        {
+                            if (pendingConflict == null)
+                            {
+                                pendingConflict = e;
+                            }
+                        }
                     }
+                }
+                if (pendingConflict != null)
+                {
+                    throw pendingConflict;
                 }
                 //do the check if select command has Chain start
                 if (m_da.cmdSelect != null &&
@@ -204,6 +219,7 @@ namespace IBM.Data.Prireria
             int recordsaffected = 0;
 
             bool bConcurrencyViolation = false;
+            bool bChainFailed = false;
             if (conn._bChainStarted)
             {
                 try
@@ -233,12 +249,12 @@ namespace IBM.Data.Prireria
                     catch (Exception e)
                     {
                         if (bTraceOn) { ulTraceFunc |= TRACEFLAG_CATCH; };
-                        // A failure from EndChain is kept rather than rethrown, and the conflict
-                        // checks are skipped once it is set. The field is never reset here, so one
-                        // failure also skips the checks on every later connection.
+                        // A failure from EndChain is kept for the adapter rather than rethrown,
+                        // and only this connection's own failure skips the conflict checks.
                         _chainException = e;
+                        bChainFailed = true;
                     }
-                    if (_chainException == null)
+                    if (!bChainFailed)
                     {
                         if (conn.m_errors.Count > 0)
                         {
