@@ -104,6 +104,9 @@ namespace IBM.Data.Prireria
             
             bool bCheckStructSizes = GetEnvVarBool("IfxNMPCHECKSTRUCTS", false);
 
+            // The new handle is kept local and stored in _hEnv only after the pool is fully set up.
+            IntPtr hEnvNew = IntPtr.Zero;
+
             try
             {
               UnsafeNativeMethods.IfxInterop.Init();
@@ -174,12 +177,12 @@ namespace IBM.Data.Prireria
               
               // The length is passed in bytes: each UTF-16 character takes two, so a 40-character
               // string is passed as 80.
-              rcIfx = (Ifx32.RETCODE)UnsafeNativeMethods.Ifx32.SQLInitializeADONET(out _hEnv,
+              rcIfx = (Ifx32.RETCODE)UnsafeNativeMethods.Ifx32.SQLInitializeADONET(out hEnvNew,
                                            out _hEnvMemPool, szJavaSPUID21, szJavaSPUID21.Length * 2, ref Params);
               
               if (bTracing)
               {
-                IfxTrace.PDData1(446824534, 10, 1, 0, _hEnv);
+                IfxTrace.PDData1(446824534, 10, 1, 0, hEnvNew);
               }
               
               if (bTracing)
@@ -361,7 +364,7 @@ namespace IBM.Data.Prireria
               // version mismatch is reported before a native allocation failure.
               if (rcIfx != Ifx32.RETCODE.SUCCESS)
               {
-                Exception x = IfxConnection.HandleErrorStatic(_hEnv, Ifx32.SQL_HANDLE.ENV, rcIfx, null);
+                Exception x = IfxConnection.HandleErrorStatic(hEnvNew, Ifx32.SQL_HANDLE.ENV, rcIfx, null);
                 if (x != null)
                 {
                   throw x;
@@ -379,7 +382,7 @@ namespace IBM.Data.Prireria
               // Marking the handle as -1 instead of leaving it zero keeps later callers from
               // retrying initialization; the saved exception records why it failed, and
               // FreeIfxConnPool skips SQLFreeHandle for this value.
-              _hEnv = new IntPtr(-1);
+              hEnvNew = new IntPtr(-1);
             }
 
             // Counters are reset here even after a failed initialization, so the pool state is
@@ -464,6 +467,10 @@ namespace IBM.Data.Prireria
               perfCounterTotalFailedConnects.RawValue = 0;
               perfCounterTotalFailedCommands.RawValue = 0;
             }
+
+            // Publish the handle last so callers that skip the lock see a fully initialized pool.
+            Thread.MemoryBarrier();
+            _hEnv = hEnvNew;
 
           }
         }
