@@ -305,7 +305,7 @@ namespace IBM.Data.Prireria
                         String ret = System.Text.Encoding.ASCII.GetString(decrypted);
 
                         // Return decrypted string
-                        ret = System.Text.RegularExpressions.Regex.Escape(ret);
+                        ret = ret.Replace("$", "$$");
                         ret = "${a}" + ret + ";";
 
                         if (i == 0)
@@ -314,7 +314,6 @@ namespace IBM.Data.Prireria
                         else
                             // REPLACE Password
                             value = ReplaceConnStrPassword(value, ret, true);
-                        value = System.Text.RegularExpressions.Regex.Unescape(value);
                     }
                 }
             }
