@@ -105,14 +105,15 @@ namespace IBM.Data.Prireria
 			if (duppedTraceProbeOnly)
 				IfxTrace.PDEntry(446825004u);
 
-			// The flag is only read here and never set, so System.Web is loaded again on every
-			// call. Any load failure is traced and then ignored.
+			// The flag is set once System.Web has been loaded and the type found.
+			// Any load failure is traced and then ignored.
 			if ( ! _HttpExceptionTypeLoaded )
 			{
 				try
 				{
 					System.Reflection.Assembly My_Http = System.Reflection.Assembly.Load(new AssemblyName("System.Web"));
 					_HttpExceptionType = My_Http.GetType("System.Web.HttpException", true, true);
+					_HttpExceptionTypeLoaded = true;
 				}
 				catch (Exception cLoadEx)
 				{
