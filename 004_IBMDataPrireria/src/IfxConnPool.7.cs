@@ -404,8 +404,14 @@ namespace IBM.Data.Prireria
             // created it first, so the method refuses to use it rather than share it.
             if (iHmapError == 183)
             {
+              System.IntPtr hForeignMap = IfxConnPool._DebuggerSupportDebugStrMemory;
+              IfxConnPool._DebuggerSupportDebugStrMemory = System.IntPtr.Zero;
+              if ((hForeignMap != new System.IntPtr(-1)) && (hForeignMap != System.IntPtr.Zero))
+              {
+                SafeNativeMethods.CloseHandle(hForeignMap);
+              }
               throw ADP.InitializationFailed(9,
-                "Security violation: shared memory object already exists", "filemapping object: " + IfxConnPool._DebuggerSupportDebugStrMemory.ToString());
+                "Security violation: shared memory object already exists", "filemapping object: " + hForeignMap.ToString());
             }
           }
           else
@@ -457,9 +463,10 @@ namespace IBM.Data.Prireria
               // now write data for the debugger process to read
               Marshal.WriteInt32(hMapDataFile, iCommandTimeout); // this is for the debugger  -- update in case another session with different command timeout
               IntPtr pDest = new System.IntPtr(hMapDataFile.ToInt64() + 4);
-              Marshal.WriteInt32(pDest, carray.Length); // also write the length as our version of the write will have 
+              int iCopyLen = Math.Min(carray.Length, (int)((fMapSize - 8) / 2));
+              Marshal.WriteInt32(pDest, iCopyLen); // also write the length as our version of the write will have 
               IntPtr pDest2 = new System.IntPtr(hMapDataFile.ToInt64() + 8);
-              System.Runtime.InteropServices.Marshal.Copy(carray, 0, pDest2, carray.Length);
+              System.Runtime.InteropServices.Marshal.Copy(carray, 0, pDest2, iCopyLen);
               
               if (bMutexAlreadyCreated == false)
               {
