@@ -561,7 +561,7 @@ namespace IBM.Data.Prireria
 					6, 0/*var len*/, paramName);
 
 				if(connectReturnedValue != IfxConnPool._IntKeyWordNotSet &&
-					targetManagedLocation != IfxConnPool._IntKeyWordNotSet) 
+					targetManagedLocation == IfxConnPool._IntKeyWordNotSet) 
 				{
 					targetManagedLocation = connectReturnedValue;
 				}
@@ -817,9 +817,13 @@ namespace IBM.Data.Prireria
 					IfxConnection.RemoveConnectionStringPassword(this._szConnectionString, true));
 				try 
 				{
-					// Returns false on timeout or any wait error, including an abandoned mutex, so
-					// the caller must not unlock.
+					// Returns false on timeout or any other wait error, so the caller must not
+					// unlock; an abandoned mutex is still acquired and returns true.
 					if (_mPool.WaitOne(WaitTime, false)) myBool 	 = true;
+				}
+				catch(AbandonedMutexException)
+				{
+					myBool = true;
 				}
 				catch{}
 				if(bTraceOn) IfxTrace.PDExit1(446824687u, 0, bitmask,
