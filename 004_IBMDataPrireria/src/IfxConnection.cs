@@ -1008,7 +1008,7 @@ namespace IBM.Data.Prireria
         String strWorkstationName = String.Empty;
         // A locally set name wins. Otherwise the driver's current workstation name is read, and
         // any failure is traced and yields an empty string.
-        if(_ClientWorkStation.Length > 0)
+        if(!String.IsNullOrEmpty(_ClientWorkStation))
           strWorkstationName = _ClientWorkStation;
         else
         {
@@ -2057,7 +2057,12 @@ namespace IBM.Data.Prireria
         {
           throw ADP.NoConnectionString ( );
         }
-        else if ( connectionString.Length > 1024 )
+        else if ( null == this.connectionString )
+        {
+          // Attach mode with no string set yet: set up the attach path as the constructor does.
+          ConnectionString = String.Empty;
+        }
+        if ( connectionString.Length > 1024 )
         {
           throw ODC.ConnectionStringTooLong ( );
         }
@@ -2133,11 +2138,13 @@ namespace IBM.Data.Prireria
           		IntPtr hListLock = this._dbcWrapper._pListLock;
 
           		// The native statement-list lock is an atomic flag at offset 8 of the native
-          		// structure. This takes it by setting it from 0 to 1, and clears the list head at
-          		// offset 16 before releasing it. The result of the exchange is not checked, so the
-          		// head is cleared even when the flag was already held.
-          		if(SafeNativeMethods.InterlockedCompareExchange(ADP.IntPtrOffset(hListLock, 8) //_StmtList.hListLock
-          			, new IntPtr(1), IntPtr.Zero) == IntPtr.Zero)
+          		// structure. This waits until it can set it from 0 to 1, and clears the list head
+          		// at offset 16 before releasing it.
+          		while(SafeNativeMethods.InterlockedCompareExchange(ADP.IntPtrOffset(hListLock, 8) //_StmtList.hListLock
+          			, new IntPtr(1), IntPtr.Zero) != IntPtr.Zero)
+          		{
+          			System.Threading.Thread.Sleep(0);
+          		}
           		{
           			if (flag) { IfxTrace.PDData1(446890028u, 89u, 6u, 0, "PROBE ONLY"); }
           		}
@@ -2896,6 +2903,8 @@ namespace IBM.Data.Prireria
         ex = e;
       }
 
+      try
+      {
       if(! bRollback && docUrlCount > 1)
       {
         cmd.CommandText = "CALL SYSPROC.XSR_ADDSCHEMADOC(?,?,?,?,?)";
@@ -3001,6 +3010,12 @@ namespace IBM.Data.Prireria
           ex = e;
           bRollback = true;
         }
+      }
+      }
+      catch (Exception e)
+      {
+        bRollback = true;
+        ex = e;
       }
       
       if (! bRollback)
@@ -3252,7 +3267,7 @@ namespace IBM.Data.Prireria
         }
         else
         {
-          // Primary documents are added first. Then each component with no namespace, and any
+          // Primary documents are added first. Then each non-primary component with no namespace, and any
           // component not yet consumed, is added. A component with no namespace that is also
           // unconsumed is added twice.
           foreach (IfxXsrComponent component in components)
@@ -3269,7 +3284,7 @@ namespace IBM.Data.Prireria
           foreach (IfxXsrComponent component in components)
           {
             if (flag) { traceFlags |= 0x20000000; }
-            if (component._targetNamespace == null || component._targetNamespace.Length == 0)
+            if ((component._targetNamespace == null || component._targetNamespace.Length == 0) && !component.IsPrimaryDoc())
             {
               if (flag) { traceFlags |= 1; }
               AddXsrComponent (schemaSetOrCol, component, bSchemaSet, resolver);
@@ -3794,8 +3809,8 @@ namespace IBM.Data.Prireria
         && this.ServerMajorVersion >= 10
         && this.ServerVersion.EndsWith("0005")
         || this.eServerType == IfxServerTypes.Ifx_UW
-        && this.ServerMajorVersion >= 9
-        && this.ServerMinorVersion >= 7
+        && (this.ServerMajorVersion > 9
+        || this.ServerMajorVersion == 9 && this.ServerMinorVersion >= 7)
       )
       {
         expectedSS = 10;
