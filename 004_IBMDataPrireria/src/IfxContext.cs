@@ -162,7 +162,7 @@ namespace IBM.Data.Prireria
 
         /// <summary>
         /// Throws KeyNotFoundException if SetupInternalContext was not called on this thread first.
-        /// The dictionary is read without taking its lock.
+        /// The dictionary is read under its lock.
         /// </summary>
         public static IfxCommand GetCommand()
         {
@@ -170,7 +170,11 @@ namespace IBM.Data.Prireria
             ulong activityId_mn = 0;
             if (bInternalTrace){IfxTrace.PDEntry(0x1AA300E3);}
 
-            IfxContextInternal context = hashManagedContext[Thread.CurrentThread];
+            IfxContextInternal context;
+            lock (((ICollection)hashManagedContext).SyncRoot)
+            {
+                context = hashManagedContext[Thread.CurrentThread];
+            }
             IfxCommand command = context.GetCommand();
 
             if (bInternalTrace){IfxTrace.PDExit(0x1AA300E3, 0, activityId_mn);}
@@ -231,9 +235,10 @@ namespace IBM.Data.Prireria
                     {
                         conn = new IfxConnection();
                         // An initialisation failure recorded by the pool is rethrown here, before
-                        // the connection is wired up.
+                        // the connection is wired up; conn is reset so the next call checks again.
                         if (null != IfxConnPool._mInitException)
                         {
+                            conn = null;
                             throw IfxConnPool._mInitException;
                         }
                         conn._dbcWrapper.InitDBCWrapper();
