@@ -901,6 +901,8 @@ namespace IBM.Data.Prireria
                   {
                     byte* pByte = (byte*)pTemp;
                     size = *((byte*)(pByte + 2));
+                    if ((d.DDtype & 0xFFFE) == (System.Int32)DDTypes.SQLDD_DECIMAL)
+                      size = size / 2 + 1;
                   }
                 }
                 break;
@@ -1836,7 +1838,7 @@ namespace IBM.Data.Prireria
       {
         Sqlocvcbx.Initialize(m_pConvCB);
         int cLen, cLenO;
-        int rc = IfxConvUtil.ConvertCp(pLocalBuffer, m_pBigScratchBuffer, 10, CLIENT_CONV_BIG_SCRATCH_SIZE,
+        int rc = IfxConvUtil.ConvertCp(pLocalBuffer, m_pBigScratchBuffer, 8, CLIENT_CONV_BIG_SCRATCH_SIZE,
                                         &cLen, &cLenO,
                                         ddEntry.DDcodepage, // Source code page.
                                         1208u, // Target code page (UTF-8).
@@ -2467,12 +2469,12 @@ namespace IBM.Data.Prireria
         }
         if (null == m_command.Connection._convBuffer)
         {
-          m_connection._convBuffer = new CNativeBuffer(iConvBufferLen);
+          m_command.Connection._convBuffer = new CNativeBuffer(iConvBufferLen);
         }
         else
-          m_connection._convBuffer.EnsureAlloc(iConvBufferLen);
+          m_command.Connection._convBuffer.EnsureAlloc(iConvBufferLen);
 
-        pConvBufferStart = m_connection._convBuffer.Ptr;
+        pConvBufferStart = m_command.Connection._convBuffer.Ptr;
       }
 
       if ((m_iBytesLeft >= iSourceBytes))
