@@ -180,9 +180,7 @@ namespace IBM.Data.Prireria
             this(stmt, keyinfostmt, command, commandbehavior, cmdWrapper, IfxCursorType.ForwardOnly, false, false)
         {
             // The delegated constructor has already created a wrapper collection and bound the
-            // descriptors to it. This replaces it with a fresh collection, so the earlier
-            // Initialize is dropped. The pOutputDD and pColInfoDD arguments are not used.
-            m_dataWrappers = new IfxDataWrapperCollection(command._connection);
+            // descriptors to it. The pOutputDD and pColInfoDD arguments are not used.
         }
 
         //
@@ -1163,7 +1161,7 @@ namespace IBM.Data.Prireria
 
             // The reference count on the connection is released before disposal, because Dispose
             // sets _cmdWrapper to null.
-            if (_bNullConnect)
+            if (_bNullConnect && _cmdWrapper != null)
             {
                 IfxConnection conn = _cmdWrapper._connection;
                 conn.DelRsRef(this);
@@ -1894,8 +1892,10 @@ namespace IBM.Data.Prireria
                         switch (OverrideColumnReturnTypes[i])
                         {
                             case TypeCode.Boolean:
-                                // This conversion does not check for DBNull, unlike the String and
-                                // Byte overrides.
+                                if (m_dataWrappers[i].DBNull) // Handles NULLs
+                                {
+                                    return System.DBNull.Value;
+                                }
                                 return Convert.ToBoolean(m_dataWrappers[i].GetValue());
                             case TypeCode.String:
                                 if (m_dataWrappers[i].DBNull) // Handles NULLs
@@ -2011,7 +2011,14 @@ namespace IBM.Data.Prireria
                         switch (OverrideColumnReturnTypes[i])
                         {
                             case TypeCode.Boolean:
-                                values[i] = Convert.ToBoolean(m_dataWrappers[i].GetValue());
+                                if (m_dataWrappers[i].DBNull) // Handles NULLs
+                                {
+                                    values[i] = System.DBNull.Value;
+                                }
+                                else
+                                {
+                                    values[i] = Convert.ToBoolean(m_dataWrappers[i].GetValue());
+                                }
                                 break;
                             case TypeCode.String:
                                 if (m_dataWrappers[i].DBNull) // Handles NULLs
@@ -6883,6 +6890,8 @@ namespace IBM.Data.Prireria
 
             int[] currIndexArray = new int[16];
             int[] bestIndexArray = new int[16];
+            string[] currIndexColNames = new string[16];
+            string[] bestIndexColNames = new string[16];
             int bestIndexName = 0;
             Int32 numIdenField = 0;
             Int32 indexOrdinal;
@@ -6972,6 +6981,7 @@ namespace IBM.Data.Prireria
                     // but first make sure we dont go out of bounds if we have more columns than expected
                     else if (numIdenField < 16)
                     {
+                        currIndexColNames[numIdenField] = strColName;
                         currIndexArray[numIdenField++] = metaIndex;
                     }
                     else
@@ -6990,7 +7000,10 @@ namespace IBM.Data.Prireria
                         {
                             bestIndexName = numIdenField;
                             for (int iIndex = 0; iIndex < numIdenField; iIndex++)
+                            {
                                 bestIndexArray[iIndex] = currIndexArray[iIndex];
+                                bestIndexColNames[iIndex] = currIndexColNames[iIndex];
+                            }
                         }
                     }
 
@@ -7014,7 +7027,10 @@ namespace IBM.Data.Prireria
                         bSkipThisIndex = true;
                     }
                     else
+                    {
+                        currIndexColNames[numIdenField] = strColName;
                         currIndexArray[numIdenField++] = metaIndex;
+                    }
                 }
             }
             // if we reach the end we need to see if we have a better index to choose as our primary key
@@ -7024,7 +7040,10 @@ namespace IBM.Data.Prireria
                 {
                     bestIndexName = numIdenField;
                     for (int iIndex = 0; iIndex < numIdenField; iIndex++)
+                    {
                         bestIndexArray[iIndex] = currIndexArray[iIndex];
+                        bestIndexColNames[iIndex] = currIndexColNames[iIndex];
+                    }
                 }
             }
 
@@ -7052,9 +7071,9 @@ namespace IBM.Data.Prireria
                     }
                     if (currMeta.baseColumnName == null)
                     {
-                        // This uses the last fetched column name, not the name of this index
-                        // column. The column name is only set when it was null.
-                        currMeta.baseColumnName = strColName;
+                        // This uses the fetched name of this index column. The column name is
+                        // only set when it was null.
+                        currMeta.baseColumnName = bestIndexColNames[iIndex];
                     }
 
                 }
