@@ -589,19 +589,16 @@ namespace IBM.Data.Prireria
         }
         internal IfxDateTime IfxDateTimeValue {
             get {
-                if ((m_dwType != DWTypes.IfxDateTime && m_dwType != DWTypes.DateTime && m_dwType != DWTypes.TimeSpan) || m_bDBNull) {
+                if ((m_dwType != DWTypes.IfxDateTime && m_dwType != DWTypes.IfxDateTimeExt && m_dwType != DWTypes.IfxDateTimeOffset && m_dwType != DWTypes.DateTime && m_dwType != DWTypes.TimeSpan) || m_bDBNull) {
                     throw ADP.InvalidCast();
                 }
 
-                // The TimeSpan conversion is cached in m_IfxDateTimeValue only while that field is
-                // null. Once it has been filled, a later TimeSpan change is not reflected here,
-                // unlike DateTimeValue, which rebuilds it every time.
+                // The TimeSpan conversion is rebuilt into m_IfxDateTimeValue on every read, as
+                // DateTimeValue does.
                 if (m_dwType == DWTypes.TimeSpan) {
                     // Convert TimeSpan into DateTime
-                    if (m_IfxDateTimeValue.IsNull) {
-                        m_IfxDateTimeValue = new IfxDateTime(1200, 1, 1,
-                                m_TimeSpanValue.Hours, m_TimeSpanValue.Minutes, m_TimeSpanValue.Seconds, 0);
-                    }
+                    m_IfxDateTimeValue = new IfxDateTime(1200, 1, 1,
+                            m_TimeSpanValue.Hours, m_TimeSpanValue.Minutes, m_TimeSpanValue.Seconds, 0);
                 }
                 else if (DWTypes.IfxDateTimeOffset == m_dwType) {
                     return this.m_IfxDateTimeOffsetValue.IntenalIfxDateTime;
