@@ -606,7 +606,7 @@ namespace IBM.Data.Prireria
 				temp += (pInputBuffer[24] - 48) * 1000;
 				temp += (pInputBuffer[25] - 48) * 100;
 
-				m_dtvalue_.AddTicks(temp);
+				m_dtvalue_ = m_dtvalue_.AddTicks(temp);
 				string mfmat = "D6";
 				// The fraction text is padded to six digits to match the fixed precision of 6.
 				m_fraction = temp.ToString(mfmat);
@@ -1804,9 +1804,8 @@ namespace IBM.Data.Prireria
 		{
 			int hashcode;
 
-			// This goes through the Ticks property, so hashing a null instance throws
-			// InvalidOperationException, even though two nulls compare equal.
-			hashcode = this.Ticks.GetHashCode();
+			// A null instance hashes to 0, as two nulls compare equal.
+			hashcode = m_notNull ? this.Ticks.GetHashCode() : 0;
 
 			return (hashcode);
 		}
