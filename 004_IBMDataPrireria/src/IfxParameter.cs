@@ -1152,11 +1152,11 @@ namespace IBM.Data.Prireria
                 {
                     retVal = ((IfxXml)m_oValue).GetXmlReader();
                 }
-                else if (m_explicitType._db2Type != IfxType.VarBinary && 
-                         m_explicitType._db2Type != IfxType.LongVarBinary &&
-                         m_explicitType._db2Type != IfxType.Binary &&
-                         m_explicitType._db2Type != IfxType.Byte &&
-                        m_explicitType._db2Type != IfxType.Blob)
+                else if (this.IfxType != IfxType.VarBinary && 
+                         this.IfxType != IfxType.LongVarBinary &&
+                         this.IfxType != IfxType.Binary &&
+                         this.IfxType != IfxType.Byte &&
+                        this.IfxType != IfxType.Blob)
                 {
                     if(bTrace)
                     {
@@ -1172,7 +1172,7 @@ namespace IBM.Data.Prireria
                 {
                     if(bTrace)
                     {
-                        IfxTrace.PDData2(446891074u, 50u, 6u, 0, m_explicitType._db2Type, 6u, 0, type.ToString());
+                        IfxTrace.PDData2(446891074u, 50u, 6u, 0, this.IfxType, 6u, 0, type.ToString());
                     }
                     //This is required for server side binary/String XML
                     IfxStream db2Stream = new IfxStream((byte[])m_oValue);
@@ -2751,6 +2751,7 @@ namespace IBM.Data.Prireria
             destination.m_bEnablePutData        = m_bEnablePutData;
 
             destination.m_bUserSpecifiedSize    = m_bUserSpecifiedSize;
+            destination.m_iValueByteLength      = m_iValueByteLength;
             destination.m_oValue                = m_oValue;
             // Values that implement ICloneable are cloned, and all others are shared with the
             // original.
