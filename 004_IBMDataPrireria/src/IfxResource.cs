@@ -651,9 +651,9 @@ public class IfxResources : IEnumerator
   private IfxResource GetResource(System.Globalization.CultureInfo cultureInfo)
   {
     IfxResource resource;
-    // Reads outside the lock for speed; the check is repeated inside so only one thread builds a
-    // given culture's resource. The dictionary is not made for reads during a write, so this
-    // relies on adds being rare.
+    // All reads happen under the lock; the check is repeated inside so only one thread builds a
+    // given culture's resource. The dictionary is not made for reads during a write.
+    lock (this) {
     if (m_resourceTable.ContainsKey(cultureInfo)) 
       resource = (IfxResource)m_resourceTable[cultureInfo];
     else
@@ -668,6 +668,7 @@ public class IfxResources : IEnumerator
         }
       } // end lock
     }
+    } // end lock
     return resource; 
   }
 
