@@ -374,6 +374,11 @@ namespace IBM.Data.Prireria
                             // formatted into the statement.
                             SavepointName = string.Empty;
                         }
+                        if (this.cmd == null)
+                        {
+                            this.cmd = connection.CreateCommand();
+                            this.cmd.Transaction = this;
+                        }
                         CheckSavepointName(SavepointName);
                         // The name is formatted straight into the statement text, so the
                         // CheckSavepointName call just above must stay in front of it.
@@ -511,6 +516,11 @@ namespace IBM.Data.Prireria
                         throw ODC.NotInTransaction();
                     }
 
+                    if (this.cmd == null)
+                    {
+                        this.cmd = connection.CreateCommand();
+                        this.cmd.Transaction = this;
+                    }
                     try
                     {
                         CheckSavepointName(SavepointName);
