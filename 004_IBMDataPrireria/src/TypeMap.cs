@@ -1115,7 +1115,7 @@ namespace IBM.Data.Prireria
                                 iByteLength = ((IfxBlob)oValue).Length;
                             }
    
-                            typeMap = _Byte;
+                            typeMap = _Blob;
                         }
                         else if (oType == typeof(IfxRowId))
                         {
