@@ -865,7 +865,7 @@ namespace IBM.Data.DB2
             {
                 case DB232.SQL_DIAG.CLIENT_SYSPLEX:
                 case DB232.SQL_DIAG.CLIENT_SYSPLEX_STATISTICS:
-                    value = System.Runtime.InteropServices.Marshal.PtrToStringUni(nativebuffer.Ptr, outputLen);
+                    value = System.Runtime.InteropServices.Marshal.PtrToStringUni(nativebuffer.Ptr, outputLen / 2);
                     if(traceOn)
                         DB2Trace.PDData1(446825852u, 30, 6, 0, (string)value);
                     if (traceOn)
