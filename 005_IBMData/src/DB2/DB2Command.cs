@@ -1588,9 +1588,10 @@ namespace IBM.Data.DB2
 
          System.Xml.XmlReader xmlReader = null;
          // The lower-cased copy is used only to find "for xml"; the text is cut at that index in
-         // the original. This relies on both strings having the same length. Removing the clause
-         // changes _cmdText directly, so a second call no longer finds "for xml".
+         // the original. This relies on both strings having the same length. The clause is
+         // removed only for this execution; the original text is restored afterwards.
          string cmdTextCopy = _cmdText.ToLower();
+         string szOrigCmdText = _cmdText;
          bool bSchema = false;
          bool bForXML = false;
 
@@ -1610,7 +1611,15 @@ namespace IBM.Data.DB2
             }
          }
 
-         DB2DataReader dr = ExecuteReaderObject(CommandBehavior.Default, "ExecuteXmlReader");
+         DB2DataReader dr;
+         try
+         {
+            dr = ExecuteReaderObject(CommandBehavior.Default, "ExecuteXmlReader");
+         }
+         finally
+         {
+            _cmdText = szOrigCmdText;
+         }
          if (_xmlRoot != null)
          {
             dr.RootTagStart = _xmlRoot;
@@ -2058,16 +2067,25 @@ namespace IBM.Data.DB2
          get
          {
             // The scan result is cached until CommandText, or something else that clears
-            // _szAdjustedCommandText, invalidates it. Parameters replaced by value are removed on
-            // the first scan, so a second scan would not find them again.
-            if (null == _szAdjustedCommandText)
+            // _szAdjustedCommandText, invalidates it, or until the constructed text changes, for
+            // example after a change of CommandType or of the parameters. Parameters replaced by
+            // value are removed on the first scan, so a second scan would not find them again.
+            string szConstructed = ConstructedCommandText;
+            if ((null == _szAdjustedCommandText) || (szConstructed != _szConstructedCommandText))
             {
-               ScanCommandText(ConstructedCommandText, out _szAdjustedCommandText, out
+               if (null != _szAdjustedCommandText)
+               {
+                  _isPrepared = false;
+               }
+               _szConstructedCommandText = szConstructed;
+               ScanCommandText(szConstructed, out _szAdjustedCommandText, out
                                _stmtType, out _bRetValFound, out _namedParamList);
             }
             return _szAdjustedCommandText;
          }
       }
+
+      private string _szConstructedCommandText = null;
 
       /// <summary>
       /// Builds the text actually scanned from CommandType. It also resets _bRetValForSP on every
@@ -2332,18 +2350,11 @@ namespace IBM.Data.DB2
                                     szOutTestCommandText.Append(c);
                                     if (c == '*')
                                     {
-                                       iInTestCommandText++;
-                                       if (iInTestCommandText < nInTestCommandTextLen)
+                                       if (iInTestCommandText + 1 < nInTestCommandTextLen &&
+                                           szInTestCommandText[iInTestCommandText + 1] == '/')
                                        {
-                                          c = szInTestCommandText[iInTestCommandText];
-                                          szOutTestCommandText.Append(c);
-                                          if (c == '/')
-                                          {
-                                             break;
-                                          }
-                                       }
-                                       else
-                                       {
+                                          iInTestCommandText++;
+                                          szOutTestCommandText.Append('/');
                                           break;
                                        }
                                     }
