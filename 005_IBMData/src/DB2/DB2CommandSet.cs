@@ -184,15 +184,26 @@ namespace IBM.Data.DB2
 		    {
 		        // Throws NullReferenceException if Append was never called, because m_connList is
 		        // still null.
+		        System.Data.DBConcurrencyException concurrencyException = null;
 		        for(int i =0; i < m_connList.Count; i++)
 		        {
 		            if(m_connList[i] != null && m_connList[i]._bChainStarted)
 		            {
-		                // Each connection's EndChain may throw DBConcurrencyException, which stops
-		                // the loop before later connections have their chains ended.
-		                m_recordsAffected += this.EndChain(m_connList[i]);
+		                // Each connection's EndChain may throw DBConcurrencyException; the first one
+		                // is kept and thrown after every connection has its chain ended.
+		                try
+		                {
+		                    m_recordsAffected += this.EndChain(m_connList[i]);
+		                }
+		                catch(System.Data.DBConcurrencyException e)
+		                {
+		                    if(concurrencyException == null)
+		                        concurrencyException = e;
+		                }
 		            }
 		        }
+		        if(concurrencyException != null)
+		            throw concurrencyException;
 
                 // This is only traced, not thrown, so the update still returns its row count.
                 if (m_da.cmdSelect != null && m_da.cmdSelect._connection != null && m_da.cmdSelect._connection._bChainStarted)
@@ -222,6 +233,7 @@ namespace IBM.Data.DB2
 
 	        int returnRecordsAffected = 0;
 		    bool throwDBConcurrencyException = false;
+		    bool chainFailed = false;
 		    if(conn._bChainStarted) 
 		    {
 			    try 
@@ -253,11 +265,12 @@ namespace IBM.Data.DB2
 					    if (lTracePDEnabled)
 					    { lStartCount |= (UInt64)0x0000000000000200; }   //traceonly
 					    _chainException = chainException;
+					    chainFailed = true;
 				    }
 				
-				    // _chainException is never reset here, so once set it also skips the conflict
-				    // checks for every later connection and batch.
-				    if(_chainException == null)
+				    // _chainException is kept for the caller; only this connection's own EndChain
+				    // failure skips the conflict checks.
+				    if(!chainFailed)
 				    {
 					    //Add our hack to handle OPTIMIZE FOR n ROWS
 					    //This because there is no way to track if the chained statement
