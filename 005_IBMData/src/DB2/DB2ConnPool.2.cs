@@ -78,6 +78,7 @@ namespace IBM.Data.DB2
             }
 
             bool bCheckStructs = GetEnvVarBool("DB2NMPCHECKSTRUCTS", false);
+            IntPtr hEnvNew = IntPtr.Zero;
             try
             {
               UnsafeNativeMethods.DB2Interop.Init();
@@ -142,11 +143,11 @@ namespace IBM.Data.DB2
               // The length argument is the character count times two, which gives the byte size of
               // the UTF-16 application name. For example, a 60-character name is passed as 120.
               rc = (DB232.RETCODE)UnsafeNativeMethods.DB232.SQLInitializeADONET
-                  (out _hEnv, out _hEnvMemPool, csApplName, csApplName.Length * 2, ref pInitADONETParams);
+                  (out hEnvNew, out _hEnvMemPool, csApplName, csApplName.Length * 2, ref pInitADONETParams);
 
               if (bTraceOn)
               {
-                DB2Trace.PDData1(446824534u, 10u, 1u, 0, _hEnv);
+                DB2Trace.PDData1(446824534u, 10u, 1u, 0, hEnvNew);
               } // if(bTraceOn)
               if (bTraceOn)
               {
@@ -350,7 +351,7 @@ namespace IBM.Data.DB2
               // native error.
               if (rc != DB232.RETCODE.SUCCESS)
               {
-                Exception e = DB2Connection.HandleErrorStatic(_hEnv, DB232.SQL_HANDLE.ENV, rc, null);
+                Exception e = DB2Connection.HandleErrorStatic(hEnvNew, DB232.SQL_HANDLE.ENV, rc, null);
                 if (e != null)
                 {
                   throw e;
@@ -369,7 +370,7 @@ namespace IBM.Data.DB2
               // callers skip the initialization block instead of retrying. The caught exception is
               // kept in _mInitException and not rethrown here. FreeDB2ConnPool checks for this
               // value and does not free the handle.
-              _hEnv = new IntPtr(-1);
+              hEnvNew = new IntPtr(-1);
             }
 
             // The counters, mutexes and buffer are reset even after a failed initialization, so
@@ -436,6 +437,8 @@ namespace IBM.Data.DB2
               perfCounterTotalFailedConnects.RawValue = 0;
               perfCounterTotalFailedCommands.RawValue = 0;
             } // if(_bPerfCounters)
+            Thread.MemoryBarrier();
+            _hEnv = hEnvNew;
           } // if(_hEnv == IntPtr.Zero)
         } // lock(this)
       } // if (_hEnv == IntPtr.Zero)
