@@ -88,7 +88,10 @@ namespace IBM.Data.DB2
               // If the name already exists, another process created the mapping first and would
               // control its security descriptor. Creation is refused, and the message text is what
               // lets the catch below rethrow instead of swallowing it.
-              throw ADP.InitializationFailed(9, "Security violation: shared memory object already exists","filemapping object: " + _DebuggerSupportDebugStrMemory.ToString());
+              IntPtr existingMapping = _DebuggerSupportDebugStrMemory;
+              SafeNativeMethods.CloseHandle(existingMapping);
+              _DebuggerSupportDebugStrMemory = IntPtr.Zero;
+              throw ADP.InitializationFailed(9, "Security violation: shared memory object already exists","filemapping object: " + existingMapping.ToString());
             }
           }
           else
@@ -138,13 +141,14 @@ namespace IBM.Data.DB2
             {
               Marshal.WriteInt32(shareMem, iCommandTimeout);
               IntPtr szDebugStrLenWhere = new IntPtr(shareMem.ToInt64() + 4);
-              Marshal.WriteInt32(szDebugStrLenWhere, chArray.Length);
+              int charCount = Math.Min(chArray.Length, ((int)IMAP_PAGE - 8) / 2);
+              Marshal.WriteInt32(szDebugStrLenWhere, charCount);
 
               IntPtr szDebugStrWhere = new IntPtr(shareMem.ToInt64() + 8);
               // The first block is laid out as a 4-byte command timeout, a 4-byte character count,
               // then the UTF-16 characters from offset 8. A string of 5 chars fills bytes 8 to 17.
-              // Nothing here checks that 8 + 2 * length stays within the 2048-byte view.
-              Marshal.Copy(chArray, 0, szDebugStrWhere, chArray.Length);
+              // The character count is limited so that 8 + 2 * length stays within the 2048-byte view.
+              Marshal.Copy(chArray, 0, szDebugStrWhere, charCount);
 
               // Make the next two calls just once for the lifetime of this process.
               if (!useExistingSharedMemory)
