@@ -435,7 +435,12 @@ namespace IBM.Data.DB2
                 	if ( _mPool.WaitOne( WaitTime, false ) )
                             lockObtained = true;
                 }
-                // We don't care if the mutex is abandoned, or disposed
+                // An abandoned mutex is still acquired by this thread, so it counts as locked.
+                catch (AbandonedMutexException)
+                {
+                    lockObtained = true;
+                }
+                // We don't care if the mutex is disposed
                 // at process teardown.
                 catch{}
                 if (TracingEnabled)
