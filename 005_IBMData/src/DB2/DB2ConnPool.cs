@@ -32,7 +32,7 @@ namespace IBM.Data.DB2
     /// Captures each key=value pair. A value may be double-quoted, wrapped in braces with "{}" as
     /// an escaped brace, or left bare up to the next ';'. A key may hold "==" but not a lone '='.
     /// </summary>
-    private const string regexConnectionString = @"[\s;]*(?<key>([^=\s]|\s+[^=\s]|\s+==|==)+)\s*=(?!=)\s*(?<value>((^"".*"")|({([^{]|{})*})|(([^\s;]|\s+[^\s;])*)))[\s;]*";
+    private const string regexConnectionString = @"[\s;]*(?<key>([^=\s]|\s+[^=\s]|\s+==|==)+)\s*=(?!=)\s*(?<value>((""([^""]|"""")*""(?=[\s;]|$))|({([^{]|{})*})|(([^\s;]|\s+[^\s;])*)))[\s;]*";
     /// <summary>
     /// Group "a" keeps the "pwd=" key, and the ';' before it, so a replacement can rewrite only
     /// group "b", the value up to the next ';'. This form matches only when pwd is the whole key.
