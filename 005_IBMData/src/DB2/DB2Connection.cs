@@ -1389,7 +1389,7 @@ namespace IBM.Data.DB2
           get
           {
               string retval = string.Empty;
-              if (_ClientWorkStation.Length > 0) retval = _ClientWorkStation;
+              if (!String.IsNullOrEmpty(_ClientWorkStation)) retval = _ClientWorkStation;
               else
               {
                   DB232.RETCODE retcode;
@@ -3403,6 +3403,11 @@ namespace IBM.Data.DB2
           {
               throw ADP.NoConnectionString();
           }
+          else if (null == connectionString)
+          {
+              // Attach mode with no string set yet: set up the attach path as the constructor does.
+              ConnectionString = string.Empty;
+          }
 
           // 1024 characters is the same limit the ConnectionString setter applies to the
           // normalized string. Here it is applied to the raw string.
@@ -3491,9 +3496,11 @@ namespace IBM.Data.DB2
                   IntPtr pListLock = _dbcWrapper._pListLock;
 
                   // Takes a spin flag at offset 8 of the list-lock block by swapping it from zero
-                  // to one. The trace probe records only the case where the flag was free, and the
-                  // writes below go ahead either way.
-                  if (SafeNativeMethods.InterlockedCompareExchange(ADP.IntPtrOffset(pListLock, 8), (IntPtr)1, IntPtr.Zero) == IntPtr.Zero)
+                  // to one, waiting until the flag is free before the writes below.
+                  while (SafeNativeMethods.InterlockedCompareExchange(ADP.IntPtrOffset(pListLock, 8), (IntPtr)1, IntPtr.Zero) != IntPtr.Zero)
+                  {
+                    System.Threading.Thread.Sleep(0);
+                  }
                   {
                     if (bTrace)
                         DB2Trace.PDData1((int)DB2Trace.MethodIds.DB2ConnectionOpen, (int)DB2Trace.Probes.Probe89,
@@ -4389,6 +4396,8 @@ namespace IBM.Data.DB2
               exc = e;
           }
 
+          try
+          {
           if (!hasError && count > 1)
           {
               // add the rest of the schema documents, if appropriate
@@ -4504,6 +4513,12 @@ namespace IBM.Data.DB2
                   hasError = true;
               }
           }//only if no error occurs
+          }
+          catch (Exception e)
+          {
+              hasError = true;
+              exc = e;
+          }
 
           if (!hasError)
           {
@@ -4835,9 +4850,9 @@ namespace IBM.Data.DB2
                   {
                       if (bTrace)
                           cpuTimeBefore |= 0x20000000;
-                      // No-namespace components are always added. Others are added only if not
-                      // already consumed by an earlier pass.
-                      if (xsrComponent._targetNamespace == null || xsrComponent._targetNamespace.Length == 0)
+                      // Non-primary no-namespace components are always added. Others are added only
+                      // if not already consumed by an earlier pass.
+                      if ((xsrComponent._targetNamespace == null || xsrComponent._targetNamespace.Length == 0) && !xsrComponent.IsPrimaryDoc())
                       {
                           if (bTrace)
                               cpuTimeBefore |= 0x00000001;
@@ -5576,7 +5591,7 @@ namespace IBM.Data.DB2
 
            // Maps server type and version to a level from 7 to 10, or -1 when none matches. True
            // is returned when that level is above the level the client negotiated.
-           if ((eServerType == DB2ServerTypes.DB2_390 && ServerMajorVersion >= 10 && ServerVersion.EndsWith("0005")) || (eServerType == DB2ServerTypes.DB2_UW && ServerMajorVersion >= 9 && ServerMinorVersion >= 7))
+           if ((eServerType == DB2ServerTypes.DB2_390 && ServerMajorVersion >= 10 && ServerVersion.EndsWith("0005")) || (eServerType == DB2ServerTypes.DB2_UW && (ServerMajorVersion > 9 || (ServerMajorVersion == 9 && ServerMinorVersion >= 7))))
            {
                ServerGreaterThanKZ = 10; //10 denotes DB2_391_110100_SQLAM10 SQLAM level as per DDM.
            }
