@@ -212,7 +212,6 @@ namespace IBM.Data.DB2
     : this(stmt, keyinfostmt, command, commandbehavior, cmdWrapper, DB2CursorType.ForwardOnly,
            false, false)
     {
-      m_dataWrappers = new DB2DataWrapperCollection(command._connection);
     }
 
     /// <include file='ApiDoc/DB2DataReader.xml' path='DB2DataReader/DB2DataReader_ctor/*' />
@@ -2081,6 +2080,8 @@ namespace IBM.Data.DB2
       String columnName = String.Empty;
       int [] ordinalList = new int [ 16 ];
       int [] primKeyOrdinalList = new int [ 16 ];
+      string [] columnNameList = new string [ 16 ];
+      string [] primKeyColumnNameList = new string [ 16 ];
       int nPrimKeysFound        = 0;
       int nKeysFound            = 0;
       rc = (DB232.RETCODE)UnsafeNativeMethods.DB232.SQLStatisticsW (
@@ -2211,6 +2212,7 @@ namespace IBM.Data.DB2
               // key candidate instead of overrunning the array.
               if ( nKeysFound < 16 )
               {
+                columnNameList[nKeysFound] = columnName;
                 ordinalList[nKeysFound++] = columnNumber;
               }
               else
@@ -2233,6 +2235,7 @@ namespace IBM.Data.DB2
               for ( int c = 0; c < nKeysFound; c++ )
               {
                 primKeyOrdinalList[c] = ordinalList[c];
+                primKeyColumnNameList[c] = columnNameList[c];
               }
             }
           }
@@ -2254,6 +2257,7 @@ namespace IBM.Data.DB2
           }
           else
           {
+            columnNameList[nKeysFound] = columnName;
             ordinalList[nKeysFound++] = columnNumber;
           }
         }
@@ -2270,6 +2274,7 @@ namespace IBM.Data.DB2
           for ( int i = 0; i < nKeysFound; i++ )
           {
             primKeyOrdinalList[i] = ordinalList[i];
+            primKeyColumnNameList[i] = columnNameList[i];
           }
         }
       }
@@ -2295,7 +2300,7 @@ namespace IBM.Data.DB2
           }
           if ( null == md.baseColumnName )
           {
-            md.baseColumnName = columnName;
+            md.baseColumnName = primKeyColumnNameList[i];
           }
         }
       }
@@ -2770,7 +2775,7 @@ namespace IBM.Data.DB2
       bool traceOn = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn(); ulong scopeID=0; if(traceOn){DB2Trace.PDEntry(DB2PerfDataId.TraceDB2DataReader_Close);}
       // _bNullConnect is true when the connection accepted this reader as a result-set reference,
       // so that reference is removed here.
-      if ( _bNullConnect )
+      if ( _bNullConnect && !(null == _cmdWrapper) )
       {
         DB2Connection conn = _cmdWrapper._connection;
         conn.DelRsRef ( this );
@@ -3375,6 +3380,10 @@ namespace IBM.Data.DB2
               switch (OverrideColumnReturnTypes[i])
               {
                 case TypeCode.Boolean:
+                  if (m_dataWrappers[i].DBNull)
+                  {
+                    return DBNull.Value;
+                  }
                   return Convert.ToBoolean(m_dataWrappers[i].GetValue());
                 case TypeCode.String:
                   if (m_dataWrappers[i].DBNull)
@@ -3484,7 +3493,14 @@ namespace IBM.Data.DB2
             switch (OverrideColumnReturnTypes[i])
             {
               case TypeCode.Boolean:
-                values[i] = Convert.ToBoolean(m_dataWrappers[i].GetValue());
+                if (m_dataWrappers[i].DBNull)
+                {
+                  values[i] = DBNull.Value;
+                }
+                else
+                {
+                  values[i] = Convert.ToBoolean(m_dataWrappers[i].GetValue());
+                }
                 break;
               case TypeCode.String:
                 if (m_dataWrappers[i].DBNull)
