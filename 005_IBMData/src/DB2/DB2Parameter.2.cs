@@ -998,11 +998,11 @@ namespace IBM.Data.DB2
             {
                 xreader = ((IBM.Data.DB2Types.DB2Xml)m_oValue).GetXmlReader();
             }
-            else if ((m_explicitType._db2Type != DB2Type.VarBinary) &&
-                     (m_explicitType._db2Type != DB2Type.LongVarBinary) &&
-                     (m_explicitType._db2Type != DB2Type.Binary) &&
-                     (m_explicitType._db2Type != DB2Type.Byte) &&
-                     (m_explicitType._db2Type != DB2Type.Blob))
+            else if ((DB2Type != DB2Type.VarBinary) &&
+                     (DB2Type != DB2Type.LongVarBinary) &&
+                     (DB2Type != DB2Type.Binary) &&
+                     (DB2Type != DB2Type.Byte) &&
+                     (DB2Type != DB2Type.Blob))
             {
                 if (TraceOn) DB2Trace.PDData1(446891076u, 40u,
                                               6u, 0, "PROBE ONLY");
@@ -1012,7 +1012,7 @@ namespace IBM.Data.DB2
             else
             {
                 if (TraceOn) DB2Trace.PDData2(446891076u, 50u,
-                                              6u, 0, m_explicitType._db2Type,
+                                              6u, 0, DB2Type,
                                               6u, 0, t.ToString());
                 DB2Stream binStream = new DB2Stream((byte[])m_oValue);
                 xreader = new DB2XmlTextReader(binStream);
@@ -2291,6 +2291,7 @@ namespace IBM.Data.DB2
       
       destination.m_bUserSpecifiedSize = m_bUserSpecifiedSize;
       destination.m_oValue = m_oValue;
+      destination.m_iValueByteLength = m_iValueByteLength;
       // Cloneable values are deep-copied so the clone and the source do not share mutable state;
       // other values are shared.
       if (m_oValue is ICloneable)
