@@ -471,6 +471,8 @@ namespace IBM.Data.DB2
 
          ParmValue = this.HandleDefaultOrUnassigned(ParmValue);
          ParmValue.Parent = this;
+         if (ParmValue.DB2TypeOutputNotSet)
+            ParmValue.DB2TypeOutput = parent.DB2TypeOutput;
          ArrayList().Insert(index, ParmValue);
 
          // The index holds positions, so inserting shifts the stored position of every later
