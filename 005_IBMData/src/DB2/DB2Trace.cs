@@ -2253,6 +2253,13 @@ namespace IBM.Data.DB2
                             // Console writers block from here until Set, so none of them writes
                             // while Console.Out is being replaced.
                             consoleLock.Reset();
+                            if (swConsole != null)
+                            {
+                                System.Console.SetOut(twConsoleOrig);
+                                swConsole.Close();
+                                swConsole = null;
+                                fsConsole = null;
+                            }
                             twConsoleOrig = System.Console.Out;
                             // FileMode.Create truncates an existing file, so each switch-on starts
                             // the trace file empty.
