@@ -307,10 +307,11 @@ namespace IBM.Data.DB2
                         conn = new DB2Connection();
 
                         // An initialization failure recorded by the pool is thrown here, after the
-                        // connection object already exists, so conn stays non-null and the next
-                        // call goes straight to OpenNull.
+                        // connection object already exists; conn is reset to null so the next
+                        // call checks again instead of going straight to OpenNull.
                         if (null != DB2ConnPool._mInitException)
                         {
+                            conn = null;
                             throw DB2ConnPool._mInitException;
                         }
 
@@ -562,7 +563,7 @@ namespace IBM.Data.DB2
                 DB2Trace.PDExit(TraceID.TRC_DB2CONTEXT_DESTROYINTERNALCONTEXT, otherTypes);
         }
         /// <summary>
-        /// Reads the managed map without its lock and throws KeyNotFoundException if
+        /// Reads the managed map under its lock and throws KeyNotFoundException if
         /// SetupInternalContext was not called on this thread.
         /// </summary>
         public static DB2Command GetCommand()
@@ -571,7 +572,11 @@ namespace IBM.Data.DB2
             TRC_OTHERS otherTypes = default(TRC_OTHERS);
             if (traceOn)
                 DB2Trace.PDEntry(TraceID.TRC_DB2CONTEXT_GETCOMMAND);
-            DB2ContextInternal ic = hashManagedContext[Thread.CurrentThread];
+            DB2ContextInternal ic;
+            lock (((System.Collections.ICollection)hashManagedContext).SyncRoot)
+            {
+                ic = hashManagedContext[Thread.CurrentThread];
+            }
             DB2Command cmd = ic.GetCommand();
             if (traceOn)
                 DB2Trace.PDExit(TraceID.TRC_DB2CONTEXT_GETCOMMAND, otherTypes);
