@@ -1310,7 +1310,7 @@ namespace IBM.Data.DB2
                               iByteLength = ((DB2Blob)oValue).Length;
                            }
 
-                           typeMap = _Byte;
+                           typeMap = _Blob;
                         }
                         else if (type == typeof(DB2RowId))
                         {
