@@ -656,9 +656,9 @@ namespace IBM.Data.DB2Types
     
     public long Read(byte[] buff)
     {     
-      // Reads from the last position onward and fills at most the space that remains of
-      // buff.Length beyond that offset, e.g. a 100-byte buffer after 40 bytes read asks for 60.
-      long iMaxLen = Math.Min(buff.Length, buff.Length - m_iLastPos);
+      // Reads from the last position onward and fills at most buff.Length bytes, e.g. a
+      // 100-byte buffer after 40 bytes read asks for 100.
+      long iMaxLen = buff.Length;
       long iNumRead = GetBytes((m_iLastPos == -1) ? 0 : m_iLastPos, buff, 0, (int) iMaxLen);       
       
       return iNumRead;
