@@ -530,7 +530,7 @@ namespace IBM.Data.DB2Types
                 long ticks = ((pInputBuffer[23] - '0') * 10000);
                 ticks += ((pInputBuffer[24] - '0') * 1000);
                 ticks += ((pInputBuffer[25] - '0') * 100);
-                this.m_dtvalue_.AddTicks(ticks);
+                this.m_dtvalue_ = this.m_dtvalue_.AddTicks(ticks);
 
                 String format = "D6";
                 this.m_fraction = ticks.ToString(format);
@@ -1479,7 +1479,7 @@ namespace IBM.Data.DB2Types
         {
             // Hashes the same DateTime ticks that comparisons use, so non-null values that compare
             // equal hash alike.
-            int retVal = Ticks.GetHashCode();
+            int retVal = m_notNull ? Ticks.GetHashCode() : 0;
             return retVal;
         }
 
