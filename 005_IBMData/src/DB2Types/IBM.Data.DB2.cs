@@ -146,7 +146,7 @@ namespace IBM.Data.DB2Types
 					}
 					throw global::IBM.Data.DB2.ADP.TraceException(new global::IBM.Data.DB2Types.DB2NullValueException());
 				}
-				if (!m_hasdecimal)
+				if (!m_hasdecimal && m_precision <= 29)
 				{
 					// Parsed with the current culture, which matches the separator the string
 					// constructor writes.
