@@ -1381,9 +1381,8 @@ ulong index = 0;
 
       fraction7 += ((*(((byte*)pInputBuffer) + 25) - '0') * 100);
 
-      // AddTicks returns a new DateTime and the result is not assigned here, so m_dtvalue_ keeps
-      // the value passed in.
-      m_dtvalue_.AddTicks (fraction7);
+      // AddTicks returns a new DateTime, so the result is assigned back to m_dtvalue_.
+      m_dtvalue_ = m_dtvalue_.AddTicks (fraction7);
 
       String mask = "D6";
 
