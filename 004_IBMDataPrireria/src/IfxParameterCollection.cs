@@ -789,6 +789,9 @@ namespace IBM.Data.Prireria {
             Validate(-1, parameter);
             parameter = HandleDefaultOrUnassigned(parameter);
             parameter.Parent = this;
+            if (parameter.IfxTypeOutputNotSet) {
+                parameter.IfxTypeOutput = this.parent.IfxTypeOutput;
+            }
 
             // The new parameter is keyed at index, and every parameter after it moves up one
             // position. For example, inserting at 1 into [A, B] stores A=0, X=1, B=2.
