@@ -63,6 +63,17 @@ namespace Tests.Prireria
             Assert.Equal(1, Convert.ToInt32(command.ExecuteScalar()));
         }
 
+        // A clone of an executed command binds the values its parameters hold.
+        [Fact]
+        public void AClonedCommandSendsTheSameValue()
+        {
+            Execute("CREATE TABLE t (s VARCHAR(10))");
+            IfxCommand insert = Command("INSERT INTO t VALUES (?)", "one");
+            Assert.Equal(1, insert.ExecuteNonQuery());
+            Assert.Equal(1, ((IfxCommand)((ICloneable)insert).Clone()).ExecuteNonQuery());
+            Assert.Equal(2, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM t WHERE s = 'one'")));
+        }
+
         // SQLite has no statement that writes to a host variable: the driver refuses the records.
         [Theory]
         [InlineData(ParameterDirection.InputOutput)]
