@@ -120,6 +120,17 @@ namespace Tests.DB2
             Assert.Equal(kept, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM t")));
         }
 
+        // A clone of an executed command binds the values its parameters hold.
+        [Fact]
+        public void AClonedCommandSendsTheSameValue()
+        {
+            Execute("CREATE TABLE t (s VARCHAR(10))");
+            DB2Command insert = Command("INSERT INTO t VALUES (?)", "one");
+            Assert.Equal(1, insert.ExecuteNonQuery());
+            Assert.Equal(1, ((DB2Command)((ICloneable)insert).Clone()).ExecuteNonQuery());
+            Assert.Equal(2, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM t WHERE s = 'one'")));
+        }
+
         // SQLite has no routines to hand values back: the driver refuses output directions.
         [Theory]
         [InlineData(ParameterDirection.Output)]
