@@ -40,11 +40,11 @@ namespace IBM.Data.DB2 {
 			}
 
             #region ZeroBytesRead case
-            // GetBytes assumes nothing has been read from the stream yet; if bytes were already
-            // retrieved, the exception is only traced and is not thrown.
-            if (m_iBytesRetrieved != 0)
+            // GetBytes copies the value from its first piece on; if bytes past the buffered piece
+            // were already retrieved, that piece is gone and the exception is traced and thrown.
+            if (m_iBytesRetrieved > m_iBufferLength)
             {
-                ADP.TraceException(new Exception("GetBytes() must be the first call in DB2DataStream"));
+                throw ADP.TraceException(new InvalidOperationException("GetBytes() must be the first call in DB2DataStream"));
             }
 
             if (m_iLobLength == -1)
