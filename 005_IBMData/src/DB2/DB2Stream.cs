@@ -209,6 +209,8 @@ namespace IBM.Data.DB2
 						iletBytes = bytesToCopy;
 					}
 
+					if ( iletBytes < m_initialBuf.Length )
+						Array.Resize(ref m_initialBuf, iletBytes);
 					m_iSourceBufferPos += iletBytes;
 					if ( bDB2TraceOn )
 						DB2Trace.PDData1(446824662u, 30u, 13u, 0, m_iSourceBufferPos);
@@ -225,6 +227,7 @@ namespace IBM.Data.DB2
 
 						totalBytes = m_rootTagStartBytes.Length + m_rootTagEndBytes.Length;
 						count -= (m_rootTagStartBytes.Length + m_rootTagEndBytes.Length);
+						m_iRootTagEndPos = m_rootTagEndBytes.Length;
 
 						if ( bDB2TraceOn )
 							turnOffBitFlag |= 0x0000000000000010;
@@ -333,7 +336,7 @@ namespace IBM.Data.DB2
 						m_bRootTagStart = true;
  
  			  		// IDS-91990: Copy the remaining part of the initial bytes read
-					if ( iletBytes > m_iInitBufPos && count > 0 )
+					if ( iletBytes > m_iInitBufPos )
 					{
 						// the remaining bytes
 						dataLength = iletBytes - m_iInitBufPos;
