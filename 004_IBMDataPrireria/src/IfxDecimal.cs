@@ -245,7 +245,7 @@ namespace IBM.Data.Prireria
             throw ADP.TraceException(new IfxNullValueException());
           }
 
-          if(!m_hasdecimal)
+          if(!m_hasdecimal && m_precision <= 29)
           {
             m_decimalvalue = decimal.Parse(m_stringvalue);
             m_hasdecimal = true;
