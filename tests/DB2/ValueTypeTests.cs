@@ -166,7 +166,7 @@ namespace Tests.DB2
             DB2Decimal digits31 = DB2Decimal.Parse("0.1234567890123456789012345678901");
             Assert.Throws<DB2TruncateException>(() => digits31.Value);
             Assert.Equal(0.1234567890123456789012345679m, digits31.ValueApproximate);
-            Assert.Throws<OverflowException>(() => DB2Decimal.MaxValue.Value);
+            Assert.Throws<DB2TruncateException>(() => DB2Decimal.MaxValue.Value);
             Assert.Throws<OverflowException>(() => DB2Decimal.Parse("12345678901234567890123456789012"));
         }
 
