@@ -81,6 +81,45 @@ namespace Tests.Prireria
             }
         }
 
+        // Read with one buffer goes on where the last read ended, up to the end of the value.
+        [Fact]
+        public void ReadWithOneBufferReadsTheWholeValue()
+        {
+            using (IfxDataReader reader = Command("SELECT photo, body FROM docs").ExecuteReader())
+            {
+                Assert.True(reader.Read());
+                IfxBlob blob = reader.GetIfxBlob(0);
+                MemoryStream bytes = new MemoryStream();
+                byte[] buffer = new byte[7000];
+                long got;
+                while ((got = blob.Read(buffer)) > 0)
+                    bytes.Write(buffer, 0, (int)got);
+                Assert.Equal(s_photo, bytes.ToArray());
+
+                IfxClob clob = reader.GetIfxClob(1);
+                StringBuilder text = new StringBuilder();
+                char[] chars = new char[5000];
+                while ((got = clob.Read(chars)) > 0)
+                    text.Append(chars, 0, (int)got);
+                Assert.Equal(s_body, text.ToString());
+            }
+        }
+
+        // Once a blob is read past its first piece, that piece is gone: binding the blob is refused.
+        [Fact]
+        public void ABlobReadPastItsFirstPieceIsNotBound()
+        {
+            using (IfxDataReader reader = Command("SELECT photo FROM docs").ExecuteReader(CommandBehavior.SequentialAccess))
+            {
+                Assert.True(reader.Read());
+                IfxBlob blob = reader.GetIfxBlob(0);
+                blob.Read(new byte[70000]);
+                IfxCommand insert = Command("INSERT INTO docs VALUES (?, ?, NULL)", 2);
+                insert.Parameters.Add(new IfxParameter("photo", IfxType.Blob)).Value = blob;
+                Assert.Throws<InvalidOperationException>(() => insert.ExecuteNonQuery());
+            }
+        }
+
         // A value sent with its row may be read again from any offset; a null one is DBNull.
         [Fact]
         public void AValueSentWithItsRowReadsFromAnyOffset()
