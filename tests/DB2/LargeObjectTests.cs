@@ -83,6 +83,23 @@ namespace Tests.DB2
             }
         }
 
+        // Read with one buffer goes on where the last read ended, up to the end of the value.
+        [Fact]
+        public void ReadWithOneBufferReadsTheWholeValue()
+        {
+            using (DB2DataReader reader = Command("SELECT photo FROM docs WHERE id = 1").ExecuteReader())
+            {
+                Assert.True(reader.Read());
+                DB2Blob blob = reader.GetDB2Blob(0);
+                MemoryStream bytes = new MemoryStream();
+                byte[] buffer = new byte[7000];
+                long got;
+                while ((got = blob.Read(buffer)) > 0)
+                    bytes.Write(buffer, 0, (int)got);
+                Assert.Equal(s_photo, bytes.ToArray());
+            }
+        }
+
         // Not cached, a value read from the driver can be taken whole only once; cached
         // (DB2DataReader.CacheData), it stays readable.
         [Fact]
