@@ -611,8 +611,7 @@ namespace IBM.Data.DB2
 
         if (m_dwType == DWTypes.TimeSpan)
         {
-          if (m_DB2TimeStampValue.IsNull)
-            m_DB2TimeStampValue = new DB2TimeStamp(1200, 1, 1, m_TimeSpanValue.Hours, m_TimeSpanValue.Minutes, m_TimeSpanValue.Seconds, 0);
+          m_DB2TimeStampValue = new DB2TimeStamp(1200, 1, 1, m_TimeSpanValue.Hours, m_TimeSpanValue.Minutes, m_TimeSpanValue.Seconds, 0);
         }
 
         return (DB2DateTime)m_DB2TimeStampValue;
