@@ -458,7 +458,7 @@ using System.Text;
                     for (int i = 0; i < m_iUsed; i++)
                     {
                         // Build the Sql string for passed columns.
-                        if (m_rgDataWrappers[i].Dirty && 
+                        if (m_rgDataWrappers[i].Dirty && (!metaData[i].isGenerated) &&
                             (metaData[i].baseColumnName != null && metaData[i].baseColumnName.Length != 0))
                         {
 
