@@ -903,6 +903,8 @@ namespace IBM.Data.DB2
                   {
                     byte* pByte = (byte*)pTemp;
                     size = *((byte*)(pByte + 2));
+                    if ((d.DDtype & 0xFFFE) == (System.Int32)DDTypes.SQLDD_DECIMAL)
+                      size = size / 2 + 1;
                   }
                 }
                 break;
