@@ -1840,7 +1840,7 @@ namespace IBM.Data.DB2
       {
         Sqlocvcbx.Initialize(m_pConvCB);
         int cLen, cLenO;
-        int rc = DB2ConvUtil.ConvertCp(pLocalBuffer, m_pBigScratchBuffer, 10, CLIENT_CONV_BIG_SCRATCH_SIZE,
+        int rc = DB2ConvUtil.ConvertCp(pLocalBuffer, m_pBigScratchBuffer, 8, CLIENT_CONV_BIG_SCRATCH_SIZE,
                                         &cLen, &cLenO,
                                         ddEntry.DDcodepage, // Source code page.
                                         1208u, // Target code page (UTF-8).
