@@ -2471,12 +2471,12 @@ namespace IBM.Data.DB2
         }
         if (null == m_command.Connection._convBuffer)
         {
-          m_connection._convBuffer = new CNativeBuffer(iConvBufferLen);
+          m_command.Connection._convBuffer = new CNativeBuffer(iConvBufferLen);
         }
         else
-          m_connection._convBuffer.EnsureAlloc(iConvBufferLen);
+          m_command.Connection._convBuffer.EnsureAlloc(iConvBufferLen);
 
-        pConvBufferStart = m_connection._convBuffer.Ptr;
+        pConvBufferStart = m_command.Connection._convBuffer.Ptr;
       }
 
       if ((m_iBytesLeft >= iSourceBytes))
