@@ -85,6 +85,14 @@ namespace Tests.Prireria
             Assert.Equal(9.5m, Convert.ToDecimal(Scalar("SELECT price FROM stock WHERE name = 'other'")));
         }
 
+        [Fact]
+        public void AnEmptyRowArrayCopiesNothing()
+        {
+            using (IfxBulkCopy copy = Copy())
+                copy.WriteToServer(new DataRow[0]);
+            Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM stock")));
+        }
+
         // DataRowState is a set of flags: a row in any of the states named is copied.
         [Fact]
         public void RowsInAnyOfTheStatesNamedAreCopied()
