@@ -93,6 +93,32 @@ namespace Tests.Prireria
             Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM stock")));
         }
 
+        // One copy object, first from an IfxDataReader, then from another kind of reader.
+        [Fact]
+        public void ACopyTakesAnotherKindOfReaderAfterAnIfxDataReader()
+        {
+            string other = m_db + ".src";
+            File.WriteAllBytes(other, new byte[0]);
+            try
+            {
+                using (IfxConnection source = new IfxConnection("Database=" + other))
+                using (IfxBulkCopy copy = Copy())
+                {
+                    source.Open();
+                    IfxCommand command = source.CreateCommand();
+                    command.CommandText = "SELECT 99, 'other', 9.5";
+                    using (IDataReader reader = command.ExecuteReader())
+                        copy.WriteToServer(reader);
+                    copy.WriteToServer(m_items.CreateDataReader());
+                }
+            }
+            finally
+            {
+                File.Delete(other);
+            }
+            Assert.Equal(11, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM stock")));
+        }
+
         // DataRowState is a set of flags: a row in any of the states named is copied.
         [Fact]
         public void RowsInAnyOfTheStatesNamedAreCopied()
