@@ -97,6 +97,20 @@ namespace Tests.Prireria
             }
         }
 
+        [Fact]
+        public void GetIfxDateTimeReadsTheTimeOfEachRow()
+        {
+            Execute("CREATE TABLE t (i INTEGER, at TIME)");
+            Execute("INSERT INTO t VALUES (1, '07:08:09'), (2, '10:11:12')");
+            using (IfxDataReader reader = Command("SELECT at FROM t ORDER BY i").ExecuteReader())
+            {
+                Assert.True(reader.Read());
+                Assert.Equal(new TimeSpan(7, 8, 9), reader.GetIfxDateTime(0).Value.TimeOfDay);
+                Assert.True(reader.Read());
+                Assert.Equal(new TimeSpan(10, 11, 12), reader.GetIfxDateTime(0).Value.TimeOfDay);
+            }
+        }
+
         // Rows read, and the connection's state once the reader is closed.
         [Theory]
         [InlineData(CommandBehavior.SingleRow, 1, ConnectionState.Open)]
