@@ -66,6 +66,20 @@ namespace Tests.DB2
             }
         }
 
+        // Key columns that have no base column name (expressions named as the table's columns)
+        // take the names of their own index columns.
+        [Fact]
+        public void KeyInfoNamesEachKeyColumnAfterItsIndexColumn()
+        {
+            Execute("CREATE TABLE t (a INTEGER NOT NULL, b INTEGER NOT NULL, UNIQUE (a, b))");
+            using (DB2DataReader reader = Command("SELECT a + 0 AS a, b + 0 AS b FROM t").ExecuteReader(CommandBehavior.KeyInfo))
+            {
+                DataTable schema = reader.GetSchemaTable();
+                Assert.Equal("a", schema.Rows[0]["BaseColumnName"]);
+                Assert.Equal("b", schema.Rows[1]["BaseColumnName"]);
+            }
+        }
+
         [Fact]
         public void NextResultMovesToTheNextStatement()
         {
