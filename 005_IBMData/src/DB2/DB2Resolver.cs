@@ -142,10 +142,10 @@ namespace IBM.Data.DB2
                     // Case 3
                     // Find out if the relativeUri is relative to current component instead
                     // if so, try to resolve it, and compare with component location
-                else
+                else if (_currentComponent._schemaLocation.LastIndexOf("/") >= 0)
                 {
                     String currentComponentLocation = _currentComponent._schemaLocation;
-                    Uri currentComponentSchemaLocationDir = new Uri(currentComponentLocation.Substring(0, (currentComponentLocation.LastIndexOf("/"))));
+                    Uri currentComponentSchemaLocationDir = new Uri(currentComponentLocation.Substring(0, (currentComponentLocation.LastIndexOf("/") + 1)));
                     Uri mergedRelativeUri = base.ResolveUri(currentComponentSchemaLocationDir,  _currentRelativeUriString);
 
                     // Unlike cases 1 and 2, this comparison ignores case.
