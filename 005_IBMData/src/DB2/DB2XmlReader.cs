@@ -23,6 +23,9 @@ namespace IBM.Data.DB2
         //  XmlReader.{Name, Value, NodeType, etc} properties. -1 if no selected attribute
         internal int _currentAttributeIndex = 0;
 
+        // Set once the value of the selected attribute has been read through ReadAttributeValue.
+        internal bool _attributeValueRead = false;
+
         internal DB2XmlReader()
             : base()
         {
@@ -630,6 +633,7 @@ namespace IBM.Data.DB2
             if (_readState == ReadState.Interactive)
             {
                 _currentAttributeIndex = i;
+                _attributeValueRead = false;
             }
 
 
@@ -694,6 +698,7 @@ namespace IBM.Data.DB2
             if (_readState == ReadState.Interactive)
             {
                 _currentAttributeIndex = -1;
+                _attributeValueRead = false;
                 rc = true;
             }
 
@@ -804,10 +809,13 @@ namespace IBM.Data.DB2
                 DB2Trace.PDEntry(446890245u);
             }
             bool b = false;
-            // Any selected attribute (index 0 or more) reports that a value exists. The index does
-            // not move.
-            if (_currentAttributeIndex >= 0)
+            // A selected attribute (index 0 or more) reports its value once until the next move.
+            // The index does not move.
+            if (_currentAttributeIndex >= 0 && !_attributeValueRead)
+            {
                 b = true;
+                _attributeValueRead = true;
+            }
 
 
             if (!Environment.HasShutdownStarted && DB2Trace.IsTraceOn())
@@ -1051,11 +1059,11 @@ namespace IBM.Data.DB2
                             else
                             {	// DateTimes must be output in W3C format to be valid
                                 // The format gives microsecond precision with a zone offset, for
-                                // example 2001-02-03T04:05:06.000000-05:00. The null format
-                                // provider means the current culture is used. A DateTime column
+                                // example 2001-02-03T04:05:06.000000-05:00. The invariant culture
+                                // keeps the separators and calendar fixed. A DateTime column
                                 // holding DBNull would fail this cast, but MoveToNextAttribute
                                 // skips null fields.
-                                r = ((DateTime)_dataReader.GetValue(_currentAttributeIndex)).ToString(@"yyyy-MM-ddTHH:mm:ss.ffffffzzz", null);
+                                r = ((DateTime)_dataReader.GetValue(_currentAttributeIndex)).ToString(@"yyyy-MM-ddTHH:mm:ss.ffffffzzz", System.Globalization.CultureInfo.InvariantCulture);
                             }
 
 
@@ -1123,6 +1131,7 @@ namespace IBM.Data.DB2
                 _currentAttributeIndex = -1;
             }
 
+            _attributeValueRead = false;
             bool b;
             if (_bInSchema == false)
             {
@@ -1210,6 +1219,7 @@ namespace IBM.Data.DB2
                 DB2Trace.PDEntry(446890307u);
             }
             bool b = false;
+            _attributeValueRead = false;
 
             if (_bInSchema == false)
             {
@@ -1257,6 +1267,7 @@ namespace IBM.Data.DB2
             }
 
             bool b = false;
+            _attributeValueRead = false;
 
             if (_readState == ReadState.Interactive)
             {
@@ -1404,6 +1415,7 @@ namespace IBM.Data.DB2
                     if (_dataReader.GetName(i) == name)
                     {
                         _currentAttributeIndex = i;
+                        _attributeValueRead = false;
                         b = true;
                         i = AttributeCount;
                     }
@@ -1443,7 +1455,7 @@ namespace IBM.Data.DB2
             sb.Append("<");
 
             // The element is named after the base table of column 0, or "row" when that name is
-            // null. Values are appended as ToString output with no escaping, and null fields are
+            // null. Values are appended as escaped ToString output, and null fields are
             // written as attributes too, unlike MoveToNextAttribute.
             if (null != _dataReader.GetBaseTableName(0))
             {
@@ -1461,7 +1473,7 @@ namespace IBM.Data.DB2
                 sb.Append(_dataReader.GetName(i));
                 sb.Append("=");
                 sb.Append(QuoteChar);
-                sb.Append(_dataReader[i].ToString());
+                sb.Append(System.Security.SecurityElement.Escape(_dataReader[i].ToString()));
                 sb.Append(QuoteChar);
                 sb.Append(" ");
 
@@ -1510,12 +1522,20 @@ namespace IBM.Data.DB2
 
 
             // The command text is run as given. The returned document holds the loaded result, and
-            // the reader it was loaded from is not closed here.
+            // the reader it was loaded from is closed here.
             cmd = _conn.CreateCommand();
             cmd.CommandText = command;
 
             xr = cmd.ExecuteXmlReader();
-            ixd = new XPathDocument(xr);
+            try
+            {
+                ixd = new XPathDocument(xr);
+            }
+            finally
+            {
+                xr.Close();
+                cmd.Dispose();
+            }
 
             if (!Environment.HasShutdownStarted && DB2Trace.IsTraceOn())
             {
@@ -1540,7 +1560,14 @@ namespace IBM.Data.DB2
             icmd.CommandText = xquery;
 
             XmlReader xr = icmd.ExecuteXmlReader();
-            xpd = new XPathDocument(xr);
+            try
+            {
+                xpd = new XPathDocument(xr);
+            }
+            finally
+            {
+                xr.Close();
+            }
 
             if (!Environment.HasShutdownStarted && DB2Trace.IsTraceOn())
             {
