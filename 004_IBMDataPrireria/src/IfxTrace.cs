@@ -1024,6 +1024,12 @@ namespace IBM.Data.Prireria
 						String fileName = Environment.GetEnvironmentVariable("IfxNMPCONSOLE");
 						if (fileName != null) {
 							consoleLock.Reset();
+							if (swConsole != null) {
+								Console.SetOut(twConsoleOrig);
+								swConsole.Close();
+								swConsole = null;
+								fsConsole = null;
+							}
 							twConsoleOrig = Console.Out;
 							// FileMode.Create truncates an existing file, so each time console
 							// tracing is switched on, earlier output is lost.
