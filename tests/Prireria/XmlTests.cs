@@ -59,5 +59,32 @@ namespace Tests.Prireria
             XmlReader none = Command("SELECT doc FROM orders WHERE id = 9").ExecuteXmlReader();
             Assert.Throws<XmlException>(() => none.Read());
         }
+
+        // A consumer copying an attribute (XmlWriter.WriteAttributes) reads its value until
+        // ReadAttributeValue returns false.
+        [Fact]
+        public void ForXmlAttributeValueIsReadOnce()
+        {
+            XmlReader rows = Command("SELECT id FROM orders FOR XML AUTO").ExecuteXmlReader();
+            Assert.True(rows.Read());
+            Assert.True(rows.MoveToFirstAttribute());
+            Assert.True(rows.ReadAttributeValue());
+            Assert.Equal("1", rows.Value);
+            Assert.False(rows.ReadAttributeValue());
+            rows.Close();
+        }
+
+        [Fact]
+        public void ForXmlReadOuterXmlEscapesTheValues()
+        {
+            Execute("CREATE TABLE notes (id INTEGER, note VARCHAR(10))");
+            Execute("INSERT INTO notes VALUES (?, ?)", 1, "a\"b<c&");
+            XmlReader rows = Command("SELECT id, note FROM notes FOR XML AUTO").ExecuteXmlReader();
+            Assert.True(rows.Read());
+            XmlDocument row = new XmlDocument();
+            row.LoadXml(rows.ReadOuterXml());
+            Assert.Equal("a\"b<c&", row.DocumentElement.GetAttribute("note"));
+            rows.Close();
+        }
     }
 }
