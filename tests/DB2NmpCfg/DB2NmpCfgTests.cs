@@ -74,6 +74,7 @@ namespace Tests.DB2NmpCfg
         [InlineData(-11, "-level 11.5")]
         [InlineData(-11, "-level all")]
         [InlineData(-11, "")]
+        [InlineData(-11, "-register")]
         [InlineData(-11, "-help")]
         [InlineData(-15, "-level 11.5.7 -db2path /nonexistent")]
         [InlineData(-50, "-level 11.5.7 -logfile /nonexistent/log")]
