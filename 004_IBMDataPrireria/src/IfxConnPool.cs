@@ -25,7 +25,7 @@ namespace IBM.Data.Prireria
 		private const string _szDebugFileBaseline  = "IfxNMPDEBUGFILEBASELINE" ; 
         internal const int iLifetimeInfinite = -2;
 
-        private const string regexConnectionString = "[\\s;]*(?<key>([^=\\s]|\\s+[^=\\s]|\\s+==|==)+)\\s*=(?!=)\\s*(?<value>((^\".*\")|({([^{]|{})*})|(([^\\s;]|\\s+[^\\s;])*)))[\\s;]*";
+        private const string regexConnectionString = "[\\s;]*(?<key>([^=\\s]|\\s+[^=\\s]|\\s+==|==)+)\\s*=(?!=)\\s*(?<value>((\"([^\"]|\"\")*\"(?=[\\s;]|$))|({([^{]|{})*})|(([^\\s;]|\\s+[^\\s;])*)))[\\s;]*";
         /// <summary>
         /// Group a holds the key with its "=", and group b holds the value up to the next ';'. Only
         /// a pwd key at the start or right after a ';' matches.
