@@ -32,6 +32,17 @@ namespace Tests.DB2
             }
         }
 
+        // A double-quoted value may hold a ';', and ends at its closing quote.
+        [Fact]
+        public void ConnectionTakesAQuotedValueWithASemicolon()
+        {
+            using (DB2Connection conn = new DB2Connection("Database=\"" + m_db + "\";Connect Timeout=7;PWD=\"pa;ss\""))
+            {
+                conn.Open();
+                Assert.Equal(7, conn.ConnectionTimeout);
+            }
+        }
+
         // A second database, an unclosed quote and a number that is none are refused.
         [Theory]
         [InlineData(";Database=other")]
