@@ -26,6 +26,17 @@ namespace Tests.Prireria
             }
         }
 
+        // A double-quoted value may hold a ';', and ends at its closing quote.
+        [Fact]
+        public void TheConnectionTakesAQuotedValueWithASemicolon()
+        {
+            using (IfxConnection conn = new IfxConnection("Database=\"" + m_db + "\";Connect Timeout=7;PWD=\"pa;ss\""))
+            {
+                conn.Open();
+                Assert.Equal(7, conn.ConnectionTimeout);
+            }
+        }
+
         // A number that does not parse, a negative pool size, a keyword the provider does not know.
         [Theory]
         [InlineData("Connect Timeout=soon")]
