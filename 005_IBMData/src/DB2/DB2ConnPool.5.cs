@@ -711,6 +711,7 @@ namespace IBM.Data.DB2
         {
           Assembly systemWeb = Assembly.Load(new AssemblyName("System.Web"));
           _HttpExceptionType = systemWeb.GetType("System.Web.HttpException", true, true);
+          _HttpExceptionTypeLoaded = true;
         }
         catch (Exception e)
         {
