@@ -436,9 +436,9 @@ public class DB2Resources : IEnumerator
   private DB2Resource GetResource(System.Globalization.CultureInfo cultureInfo)
   {
     DB2Resource resource;
-    // Reads outside the lock for speed; the check is repeated inside so only one thread builds a
-    // given culture's resource. The dictionary is not made for reads during a write, so this
-    // relies on adds being rare.
+    // All reads happen under the lock; the check is repeated inside so only one thread builds a
+    // given culture's resource. The dictionary is not made for reads during a write.
+    lock (this) {
     if (m_resourceTable.ContainsKey(cultureInfo)) 
       resource = (DB2Resource)m_resourceTable[cultureInfo];
     else
@@ -453,6 +453,7 @@ public class DB2Resources : IEnumerator
         }
       } // end lock
     }
+    } // end lock
     return resource; 
   }
 
