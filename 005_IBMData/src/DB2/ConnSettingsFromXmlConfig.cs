@@ -1747,14 +1747,15 @@ namespace IBM.Data.DB2
             //check for ConnectionLifetime Limits.
             if ((int)val < 0)
             {
-              // A configured lifetime of -1 sets _iLifetime to -2 here, but line 1704 then
-              // overwrites it with -1. Any other negative value throws.
+              // A configured lifetime of -1 sets _iLifetime to -2, as in the connection string.
+              // Any other negative value throws.
               if ((int)val == -1)
                 sSettingsInternal._iLifetime = -2;
               else
                 throw ODC.InvalidArgument();
             }
-            sSettingsInternal._iLifetime = (int)val;
+            else
+              sSettingsInternal._iLifetime = (int)val;
             if (DB2ConnPool.IsCscInitialized)
             {
               connection.dsdriverConnString.Append("; Connection Lifetime=" + (int)val);
