@@ -1296,7 +1296,17 @@ namespace IBM.Data.DB2
 				DB2Trace.PDEntry(446825115u);
 			}
 			DB2DataAdapter db2DataAdapter = (DB2DataAdapter)adapter;
-			if (db2DataAdapter != null)
+			if (db2DataAdapter != null && (object)db2DataAdapter == (object)base.DataAdapter)
+			{
+				// The base passes its current adapter when it detaches from it, so the handler is
+				// removed rather than added.
+				if (_rowUpdatingHandler != null)
+				{
+					db2DataAdapter.RowUpdating -= _rowUpdatingHandler;
+					_rowUpdatingHandler = null;
+				}
+			}
+			else if (db2DataAdapter != null)
 			{
 				Builder.DataAdapter = db2DataAdapter;
 				// Any earlier handler is removed first, so the adapter never holds this builder's
