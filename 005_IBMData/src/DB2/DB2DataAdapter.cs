@@ -579,14 +579,14 @@ namespace IBM.Data.DB2
 					{
 						if (DB2Trace.IsTraceOn()) DB2Trace.PD(DB2_TRACE_ID.DB2_DATAADAPTER_FILL_SCHEMA_ID, 8);
 						dataTableArr = new DataTable[ds.Tables.Count];
-						for (int i=0; i<ds.Tables.Count; i++)
+						for (int i=0; i<dataTableArr.Length; i++)
 						{
 							// Move the datatable back to .net side.
-							dataTableArr[i] = ds.Tables[i];
+							dataTableArr[i] = ds.Tables[0];
 							// A DataTable can belong to only one DataSet, so each table is removed
 							// from the tool's set before being added to the caller's. Removing
-							// changes ds.Tables, but index i still lines up because dataTableArr
-							// keeps its own reference.
+							// shifts ds.Tables, so the first remaining table is taken each time,
+							// and dataTableArr keeps its own reference.
 							ds.Tables.Remove(dataTableArr[i]);
 
 							// NOTE:dataTable needs to belong to a DataSet, unless we remove the table when we are done with it.
