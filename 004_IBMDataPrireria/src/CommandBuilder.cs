@@ -1656,11 +1656,11 @@ internal sealed class CommandBuilder : IDisposable
 				 
 				// Reduce the parameters down to the number of parameters we actually ended up using
 				RemoveExtraParameters(updateCmd, parameters - 1);
-				// The command is stored and the refresh flag cleared before the checks below
-				// throw. A later row therefore reuses this command text even after a failed
-				// validation.
+				// The command is stored before the checks below throw. The refresh flag stays set
+				// when no key predicate was found, so a later row rebuilds the command and fails
+				// the same check.
 				updateCommand = updateCmd; // updateCommand now belongs to us
-				bUpdateCmdRefreshRequired = false;
+				bUpdateCmdRefreshRequired = (0 == whereParms);
 
 			    if (0 == updatableCols)
 			    {
@@ -2186,7 +2186,7 @@ internal sealed class CommandBuilder : IDisposable
 			    // Reduce the parameters down to the number of parameters we actually ended up using
 			    RemoveExtraParameters(deleteCmd, parameters - 1);
 			    deleteCommand = deleteCmd; // deleteCommand now belongs to us
-			    bDeleteCmdRefreshRequired = false;
+			    bDeleteCmdRefreshRequired = (0 == primaryKeys);
 			    
 				// A DELETE with no key, unique or row-token predicate could hit more than one row,
 				// so it is refused. The refusal happens after the command was cached.
