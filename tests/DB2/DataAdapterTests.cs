@@ -63,5 +63,22 @@ namespace Tests.DB2
             Assert.NotNull(builder.GetInsertCommand());
             Assert.Throws<InvalidOperationException>(() => builder.GetUpdateCommand());
         }
+
+        // Each row of a keyless table is refused on its own; none is deleted by its values.
+        [Fact]
+        public void NoKeyNoDeleteForAnyRow()
+        {
+            Execute("CREATE TABLE loose (id INTEGER, name VARCHAR(20))");
+            Execute("INSERT INTO loose VALUES (1, 'a'), (2, 'b'), (2, 'b')");
+            DB2DataAdapter adapter = new DB2DataAdapter("SELECT id, name FROM loose", m_conn);
+            new DB2CommandBuilder(adapter);
+            adapter.ContinueUpdateOnError = true;
+            DataTable table = new DataTable();
+            adapter.Fill(table);
+            table.Rows[0].Delete();
+            table.Rows[1].Delete();
+            adapter.Update(table);
+            Assert.Equal(3, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM loose")));
+        }
     }
 }
