@@ -109,5 +109,20 @@ namespace Tests.Prireria
             Assert.StartsWith("INSERT INTO", builder.GetInsertCommand().CommandText);
             Assert.Throws<InvalidOperationException>(() => builder.GetUpdateCommand());
         }
+
+        // Each row of a keyless table is refused on its own; none is deleted by its values.
+        [Fact]
+        public void WithoutAKeyNoRowIsDeleted()
+        {
+            IfxDataAdapter adapter = Adapter("CREATE TABLE part (id INTEGER, name VARCHAR(20), qty INTEGER)");
+            adapter.ContinueUpdateOnError = true;
+            Execute("INSERT INTO part VALUES (2, 'nut', 20)");
+            DataTable table = new DataTable();
+            adapter.Fill(table);
+            table.Rows[0].Delete();
+            table.Rows[1].Delete();
+            adapter.Update(table);
+            Assert.Equal(4, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM part")));
+        }
     }
 }
