@@ -80,6 +80,17 @@ namespace Tests.DB2
             }
         }
 
+        // A comment closed by "**/" ends there; the named markers after it bind by name.
+        [Fact]
+        public void NamedMarkersAfterABannerCommentBindByName()
+        {
+            AddTwoItems();
+            DB2Command command = Command("SELECT id FROM item /** by name **/ WHERE name = @name AND small = @small");
+            command.Parameters.Add(new DB2Parameter("@small", 8));
+            command.Parameters.Add(new DB2Parameter("@name", "nut"));
+            Assert.Equal(2, Convert.ToInt32(command.ExecuteScalar()));
+        }
+
         [Fact]
         public void NextResultMovesToTheNextStatement()
         {
