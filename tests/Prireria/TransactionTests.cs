@@ -32,6 +32,23 @@ namespace Tests.Prireria
             Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM t")));
         }
 
+        // A savepoint set by a statement of the transaction, not by SetSavepoint.
+        [Fact]
+        public void RollbackToASavepointTheTransactionDidNotSet()
+        {
+            Execute("CREATE TABLE t (i INTEGER)");
+            IfxTransaction transaction = m_conn.BeginTransaction();
+            foreach (string sql in new[] { "SAVEPOINT s1", "INSERT INTO t VALUES (1)" })
+            {
+                IfxCommand command = Command(sql);
+                command.Transaction = transaction;
+                command.ExecuteNonQuery();
+            }
+            transaction.Rollback("s1");
+            transaction.Commit();
+            Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM t")));
+        }
+
         [Fact]
         public void ASecondTransactionOnTheConnectionIsRefused()
         {
