@@ -1,16 +1,16 @@
 /*
  * Stand-in for the native driver library that the two providers import: db2app.dll
- * (IBM.Data.Prireria, 004) and db2app64.dll (IBM.Data.DB2, 005). The Makefile builds this one
+ * (IBM.Data.Prireria) and db2app64.dll (IBM.Data.DB2). The Makefile builds this one
  * source into both ELF shared objects. There is no database server here: the SQL the providers
  * send is handed on to SQLite, and the file named by database= (or dsn=) in the connection string
  * is the database. Every answer is computed from the SQL, the data or the caller's arguments.
  *
- * Written from the managed callers only (004_IBMDataPrireria/src, 005_IBMData/src/DB2); the file
+ * Written from the managed callers only (IBM.Data.Prireria/src, IBM.Data.DB2/src/DB2); the file
  * and line references below point at them. Layout notes:
  *   - The providers differ in their structs; the layout is told apart by the iSize fields they
- *     pass: SQLInitializeADONET 124 (004) or 136 (005) bytes, ExecDirect parameters 96 or 88.
+ *     pass: SQLInitializeADONET 124 (IBM.Data.Prireria) or 136 (IBM.Data.DB2) bytes, ExecDirect parameters 96 or 88.
  *     The layout seen at initialization is kept in the environment and decides the DDHeader size
- *     (80 for 004, 72 for 005) of every statement under it.
+ *     (80 for IBM.Data.Prireria, 72 for IBM.Data.DB2) of every statement under it.
  *   - Strings the managed code passes as LPWStr or char* struct fields are UTF-16LE; plain String
  *     arguments arrive as UTF-8 under Mono.
  *   - Result rows travel in the format IfxDataBuffer decodes (0xFF 0x00 row prefix, a null byte
@@ -54,8 +54,8 @@
 #define HT_STMT 3
 
 /* Struct layouts of the two providers. */
-#define LAYOUT_PRIRERIA 1   /* 004, IfxSQLInitializeADONETParams: 124 bytes */
-#define LAYOUT_DB2 2        /* 005, DB2SQLInitializeADONETParams: 136 bytes */
+#define LAYOUT_PRIRERIA 1   /* IBM.Data.Prireria, IfxSQLInitializeADONETParams: 124 bytes */
+#define LAYOUT_DB2 2        /* IBM.Data.DB2, DB2SQLInitializeADONETParams: 136 bytes */
 
 /* The level reported as negotiated by GetNegotiatedSQLAMADONET and written into DDHeader.sqlam:
  * no gateway stands between the provider and this library, so the level is the highest one the
@@ -352,7 +352,7 @@ static void pool_free(mem_pool *p)
 }
 
 /* nmpAllocMem(pool, size, ref ptr) (DBCWrapper.cs:158, 183, IfxCommand.cs:1468): 0 on success.
- * 005 passes a source file and line after these; they are not needed here. A NULL pool
+ * IBM.Data.DB2 passes a source file and line after these; they are not needed here. A NULL pool
  * (IfxDataWrapperCollection.GetParamInfoList) gives a block of no pool, freed only by
  * nmpFreeMem. */
 EXPORT int nmpAllocMem(void *pPool, int iSize, void **ppBuffer)
@@ -669,9 +669,9 @@ EXPORT int entityTraceOn(void) { return 0; }
 EXPORT short SQLStopTraceADONET(void) { return RC_SUCCESS; }
 
 /* SQLInitializeADONET(out hEnv, out hMemPool, LPWStr info, int bytes, ref Params)
- * (IfxConnPool.2.cs:177; 005 DB2ConnPool.2.cs:145). The parameter block is int32 fields: iSize,
+ * (IfxConnPool.2.cs:177; DB2ConnPool.2.cs:145). The parameter block is int32 fields: iSize,
  * 24 struct sizes, iEnableIfxEnv, then the version this library reports (checked by the caller:
- * 10.5 fix pack 1 for 004, 11.5 mod level 9 fix pack 0 for 005), the build date and the CSC
+ * 10.5 fix pack 1 for IBM.Data.Prireria, 11.5 mod level 9 fix pack 0 for IBM.Data.DB2), the build date and the CSC
  * flags. The struct sizes are left as passed (iSizeSqlocvcbx stays -1), so the caller skips its
  * optional size checks; isCscInitialized 0 keeps every CSC call unreachable. */
 EXPORT short SQLInitializeADONET(void **phEnv, void **pMemPool, const uint16_t *wszInfo,
@@ -805,8 +805,8 @@ EXPORT short SQLGetEnvAttrW(void *hEnv, int Attribute, void *Value, int BufferLe
 /* ------------------------------------------------------------------------------------------ */
 
 /* IfxSQLConnectADONETParams (IfxSQLConnectADONETParams.cs) and DB2SQLConnectADONETParams
- * (005 DB2Parameter.cs): the same 168-byte layout; only the last field differs (an int in 004,
- * pLibraryList in 005), and it is not read here. */
+ * (DB2Parameter.cs): the same 168-byte layout; only the last field differs (an int in IBM.Data.Prireria,
+ * pLibraryList in IBM.Data.DB2), and it is not read here. */
 typedef struct {
     int32_t iSize;
     const uint16_t *pszConnStrIn;
@@ -1003,8 +1003,8 @@ static char *connstr_value(const char *cs, const char *key)
     return NULL;
 }
 
-/* The catalog tables the programs select from (003 ServerInfo.cs: SYSIBM.SYSTABLES for the
- * 005 server type, prireria.systables for the 004 one), and the table list behind CALL
+/* The catalog tables the programs select from (TestConn's ServerInfo.cs: SYSIBM.SYSTABLES for the
+ * IBM.Data.DB2 server type, prireria.systables for the IBM.Data.Prireria one), and the table list behind CALL
  * SYSIBM.SQLTABLES: temporary views over sqlite_master. Two-part names with these schema names
  * are rewritten to the quoted one-part view names (see rewrite_sql). */
 static const char *const catalog_views[] = {
@@ -1018,7 +1018,7 @@ static const char *const catalog_views[] = {
     " AS TABLE_CAT, 'main' AS TABLE_SCHEM, name AS TABLE_NAME, CASE WHEN name LIKE 'sqlite!_%'"
     " ESCAPE '!' THEN 'SYSTEM TABLE' WHEN type = 'view' THEN 'VIEW' ELSE 'TABLE' END AS TABLE_TYPE,"
     " CAST(NULL AS VARCHAR(254)) AS REMARKS FROM main.sqlite_master WHERE type IN ('table','view')",
-    /* The rest of the 004 catalog, behind IfxConnection.GetSchema (IfxMetaDataFactory.cs):
+    /* The rest of the IBM.Data.Prireria catalog, behind IfxConnection.GetSchema (IfxMetaDataFactory.cs):
      * columns (coltype: the ODBC SQL type code of Ifx32.cs SQL_TYPE; collength: characters for
      * strings, precision for decimals, bytes otherwise; both from the declared type by the rules
      * of the result descriptors, catalog_functions); indexes with the column numbers of their
@@ -1185,7 +1185,7 @@ EXPORT short SQLConnectADONET(void *hEnv, void **phDbc, const seti_info *pSetiIn
     P->iIsolationLevel = d->isolation;
 
     /* DBMS name: one the managed code maps to a server type it knows (IfxConnPool.9.cs
-     * SetEServerType): "IDS..." for 004, anything else is the UW type for 005. The version is
+     * SetEServerType): "IDS..." for IBM.Data.Prireria, anything else is the UW type for IBM.Data.DB2. The version is
      * SQLite's, shaped "MM.mm.rrrr" as ServerMajorVersion/ServerMinorVersion parse it; it is also
      * the product id, which the provider keeps as the server version (GetPrdID). */
     int v = sqlite3_libversion_number();
@@ -1549,10 +1549,10 @@ EXPORT short SQLGetDiagRecADONET(short HandleType, void *Handle, short RecNumber
     return trunc ? RC_SUCCESS_WITH_INFO : RC_SUCCESS;
 }
 
-/* SQLGetDiagFieldW: the SQLCA (record 0, field 3037; 005 DB2Connection.GetCAInfo) from the
+/* SQLGetDiagFieldW: the SQLCA (record 0, field 3037; DB2Connection.GetCAInfo) from the
  * first diagnostic record the handle keeps, or a clean one (SQLCODE 0, SQLSTATE 00000) when its
  * last call left none; the 136-byte layout of DB2Parameter.cs sqlca as Mono marshals it
- * (CharSet.Auto: one byte a character). The connection-routing fields (CLIENT_SYSPLEX*, 005
+ * (CharSet.Auto: one byte a character). The connection-routing fields (CLIENT_SYSPLEX*,
  * DB232.cs GetDiagField) stay NO_DATA: no record carries them. */
 EXPORT short SQLGetDiagFieldW(short fHandleType, void *hHandle, short iRecNumber,
                               short fDiagIdentifier, void *pDiagInfo, int cbDiagInfoMax,
@@ -1723,7 +1723,7 @@ static void sb_upper(sbuf *b, const char *s, size_t n)
     }
 }
 
-/* The catalog procedures behind 005's GetSchema (DB2MetaDataFactory.cs) and TestConn: CALL
+/* The catalog procedures behind IBM.Data.DB2's GetSchema (DB2MetaDataFactory.cs) and TestConn: CALL
  * SYSIBM.<procedure>(arguments) becomes a query with the result columns of the CLI catalog
  * function of that name, over the SYSIBM.SQLTABLES view and SQLite's pragmas. $k in a query is
  * argument k (see rewrite_sqltables). Schema, table and column arguments of SQLTABLES and
@@ -1758,7 +1758,7 @@ static const struct {
       " || ',', ',' || replace(TABLE_TYPE, ' ', '') || ',') > 0)"
       " AND coalesce($1, $5, 1) IS NOT NULL ORDER BY TABLE_TYPE, TABLE_SCHEM, TABLE_NAME" },
     /* COLUMN_SIZE: characters for strings and dates, precision for numbers (integers and
-     * floats as 005's TypeMap sizes them), bytes for binary; BUFFER_LENGTH the bytes a value
+     * floats as IBM.Data.DB2's TypeMap sizes them), bytes for binary; BUFFER_LENGTH the bytes a value
      * travels in; strings travel as UTF-16 (CHAR_OCTET_LENGTH two bytes a character). */
     { "SQLCOLUMNS", 5,
       "SELECT CAST(NULL AS VARCHAR(128)) AS TABLE_CAT, 'main' AS TABLE_SCHEM, m.name AS TABLE_NAME,"
@@ -2326,7 +2326,7 @@ static size_t ext_col(unsigned char *p, sqlite3_stmt *st, int i, const col_t *c)
 }
 
 /* Builds the statement's DD block and extension (IfxDataDescriptor.cs FillDDInfo):
- *   DDHeader: 80 bytes (004, with pad1 at +16) or 72 (005), then ncols DDValues of 24 bytes.
+ *   DDHeader: 80 bytes (IBM.Data.Prireria, with pad1 at +16) or 72 (IBM.Data.DB2), then ncols DDValues of 24 bytes.
  *   Extension (DDExtHeader): +0 pDataArea, +8 keyType 0, +12 describeCP 1200, +16 reserved,
  *   +20 int offset[ncols] (the managed reader takes the array at SizeOf(DDExtHeader) - 4, with
  *   SizeOf 24), then the data area with one 4-byte aligned entry per column.
@@ -3508,7 +3508,7 @@ EXPORT short SQLRowCount(void *hStmt, int *RowCount)
     return RC_SUCCESS;
 }
 
-/* SQLNextResult(hStmt1, hStmt2) (005 DB2Command.cs:1752): would move the next result of hStmt1
+/* SQLNextResult(hStmt1, hStmt2) (DB2Command.cs:1752): would move the next result of hStmt1
  * to hStmt2. NO_DATA when hStmt1's text has no statement left; moving one is not supported. */
 EXPORT short SQLNextResult(void *hStmt1, void *hStmt2)
 {
@@ -3789,7 +3789,7 @@ EXPORT const char *sqloGetNormalizedLangFromLangId(short lcid)
 }
 
 /* ------------------------------------------------------------------------------------------ */
-/* Password encryption (005 DB2ConnPool.5.cs EncryptString / DecryptString)                     */
+/* Password encryption (DB2ConnPool.5.cs EncryptString / DecryptString)                         */
 /* ------------------------------------------------------------------------------------------ */
 
 /* AES-128 in counter mode under a key drawn at random once per process: the provider encrypts
@@ -3902,7 +3902,7 @@ static void aes_ctr(const uint8_t ctr0[16], const uint8_t *in, uint8_t *out, siz
     }
 }
 
-/* AESEncryptADONET(value, out, ref len) (005 DB2ConnPool.5.cs:68): len in = characters of the
+/* AESEncryptADONET(value, out, ref len) (DB2ConnPool.5.cs:68): len in = characters of the
  * value; out: the cipher text (hexadecimal digits, NUL-terminated), len = its characters. */
 EXPORT short AESEncryptADONET(const char *value, uint8_t *out, int *len)
 {
@@ -3921,7 +3921,7 @@ EXPORT short AESEncryptADONET(const char *value, uint8_t *out, int *len)
     return RC_SUCCESS;
 }
 
-/* AESDecryptADONET(cipher, out, ref len) (005 DB2ConnPool.5.cs:143): len in = characters of the
+/* AESDecryptADONET(cipher, out, ref len) (DB2ConnPool.5.cs:143): len in = characters of the
  * cipher text, out = the value's bytes, len = their number. */
 EXPORT short AESDecryptADONET(const char *cipher, uint8_t *out, int *len)
 {
@@ -4027,7 +4027,7 @@ EXPORT short SQLPrimaryKeysW(void *hStmt, const uint16_t *c, short n1, const uin
         s, n2, t, n3);
 }
 
-/* SQLSpecialColumnsW, asked for the row-version columns (type 2; IfxDataReader.cs, 005
+/* SQLSpecialColumnsW, asked for the row-version columns (type 2; IfxDataReader.cs,
  * DB2DataReader.cs KeyInfo): SCOPE, COLUMN_NAME, DATA_TYPE, TYPE_NAME, COLUMN_SIZE, BUFFER_LENGTH,
  * DECIMAL_DIGITS, PSEUDO_COLUMN. SQLite changes no column by itself when a row is updated, so no
  * column of the table is one. */
@@ -4064,7 +4064,7 @@ EXPORT short SQLStatisticsW(void *hStmt, const uint16_t *c, short n1, const uint
 #undef STATISTICS_SQL
 }
 
-/* SQLProcedureColumnsW (DeriveParameters, IfxCommandBuilder.cs; 005 DB2CommandBuilder.cs): the
+/* SQLProcedureColumnsW (DeriveParameters, IfxCommandBuilder.cs; DB2CommandBuilder.cs): the
  * parameters of the procedure, read through a data reader on the result description. SQLite has
  * no procedures: the columns, no rows. */
 EXPORT short SQLProcedureColumnsW(void *hStmt, const uint16_t *c, short n1, const uint16_t *s,
@@ -4088,7 +4088,7 @@ EXPORT short SQLExtendedProcedureColumnsW(void *hStmt, const uint16_t *c, short 
     return stmt_unsupported(hStmt, "stored procedures (SQLExtendedProcedureColumnsW)");
 }
 
-/* 005's DeriveParameters reads the current function path first; SQLite has none, so the answer
+/* IBM.Data.DB2's DeriveParameters reads the current function path first; SQLite has none, so the answer
    is no path (NULL) and the caller goes on to SQLProcedureColumnsW. */
 EXPORT short SQLGetCurrentFunctionPathADONET(void *hStmt, void **ppPath)
 {
@@ -4285,8 +4285,8 @@ EXPORT short SQLGetStmtAttrW(void *hStmt, int attr, void *value, int len, int *o
  * pDataBuffer / iDataBufferSize (the rows, in the row format), hRow (the handle of the rowset's
  * first row, for SQLDeleteWcoADONET), fetchInfo.uiRowsFetched / uiRowsObtained (rows in the
  * rowset), bfRowStatus 0. NO_DATA before the first or after the last row. Layout (x86-64):
- * 104 bytes (iDataBufferSize 8 bytes at +16; 004 with 006's FetchParameters.cs, and 005), or
- * 96 (004's own IfxFetchScrollParameters.cs: 4 bytes at +12), told apart by iSize. */
+ * 104 bytes (iDataBufferSize 8 bytes at +16; IBM.Data.Prireria's FetchParameters.cs, and IBM.Data.DB2), or
+ * 96 (the repeat IBM.Data.Prireria/src/Repeats/IfxFetchScrollParameters.cs: 4 bytes at +12), told apart by iSize. */
 EXPORT short SQLFetchScrollADONET(void *pParam)
 {
     unsigned char *p = pParam;
@@ -4688,7 +4688,7 @@ EXPORT short SQLCreatePkg(void *hDbc, const char *file, int n1, const char *opts
 
 /* The local database catalog: the <dsn alias=".." name=".." host=".." port=".."/> entries of the
  * <dsncollection> of the driver's db2dsdriver.cfg (SQLGetCfgFileName), in file order, as the
- * records the enumerators read (IfxDataSourceEnumerator.cs, 005 DB2DataSourceEnumerator.cs):
+ * records the enumerators read (IfxDataSourceEnumerator.cs, DB2DataSourceEnumerator.cs):
  * next record, then alias, name, server (host), service (port) and instance name, each an ANSI
  * string or NULL. An entry without a host is a database of this machine; none has an instance. */
 typedef struct dsn_rec {
@@ -4830,7 +4830,7 @@ EXPORT short CLI_CheckLicense(const char *szLicenseFileName, void *pDbcInfoIn)
     return RC_ERROR;
 }
 
-/* Client-side statistics (005): unreachable while SQLInitializeADONET reports isCscInitialized 0. */
+/* Client-side statistics (IBM.Data.DB2): unreachable while SQLInitializeADONET reports isCscInitialized 0. */
 EXPORT void CSCSendLogStatisticsADONET(void) {}
 
 static short csc_absent(int *a, int *b, int *c)
@@ -4884,7 +4884,7 @@ EXPORT short SendApplicationErrorsToDSMADONET(void *hEnv, void *hDbc, int token)
 }
 
 /* ------------------------------------------------------------------------------------------ */
-/* Trace records (IfxTrace.cs, 005 DB2Trace.cs): reached only while nmpTraceOn reports tracing   */
+/* Trace records (IfxTrace.cs, DB2Trace.cs): reached only while nmpTraceOn reports tracing       */
 /* on, which it never does here; this library keeps no trace, so the records go nowhere.        */
 /* ------------------------------------------------------------------------------------------ */
 
@@ -5419,7 +5419,7 @@ static void exec_outputs(stmt_t *s, int32_t *rows, int32_t *cursorType, int32_t 
         *flags = (s->open ? DB2APP_XF_RESULTSET : 0) | (s->updatable ? DB2APP_XF_UPDATABLE : 0);
 }
 
-/* The ExecDirect block of either layout (told apart by iSize: 96 for 004, 88 for 005). */
+/* The ExecDirect block of either layout (told apart by iSize: 96 for IBM.Data.Prireria, 88 for IBM.Data.DB2). */
 typedef struct {
     void *hStmt;
     const uint16_t *text;

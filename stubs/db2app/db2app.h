@@ -1,9 +1,9 @@
 /*
  * db2app.h: the execute / prepare / parameter contract between the providers' managed execute
- * workers (004: IfxCommand.2.cs, IfxParameter.2.cs, IfxDataWrapper.2.cs; 005 the same under
+ * workers (IBM.Data.Prireria: IfxCommand.2.cs, IfxParameter.2.cs, IfxDataWrapper.2.cs; IBM.Data.DB2 the same under
  * DB2 names) and the native driver stand-in (db2app.c). Nothing in the managed tree fixed it;
  * it is decided here once, from the declared structs (IfxExecDirectParameters.cs,
- * IFXParamInfo.cs, 005 DB2Command.2.cs), the DllImports (UnsafeNativeMethods.cs) and the
+ * IFXParamInfo.cs, DB2Command.2.cs), the DllImports (UnsafeNativeMethods.cs) and the
  * neighbouring callers (IfxCommand.StreamInputParameters, IfxDataReader.NextResult,
  * IfxParameter.GetParamInfo / MarshalToManaged). x86-64 offsets, default (Sequential) packing.
  *
@@ -32,7 +32,7 @@
  *   execution; does not execute. Returns 0 or -1.
  *
  * ==== SQLExecDirectADONET(IfxExecDirectParameters*) ====
- *   IN : iSize (96 for 004, 88 for 005: the layout switch), hStmt,
+ *   IN : iSize (96 for IBM.Data.Prireria, 88 for IBM.Data.DB2: the layout switch), hStmt,
  *        pszStatementText: UTF-16LE, NUL-terminated; NULL = execute the text last prepared on
  *          hStmt by SQLPrepareADONET (the managed worker does this for a prepared command),
  *        iNumParams, pParamInfo: iNumParams records, stride pParamInfo[i].iDb2ParamInfoSize
@@ -181,8 +181,8 @@
  *   ExecDirect's cursorType asks for one: 3 Static opens a static cursor, 1 Keyset and 2
  *   Dynamic a keyset cursor (reported as 1), updatable (bfFlags bit 1) when the query reads one
  *   table (its rows keep their rowid); 0 forward-only. The cursor holds every row of the result.
- *   SQLFetchScrollADONET(IfxFetchScrollParameters*), 104 bytes (006 FetchParameters.cs, 005;
- *   96 with 004's own struct, iDataBufferSize 4 bytes at +12): in +0 iSize, +6 sFetchType
+ *   SQLFetchScrollADONET(IfxFetchScrollParameters*), 104 bytes (FetchParameters.cs, IBM.Data.DB2;
+ *   96 with the repeat in IBM.Data.Prireria/src/Repeats/, iDataBufferSize 4 bytes at +12): in +0 iSize, +6 sFetchType
  *   (2 First, 3 Last, 5 Absolute: lRowsOffset 0-based, 6 Relative: lRowsOffset from the row
  *   after the last rowset), +8 iRowsToFetch, +24 hStmt, +48 lRowsOffset; out +16
  *   iDataBufferSize, +32 pDataBuffer (the rowset in the row format; a row deleted through the
@@ -200,7 +200,7 @@
  *   8 DELETE), +8 iCommandTimeout, +12 iNumParams, out +16 iRowsAffected, +24 hStmt, +40
  *   pszSqlStrIn (UTF-16), +48 rgParamInfo (record i binds marker i + 1): runs the text beside
  *   the cursor, which keeps its rows; a DELETE that finds no row returns 100.
- *   005 uses the same layouts (DB2FetchScrollParameters 104, DB2ExecResultSet 56, DeleteWco 32).
+ *   IBM.Data.DB2 uses the same layouts (DB2FetchScrollParameters 104, DB2ExecResultSet 56, DeleteWco 32).
  *
  * ==== Bulk copy (IfxBulkCopy.WriteToServer) ====
  *   SQLBulkCopyFirstRowADONET(IfxBulkCopyFirstRowParameters*): iSize (40), bDisableTimeout
@@ -224,9 +224,9 @@
  *   IfxDataInfoList.Add are managed-owned memory (nmpAllocMem); the driver reads them only
  *   during SQLFetchLobsADONET and never frees them.
  *
- * ==== 005 (IBM.Data.DB2) ====
- *   Same contract and IfxParamInfo layout (005's DB2ParamInfo is not in the tree; its users
- *   mirror 004's; the bulk-copy blocks are the same too). Only the ExecDirect block differs: DB2ExecDirectParameters, 88 bytes, the 16
+ * ==== IBM.Data.DB2 ====
+ *   Same contract and IfxParamInfo layout (IBM.Data.DB2's DB2ParamInfo is not in the tree; its users
+ *   mirror IBM.Data.Prireria's; the bulk-copy blocks are the same too). Only the ExecDirect block differs: DB2ExecDirectParameters, 88 bytes, the 16
  *   int32s first (same order), then hStmt, pszStatementText, pParamInfo.
  *
  * Changes after the first version are listed here:
@@ -237,7 +237,7 @@
  *   - issue 12: LOB, XML and DECFLOAT columns; C types 33/34 (DECIMAL64/128) bound; scrollable
  *     and updatable cursors; nmpAllocMem takes a NULL pool (IfxDataWrapperCollection); a routine
  *     call (CALL, {CALL ...}, {?=CALL ...}) answers HYC00: SQLite has no stored procedures;
- *     SQLGetCurrentFunctionPathADONET (005's DeriveParameters) answers success with no path
+ *     SQLGetCurrentFunctionPathADONET (IBM.Data.DB2's DeriveParameters) answers success with no path
  *     (NULL), so the call goes on to SQLProcedureColumnsW and its HYC00.
  *   - issue 15: the catalog of databases is the <dsn> entries of db2dsdriver.cfg (a catalogued
  *     alias connects to its file); an ATTACH=TRUE connection without a database opens an
@@ -256,7 +256,7 @@
  *     COLINFO request (flag 2) with the output descriptor in the column-info slot; the catalog
  *     calls behind KeyInfo (SQLPrimaryKeysW, SQLStatisticsW, read with SQLBindCol / SQLFetch and
  *     SQLFreeStmt UNBIND); the prireria.sys* catalog views behind GetSchema.
- *   - issue 11 (005): CALL SYSIBM.SQLCOLUMNS / SQLPRIMARYKEYS / SQLFOREIGNKEYS / SQLSTATISTICS
+ *   - issue 11 (IBM.Data.DB2): CALL SYSIBM.SQLCOLUMNS / SQLPRIMARYKEYS / SQLFOREIGNKEYS / SQLSTATISTICS
  *     answer as SQLTABLES does, with the result columns of the CLI catalog functions (behind
  *     DB2Connection.GetSchema); C type 37 (TYPE_TIMESTAMP_EXT_TZ, DateTimeOffset) bound.
  *   - issue 16: the column-info DD clears the nullable bit of a NOT NULL column read from a table
@@ -269,7 +269,7 @@
 #include <stdint.h>
 #include <stddef.h>
 
-/* IfxParamInfo (004 IFXParamInfo.cs), 64 bytes. */
+/* IfxParamInfo (IFXParamInfo.cs), 64 bytes. */
 typedef struct IfxParamInfo {
     int32_t iDb2ParamInfoSize;   /* +0  in: 64 (record stride) */
     uint8_t iDirection;          /* +4  in: 1 in, 2 inout, 4 out/return */
@@ -289,7 +289,7 @@ typedef struct IfxParamInfo {
     int32_t *piCardinality;      /* +56 in: array rows (array layout) */
 } IfxParamInfo;
 
-/* IfxExecDirectParameters (004 IfxExecDirectParameters.cs), 96 bytes. */
+/* IfxExecDirectParameters (IfxExecDirectParameters.cs), 96 bytes. */
 typedef struct IfxExecDirectParameters {
     int32_t iSize;               /* +0  in: 96 */
     void *hStmt;                 /* +8  in */
@@ -312,7 +312,7 @@ typedef struct IfxExecDirectParameters {
     int32_t iRetValForSP;        /* +92 in */
 } IfxExecDirectParameters;
 
-/* DB2ExecDirectParameters (005 DB2Command.2.cs), 88 bytes: same fields, ints first. */
+/* DB2ExecDirectParameters (DB2Command.2.cs), 88 bytes: same fields, ints first. */
 typedef struct DB2ExecDirectParameters {
     int32_t iSize;               /* +0  in: 88 */
     int32_t iNumParams;          /* +4 */
@@ -360,7 +360,7 @@ _Static_assert(offsetof(IfxExecDirectParameters, bfCommandBehavior) == 40, "Exec
 _Static_assert(offsetof(IfxExecDirectParameters, iRetValForSP) == 92, "ExecDirect iRetValForSP");
 _Static_assert(sizeof(DB2ExecDirectParameters) == 88, "DB2ExecDirectParameters is 88 bytes");
 
-/* IfxBulkCopyFirstRowParameters / IfxBulkCopyOneRowParameters (004), 40 / 24 bytes. */
+/* IfxBulkCopyFirstRowParameters / IfxBulkCopyOneRowParameters (IBM.Data.Prireria), 40 / 24 bytes. */
 typedef struct IfxBulkCopyFirstRowParameters {
     int32_t iSize;               /* +0  40 */
     int32_t bDisableTimeout;     /* +4 */

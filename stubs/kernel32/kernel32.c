@@ -4,9 +4,9 @@
  * <dllmap dll="i:kernel32.dll" target="libkernel32.so"/> in its .config file.
  *
  * Callers:
- *   SetEnvironmentVariable  db2nmpcfg (002 DB2NmpCfg.cs), [DllImport("Kernel32.dll")] with the
+ *   SetEnvironmentVariable  db2nmpcfg (DB2NmpCfg.cs), [DllImport("Kernel32.dll")] with the
  *                           default charset: Mono passes UTF-8 strings and finds the plain name.
- *   LoadLibraryEx           the providers' Init (004 UnsafeNativeMethods.cs), which loads the
+ *   LoadLibraryEx           the providers' Init (UnsafeNativeMethods.cs), which loads the
  *                           driver library by its Windows path before the first driver call.
  *   OpenEventW, CloseHandle, LocalFree, GetCurrentThreadId
  *                           the providers' SafeNativeMethods (connection pool, debugger support).

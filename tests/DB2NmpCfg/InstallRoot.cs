@@ -9,7 +9,7 @@ using System.Xml;
 namespace Tests.DB2NmpCfg
 {
     // A fresh install root in the temp folder: bin/ holds db2nmpcfg.exe, its .config and
-    // libkernel32.so; the start script (002_IBMDataDB2/db2nmpcfg.sh) seeds the registry and the
+    // libkernel32.so; the start script (DB2NmpCfg/db2nmpcfg.sh) seeds the registry and the
     // machine.config copies below it on the first run, as it does for out/.
     internal sealed class InstallRoot : IDisposable
     {
@@ -27,7 +27,7 @@ namespace Tests.DB2NmpCfg
             File.Copy(exe, Path.Combine(bin, "db2nmpcfg.exe"));
             foreach (string file in new[] { "db2nmpcfg.exe.config", "libkernel32.so" })
             {
-                string found = new[] { Path.GetDirectoryName(exe), Path.Combine(_repo, "002_IBMDataDB2"), Path.Combine(_repo, "out", "bin") }
+                string found = new[] { Path.GetDirectoryName(exe), Path.Combine(_repo, "DB2NmpCfg"), Path.Combine(_repo, "out", "bin") }
                     .Select(dir => Path.Combine(dir, file)).First(File.Exists);
                 File.Copy(found, Path.Combine(bin, file));
             }
@@ -51,7 +51,7 @@ namespace Tests.DB2NmpCfg
         // Runs the start script with DB2PATH = this root; returns the exit code (8 bits).
         public int Run(out string output, params string[] args)
         {
-            var psi = new ProcessStartInfo("bash", string.Join(" ", new[] { Path.Combine(_repo, "002_IBMDataDB2", "db2nmpcfg.sh") }
+            var psi = new ProcessStartInfo("bash", string.Join(" ", new[] { Path.Combine(_repo, "DB2NmpCfg", "db2nmpcfg.sh") }
                 .Concat(args).Select(a => "'" + a + "'")))
             {
                 UseShellExecute = false,

@@ -743,7 +743,7 @@ namespace IBM.Data.Prireria
 
 		///
 		/// SQL_STMT_TYPE: statement kind in IfxExecResultSetParameters.sStmtType for
-		/// IfxResultSet.Delete and Insert (the values 005's result set passes in the same field)
+		/// IfxResultSet.Delete and Insert (the values IBM.Data.DB2's result set passes in the same field)
 		///
 		public enum SQL_STMT_TYPE
 		{
