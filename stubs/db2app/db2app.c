@@ -669,7 +669,7 @@ EXPORT int entityTraceOn(void) { return 0; }
 EXPORT short SQLStopTraceADONET(void) { return RC_SUCCESS; }
 
 /* SQLInitializeADONET(out hEnv, out hMemPool, LPWStr info, int bytes, ref Params)
- * (IfxConnPool.2.cs:177; DB2ConnPool.2.cs:145). The parameter block is int32 fields: iSize,
+ * (IfxConnPool.Environment.cs:177; DB2ConnPool.Environment.cs:145). The parameter block is int32 fields: iSize,
  * 24 struct sizes, iEnableIfxEnv, then the version this library reports (checked by the caller:
  * 10.5 fix pack 1 for IBM.Data.Prireria, 11.5 mod level 9 fix pack 0 for IBM.Data.DB2), the build date and the CSC
  * flags. The struct sizes are left as passed (iSizeSqlocvcbx stays -1), so the caller skips its
@@ -805,7 +805,7 @@ EXPORT short SQLGetEnvAttrW(void *hEnv, int Attribute, void *Value, int BufferLe
 /* ------------------------------------------------------------------------------------------ */
 
 /* IfxSQLConnectADONETParams (IfxSQLConnectADONETParams.cs) and DB2SQLConnectADONETParams
- * (DB2Parameter.cs): the same 168-byte layout; only the last field differs (an int in IBM.Data.Prireria,
+ * (DB2SQLConnectADONETParams.cs): the same 168-byte layout; only the last field differs (an int in IBM.Data.Prireria,
  * pLibraryList in IBM.Data.DB2), and it is not read here. */
 typedef struct {
     int32_t iSize;
@@ -1081,7 +1081,7 @@ static int catalog_functions(sqlite3 *db);
 static char *dsn_lookup(const char *alias);
 
 /* SQLConnectADONET(hEnv, out hDbc, SetiInfo* or NULL, out pXADone, ref Params)
- * (IfxConnPool.9.cs:175-270). On failure the handle is still returned with its diagnostics; the
+ * (IfxConnPool.Wrappers.cs:175-270). On failure the handle is still returned with its diagnostics; the
  * caller reads them and frees it. */
 EXPORT short SQLConnectADONET(void *hEnv, void **phDbc, const seti_info *pSetiInfo,
                               void **pXADone, connect_params *P)
@@ -1118,7 +1118,7 @@ EXPORT short SQLConnectADONET(void *hEnv, void **phDbc, const seti_info *pSetiIn
     char *path = cs ? connstr_value(cs, "database") : NULL;
     if (path == NULL && cs)
         path = connstr_value(cs, "dsn");
-    /* The connect timeout in effect: the one the provider put in the string (IfxConnPool.4.cs
+    /* The connect timeout in effect: the one the provider put in the string (IfxConnPool.ConnectionString.cs
      * ConnectTimeout=), else the one passed in, else none (0). It is copied back into the pool
      * settings on success. */
     char *ct = cs ? connstr_value(cs, "ConnectTimeout") : NULL;
@@ -1127,8 +1127,8 @@ EXPORT short SQLConnectADONET(void *hEnv, void **phDbc, const seti_info *pSetiIn
     else if (P->iConnectTimeout < 0)
         P->iConnectTimeout = 0;
     free(ct);
-    /* An attachment to the server with no database (ATTACH=TRUE: IfxConnPool.6.cs,
-     * DB2ConnPool.6.cs CreateDatabase / DropDatabase) opens an in-memory database. */
+    /* An attachment to the server with no database (ATTACH=TRUE: IfxConnPool.Diagnostics.cs,
+     * DB2ConnPool.Diagnostics.cs CreateDatabase / DropDatabase) opens an in-memory database. */
     ct = cs ? connstr_value(cs, "ATTACH") : NULL;
     int attach = ct != NULL && strcasecmp(ct, "TRUE") == 0 && (path == NULL || path[0] == 0);
     free(ct);
@@ -1184,7 +1184,7 @@ EXPORT short SQLConnectADONET(void *hEnv, void **phDbc, const seti_info *pSetiIn
     d->isolation = (iso == 1 || iso == 2 || iso == 4 || iso == 8) ? iso : 8;
     P->iIsolationLevel = d->isolation;
 
-    /* DBMS name: one the managed code maps to a server type it knows (IfxConnPool.9.cs
+    /* DBMS name: one the managed code maps to a server type it knows (IfxConnPool.Wrappers.cs
      * SetEServerType): "IDS..." for IBM.Data.Prireria, anything else is the UW type for IBM.Data.DB2. The version is
      * SQLite's, shaped "MM.mm.rrrr" as ServerMajorVersion/ServerMinorVersion parse it; it is also
      * the product id, which the provider keeps as the server version (GetPrdID). */
@@ -1551,7 +1551,7 @@ EXPORT short SQLGetDiagRecADONET(short HandleType, void *Handle, short RecNumber
 
 /* SQLGetDiagFieldW: the SQLCA (record 0, field 3037; DB2Connection.GetCAInfo) from the
  * first diagnostic record the handle keeps, or a clean one (SQLCODE 0, SQLSTATE 00000) when its
- * last call left none; the 136-byte layout of DB2Parameter.cs sqlca as Mono marshals it
+ * last call left none; the 136-byte layout of DB2SQLConnectADONETParams.cs sqlca as Mono marshals it
  * (CharSet.Auto: one byte a character). The connection-routing fields (CLIENT_SYSPLEX*,
  * DB232.cs GetDiagField) stay NO_DATA: no record carries them. */
 EXPORT short SQLGetDiagFieldW(short fHandleType, void *hHandle, short iRecNumber,
@@ -3789,13 +3789,13 @@ EXPORT const char *sqloGetNormalizedLangFromLangId(short lcid)
 }
 
 /* ------------------------------------------------------------------------------------------ */
-/* Password encryption (DB2ConnPool.5.cs EncryptString / DecryptString)                         */
+/* Password encryption (DB2ConnPool.Utilities.cs EncryptString / DecryptString)                 */
 /* ------------------------------------------------------------------------------------------ */
 
 /* AES-128 in counter mode under a key drawn at random once per process: the provider encrypts
  * the password it keeps in its pooled connection string and hands it back to SQLConnectADONET in
  * this same process (SQLite itself takes no password), or decrypts it to switch the user of a
- * trusted context (DB2ConnPool.10.cs SwitchUser). Cipher text = 8 random bytes (the counter
+ * trusted context (DB2ConnPool.TrustedContext.cs SwitchUser). Cipher text = 8 random bytes (the counter
  * block's first half; its second half counts from 0) + the encrypted bytes, as hexadecimal
  * digits, at most 255 (the provider's length byte): the provider carries it through an ASCII
  * string and back as an ANSI string, which keep text only. The ASCII string keeps a length byte
@@ -3902,7 +3902,7 @@ static void aes_ctr(const uint8_t ctr0[16], const uint8_t *in, uint8_t *out, siz
     }
 }
 
-/* AESEncryptADONET(value, out, ref len) (DB2ConnPool.5.cs:68): len in = characters of the
+/* AESEncryptADONET(value, out, ref len) (DB2ConnPool.Utilities.cs:68): len in = characters of the
  * value; out: the cipher text (hexadecimal digits, NUL-terminated), len = its characters. */
 EXPORT short AESEncryptADONET(const char *value, uint8_t *out, int *len)
 {
@@ -3921,7 +3921,7 @@ EXPORT short AESEncryptADONET(const char *value, uint8_t *out, int *len)
     return RC_SUCCESS;
 }
 
-/* AESDecryptADONET(cipher, out, ref len) (DB2ConnPool.5.cs:143): len in = characters of the
+/* AESDecryptADONET(cipher, out, ref len) (DB2ConnPool.Utilities.cs:143): len in = characters of the
  * cipher text, out = the value's bytes, len = their number. */
 EXPORT short AESDecryptADONET(const char *cipher, uint8_t *out, int *len)
 {
@@ -4533,7 +4533,7 @@ EXPORT short SQLFreeLOBLocatorsADONET(void *hStmt)
     return SQLClearDataInfoListADONET(hStmt);
 }
 
-/* Bulk copy (db2app.h "Bulk copy"; IfxBulkCopy.2.cs WriteToServer): the INSERT is compiled once
+/* Bulk copy (db2app.h "Bulk copy"; IfxBulkCopy.WriteToServer.cs WriteToServer): the INSERT is compiled once
  * by the first row, each row binds its records to it and runs it. */
 static short stmt_compile(stmt_t *s, const uint16_t *text);
 static void exec_restart(stmt_t *s);
@@ -4641,7 +4641,7 @@ EXPORT short SQLStopBulkCopyADONET(void *hStmt, int iCommandTimeout, int bWantCo
 
 /* Database and package administration (TestConn -bind and the create/drop calls). */
 
-/* SQLCreateDb / SQLDropDb on an attachment (IfxConnPool.6.cs, DB2ConnPool.6.cs CreateDatabase,
+/* SQLCreateDb / SQLDropDb on an attachment (IfxConnPool.Diagnostics.cs, DB2ConnPool.Diagnostics.cs CreateDatabase,
  * DropDatabase): a database is a SQLite file, so creating one makes an empty file (an empty file
  * is an empty database; an existing file is an existing database) and dropping one deletes it,
  * found as connect finds it. The name is the NUL-terminated string (the length passed counts
@@ -4822,7 +4822,7 @@ EXPORT short SQLEnumerateCleanupADONET(void *pDbRecords)
     return RC_SUCCESS;
 }
 
-/* The licence check (IfxConnPool.6.cs InternalOperation23) always refuses here. */
+/* The licence check (IfxConnPool.Diagnostics.cs InternalOperation23) always refuses here. */
 EXPORT short CLI_CheckLicense(const char *szLicenseFileName, void *pDbcInfoIn)
 {
     (void)szLicenseFileName;

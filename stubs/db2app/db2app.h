@@ -1,9 +1,9 @@
 /*
  * db2app.h: the execute / prepare / parameter contract between the providers' managed execute
- * workers (IBM.Data.Prireria: IfxCommand.2.cs, IfxParameter.2.cs, IfxDataWrapper.2.cs; IBM.Data.DB2 the same under
+ * workers (IBM.Data.Prireria: IfxCommand.Execute.cs, IfxParameter.MarshalToNative.cs, IfxDataWrapper.MarshalToNative.cs; IBM.Data.DB2 the same under
  * DB2 names) and the native driver stand-in (db2app.c). Nothing in the managed tree fixed it;
  * it is decided here once, from the declared structs (IfxExecDirectParameters.cs,
- * IFXParamInfo.cs, DB2Command.2.cs), the DllImports (UnsafeNativeMethods.cs) and the
+ * IFXParamInfo.cs, DB2ExecDirectParameters.cs), the DllImports (UnsafeNativeMethods.cs) and the
  * neighbouring callers (IfxCommand.StreamInputParameters, IfxDataReader.NextResult,
  * IfxParameter.GetParamInfo / MarshalToManaged). x86-64 offsets, default (Sequential) packing.
  *
@@ -312,7 +312,7 @@ typedef struct IfxExecDirectParameters {
     int32_t iRetValForSP;        /* +92 in */
 } IfxExecDirectParameters;
 
-/* DB2ExecDirectParameters (DB2Command.2.cs), 88 bytes: same fields, ints first. */
+/* DB2ExecDirectParameters (DB2ExecDirectParameters.cs), 88 bytes: same fields, ints first. */
 typedef struct DB2ExecDirectParameters {
     int32_t iSize;               /* +0  in: 88 */
     int32_t iNumParams;          /* +4 */
