@@ -30,7 +30,7 @@ namespace PrireriaExample
             failed += Job("data adapter", DataAdapter);
             failed += Job("schema", Schema);
             failed += Job("errors", Errors);
-            failed += Part2.Run(s_connStr);   // issue 12's jobs (Part2.cs)
+            failed += MoreJobs.Run(s_connStr);   // the jobs of MoreJobs.cs
             return failed;
         }
 

@@ -5,7 +5,7 @@ using IBM.Data.DB2;
 namespace Tests.DB2
 {
     // A fresh SQLite file behind an open DB2Connection through the native driver stand-in, for the
-    // job tests of issue 11 (an empty file is an empty database).
+    // job tests (an empty file is an empty database).
     public abstract class JobDatabase : IDisposable
     {
         protected readonly string m_db = Path.Combine(Path.GetTempPath(), "db2-" + Guid.NewGuid().ToString("N") + ".db");

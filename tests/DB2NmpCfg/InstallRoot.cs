@@ -15,7 +15,7 @@ namespace Tests.DB2NmpCfg
     {
         public const string V11 = "v1.1.4322", V20 = "v2.0.50727", V40 = "v4.0.30319";
 
-        public readonly string Root = Path.Combine(Path.GetTempPath(), "h002-" + Guid.NewGuid().ToString("N"));
+        public readonly string Root = Path.Combine(Path.GetTempPath(), "db2nmpcfg-" + Guid.NewGuid().ToString("N"));
         private readonly string _repo;
 
         public InstallRoot([CallerFilePath] string source = "")

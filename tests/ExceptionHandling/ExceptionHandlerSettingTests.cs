@@ -20,11 +20,11 @@ namespace Tests.ExceptionHandling
         // cached per domain); returns the handler type names or the exception's type name.
         private static string GetHandlers(string adds)
         {
-            string file = Path.Combine(Path.GetTempPath(), "h001-" + Guid.NewGuid().ToString("N") + ".config");
+            string file = Path.Combine(Path.GetTempPath(), "exceptionhandling-" + Guid.NewGuid().ToString("N") + ".config");
             File.WriteAllText(file, "<configuration><configSections><section name=\"exceptionHandlerSetting\" type=\"" + Lib
                 + ".Configuration.ExceptionHandlerSection, " + Lib + "\"/></configSections><exceptionHandlerSetting>"
                 + adds + "</exceptionHandlerSetting></configuration>");
-            AppDomain domain = AppDomain.CreateDomain("h001", null, new AppDomainSetup
+            AppDomain domain = AppDomain.CreateDomain("exceptionhandling", null, new AppDomainSetup
             {
                 ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
                 ConfigurationFile = file

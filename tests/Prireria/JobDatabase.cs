@@ -5,7 +5,7 @@ using IBM.Data.Prireria;
 namespace Tests.Prireria
 {
     // A fresh SQLite file behind an open IfxConnection through the native driver stand-in, for the
-    // job tests of issue 11 (an empty file is an empty database).
+    // job tests (an empty file is an empty database).
     public abstract class JobDatabase : IDisposable
     {
         protected readonly string m_db = Path.Combine(Path.GetTempPath(), "prireria-" + Guid.NewGuid().ToString("N") + ".db");

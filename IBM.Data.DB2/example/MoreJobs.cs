@@ -9,14 +9,14 @@ using IBM.Data.DB2Types;
 
 namespace DB2Example
 {
-    // The rest of what IBM.Data.DB2 offers a caller (issue 12): large objects, XML, scrollable and
+    // The rest of what IBM.Data.DB2 offers a caller: large objects, XML, scrollable and
     // updatable result sets, decimal float, routines and the provider value types, each run
     // through the provider's own classes against the native driver stand-in.
-    // Part2.Run(connectionString) runs the jobs in order on the database of the connection string
+    // MoreJobs.Run(connectionString) runs the jobs in order on the database of the connection string
     // and returns how many failed.
     // Bulk copy: IBM.Data.DB2 has no bulk copy class (Db2BulkCopy.cs holds only its option enums,
     // and no caller in the tree copies rows in bulk), so that job is IBM.Data.Prireria's alone.
-    internal static class Part2
+    internal static class MoreJobs
     {
         private static string s_connStr;
 

@@ -9,14 +9,14 @@ using IBM.Data.Prireria;
 
 namespace PrireriaExample
 {
-    // The rest of what IBM.Data.Prireria offers a caller (issue 12): large objects, XML, bulk
+    // The rest of what IBM.Data.Prireria offers a caller: large objects, XML, bulk
     // copy, decimal float, routines and the provider value types, each run through the provider's
-    // own classes against the native driver stand-in. Part2.Run(connectionString) runs the jobs
+    // own classes against the native driver stand-in. MoreJobs.Run(connectionString) runs the jobs
     // in order on the database of the connection string and returns how many failed.
     // Result sets: IBM.Data.Prireria keeps IfxCommand.ExecuteResultSet, IfxResultSet and
     // IfxResultSetOptions internal, so a caller cannot reach them; IBM.Data.DB2's example runs
     // the same job through its public DB2ResultSet.
-    internal static class Part2
+    internal static class MoreJobs
     {
         private static string s_connStr;
 
