@@ -39,9 +39,9 @@ namespace IBM.Data.DB2Types
 
     internal DB2Blob(  DB2BinaryStream  stream ,  bool  cacheData ) 
     {
-      bool logcondition_652 = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
-      ulong tracingIndex_653 = 0;
-      if ( logcondition_652 ) 
+      bool bTraceOn = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
+      ulong lFunctionId = 0;
+      if ( bTraceOn ) 
         DB2Trace.PDEntry( eTraceMessageID.DB2BLOB_CTOR_REPLACMNT ) ;
       
        // A cached blob drains the stream into memory at once; an uncached one keeps the stream and
@@ -53,17 +53,17 @@ namespace IBM.Data.DB2Types
         m_value = stream.GetBytes();
        // Set without checking the stream, so a blob built this way is never null.
        m_IsNull = false;
-      if ( logcondition_652 ) 
-        DB2Trace.PDExit( eTraceMessageID.DB2BLOB_CTOR_REPLACMNT , 0 , tracingIndex_653 ) ;
+      if ( bTraceOn ) 
+        DB2Trace.PDExit( eTraceMessageID.DB2BLOB_CTOR_REPLACMNT , 0 , lFunctionId ) ;
       
     } // DB2Blob  
     
     [SecuritySafeCritical]
     internal unsafe DB2Blob(  byte*  value ,  int  byteLen ,  bool  cacheData ) 
     {
-      bool logcondition_654 = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
-      ulong tracingIndex_655 = 0;
-      if ( logcondition_654 ) 
+      bool bTraceOn = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
+      ulong lFunctionId = 0;
+      if ( bTraceOn ) 
         DB2Trace.PDEntry( eTraceMessageID.DB2BLOB_CTOR_BYTEPTR ) ;
       
        // A null pointer leaves the blob null; byteLen is trusted and not checked against the
@@ -76,16 +76,16 @@ namespace IBM.Data.DB2Types
         for (int i = byteLen - 1; i >= 0; i--)
           m_value[i] = value[i];
       }
-      if ( logcondition_654 ) 
-        DB2Trace.PDExit( eTraceMessageID.DB2BLOB_CTOR_BYTEPTR , 0 , tracingIndex_655 ) ;
+      if ( bTraceOn ) 
+        DB2Trace.PDExit( eTraceMessageID.DB2BLOB_CTOR_BYTEPTR , 0 , lFunctionId ) ;
       
     } // DB2Blob  
 
     public DB2Blob(  byte[] value )
     {
-      bool logcondition_657 = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
-      ulong tracingIndex_658 = 0;
-      if ( logcondition_657 ) 
+      bool bTraceOn = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
+      ulong lFunctionId = 0;
+      if ( bTraceOn ) 
         DB2Trace.PDEntry1( eTraceMessageID.TRC_EIP_MACRO217 , 13 , 0 , value != null ? value.Length:0) ;
       
        // The caller's array is copied, so later changes to it do not reach this blob; null input
@@ -97,28 +97,28 @@ namespace IBM.Data.DB2Types
           System.Array.Copy( value , m_value , value.Length ) ;
           m_IsNull = false;
        }
-      if ( logcondition_657 ) 
-        DB2Trace.PDExit( eTraceMessageID.TRC_EIP_MACRO217 , 0 , tracingIndex_658 ) ;
+      if ( bTraceOn ) 
+        DB2Trace.PDExit( eTraceMessageID.TRC_EIP_MACRO217 , 0 , lFunctionId ) ;
       
     } // DB2Blob 
 
     internal DB2Blob() 
     {
-      bool logcondition_661 = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
-      ulong tracingIndex_662 = 0;
-      if ( logcondition_661 ) 
+      bool bTraceOn = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
+      ulong lFunctionId = 0;
+      if ( bTraceOn ) 
         DB2Trace.PDEntry( eTraceMessageID.DB2BLOB_CTOR        ) ;
       
-      if ( logcondition_661 ) 
-        DB2Trace.PDExit( eTraceMessageID.DB2BLOB_CTOR        , 0 , tracingIndex_662 ) ;
+      if ( bTraceOn ) 
+        DB2Trace.PDExit( eTraceMessageID.DB2BLOB_CTOR        , 0 , lFunctionId ) ;
       
     } // DB2Blob 
 
     internal DB2Blob(  DB2Binary  db2Binary ) 
     {
-      bool logcondition_663 = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
-      ulong tracingIndex_664 = 0;
-      if ( logcondition_663 ) 
+      bool bTraceOn = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
+      ulong lFunctionId = 0;
+      if ( bTraceOn ) 
         DB2Trace.PDEntry( eTraceMessageID.DB2BLOB_CTOR_BINARY ) ;
       
       if ( db2Binary.IsNull ) 
@@ -131,16 +131,16 @@ namespace IBM.Data.DB2Types
             m_value = db2Binary.InternalBytes ;
             m_cacheData = true ;
         }
-      if ( logcondition_663 ) 
-        DB2Trace.PDExit( eTraceMessageID.DB2BLOB_CTOR_BINARY , 0 , tracingIndex_664 ) ;
+      if ( bTraceOn ) 
+        DB2Trace.PDExit( eTraceMessageID.DB2BLOB_CTOR_BINARY , 0 , lFunctionId ) ;
       
     } // DB2Blob
 
     internal DB2Blob(  DB2RowId  db2RowId ) 
     {
-      bool logcondition_665 = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
-      ulong tracingIndex_666 = 0;
-      if ( logcondition_665 ) 
+      bool bTraceOn = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
+      ulong lFunctionId = 0;
+      if ( bTraceOn ) 
         DB2Trace.PDEntry( eTraceMessageID.DB2BLOB_CTOR_ROWID  ) ;
       
       if ( db2RowId.IsNull ) 
@@ -152,8 +152,8 @@ namespace IBM.Data.DB2Types
             m_value = db2RowId.InternalBytes ;
             m_cacheData = true ;
         }
-      if ( logcondition_665 ) 
-        DB2Trace.PDExit( eTraceMessageID.DB2BLOB_CTOR_ROWID  , 0 , tracingIndex_666 ) ;
+      if ( bTraceOn ) 
+        DB2Trace.PDExit( eTraceMessageID.DB2BLOB_CTOR_ROWID  , 0 , lFunctionId ) ;
       
     } // DB2Blob
 
@@ -182,13 +182,13 @@ namespace IBM.Data.DB2Types
     { 
       get 
       { 
-        bool logcondition_667 = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
-        ulong tracingIndex_668 = 0;
-        if ( logcondition_667 ) 
+        bool bTraceOn = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
+        ulong lFunctionId = 0;
+        if ( bTraceOn ) 
           DB2Trace.PDEntry( eTraceMessageID.DB2SMARTLOB_PUB_ISNULL ) ;
         
-        if ( logcondition_667 ) 
-          DB2Trace.PDExit1( eTraceMessageID.DB2SMARTLOB_PUB_ISNULL , 0 , tracingIndex_668 , TraceDataType.BOOL , 0 , m_IsNull) ;
+        if ( bTraceOn ) 
+          DB2Trace.PDExit1( eTraceMessageID.DB2SMARTLOB_PUB_ISNULL , 0 , lFunctionId , TraceDataType.BOOL , 0 , m_IsNull) ;
         
         return m_IsNull; 
       } 
@@ -221,13 +221,13 @@ namespace IBM.Data.DB2Types
     {
       get 
       { 
-        bool logcondition_669 = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
-        ulong tracingIndex_670 = 0;
-        if ( logcondition_669 ) 
+        bool bTraceOn = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
+        ulong lFunctionId = 0;
+        if ( bTraceOn ) 
           DB2Trace.PDEntry( eTraceMessageID.DB2BLOB_PUB_CACHEDATA ) ;
         
-        if ( logcondition_669 ) 
-          DB2Trace.PDExit1( eTraceMessageID.DB2BLOB_PUB_CACHEDATA , 0 , tracingIndex_670 , TraceDataType.BOOL , 0 , m_cacheData) ;
+        if ( bTraceOn ) 
+          DB2Trace.PDExit1( eTraceMessageID.DB2BLOB_PUB_CACHEDATA , 0 , lFunctionId , TraceDataType.BOOL , 0 , m_cacheData) ;
         
         return m_cacheData; 
       } 
@@ -300,15 +300,15 @@ namespace IBM.Data.DB2Types
     /// </summary>
     public  override string ToString()
     {
-      bool logcondition_671 = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
-      ulong tracingIndex_672 = 0;
-      int logvariable_673 = 0;
-      string logvariable_674;
-      if ( logcondition_671 ) 
+      bool bTraceOn = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
+      ulong lFunctionId = 0;
+      int traceValueReturn = 0;
+      string retVal;
+      if ( bTraceOn ) 
         DB2Trace.PDEntry( eTraceMessageID.DB2BLOB_PUB_TOSTR   ) ;
       
        if ( m_IsNull ) 
-        logvariable_674 = "Null"; 
+        retVal = "Null"; 
       else       
       {
         // Goes through Value, so on an uncached blob this consumes the one allowed whole-value
@@ -320,25 +320,25 @@ namespace IBM.Data.DB2Types
         for ( int i = 0; i < byteLen; i++ )
           strbuild.Append( value[i].ToString("X2") ); 
         
-        logvariable_673 = byteLen ;
-        logvariable_674 = strbuild.ToString() ;
+        traceValueReturn = byteLen ;
+        retVal = strbuild.ToString() ;
       }
-      if ( logcondition_671 ) 
-        DB2Trace.PDExit1( eTraceMessageID.DB2BLOB_PUB_TOSTR    , 0 , tracingIndex_672 , TraceDataType.INT , 0 , logvariable_673) ;
+      if ( bTraceOn ) 
+        DB2Trace.PDExit1( eTraceMessageID.DB2BLOB_PUB_TOSTR    , 0 , lFunctionId , TraceDataType.INT , 0 , traceValueReturn) ;
       
-      return logvariable_674;
+      return retVal;
     } // ToString
 
     public  byte[] Value
     {
       get
       {
-        bool logcondition_675 = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
-        ulong tracingIndex_676 = 0;
-        if ( logcondition_675 ) 
+        bool bTraceOn = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
+        ulong lFunctionId = 0;
+        if ( bTraceOn ) 
           DB2Trace.PDEntry( eTraceMessageID.DB2BLOB_PUB_VALUE   ) ;
         
-        if ( logcondition_675 ) 
+        if ( bTraceOn ) 
           DB2Trace.PDData2( eTraceMessageID.DB2BLOB_PUB_VALUE   , 10 , TraceDataType.BOOL , 0 , m_bIsOutOfScope , TraceDataType.BOOL , 0 , m_cacheData) ;
         
         // An uncached blob allows exactly one whole-value read and no mixing with GetBytes; the
@@ -383,8 +383,8 @@ namespace IBM.Data.DB2Types
         }
         finally
         {
-          if ( logcondition_675 ) 
-            DB2Trace.PDExit1( eTraceMessageID.DB2BLOB_PUB_VALUE   , 0 , tracingIndex_676 , TraceDataType.SHORTSTRING , 0 , (m_value != null ) ? ( (int) m_value.Length).ToString():"is null");
+          if ( bTraceOn ) 
+            DB2Trace.PDExit1( eTraceMessageID.DB2BLOB_PUB_VALUE   , 0 , lFunctionId , TraceDataType.SHORTSTRING , 0 , (m_value != null ) ? ( (int) m_value.Length).ToString():"is null");
                   }
       }
     } // Value
@@ -395,12 +395,12 @@ namespace IBM.Data.DB2Types
     /// </summary>
     public  long GetBytes( long dataIndex , byte[] buffer , int bufferIndex , int length )
     {
-      bool logcondition_677 = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
-      ulong tracingIndex_678 = 0;
-      if ( logcondition_677 ) 
+      bool bTraceOn = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
+      ulong lFunctionId = 0;
+      if ( bTraceOn ) 
         DB2Trace.PDEntry4( eTraceMessageID.DB2BLOB_PUB_GETBYTES               , TraceDataType.SHORTSTRING , 0 , dataIndex.ToString(), 1 , 0 , buffer != null ? buffer.ToString():"is null" , TraceDataType.INT , 0 , bufferIndex , TraceDataType.INT , 0 , length );
         
-      if ( logcondition_677 ) 
+      if ( bTraceOn ) 
         DB2Trace.PDData2( eTraceMessageID.DB2BLOB_PUB_GETBYTES               , 10 , TraceDataType.BOOL , 0 , m_bIsOutOfScope , TraceDataType.BOOL , 0 , m_cacheData);
         
       long return_val = 0 ;
@@ -431,8 +431,8 @@ namespace IBM.Data.DB2Types
         
         if (m_cacheData)
         {
-          if ( logcondition_677 ) 
-            tracingIndex_678 |= 1uL;
+          if ( bTraceOn ) 
+            lFunctionId |= 1uL;
           
           // An offset equal to the length is allowed and copies 0 bytes, e.g. a 10-byte blob read
           // at 10 returns 0.
@@ -442,7 +442,7 @@ namespace IBM.Data.DB2Types
           // Example: 10 bytes, dataIndex 7, length 5 copies min(3, 5) = 3 and sets the last
           // position to 10.
           return_val = Math.Min((m_value.Length - startIndex), length) ;
-          if ( logcondition_677 ) 
+          if ( bTraceOn ) 
             DB2Trace.PDData1( eTraceMessageID.DB2BLOB_PUB_GETBYTES , 50 , TraceDataType.INT , 0 , return_val ) ;
             
           Array.Copy(m_value, startIndex, buffer, bufferIndex, (int) return_val);
@@ -451,13 +451,13 @@ namespace IBM.Data.DB2Types
         }
         else // stream the data   
         {
-          if ( logcondition_677 ) 
-            tracingIndex_678 |= 2uL;
+          if ( bTraceOn ) 
+            lFunctionId |= 2uL;
           
           if (!m_bIsOutOfScope)
           {
-            if ( logcondition_677 ) 
-              tracingIndex_678 |= 4uL;
+            if ( bTraceOn ) 
+              lFunctionId |= 4uL;
             
             // The first GetBytes call locks the blob into streaming mode, so Value throws
             // afterwards.
@@ -465,13 +465,13 @@ namespace IBM.Data.DB2Types
             {
               m_getFunctionUsed = GetFunctions.Streaming;
             
-              if ( logcondition_677 ) 
-                tracingIndex_678 |= 8uL;
+              if ( bTraceOn ) 
+                lFunctionId |= 8uL;
             
               if (m_stream != null)
               {
-                if ( logcondition_677 ) 
-                  tracingIndex_678 |= 16uL;
+                if ( bTraceOn ) 
+                  lFunctionId |= 16uL;
                 
                 return_val = m_stream.ReadBytes(
                                                 startIndex,
@@ -483,10 +483,10 @@ namespace IBM.Data.DB2Types
               } 
               else 
               {
-                if ( logcondition_677 ) 
-                  tracingIndex_678 |= 32uL;
+                if ( bTraceOn ) 
+                  lFunctionId |= 32uL;
                 
-                if ( logcondition_677 ) 
+                if ( bTraceOn ) 
                   DB2Trace.PDData1( eTraceMessageID.DB2BLOB_PUB_GETBYTES , 55 , 1 , 0 , m_value);
                 
                 if (m_value != null) 
@@ -495,12 +495,12 @@ namespace IBM.Data.DB2Types
                   // of the previous read is refused.
                   if (startIndex >= m_iLastPos)
                   {
-                    if ( logcondition_677 ) 
-                      tracingIndex_678 |= 64uL;
+                    if ( bTraceOn ) 
+                      lFunctionId |= 64uL;
                     
                     // Need to have an increasing offset to read within the byte array
                     return_val = Math.Min((m_value.Length-startIndex), length) ;
-                    if ( logcondition_677 ) 
+                    if ( bTraceOn ) 
                       DB2Trace.PDData1( eTraceMessageID.DB2BLOB_PUB_GETBYTES , 60 , TraceDataType.INT , 0 , return_val ) ;
                       
                     Array.Copy(m_value, startIndex, buffer, bufferIndex, (int) return_val);
@@ -534,8 +534,8 @@ namespace IBM.Data.DB2Types
       }
       finally 
       {
-        if ( logcondition_677 ) 
-          DB2Trace.PDExit1( eTraceMessageID.DB2BLOB_PUB_GETBYTES                , 0 , tracingIndex_678 , TraceDataType.INT , 0 , return_val);
+        if ( bTraceOn ) 
+          DB2Trace.PDExit1( eTraceMessageID.DB2BLOB_PUB_GETBYTES                , 0 , lFunctionId , TraceDataType.INT , 0 , return_val);
         
       }
       return return_val;
