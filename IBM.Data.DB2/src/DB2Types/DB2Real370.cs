@@ -28,10 +28,10 @@ namespace IBM.Data.DB2Types
 
     public static DB2Real370 Parse( string  szReal370 ) 
     {
-      bool logcondition_762 = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
-      ulong tracingIndex_763 = 0;
-      object logvariable_764;
-      if ( logcondition_762 ) 
+      bool bTraceOn = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
+      ulong lFunctionId = 0;
+      object retVal;
+      if ( bTraceOn ) 
         DB2Trace.PDEntry1( eTraceMessageID.DB2REAL370_PUB_PARSE , 6 , 0 , szReal370);
       
       if (szReal370 != null)
@@ -39,11 +39,11 @@ namespace IBM.Data.DB2Types
         try 
         {
           // The text is parsed with the current culture's number format.
-          logvariable_764 = new DB2Real370(Double.Parse(szReal370));
-          if ( logcondition_762 ) 
-            DB2Trace.PDExit1( eTraceMessageID.DB2REAL370_PUB_PARSE  , 0 , tracingIndex_763 , 6 , 0 , logvariable_764);
+          retVal = new DB2Real370(Double.Parse(szReal370));
+          if ( bTraceOn ) 
+            DB2Trace.PDExit1( eTraceMessageID.DB2REAL370_PUB_PARSE  , 0 , lFunctionId , 6 , 0 , retVal);
           
-          return (DB2Real370) logvariable_764;
+          return (DB2Real370) retVal;
         }
         catch ( Exception e)
         {
@@ -51,24 +51,24 @@ namespace IBM.Data.DB2Types
           // raising a format error.
           if (szReal370 == "Null")
           {
-            logvariable_764 = Null;
-            if ( logcondition_762 ) 
-              DB2Trace.PDExit1( eTraceMessageID.DB2REAL370_PUB_PARSE  , 0 , tracingIndex_763 , 6 , 0 , logvariable_764);
+            retVal = Null;
+            if ( bTraceOn ) 
+              DB2Trace.PDExit1( eTraceMessageID.DB2REAL370_PUB_PARSE  , 0 , lFunctionId , 6 , 0 , retVal);
             
-            return (DB2Real370) logvariable_764;
+            return (DB2Real370) retVal;
           }
           
           if ( e is FormatException) 
           {
-            if ( logcondition_762 ) 
-              DB2Trace.PDExit( eTraceMessageID.DB2REAL370_PUB_PARSE , -1, tracingIndex_763);
+            if ( bTraceOn ) 
+              DB2Trace.PDExit( eTraceMessageID.DB2REAL370_PUB_PARSE , -1, lFunctionId);
             
             throw ADP.TraceException(new DB2FormatException());
           }
           else 
           {
-            if ( logcondition_762 ) 
-              DB2Trace.PDExit( eTraceMessageID.DB2REAL370_PUB_PARSE , -2, tracingIndex_763);
+            if ( bTraceOn ) 
+              DB2Trace.PDExit( eTraceMessageID.DB2REAL370_PUB_PARSE , -2, lFunctionId);
             
             // Other parse failures, such as OverflowException, are rethrown after tracing.
             throw ADP.TraceException(e);
@@ -77,8 +77,8 @@ namespace IBM.Data.DB2Types
       }
       else
       {
-        if ( logcondition_762 ) 
-          DB2Trace.PDExit( eTraceMessageID.DB2REAL370_PUB_PARSE , -3, tracingIndex_763);
+        if ( bTraceOn ) 
+          DB2Trace.PDExit( eTraceMessageID.DB2REAL370_PUB_PARSE , -3, lFunctionId);
         
         throw ADP.ArgumentNull("szReal370");
       }
@@ -86,9 +86,9 @@ namespace IBM.Data.DB2Types
 
     public DB2Real370(  double value)
     {
-      bool logcondition_765 = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
-      ulong tracingIndex_766 = 0;
-      if ( logcondition_765 ) 
+      bool bTraceOn = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
+      ulong lFunctionId = 0;
+      if ( bTraceOn ) 
         DB2Trace.PDEntry1( eTraceMessageID.TRC_EIP_MACRO245 , 35 , 0 , value );
       
        // Only NaN and infinity are refused here; finite values beyond MaxValue and MinValue are
@@ -98,8 +98,8 @@ namespace IBM.Data.DB2Types
 
       m_value = value;
       m_notNull = true;
-      if ( logcondition_765 ) 
-        DB2Trace.PDExit( eTraceMessageID.TRC_EIP_MACRO245 , 0 , tracingIndex_766);
+      if ( bTraceOn ) 
+        DB2Trace.PDExit( eTraceMessageID.TRC_EIP_MACRO245 , 0 , lFunctionId);
       
     } // DB2Real370 
     
@@ -107,21 +107,21 @@ namespace IBM.Data.DB2Types
     {
       get 
       { 
-        bool logcondition_767 = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
-        ulong tracingIndex_768 = 0;
-        if ( logcondition_767 ) 
+        bool bTraceOn = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
+        ulong lFunctionId = 0;
+        if ( bTraceOn ) 
           DB2Trace.PDEntry( eTraceMessageID.DB2REAL370_PUB_VALUE ) ;
         
         if (m_notNull == false)
         {
-          if ( logcondition_767 ) 
-            DB2Trace.PDExit1( eTraceMessageID.DB2REAL370_PUB_VALUE , -1, tracingIndex_768 , TraceDataType.REAL , 0 , m_value);
+          if ( bTraceOn ) 
+            DB2Trace.PDExit1( eTraceMessageID.DB2REAL370_PUB_VALUE , -1, lFunctionId , TraceDataType.REAL , 0 , m_value);
           
           throw ADP.TraceException(new DB2NullValueException());
         }
 
-        if ( logcondition_767 )
-          DB2Trace.PDExit1( eTraceMessageID.DB2REAL370_PUB_VALUE , 0 , tracingIndex_768 , TraceDataType.REAL , 0 , m_value);
+        if ( bTraceOn )
+          DB2Trace.PDExit1( eTraceMessageID.DB2REAL370_PUB_VALUE , 0 , lFunctionId , TraceDataType.REAL , 0 , m_value);
         
         return m_value;
       }
@@ -131,13 +131,13 @@ namespace IBM.Data.DB2Types
     {
       get 
       { 
-        bool logcondition_769 = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
-        ulong tracingIndex_770 = 0;
-        if ( logcondition_769 ) 
+        bool bTraceOn = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
+        ulong lFunctionId = 0;
+        if ( bTraceOn ) 
           DB2Trace.PDEntry( eTraceMessageID.DB2REAL370_PUB_ISNULL) ;
         
-        if ( logcondition_769 ) 
-          DB2Trace.PDExit1( eTraceMessageID.DB2REAL370_PUB_ISNULL   , 0 , tracingIndex_770 , TraceDataType.BOOL , 0 , m_notNull == false) ;
+        if ( bTraceOn ) 
+          DB2Trace.PDExit1( eTraceMessageID.DB2REAL370_PUB_ISNULL   , 0 , lFunctionId , TraceDataType.BOOL , 0 , m_notNull == false) ;
         
         return (m_notNull == false); 
       }
@@ -145,17 +145,17 @@ namespace IBM.Data.DB2Types
     
     public static  explicit operator double(  DB2Real370  source )
     {
-      bool logcondition_771 = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
-      ulong tracingIndex_772 = 0;
-      double logvariable_773;
-      if ( logcondition_771 ) 
+      bool bTraceOn = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
+      ulong lFunctionId = 0;
+      double retVal;
+      if ( bTraceOn ) 
         DB2Trace.PDEntry1( eTraceMessageID.TRC_EIP_MACRO246 , 6 , 0 , source ) ;
       
-      logvariable_773 = source.Value;
-      if ( logcondition_771 ) 
-        DB2Trace.PDExit1( eTraceMessageID.TRC_EIP_MACRO246 , 0 , tracingIndex_772 , TraceDataType.REAL , 0 , logvariable_773);
+      retVal = source.Value;
+      if ( bTraceOn ) 
+        DB2Trace.PDExit1( eTraceMessageID.TRC_EIP_MACRO246 , 0 , lFunctionId , TraceDataType.REAL , 0 , retVal);
       
-      return logvariable_773;
+      return retVal;
       
     } // explicit operator double
 
@@ -164,38 +164,38 @@ namespace IBM.Data.DB2Types
     /// </summary>
     public static  implicit operator DB2Real370(  double  source )
     {
-      bool logcondition_774 = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
-      ulong tracingIndex_775 = 0;
-      object logvariable_776;
-      if ( logcondition_774 ) 
+      bool bTraceOn = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
+      ulong lFunctionId = 0;
+      object retVal;
+      if ( bTraceOn ) 
         DB2Trace.PDEntry1( eTraceMessageID.TRC_EIP_MACRO247 , 35 , 0 , source ) ;
       
-      logvariable_776 = new DB2Real370(source);
-      if ( logcondition_774 ) 
-        DB2Trace.PDExit1( eTraceMessageID.TRC_EIP_MACRO247 , 0 , tracingIndex_775 , 6 , 0 , logvariable_776);
+      retVal = new DB2Real370(source);
+      if ( bTraceOn ) 
+        DB2Trace.PDExit1( eTraceMessageID.TRC_EIP_MACRO247 , 0 , lFunctionId , 6 , 0 , retVal);
       
-      return (DB2Real370) logvariable_776;
+      return (DB2Real370) retVal;
       
     } // implicit operator DB2Real370
     
     public override string ToString()
     {       
-      bool logcondition_777 = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
-      ulong tracingIndex_778 = 0;
-      string logvariable_779;
-      if ( logcondition_777 ) 
+      bool bTraceOn = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
+      ulong lFunctionId = 0;
+      string retVal;
+      if ( bTraceOn ) 
         DB2Trace.PDEntry( eTraceMessageID.DB2REAL370_PUB_TOSTR ) ;
       
       // Mirrors Parse, which turns "Null" back into the null value.
       if(m_notNull == false ) 
-        logvariable_779 = "Null";
+        retVal = "Null";
       else
-        logvariable_779 = m_value.ToString();
+        retVal = m_value.ToString();
 
-      if ( logcondition_777 ) 
-        DB2Trace.PDExit1( eTraceMessageID.DB2REAL370_PUB_TOSTR , 0 , tracingIndex_778 , TraceDataType.SHORTSTRING , 0 , logvariable_779);
+      if ( bTraceOn ) 
+        DB2Trace.PDExit1( eTraceMessageID.DB2REAL370_PUB_TOSTR , 0 , lFunctionId , TraceDataType.SHORTSTRING , 0 , retVal);
       
-      return logvariable_779;
+      return retVal;
     } // ToString
 
   } // DB2Real370
