@@ -59,15 +59,15 @@ public struct DB2RowId  : INullable
    { 
     get
     {
-      bool logcondition_688 = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
-      ulong tracingIndex_689 = 0;
-      if ( logcondition_688 ) 
+      bool bTraceOn = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
+      ulong lFunctionId = 0;
+      if ( bTraceOn ) 
         DB2Trace.PDEntry( eTraceMessageID.DB2ROWID_PUB_VALUE  ) ;
       
       if ( m_notNull == false ) 
       {
-        if ( logcondition_688 ) 
-          DB2Trace.PDExit( eTraceMessageID.DB2ROWID_PUB_VALUE , -1, tracingIndex_689);
+        if ( bTraceOn ) 
+          DB2Trace.PDExit( eTraceMessageID.DB2ROWID_PUB_VALUE , -1, lFunctionId);
         
         throw ADP.TraceException(new DB2NullValueException());
       }
@@ -76,8 +76,8 @@ public struct DB2RowId  : INullable
       byte[] byteArray = new byte[ byteLen ];
       
       Array.Copy( m_value, byteArray, byteLen ); 
-      if ( logcondition_688 ) 
-        DB2Trace.PDExit1( eTraceMessageID.DB2ROWID_PUB_VALUE   , 0 , tracingIndex_689 , TraceDataType.INT , 0 , byteLen);
+      if ( bTraceOn ) 
+        DB2Trace.PDExit1( eTraceMessageID.DB2ROWID_PUB_VALUE   , 0 , lFunctionId , TraceDataType.INT , 0 , byteLen);
       
       return byteArray;
     }
@@ -97,13 +97,13 @@ public struct DB2RowId  : INullable
   {
     get 
     { 
-      bool logcondition_691 = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
-      ulong tracingIndex_692 = 0;
-      if ( logcondition_691 ) 
+      bool bTraceOn = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
+      ulong lFunctionId = 0;
+      if ( bTraceOn ) 
         DB2Trace.PDEntry( eTraceMessageID.DB2ROWID_PUB_ISNULL ) ;
       
-      if ( logcondition_691 ) 
-        DB2Trace.PDExit1( eTraceMessageID.DB2ROWID_PUB_ISNULL  , 0 , tracingIndex_692 , TraceDataType.BOOL , 0 , m_notNull == false) ;
+      if ( bTraceOn ) 
+        DB2Trace.PDExit1( eTraceMessageID.DB2ROWID_PUB_ISNULL  , 0 , lFunctionId , TraceDataType.BOOL , 0 , m_notNull == false) ;
       
       return (m_notNull == false); 
     }
@@ -111,17 +111,17 @@ public struct DB2RowId  : INullable
 
   public static explicit operator byte[](  DB2RowId  source )
   {
-    bool logcondition_693 = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
-    ulong tracingIndex_694 = 0;
-    byte[] logvariable_695;
-    if ( logcondition_693 ) 
+    bool bTraceOn = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
+    ulong lFunctionId = 0;
+    byte[] retVal;
+    if ( bTraceOn ) 
       DB2Trace.PDEntry( eTraceMessageID.DB2ROWID_PUB_BYTEARR) ;
     
-    logvariable_695 = source.Value;
-    if ( logcondition_693 ) 
-      DB2Trace.PDExit1( eTraceMessageID.DB2ROWID_PUB_BYTEARR , 0, tracingIndex_694 , TraceDataType.INT , 0 , logvariable_695 != null ? logvariable_695.Length : 0);
+    retVal = source.Value;
+    if ( bTraceOn ) 
+      DB2Trace.PDExit1( eTraceMessageID.DB2ROWID_PUB_BYTEARR , 0, lFunctionId , TraceDataType.INT , 0 , retVal != null ? retVal.Length : 0);
     
-    return logvariable_695;
+    return retVal;
   } //explicit operator byte[]  
 
   /// <summary>
@@ -129,16 +129,16 @@ public struct DB2RowId  : INullable
   /// </summary>
   public  override string ToString()
   {
-    bool logcondition_696 = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
-    ulong tracingIndex_697 = 0;
-    int logvariable_698 = 0;
-    string logvariable_699;
-    if ( logcondition_696 ) 
+    bool bTraceOn = !Environment.HasShutdownStarted && DB2Trace.IsTraceOn() ;
+    ulong lFunctionId = 0;
+    int traceValueReturn = 0;
+    string retVal;
+    if ( bTraceOn ) 
       DB2Trace.PDEntry( eTraceMessageID.DB2ROWID_PUB_TOSTR       ) ;
     
     if(m_notNull == false )
     {
-      logvariable_699 = "Null";
+      retVal = "Null";
     }
     else
     {
@@ -148,13 +148,13 @@ public struct DB2RowId  : INullable
       for (int i = 0; i < byteLen; i++)
         strbuild.Append(m_value[i].ToString("X2")); 
       
-      logvariable_698 = byteLen;
-      logvariable_699 = strbuild.ToString();
+      traceValueReturn = byteLen;
+      retVal = strbuild.ToString();
     }
-    if ( logcondition_696 ) 
-      DB2Trace.PDExit1( eTraceMessageID.DB2ROWID_PUB_TOSTR        , 0 , tracingIndex_697 , TraceDataType.INT , 0 , logvariable_698);
+    if ( bTraceOn ) 
+      DB2Trace.PDExit1( eTraceMessageID.DB2ROWID_PUB_TOSTR        , 0 , lFunctionId , TraceDataType.INT , 0 , traceValueReturn);
     
-    return logvariable_699;
+    return retVal;
   } //ToString  
   
 } // DB2RowId
