@@ -59,12 +59,12 @@ namespace TestConn
                             String xaKeyRoot = @"SOFTWARE\Microsoft\MSDTC\XADLL";
                             // A null result means the XADLL key itself is absent, which is
                             // reported separately from a missing value under an existing key.
-                            String[] keys = myClassName.GetRegistryKeys(xaKeyRoot);
+                            String[] keys = Program.GetRegistryKeys(xaKeyRoot);
                             if (keys != null)
                             {
                                 // The value is looked up by the full DLL path used as the value
                                 // name and is expected to hold that same path.
-                                String keyvalscope = myClassName.GetRegistryValue(xaKeyRoot, dllNameScope);
+                                String keyvalscope = Program.GetRegistryValue(xaKeyRoot, dllNameScope);
                                 if (keyvalscope != null)
                                 {
                                     // Compares ignoring case with the invariant culture, since

@@ -70,7 +70,7 @@ namespace TestConn
                  Console.WriteLine("\t   " + fe.ToString());
              }
 
-            if (!myClassName.bIDSOld)
+            if (!Program.bIDSOld)
             {
                 // Loads a strong-named assembly at an exact version. Publisher policy or binding
                 // redirects may resolve it to another version, which is why the loaded version is
@@ -95,21 +95,21 @@ namespace TestConn
                 Console.WriteLine("\tLoading CSDK Prireria or redirected to Common Prireria .NET provider version: " + 
            Assembly.Load("IBM.Data.Prireria, Version=" + "3.0.0.2" + ", Culture=neutral, PublicKeyToken=7c307b91aa13d208").GetName().Version.ToString());                
             }
-            myClassName.VerifyAllProviders();
+            Program.VerifyAllProviders();
         }
 
         internal static void ConnectIDS()
         {
             // stepNum is post-incremented, so the printed number is the value before this step.
-            Console.WriteLine("\nStep " + myClassName.stepNum++ + ": Connecting using Common Prireria provider \"" + myClassName.MaskPassword(myClassName.connStr) + "\"");
+            Console.WriteLine("\nStep " + Program.stepNum++ + ": Connecting using Common Prireria provider \"" + Program.MaskPassword(Program.connStr) + "\"");
 
-            iconn = new IfxConnection(myClassName.connStr);
+            iconn = new IfxConnection(Program.connStr);
             iconn.Open();
 
             // The server info selected here decides the system table and the row-limit syntax used
             // in SelectFromTableIDS.
-            myClassName.currentServerInfo = ServerInfo.GetServerInfo(iconn.ServerType, iconn.ServerVersion);
-            Console.WriteLine("\tServer type and version: " + myClassName.currentServerInfo.serverType + " " + myClassName.currentServerInfo.serverVersion);
+            Program.currentServerInfo = ServerInfo.GetServerInfo(iconn.ServerType, iconn.ServerVersion);
+            Console.WriteLine("\tServer type and version: " + Program.currentServerInfo.serverType + " " + Program.currentServerInfo.serverVersion);
             if (iconn.InternalOperation10())
             {
                 Console.WriteLine("\tWarning: The version of the gateway is " + iconn.InternalOperation11() + ". It could potentially limit certain functionalities");
@@ -120,14 +120,14 @@ namespace TestConn
         internal static void SelectFromTableIDS()
         {
             icmd = iconn.CreateCommand();
-            icmd.CommandText = "SELECT * FROM " + myClassName.currentServerInfo.systableName;
+            icmd.CommandText = "SELECT * FROM " + Program.currentServerInfo.systableName;
             // These server types do not take the FETCH FIRST clause, so for them the query is left
             // unlimited.
-            if (!((myClassName.currentServerInfo.serverType == "VM") ||
-              (myClassName.currentServerInfo.serverType == "VSE")||
-              (myClassName.currentServerInfo.serverType == "IDS")||
-              (myClassName.currentServerInfo.serverType == "UNIVERSE")||
-              (myClassName.currentServerInfo.serverType == "UNIDATA")))
+            if (!((Program.currentServerInfo.serverType == "VM") ||
+              (Program.currentServerInfo.serverType == "VSE")||
+              (Program.currentServerInfo.serverType == "IDS")||
+              (Program.currentServerInfo.serverType == "UNIVERSE")||
+              (Program.currentServerInfo.serverType == "UNIDATA")))
             {
                 icmd.CommandText = icmd.CommandText + " FETCH FIRST 5 rows only";
             }
@@ -140,7 +140,7 @@ namespace TestConn
 
         internal static void GetSchemaTableIDS()
         {
-            myClassName.dt = iconn.GetSchema(IfxMetaDataCollectionNames.Tables);
+            Program.dt = iconn.GetSchema(IfxMetaDataCollectionNames.Tables);
         }
 
     }

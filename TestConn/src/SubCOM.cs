@@ -50,10 +50,10 @@ namespace TestConn
                     String xaKeyRoot = @"SOFTWARE\Microsoft\MSDTC\XADLL";
                     // A null result means the XADLL key set is missing, reported separately from a
                     // missing value.
-                    String[] keys = myClassName.GetRegistryKeys(xaKeyRoot);
+                    String[] keys = Program.GetRegistryKeys(xaKeyRoot);
                     if (keys != null)
                     {
-                        String keyval = myClassName.GetRegistryValue(xaKeyRoot, dllName);
+                        String keyval = Program.GetRegistryValue(xaKeyRoot, dllName);
                         if (keyval != null)
                         {
                             // Case-insensitive comparison under the invariant culture, because

@@ -18,7 +18,7 @@ using IBM.Data.Prireria;
 
 namespace TestConn
 {
-    public class myClassName
+    public class Program
     {
         internal static int stepNum = 1;
         private static int maxStep = -1;
@@ -946,7 +946,7 @@ namespace TestConn
         {
             int rc = 0;
 
-            Console.WriteLine("\nStep " + stepNum++.ToString() + ": Selecting rows from " + myClassName.currentServerInfo.systableName + " to validate existence of packages");
+            Console.WriteLine("\nStep " + stepNum++.ToString() + ": Selecting rows from " + Program.currentServerInfo.systableName + " to validate existence of packages");
 
             try
             {
@@ -955,12 +955,12 @@ namespace TestConn
                     cmd = conn.CreateCommand();
                     // The catalog table comes from ServerInfo, so it differs by server type.
                     // Running the query is enough to find out whether packages are bound.
-                    cmd.CommandText = "SELECT * FROM " + myClassName.currentServerInfo.systableName;
+                    cmd.CommandText = "SELECT * FROM " + Program.currentServerInfo.systableName;
                     // add a fetch first x rows to decrease the time this takes. We
                     // only want to load the pkg if there's not one already loaded
-                    if ((myClassName.currentServerInfo.serverType != "VM") && (myClassName.currentServerInfo.serverType != "VSE")
-                        && (myClassName.currentServerInfo.serverType != "IDS") && (myClassName.currentServerInfo.serverType != "UNIVERSE")
-                        && (myClassName.currentServerInfo.serverType != "UNIDATA"))
+                    if ((Program.currentServerInfo.serverType != "VM") && (Program.currentServerInfo.serverType != "VSE")
+                        && (Program.currentServerInfo.serverType != "IDS") && (Program.currentServerInfo.serverType != "UNIVERSE")
+                        && (Program.currentServerInfo.serverType != "UNIDATA"))
                     {
                         cmd.CommandText += " FETCH FIRST 5 rows only";
                     }
