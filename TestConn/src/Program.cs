@@ -230,8 +230,8 @@ namespace TestConn
             int rc = 0;
 
             Console.WriteLine("\nStep " + stepNum++.ToString() + ": Creating XA connection");
-            DB2TransactionScope com = new DB2TransactionScope();
-            rc = com.Open(connStr);
+            DB2TransactionScope scope = new DB2TransactionScope();
+            rc = scope.Open(connStr);
 
             return (rc);
         }
