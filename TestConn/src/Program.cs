@@ -240,7 +240,7 @@ namespace TestConn
         {
             int rc = 0;
             int i;
-            String arg, cmdarg, host, port, pkg, uid;
+            String arg, cmdarg, host, port, dbName, uid;
             String pwd;
 
             if (args.Length == 0)
@@ -379,7 +379,7 @@ namespace TestConn
                     }
                     else
                     {
-                        pkg = args[i + 1];
+                        dbName = args[i + 1];
                         cmdarg = args[i + 2];
                         host = null;
                         port = null;
@@ -402,7 +402,7 @@ namespace TestConn
                         {
                             // On success rc becomes 1, which stops the argument loop and makes
                             // Main skip the steps and the pass/fail line.
-                            DB2ConnPool.InternalOperation16(pkg, cmdarg, host, port, uid, pwd);
+                            DB2ConnPool.InternalOperation16(dbName, cmdarg, host, port, uid, pwd);
                             rc = 1;// no failures, but skip processing, skip printing success/fail
                         }
                         catch (Exception e)
