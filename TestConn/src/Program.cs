@@ -585,28 +585,28 @@ namespace TestConn
         {
             Console.WriteLine("Running discover ...");
 
-            int rc = 0;
+            int instanceCount = 0;
 
             // Each instance with a null Server is printed as LocalHost.
             List<DB2Enumerator.DB2EnumInstance> insts = DB2Enumerator.InternalOperation3(0);
 
-            foreach (DB2Enumerator.DB2EnumInstance rn in insts)
+            foreach (DB2Enumerator.DB2EnumInstance inst in insts)
             {
-                // rc here only counts the instances found, so that the "no instances found" line
-                // can be printed.
-                rc++;
-                Console.Write(rn.InstanceName + "\t");
-                if (null == rn.Server)
+                // instanceCount only counts the instances found, so that the "no instances found"
+                // line can be printed.
+                instanceCount++;
+                Console.Write(inst.InstanceName + "\t");
+                if (null == inst.Server)
                 {
                     Console.WriteLine("LocalHost");
                 }
                 else
                 {
-                    Console.WriteLine(rn.Server);
+                    Console.WriteLine(inst.Server);
                 }
             }
 
-            if (0 == rc)
+            if (0 == instanceCount)
             {
                 Console.WriteLine("   no instances found");
             }
@@ -661,42 +661,42 @@ namespace TestConn
                 return;
             }
 
-            int rc = 0;
+            int dbCount = 0;
 
             // print the results
-            foreach (DataRow rn in Dt.Rows)
+            foreach (DataRow row in Dt.Rows)
             {
-                rc++;
+                dbCount++;
 
                 // Each of the five columns prints "Null" for DBNull, so every row keeps the same
                 // tab-separated layout.
-                if (rn[DB2DataSourceEnumerator.DATASOURCE_DBALIAS] is System.DBNull)
+                if (row[DB2DataSourceEnumerator.DATASOURCE_DBALIAS] is System.DBNull)
                     Console.Write("Null" + "\t");
                 else
-                    Console.Write(rn[DB2DataSourceEnumerator.DATASOURCE_DBALIAS] + "\t");
+                    Console.Write(row[DB2DataSourceEnumerator.DATASOURCE_DBALIAS] + "\t");
 
-                if (rn[DB2DataSourceEnumerator.DATASOURCE_DBNAME] is System.DBNull)
+                if (row[DB2DataSourceEnumerator.DATASOURCE_DBNAME] is System.DBNull)
                     Console.Write("Null" + "\t");
                 else
-                    Console.Write(rn[DB2DataSourceEnumerator.DATASOURCE_DBNAME] + "\t");
+                    Console.Write(row[DB2DataSourceEnumerator.DATASOURCE_DBNAME] + "\t");
 
-                if (rn[DB2DataSourceEnumerator.DATASOURCE_DBLOCATION] is System.DBNull)
+                if (row[DB2DataSourceEnumerator.DATASOURCE_DBLOCATION] is System.DBNull)
                     Console.Write("Null" + "\t");
                 else
-                    Console.Write(rn[DB2DataSourceEnumerator.DATASOURCE_DBLOCATION] + "\t");
+                    Console.Write(row[DB2DataSourceEnumerator.DATASOURCE_DBLOCATION] + "\t");
 
-                if (rn[DB2DataSourceEnumerator.DATASOURCE_SERVERNAME] is System.DBNull)
+                if (row[DB2DataSourceEnumerator.DATASOURCE_SERVERNAME] is System.DBNull)
                     Console.Write("Null" + "\t");
                 else
-                    Console.Write(rn[DB2DataSourceEnumerator.DATASOURCE_SERVERNAME] + "\t");
+                    Console.Write(row[DB2DataSourceEnumerator.DATASOURCE_SERVERNAME] + "\t");
 
-                if (rn[DB2DataSourceEnumerator.DATASOURCE_SERVICE] is System.DBNull)
+                if (row[DB2DataSourceEnumerator.DATASOURCE_SERVICE] is System.DBNull)
                     Console.WriteLine("Null");
                 else
-                    Console.WriteLine(rn[DB2DataSourceEnumerator.DATASOURCE_SERVICE]);
+                    Console.WriteLine(row[DB2DataSourceEnumerator.DATASOURCE_SERVICE]);
             }
 
-            if (0 == rc)
+            if (0 == dbCount)
             {
                 Console.WriteLine("   no databases found");
             }
