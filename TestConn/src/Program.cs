@@ -1114,8 +1114,8 @@ namespace TestConn
         internal static String GetRegistryValue(string subKey, string keyName)
         {
             RegistryKey localMachine = Registry.LocalMachine;
-            RegistryKey eiKey = null;
-            String szEnvVarVal = null;
+            RegistryKey regKey = null;
+            String szValue = null;
             string KeyAccessStr = localMachine.Name + "\\" + subKey;
 
             // The read assertion covers only this HKLM subkey and is reverted in finally, so it
@@ -1125,14 +1125,14 @@ namespace TestConn
 
             try
             {
-                eiKey = localMachine.OpenSubKey(subKey);
+                regKey = localMachine.OpenSubKey(subKey);
 
                 // A missing subkey returns null. The cast throws if the value exists but is not a
                 // string.
-                if (eiKey != null)
+                if (regKey != null)
                 {
-                    szEnvVarVal = (String)eiKey.GetValue(keyName);
-                    eiKey.Close();
+                    szValue = (String)regKey.GetValue(keyName);
+                    regKey.Close();
                 }
             }
             finally
@@ -1140,13 +1140,13 @@ namespace TestConn
                 CodeAccessPermission.RevertAssert();
             }
 
-            return szEnvVarVal;
+            return szValue;
         }
 
         internal static String[] GetRegistryKeys(string subKey)
         {
             RegistryKey localMachine = Registry.LocalMachine;
-            RegistryKey eiKey = null;
+            RegistryKey regKey = null;
             String[] keys = null;
             string KeyAccessStr = localMachine.Name + "\\" + subKey;
 
@@ -1155,15 +1155,15 @@ namespace TestConn
 
             try
             {
-                eiKey = localMachine.OpenSubKey(subKey);
+                regKey = localMachine.OpenSubKey(subKey);
 
-                if (eiKey != null)
+                if (regKey != null)
                 {
                     // Returns null when the subkey does not exist, and an empty array when it has
                     // no subkeys.
-                    keys = eiKey.GetSubKeyNames();
+                    keys = regKey.GetSubKeyNames();
 
-                    eiKey.Close();
+                    regKey.Close();
                 }
             }
             finally
