@@ -1985,9 +1985,9 @@ namespace IBM.Data.DB2
                             // codebase with a matching version and href stops the scan.
                             if ( String.Compare( codebaseversion, version, true) == 0 ) 
                             {
-                                String where = GetAttributeNonCaseSensitive( elem , "href" );
+                                String codebaseHref = GetAttributeNonCaseSensitive( elem , "href" );
 
-                                if ( String.Compare( where, href, true) == 0 ) 
+                                if ( String.Compare( codebaseHref, href, true) == 0 ) 
                                 {
                                     bAdd = true;
                                     Log( "Found existing codebase - " + elem.OuterXml );
