@@ -557,10 +557,10 @@ namespace IBM.Data.DB2
                 if ( di.Exists ) 
                 {
                     _FWInstallRoot = fwInstallLoc;
-                    string str = _FWInstallRoot.Trim();
+                    string trimmedInstallRoot = _FWInstallRoot.Trim();
                     // The trailing separator is added because the version folder names are joined
                     // on with no separator of their own.
-                    if ( ! str.EndsWith( Path.DirectorySeparatorChar.ToString() ) )
+                    if ( ! trimmedInstallRoot.EndsWith( Path.DirectorySeparatorChar.ToString() ) )
                     {
                         // Example: C:\WINDOWS\Microsoft.NET\Framework becomes
                         // C:\WINDOWS\Microsoft.NET\Framework\ so that v2.0.50727 can be appended.
