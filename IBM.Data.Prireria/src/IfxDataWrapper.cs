@@ -1550,7 +1550,7 @@ namespace IBM.Data.Prireria
             ulong scopeID = default(ulong);
 
             if (bTrace) {
-                IfxTrace.PDEntry(446825219u);
+                IfxTrace.PDEntry(TraceFillParamInfo);
             }
 
             try {
@@ -1598,13 +1598,13 @@ namespace IBM.Data.Prireria
                 }
 
                 if (bTrace) {
-                    IfxTrace.PDData2(446825219u, 10u, 13, 0, (int)paramInfo.cType, 13, 0, (int)paramInfo.ddType);
+                    IfxTrace.PDData2(TraceFillParamInfo, 10u, 13, 0, (int)paramInfo.cType, 13, 0, (int)paramInfo.ddType);
                 }
                 if (bTrace) {
-                    IfxTrace.PDData2(446825219u, 30u, 13, 0, paramInfo.iSize, 13, 0, (int)paramInfo.iPrecision);
+                    IfxTrace.PDData2(TraceFillParamInfo, 30u, 13, 0, paramInfo.iSize, 13, 0, (int)paramInfo.iPrecision);
                 }
                 if (bTrace) {
-                    IfxTrace.PDData2(446825219u, 50u, 13, 0, (int)paramInfo.iScale, 13, 0, (int)dataWrapper.DWType);
+                    IfxTrace.PDData2(TraceFillParamInfo, 50u, 13, 0, (int)paramInfo.iScale, 13, 0, (int)dataWrapper.DWType);
                 }
             }
             catch(Exception e) {
@@ -1615,7 +1615,7 @@ namespace IBM.Data.Prireria
             }
             finally {
                 if (bTrace) {
-                    IfxTrace.PDExit(446825219u, 0, scopeID);
+                    IfxTrace.PDExit(TraceFillParamInfo, 0, scopeID);
                 }
             }
         }

@@ -1609,7 +1609,7 @@ namespace IBM.Data.DB2
       ulong outTrace = 0;
 
       if (traceOn)
-        DB2Trace.PDEntry(446825221u);
+        DB2Trace.PDEntry(TraceFillParamInfo);
 
       try
       {
@@ -1642,13 +1642,13 @@ namespace IBM.Data.DB2
         }
         if (traceOn)
         {
-          DB2Trace.PDData2(446825221u, 10u,
+          DB2Trace.PDData2(TraceFillParamInfo, 10u,
                            13u, 0, (int)paramInfo.cType,
                            13u, 0, (int)paramInfo.ddType);
-          DB2Trace.PDData2(446825221u, 30u,
+          DB2Trace.PDData2(TraceFillParamInfo, 30u,
                            13u, 0, paramInfo.iSize,
                            13u, 0, (int)paramInfo.iPrecision);
-          DB2Trace.PDData2(446825221u, 50u,
+          DB2Trace.PDData2(TraceFillParamInfo, 50u,
                            13u, 0, (int)paramInfo.iScale,
                            13u, 0, (int)dataWrapper.DWType);
         }
@@ -1660,7 +1660,7 @@ namespace IBM.Data.DB2
       finally
       {
         if (traceOn)
-          DB2Trace.PDExit(446825221u, 0, outTrace);
+          DB2Trace.PDExit(TraceFillParamInfo, 0, outTrace);
       }
     }
   }
