@@ -1759,8 +1759,8 @@ namespace IBM.Data.Prireria
       DateTime dt;
       if (m_outputDD.typDefNam == DRDA_TYPDEFNAM_IEEE ||  // PC client.
           m_outputDD.typDefNam == DRDA_TYPDEFNAM_INTEL || // PC server.
-          ddEntry.DDcodepage == 1208 ||   // UNIX (UTF-8 code page).
-          ddEntry.DDcodepage == 1200)   // UNIX (unicode code page).
+          ddEntry.DDcodepage == IfxConvUtil.SQL_CP_1208 ||   // UNIX (UTF-8 code page).
+          ddEntry.DDcodepage == IfxConvUtil.SQL_CP_UTF16BE)   // UNIX (unicode code page).
       {
         if (*(pLocalBuffer + 2) == '/')
           dt = new DateTime(((*(pLocalBuffer + 6)) - 48) * 1000 + ((*(pLocalBuffer + 7)) - 48) * 100 + ((*(pLocalBuffer + 8)) - 48) * 10 + (*(pLocalBuffer + 9) - 48),
@@ -1785,7 +1785,7 @@ namespace IBM.Data.Prireria
         int rc = IfxConvUtil.ConvertCp(pLocalBuffer, m_pBigScratchBuffer, 10, CLIENT_CONV_BIG_SCRATCH_SIZE,
                                          &cLen, &cLenO,
                                         ddEntry.DDcodepage, // Source code page.
-                                        1208u, // Target code page (UTF-8).
+                                        IfxConvUtil.SQL_CP_1208, // Target code page (UTF-8).
                                         m_pConvCB);
         if (rc == 0)
         {
@@ -1828,8 +1828,8 @@ namespace IBM.Data.Prireria
 
       if (m_outputDD.typDefNam == DRDA_TYPDEFNAM_IEEE ||  // PC client.
           m_outputDD.typDefNam == DRDA_TYPDEFNAM_INTEL || // PC server.
-          ddEntry.DDcodepage == 1208 ||   // UNIX (UTF-8 code page).
-          ddEntry.DDcodepage == 1200)   // UNIX (unicode code page).
+          ddEntry.DDcodepage == IfxConvUtil.SQL_CP_1208 ||   // UNIX (UTF-8 code page).
+          ddEntry.DDcodepage == IfxConvUtil.SQL_CP_UTF16BE)   // UNIX (unicode code page).
       {
         TimeSpan ts = new TimeSpan(((*pLocalBuffer) - 48) * 10 + (*(pLocalBuffer + 1) - 48), ((*(pLocalBuffer + 3)) - 48) * 10 + (*(pLocalBuffer + 4) - 48), ((*(pLocalBuffer + 6)) - 48) * 10 + (*(pLocalBuffer + 7) - 48));
         dataWrapper.TimeSpanValue = ts;
@@ -1841,7 +1841,7 @@ namespace IBM.Data.Prireria
         int rc = IfxConvUtil.ConvertCp(pLocalBuffer, m_pBigScratchBuffer, 8, CLIENT_CONV_BIG_SCRATCH_SIZE,
                                         &cLen, &cLenO,
                                         ddEntry.DDcodepage, // Source code page.
-                                        1208u, // Target code page (UTF-8).
+                                        IfxConvUtil.SQL_CP_1208, // Target code page (UTF-8).
                                         m_pConvCB);
         if (rc == 0)
         {
@@ -1877,8 +1877,8 @@ namespace IBM.Data.Prireria
 
       if (m_outputDD.typDefNam == DRDA_TYPDEFNAM_IEEE ||  // PC client.
           m_outputDD.typDefNam == DRDA_TYPDEFNAM_INTEL || // PC server.
-          ddEntry.DDcodepage == 1208 ||   // UNIX (UTF-8 code page).
-          ddEntry.DDcodepage == 1200)   // UNIX (unicode code page).
+          ddEntry.DDcodepage == IfxConvUtil.SQL_CP_1208 ||   // UNIX (UTF-8 code page).
+          ddEntry.DDcodepage == IfxConvUtil.SQL_CP_UTF16BE)   // UNIX (unicode code page).
       {
         dataWrapper.IfxDateTimeValue = TimeStampReadBufferData_2_IfxDateTime(pLocalBuffer, (int)ddEntry.DDlen, numFractionDigits);
       }
@@ -1889,7 +1889,7 @@ namespace IBM.Data.Prireria
         int rc = IfxConvUtil.ConvertCp(pLocalBuffer, m_pBigScratchBuffer, (int)ddEntry.DDlen, CLIENT_CONV_BIG_SCRATCH_SIZE,
                                          &cLen, &cLenO,
                                         ddEntry.DDcodepage, // Source code page.
-                                        1208u, // Target code page (UTF-8).
+                                        IfxConvUtil.SQL_CP_1208, // Target code page (UTF-8).
                                         m_pConvCB);
         if (rc == 0)
         {
@@ -1994,8 +1994,8 @@ namespace IBM.Data.Prireria
 
       if (m_outputDD.typDefNam == DRDA_TYPDEFNAM_IEEE ||  // PC client.
           m_outputDD.typDefNam == DRDA_TYPDEFNAM_INTEL || // PC server.
-          ddEntry.DDcodepage == 1208 ||   // UNIX (UTF-8 code page).
-          ddEntry.DDcodepage == 1200)   // UNIX (unicode code page).
+          ddEntry.DDcodepage == IfxConvUtil.SQL_CP_1208 ||   // UNIX (UTF-8 code page).
+          ddEntry.DDcodepage == IfxConvUtil.SQL_CP_UTF16BE)   // UNIX (unicode code page).
       {
         IfxDateTime ts = TimeStampReadBufferData_2_IfxDateTime(pLocalBuffer, DDLen - (1 + 2 + 1 + 2), numFractionDigits);
         TimeSpan tz = TimeZoneReadBufferData_2_TimeSpan(pLocalBuffer, numFractionDigits);
@@ -2008,7 +2008,7 @@ namespace IBM.Data.Prireria
         int rc = IfxConvUtil.ConvertCp(pLocalBuffer, m_pBigScratchBuffer, DDLen, CLIENT_CONV_BIG_SCRATCH_SIZE,
                                          &cLen, &cLenO,
                                         ddEntry.DDcodepage, // Source code page.
-                                        1208u, // Target code page (UTF-8).
+                                        IfxConvUtil.SQL_CP_1208, // Target code page (UTF-8).
                                         m_pConvCB);
         if (rc == 0)
         {
@@ -2487,7 +2487,7 @@ namespace IBM.Data.Prireria
                     &cLen, // Number of bytes processed (BytesRead)
                     &cLenO, // Number of bytes returned
                     ddEntry.DDcodepage,
-                    1202u, // UTF-16LE
+                    IfxConvUtil.SQL_CP_UTF16LE, // UTF-16LE
                     m_pConvCB);
 
         IncrementDataBuffer(iSourceBytes);
@@ -2495,7 +2495,7 @@ namespace IBM.Data.Prireria
       else
       {
         iRetValue = ConvertCpSplit((byte*)pConvBufferStart, iSourceBytes, iConvBufferLen,
-                      &cLen, &cLenO, ddEntry.DDcodepage, 1202u, m_pConvCB);
+                      &cLen, &cLenO, ddEntry.DDcodepage, IfxConvUtil.SQL_CP_UTF16LE, m_pConvCB);
       }
 
       // Set string in the data wrapper
@@ -2547,7 +2547,7 @@ namespace IBM.Data.Prireria
                     &cLen, // Number of bytes processed (BytesRead)
                     &cLenO, // Number of bytes returned
                     ddEntry.DDcodepage,
-                    1202u, // UTF-16LE
+                    IfxConvUtil.SQL_CP_UTF16LE, // UTF-16LE
                     m_pConvCB);
 
         IncrementDataBuffer(iSourceBytes);
@@ -2555,7 +2555,7 @@ namespace IBM.Data.Prireria
       else
       {
         iRetValue = ConvertCpSplit((byte*)pConvBufferStart, iSourceBytes, iConvBufferLen,
-                      &cLen, &cLenO, ddEntry.DDcodepage, 1202u, m_pConvCB);
+                      &cLen, &cLenO, ddEntry.DDcodepage, IfxConvUtil.SQL_CP_UTF16LE, m_pConvCB);
       }
 
       // Set string in the data wrapper

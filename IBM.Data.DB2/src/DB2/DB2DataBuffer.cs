@@ -1761,8 +1761,8 @@ namespace IBM.Data.DB2
       DateTime dt;
       if (m_outputDD.typDefNam == DRDA_TYPDEFNAM_IEEE ||  // PC client.
           m_outputDD.typDefNam == DRDA_TYPDEFNAM_INTEL || // PC server.
-          ddEntry.DDcodepage == 1208 ||   // UNIX (UTF-8 code page).
-          ddEntry.DDcodepage == 1200)   // UNIX (unicode code page).
+          ddEntry.DDcodepage == DB2ConvUtil.SQL_CP_1208 ||   // UNIX (UTF-8 code page).
+          ddEntry.DDcodepage == DB2ConvUtil.SQL_CP_UTF16BE)   // UNIX (unicode code page).
       {
         if (*(pLocalBuffer + 2) == '/')
           dt = new DateTime(((*(pLocalBuffer + 6)) - 48) * 1000 + ((*(pLocalBuffer + 7)) - 48) * 100 + ((*(pLocalBuffer + 8)) - 48) * 10 + (*(pLocalBuffer + 9) - 48),
@@ -1787,7 +1787,7 @@ namespace IBM.Data.DB2
         int rc = DB2ConvUtil.ConvertCp(pLocalBuffer, m_pBigScratchBuffer, 10, CLIENT_CONV_BIG_SCRATCH_SIZE,
                                          &cLen, &cLenO,
                                         ddEntry.DDcodepage, // Source code page.
-                                        1208u, // Target code page (UTF-8).
+                                        DB2ConvUtil.SQL_CP_1208, // Target code page (UTF-8).
                                         m_pConvCB);
         if (rc == 0)
         {
@@ -1830,8 +1830,8 @@ namespace IBM.Data.DB2
 
       if (m_outputDD.typDefNam == DRDA_TYPDEFNAM_IEEE ||  // PC client.
           m_outputDD.typDefNam == DRDA_TYPDEFNAM_INTEL || // PC server.
-          ddEntry.DDcodepage == 1208 ||   // UNIX (UTF-8 code page).
-          ddEntry.DDcodepage == 1200)   // UNIX (unicode code page).
+          ddEntry.DDcodepage == DB2ConvUtil.SQL_CP_1208 ||   // UNIX (UTF-8 code page).
+          ddEntry.DDcodepage == DB2ConvUtil.SQL_CP_UTF16BE)   // UNIX (unicode code page).
       {
         TimeSpan ts = new TimeSpan(((*pLocalBuffer) - 48) * 10 + (*(pLocalBuffer + 1) - 48), ((*(pLocalBuffer + 3)) - 48) * 10 + (*(pLocalBuffer + 4) - 48), ((*(pLocalBuffer + 6)) - 48) * 10 + (*(pLocalBuffer + 7) - 48));
         dataWrapper.TimeSpanValue = ts;
@@ -1843,7 +1843,7 @@ namespace IBM.Data.DB2
         int rc = DB2ConvUtil.ConvertCp(pLocalBuffer, m_pBigScratchBuffer, 8, CLIENT_CONV_BIG_SCRATCH_SIZE,
                                         &cLen, &cLenO,
                                         ddEntry.DDcodepage, // Source code page.
-                                        1208u, // Target code page (UTF-8).
+                                        DB2ConvUtil.SQL_CP_1208, // Target code page (UTF-8).
                                         m_pConvCB);
         if (rc == 0)
         {
@@ -1879,8 +1879,8 @@ namespace IBM.Data.DB2
 
       if (m_outputDD.typDefNam == DRDA_TYPDEFNAM_IEEE ||  // PC client.
           m_outputDD.typDefNam == DRDA_TYPDEFNAM_INTEL || // PC server.
-          ddEntry.DDcodepage == 1208 ||   // UNIX (UTF-8 code page).
-          ddEntry.DDcodepage == 1200)   // UNIX (unicode code page).
+          ddEntry.DDcodepage == DB2ConvUtil.SQL_CP_1208 ||   // UNIX (UTF-8 code page).
+          ddEntry.DDcodepage == DB2ConvUtil.SQL_CP_UTF16BE)   // UNIX (unicode code page).
       {
         dataWrapper.DB2TimeStampValue = TimeStampReadBufferData_2_DB2TimeStamp(pLocalBuffer, (int)ddEntry.DDlen, numFractionDigits);
       }
@@ -1891,7 +1891,7 @@ namespace IBM.Data.DB2
         int rc = DB2ConvUtil.ConvertCp(pLocalBuffer, m_pBigScratchBuffer, (int)ddEntry.DDlen, CLIENT_CONV_BIG_SCRATCH_SIZE,
                                          &cLen, &cLenO,
                                         ddEntry.DDcodepage, // Source code page.
-                                        1208u, // Target code page (UTF-8).
+                                        DB2ConvUtil.SQL_CP_1208, // Target code page (UTF-8).
                                         m_pConvCB);
         if (rc == 0)
         {
@@ -1996,8 +1996,8 @@ namespace IBM.Data.DB2
 
       if (m_outputDD.typDefNam == DRDA_TYPDEFNAM_IEEE ||  // PC client.
           m_outputDD.typDefNam == DRDA_TYPDEFNAM_INTEL || // PC server.
-          ddEntry.DDcodepage == 1208 ||   // UNIX (UTF-8 code page).
-          ddEntry.DDcodepage == 1200)   // UNIX (unicode code page).
+          ddEntry.DDcodepage == DB2ConvUtil.SQL_CP_1208 ||   // UNIX (UTF-8 code page).
+          ddEntry.DDcodepage == DB2ConvUtil.SQL_CP_UTF16BE)   // UNIX (unicode code page).
       {
         DB2TimeStamp ts = TimeStampReadBufferData_2_DB2TimeStamp(pLocalBuffer, DDLen - (1 + 2 + 1 + 2), numFractionDigits);
         TimeSpan tz = TimeZoneReadBufferData_2_TimeSpan(pLocalBuffer, numFractionDigits);
@@ -2010,7 +2010,7 @@ namespace IBM.Data.DB2
         int rc = DB2ConvUtil.ConvertCp(pLocalBuffer, m_pBigScratchBuffer, DDLen, CLIENT_CONV_BIG_SCRATCH_SIZE,
                                          &cLen, &cLenO,
                                         ddEntry.DDcodepage, // Source code page.
-                                        1208u, // Target code page (UTF-8).
+                                        DB2ConvUtil.SQL_CP_1208, // Target code page (UTF-8).
                                         m_pConvCB);
         if (rc == 0)
         {
@@ -2489,7 +2489,7 @@ namespace IBM.Data.DB2
                     &cLen, // Number of bytes processed (BytesRead)
                     &cLenO, // Number of bytes returned
                     ddEntry.DDcodepage,
-                    1202u, // UTF-16LE
+                    DB2ConvUtil.SQL_CP_UTF16LE, // UTF-16LE
                     m_pConvCB);
 
         IncrementDataBuffer(iSourceBytes);
@@ -2497,7 +2497,7 @@ namespace IBM.Data.DB2
       else
       {
         iRetValue = ConvertCpSplit((byte*)pConvBufferStart, iSourceBytes, iConvBufferLen,
-                      &cLen, &cLenO, ddEntry.DDcodepage, 1202u, m_pConvCB);
+                      &cLen, &cLenO, ddEntry.DDcodepage, DB2ConvUtil.SQL_CP_UTF16LE, m_pConvCB);
       }
 
       // Set string in the data wrapper
@@ -2549,7 +2549,7 @@ namespace IBM.Data.DB2
                     &cLen, // Number of bytes processed (BytesRead)
                     &cLenO, // Number of bytes returned
                     ddEntry.DDcodepage,
-                    1202u, // UTF-16LE
+                    DB2ConvUtil.SQL_CP_UTF16LE, // UTF-16LE
                     m_pConvCB);
 
         IncrementDataBuffer(iSourceBytes);
@@ -2557,7 +2557,7 @@ namespace IBM.Data.DB2
       else
       {
         iRetValue = ConvertCpSplit((byte*)pConvBufferStart, iSourceBytes, iConvBufferLen,
-                      &cLen, &cLenO, ddEntry.DDcodepage, 1202u, m_pConvCB);
+                      &cLen, &cLenO, ddEntry.DDcodepage, DB2ConvUtil.SQL_CP_UTF16LE, m_pConvCB);
       }
 
       // Set string in the data wrapper
