@@ -329,7 +329,7 @@ namespace IBM.Data.Prireria
                                                                                           out outputLen);
             // Zero is success. The length the driver reports is in bytes, so it is halved to get
             // the UTF-16 character count.
-            if (retCode == 0 || retCode == Ifx32.RETCODE.SUCCESS_WITH_INFO)
+            if (retCode == Ifx32.RETCODE.SUCCESS || retCode == Ifx32.RETCODE.SUCCESS_WITH_INFO)
             {
               pstr_LastDebugStringSent = Marshal.PtrToStringUni(_buffer.Ptr, (outputLen / 2));
             }
@@ -1021,7 +1021,7 @@ namespace IBM.Data.Prireria
             {
               retCode = (Ifx32.RETCODE) UnsafeNativeMethods.Ifx32.SQLGetConnectAttrW(_dbcWrapper._dbc, (int) Ifx32.SQL_ATTR.INFO_WRKSTNNAME, _buffer.Ptr, _buffer.Length, out outputLen);
             
-              if(retCode == 0 || retCode == Ifx32.RETCODE.SUCCESS_WITH_INFO)
+              if(retCode == Ifx32.RETCODE.SUCCESS || retCode == Ifx32.RETCODE.SUCCESS_WITH_INFO)
               {
                 strWorkstationName = Marshal.PtrToStringUni(_buffer.Ptr, (outputLen / 2));
               }
@@ -1358,7 +1358,7 @@ namespace IBM.Data.Prireria
             {
               retCode = (Ifx32.RETCODE) UnsafeNativeMethods.Ifx32.SQLGetConnectAttrW (_dbcWrapper._dbc , (int) Ifx32.SQL_ATTR.INFO_CORRTOKEN , _buffer.Ptr , _buffer.Length, out outputLen);
             
-              if(retCode == 0 || retCode == Ifx32.RETCODE.SUCCESS_WITH_INFO)
+              if(retCode == Ifx32.RETCODE.SUCCESS || retCode == Ifx32.RETCODE.SUCCESS_WITH_INFO)
               {
                 strCorrelationToken = Marshal.PtrToStringUni(_buffer.Ptr, (outputLen / 2));
               }
@@ -4744,7 +4744,7 @@ namespace IBM.Data.Prireria
 		        isAlive = true;
 					
 				  retcode = (Ifx32.RETCODE) UnsafeNativeMethods.Ifx32.SQLGetConnectAttrW( this._dbcWrapper._dbc, (int) Ifx32.SQL_ATTR.CONNECT_DEAD, this._buffer.Ptr, this._buffer.Length, out cbActual);
-          if (retcode == 0 || retcode == Ifx32.RETCODE.SUCCESS_WITH_INFO)
+          if (retcode == Ifx32.RETCODE.SUCCESS || retcode == Ifx32.RETCODE.SUCCESS_WITH_INFO)
           {
             val = Marshal.ReadInt32(this._buffer.Ptr);
 

@@ -5615,7 +5615,7 @@ namespace IBM.Data.Prireria
             retcode = (Ifx32.RETCODE)UnsafeNativeMethods.Ifx32.SQLColAttributeW(_stmt, (Int16)(i + 1), (Int16)v3FieldId, _buffer.Ptr, (Int16)_buffer.Length, out cbL, out cb);
             // A zero length is treated the same as a failure and returns null. With the THROW
             // handler, the error is raised first.
-            if ((int)retcode != 0 || 0 == cbL)
+            if (retcode != Ifx32.RETCODE.SUCCESS || 0 == cbL)
             {
                 if ((Ifx32.HANDLER.THROW == handler))
                 {
@@ -6180,7 +6180,7 @@ namespace IBM.Data.Prireria
                             retcode = Ifx32.RETCODE.SUCCESS;
                         }
                     }
-                    while (0 == (int)retcode || retcode == Ifx32.RETCODE.SUCCESS_WITH_INFO);
+                    while (retcode == Ifx32.RETCODE.SUCCESS || retcode == Ifx32.RETCODE.SUCCESS_WITH_INFO);
                     // Draining results invalidates the prepared state of the command.
                     if (countOfPassedResults > 0)
                     {
@@ -6198,7 +6198,7 @@ namespace IBM.Data.Prireria
                             command.StreamInputParameters(commandBehavior, true, false, ref rcNativeError, ref rcOptions, ref nParams);
                             retcode = Ifx32.RETCODE.SUCCESS;
                         }
-                        if (0 == (int)retcode || retcode == Ifx32.RETCODE.SUCCESS_WITH_INFO)
+                        if (retcode == Ifx32.RETCODE.SUCCESS || retcode == Ifx32.RETCODE.SUCCESS_WITH_INFO)
                         {
                             command.Prepared = false;
                             // get descriptor records for current column
@@ -6238,9 +6238,9 @@ namespace IBM.Data.Prireria
                             _isRowReturningResult = false;
                         }
                     }
-                    while (((int)retcode == 0 || retcode == Ifx32.RETCODE.SUCCESS_WITH_INFO) && !_isRowReturningResult);
+                    while ((retcode == Ifx32.RETCODE.SUCCESS || retcode == Ifx32.RETCODE.SUCCESS_WITH_INFO) && !_isRowReturningResult);
                 }
-                if ((Ifx32.RETCODE)retcode == Ifx32.RETCODE.NO_DATA)
+                if (retcode == Ifx32.RETCODE.NO_DATA)
                 {
                     // does mean there are no more results to bother with
                     _noMoreResults = true;
@@ -6253,7 +6253,7 @@ namespace IBM.Data.Prireria
 
                 // Errors are raised only outside Dispose, so draining results during cleanup
                 // cannot throw.
-                if (0 != (int)retcode && !_isDisposing)
+                if (retcode != Ifx32.RETCODE.SUCCESS && !_isDisposing)
                 {
                     Connection.HandleError(_stmt, Ifx32.SQL_HANDLE.STMT, retcode);
                 }

@@ -1184,7 +1184,7 @@ namespace IBM.Data.DB2
                 }
 
                 // Any non-zero code, including SUCCESS_WITH_INFO, is turned into an error here.
-                if ( ((int)rc !=0) && !System.Environment.HasShutdownStarted)
+                if ( (rc != DB232.RETCODE.SUCCESS) && !System.Environment.HasShutdownStarted)
                 {
                     disconnectEx = DB2Connection.HandleErrorStatic(_hDbc,
                                                                    DB232.SQL_HANDLE.DBC,
@@ -1199,7 +1199,7 @@ namespace IBM.Data.DB2
                                             _hDbc);
                     // A free-handle error replaces any disconnect error, so only the last one is
                     // thrown.
-                    if (((int)rc != 0)  && !System.Environment.HasShutdownStarted )
+                    if ((rc != DB232.RETCODE.SUCCESS)  && !System.Environment.HasShutdownStarted )
                     {
                         disconnectEx = DB2Connection.HandleErrorStatic(_hDbc,
                                                                        DB232.SQL_HANDLE.DBC,

@@ -966,7 +966,7 @@ namespace IBM.Data.DB2
 
       // A call that fails or returns no bytes gives null. HANDLER.THROW additionally raises the
       // driver error.
-      if (0 != (int)rc || cbLen == 0)
+      if (rc != DB232.RETCODE.SUCCESS || cbLen == 0)
       {
         if (handler == DB232.HANDLER.THROW)
         {
@@ -1904,7 +1904,7 @@ namespace IBM.Data.DB2
             -3
           );
 
-          if ( 0 == (int)rc || rc == DB232.RETCODE.SUCCESS_WITH_INFO) // we piggy back on this statement for columns marked 
+          if ( rc == DB232.RETCODE.SUCCESS || rc == DB232.RETCODE.SUCCESS_WITH_INFO) // we piggy back on this statement for columns marked 
           // not null unique indexes downstairs after the unique statistics call.
           {
             // ordinalPos is sized to FieldCount on the assumption that a table's key has no more
@@ -2007,7 +2007,7 @@ namespace IBM.Data.DB2
             (short)DB2CatalogColumns.SQL_SCOPE_SESSION, 
             (short)0 );
 
-        if ( 0 == (int)rc || rc == DB232.RETCODE.SUCCESS_WITH_INFO )
+        if ( rc == DB232.RETCODE.SUCCESS || rc == DB232.RETCODE.SUCCESS_WITH_INFO )
         {
             Marshal.WriteInt16( pColName, (short)0);
             rc2 = (DB232.RETCODE)UnsafeNativeMethods.DB232.SQLBindCol(
