@@ -61,7 +61,7 @@ namespace IBM.Data.DB2
             catch ( Exception ex ) 
             {
                 Console.WriteLine (ex);
-                Environment.Exit(-9999); //Closes the Application
+                Environment.Exit((int)EXITRC.EXIT_UNKNOWN_ERROR); //Closes the Application
             }
         }
 
