@@ -24,14 +24,14 @@ namespace IBM.Data.Prireria
 			bool _btrace = !System.Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 			ulong _uodbcpdID = 0;
 			if ( _btrace )
-				IfxTrace.PDEntry( (uint) ( 0X1AA20032U));
+				IfxTrace.PDEntry( 0X1AA20032U);
 			this.connection = connection;
 			this.cmd        = null;
 			// This constructor takes whatever level the connection currently holds, which may
 			// still be Unspecified until IsolationLevel is first read.
 			this.isolevel   = connection._current_isolevel;
 			if ( _btrace )
-				IfxTrace.PDExit( (uint) ( 0X1AA20032U), (int) 0, (ulong) _uodbcpdID);
+				IfxTrace.PDExit( 0X1AA20032U, 0, _uodbcpdID);
 		}
 
 		//---------------------------------------------------------------------------------
@@ -41,13 +41,13 @@ namespace IBM.Data.Prireria
 			bool _btrace = !System.Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 			ulong _uodbcpdID = 0;
 			if ( _btrace )
-				IfxTrace.PDEntry( (uint) ( 0X1AA20032U));
+				IfxTrace.PDEntry( 0X1AA20032U);
 			this.connection = connection;
 			this.cmd        = null;
 			// The level passed in is stored as is. Nothing is sent to the driver here.
 			this.isolevel   = isolevel;
 			if ( _btrace )
-				IfxTrace.PDExit( (uint) ( 0X1AA20032U), (int) 0, (ulong) _uodbcpdID);
+				IfxTrace.PDExit( 0X1AA20032U, 0, _uodbcpdID);
 		}
 
         //---------------------------------------------------------------------------------
@@ -81,12 +81,12 @@ namespace IBM.Data.Prireria
 				bool _btrace = !System.Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 				ulong _uodbcpdID = 0;
 				if ( _btrace )
-					IfxTrace.PDEntry( (uint) ( 0X1AA30035U));
+					IfxTrace.PDEntry( 0X1AA30035U);
 
 				IfxConnection result = connection;
 
 				if ( _btrace )
-					IfxTrace.PDExit( (uint) ( 0X1AA30035U), (int) 0, (ulong) _uodbcpdID);
+					IfxTrace.PDExit( 0X1AA30035U, 0, _uodbcpdID);
 				return result;
 			}
 		}
@@ -120,7 +120,7 @@ namespace IBM.Data.Prireria
 				bool _btrace = !System.Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 				ulong _uodbcpdID = 0;
 				if ( _btrace )
-					IfxTrace.PDEntry( (uint) ( 0X1AA30033U));
+					IfxTrace.PDEntry( 0X1AA30033U);
 				if ( null == connection )
 				{
 					// Once Commit, Rollback or Dispose has cleared the connection, the isolation
@@ -152,7 +152,7 @@ namespace IBM.Data.Prireria
 				}
 
 				if ( _btrace )
-					IfxTrace.PDExit1( (uint) ( 0X1AA30033U), (int) 0, (ulong) _uodbcpdID, (uint) 6U, (int) 0, (object) isolevel);
+					IfxTrace.PDExit1( 0X1AA30033U, 0, _uodbcpdID, 6U, 0, isolevel);
 				return isolevel;
 			}
 		}
@@ -164,14 +164,14 @@ namespace IBM.Data.Prireria
 		    bool _btrace = !System.Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 		    ulong _uodbcpdID = 0;
 		    if ( _btrace )
-			IfxTrace.PDEntry( (uint) ( 0X1AA205C0U));
+			IfxTrace.PDEntry( 0X1AA205C0U);
 
 		    // Starting a transaction under ODBC only means turning automatic commit off. The
 		    // driver opens the transaction with the next statement.
 		    AutoCommit = false;
 
 		    if ( _btrace )
-			IfxTrace.PDExit( (uint) ( 0X1AA205C0U), (int) 0, (ulong) _uodbcpdID);
+			IfxTrace.PDExit( 0X1AA205C0U, 0, _uodbcpdID);
 		}
 
         [SecuritySafeCritical]
@@ -180,7 +180,7 @@ namespace IBM.Data.Prireria
 			bool _btrace = !System.Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 			ulong _uodbcpdID = 0;
 			if ( _btrace )
-				IfxTrace.PDEntry( (uint) ( 0X1AA30037U));
+				IfxTrace.PDEntry( 0X1AA30037U);
 			if ( null == connection )
 			{
 				throw ADP.TransactionZombied( this);
@@ -228,7 +228,7 @@ namespace IBM.Data.Prireria
 			connection = null; // set ourselves as a zombie
 
 			if ( _btrace )
-				IfxTrace.PDExit( (uint) ( 0X1AA30037U), (int) 0, (ulong) _uodbcpdID);
+				IfxTrace.PDExit( 0X1AA30037U, 0, _uodbcpdID);
 		}
 
 		//---------------------------------------------------------------------------------
@@ -248,7 +248,7 @@ namespace IBM.Data.Prireria
 			bool _btrace = !System.Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 			ulong _uodbcpdID = 0;
 			if ( _btrace )
-				IfxTrace.PDEntry( (uint) ( 0X1AA20039U));
+				IfxTrace.PDEntry( 0X1AA20039U);
 
 			if ( disposing )
 			{
@@ -275,7 +275,7 @@ namespace IBM.Data.Prireria
 				isolevel = System.Data.IsolationLevel.Unspecified;
 			}
 			if ( _btrace )
-				IfxTrace.PDExit( (uint) ( 0X1AA20039U), (int) 0, (ulong) _uodbcpdID);
+				IfxTrace.PDExit( 0X1AA20039U, 0, _uodbcpdID);
 		} // Dispose()
 
         //----------------------------------------
@@ -285,7 +285,7 @@ namespace IBM.Data.Prireria
             bool _btrace = !System.Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
             ulong _uodbcpdID = 0;
             if (_btrace)
-                IfxTrace.PDEntry((uint)(0X1AA30038U));
+                IfxTrace.PDEntry(0X1AA30038U);
             // The savepoint command is dropped before anything else, so the transaction no longer
             // keeps it, even if the zombie check below throws.
             cmd = null;
@@ -337,7 +337,7 @@ namespace IBM.Data.Prireria
                 }
 
 			if ( _btrace )
-				IfxTrace.PDExit( (uint) ( 0X1AA30038U), (int) 0, (ulong) _uodbcpdID);
+				IfxTrace.PDExit( 0X1AA30038U, 0, _uodbcpdID);
             }
         }
 
@@ -348,7 +348,7 @@ namespace IBM.Data.Prireria
             bool _btrace = !System.Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
             ulong _uodbcpdID = 0;
             if (_btrace)
-                IfxTrace.PDEntry1( (uint) ( 0X1AA30038U), (uint) 6U, (int) 0, SavepointName);
+                IfxTrace.PDEntry1( 0X1AA30038U, 6U, 0, SavepointName);
             try
             {
                 if (null == connection)
@@ -397,7 +397,7 @@ namespace IBM.Data.Prireria
             finally
             {
 			    if ( _btrace )
-				    IfxTrace.PDExit( (uint) ( 0X1AA30038U), (int) 0, (ulong) _uodbcpdID);
+				    IfxTrace.PDExit( 0X1AA30038U, 0, _uodbcpdID);
             }
         }
 
@@ -428,7 +428,7 @@ namespace IBM.Data.Prireria
             bool _btrace = !System.Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
             ulong _uodbcpdID = 0;
             if (_btrace)
-                IfxTrace.PDEntry3( (uint) ( 0X1AA305D6U), (uint) 6U, (int) 0, SavepointName, (uint) 34U, (int) 0, (object) Unique, (uint) 34U, (int) 0, (object) RetainLocks);
+                IfxTrace.PDEntry3( 0X1AA305D6U, 6U, 0, SavepointName, 34U, 0, Unique, 34U, 0, RetainLocks);
 
             try
             {
@@ -485,7 +485,7 @@ namespace IBM.Data.Prireria
             finally
             {
 			    if ( _btrace )
-				    IfxTrace.PDExit( (uint) ( 0X1AA305D6U), (int) 0, (ulong) _uodbcpdID);
+				    IfxTrace.PDExit( 0X1AA305D6U, 0, _uodbcpdID);
             }
         }
 
@@ -496,7 +496,7 @@ namespace IBM.Data.Prireria
             bool _btrace = !System.Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
             ulong _uodbcpdID = 0;
             if (_btrace)
-                IfxTrace.PDEntry1( (uint) ( 0X1AA305D7U), (uint) 6U, (int) 0, SavepointName);
+                IfxTrace.PDEntry1( 0X1AA305D7U, 6U, 0, SavepointName);
 
             try
             {
@@ -539,7 +539,7 @@ namespace IBM.Data.Prireria
             finally
             {
 			    if ( _btrace )
-				    IfxTrace.PDExit( (uint) ( 0X1AA305D7U), (int) 0, (ulong) _uodbcpdID);
+				    IfxTrace.PDExit( 0X1AA305D7U, 0, _uodbcpdID);
             }
         }
 
