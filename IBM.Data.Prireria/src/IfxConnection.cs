@@ -2824,9 +2824,9 @@ namespace IBM.Data.Prireria
       IfxCommand cmd = this.InternalXmlSchemaCommand;
 
       cmd.CommandText = "CALL SYSPROC.XSR_REGISTER(?,?,?,?,?)";
-      IfxParameter pSchema = cmd.Parameters.Add("RSCHEMA", IfxType.VarChar, (int) 128);
-      IfxParameter pName = cmd.Parameters.Add("NAME", IfxType.VarChar, (int) 128);
-      IfxParameter pSchemaLocs = cmd.Parameters.Add("SCHEMALOC", IfxType.VarChar, (int)1000);
+      IfxParameter pSchema = cmd.Parameters.Add("RSCHEMA", IfxType.VarChar, 128);
+      IfxParameter pName = cmd.Parameters.Add("NAME", IfxType.VarChar, 128);
+      IfxParameter pSchemaLocs = cmd.Parameters.Add("SCHEMALOC", IfxType.VarChar, 1000);
       IfxParameter pContentBlob = cmd.Parameters.Add("CONTENT", IfxType.Blob);
       IfxParameter pDocPropertyBlob = cmd.Parameters.Add("DOCPROPERTY", IfxType.Blob);            
       pSchema.Value = (Object)schema;
@@ -3357,7 +3357,7 @@ namespace IBM.Data.Prireria
 
           cmd.CommandText = "CALL SYSPROC.XSR_DTD(?,?,?,?,?)";
           IfxParameter pSchema = cmd.Parameters.Add("RSCHEMA", IfxType.VarChar);
-          IfxParameter pName = cmd.Parameters.Add("NAME", IfxType.VarChar, (int) 128);
+          IfxParameter pName = cmd.Parameters.Add("NAME", IfxType.VarChar, 128);
           IfxParameter pSystemId = cmd.Parameters.Add("SYSTEMID", IfxType.VarChar);
           IfxParameter pPublicId = cmd.Parameters.Add("PUBLICID", IfxType.VarChar);
           IfxParameter pContentBlob = cmd.Parameters.Add("CONTENT", IfxType.Blob);
