@@ -278,13 +278,13 @@ namespace IBM.Data.Prireria
 				return false;
 			}
 
-			byte* ptr = (byte*)(void*)(IntPtr)(pMemBlock);
+			byte* ptr = (byte*)(void*)(pMemBlock);
 			
 			// The block header sits 16 bytes before the pointer handed out: an int size at offset
 			// 0, then a 4-byte marker at offset 4. A pointer not produced by that allocator makes
 			// this read land in unrelated memory.
 			byte* pHDR = (byte*)(void*)((IntPtr)ptr-16);
-			int mySizeHDR = (int)*(int*)(pHDR);
+			int mySizeHDR = *(int*)(pHDR);
 			// The header may record either the requested size or the size including the 16-byte
 			// header. For allocatedSize 24 the check accepts 24 or 40.
 			int mySize = allocatedSize + 16;
