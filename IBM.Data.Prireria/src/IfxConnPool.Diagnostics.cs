@@ -398,8 +398,7 @@ namespace IBM.Data.Prireria
 
 		internal static IfxXml InternalOperation4(byte[] baXml)
 		{
-			IfxXml oXml = new IfxXml(baXml, true);
-			return oXml;
+			return new IfxXml(baXml, true);
 		}
 
 		public static void InternalOperation5()
