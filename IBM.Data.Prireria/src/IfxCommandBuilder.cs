@@ -1296,7 +1296,7 @@ namespace IBM.Data.Prireria
 				IfxTrace.PDEntry(446825113u);
 			}
 			IfxDataAdapter ifxDataAdapter = (IfxDataAdapter)adapter;
-			if (ifxDataAdapter != null && (object)ifxDataAdapter == (object)base.DataAdapter)
+			if (ifxDataAdapter != null && ifxDataAdapter == base.DataAdapter)
 			{
 				// The base passes its current adapter when it detaches from it, so the handler is
 				// removed rather than added.

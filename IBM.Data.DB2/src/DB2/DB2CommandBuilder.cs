@@ -1296,7 +1296,7 @@ namespace IBM.Data.DB2
 				DB2Trace.PDEntry(446825115u);
 			}
 			DB2DataAdapter db2DataAdapter = (DB2DataAdapter)adapter;
-			if (db2DataAdapter != null && (object)db2DataAdapter == (object)base.DataAdapter)
+			if (db2DataAdapter != null && db2DataAdapter == base.DataAdapter)
 			{
 				// The base passes its current adapter when it detaches from it, so the handler is
 				// removed rather than added.
