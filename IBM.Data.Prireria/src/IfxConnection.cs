@@ -3267,9 +3267,9 @@ namespace IBM.Data.Prireria
         }
         else
         {
-          // Primary documents are added first. Then each non-primary component with no namespace, and any
-          // component not yet consumed, is added. A component with no namespace that is also
-          // unconsumed is added twice.
+          // Primary documents are added first. Then each non-primary component with no namespace
+          // is added, and then any other component not yet consumed. AddXsrComponent marks each
+          // component consumed, so none is added twice.
           foreach (IfxXsrComponent component in components)
           {
             if (flag) { traceFlags |= 0x80000; }
