@@ -6405,8 +6405,8 @@ namespace IBM.Data.Prireria
                 }
 
                 // generated column
-                metaData.isAutoIncrement = (int)pColumn.GeneratedColumn > 1;
-                metaData.isReadOnly = (int)pColumn.GeneratedColumn > 0 && (int)pColumn.GeneratedColumn != 4;
+                metaData.isAutoIncrement = pColumn.GeneratedColumn > 1;
+                metaData.isReadOnly = pColumn.GeneratedColumn > 0 && pColumn.GeneratedColumn != 4;
 
                 // The low bit of the type code marks a nullable column.
                 if ((pColumn.DDtype & 0x1) != 0)
