@@ -460,7 +460,7 @@ namespace IBM.Data.Prireria
             
             if ( this.IsOpen )
 			{
-				int cbActual = this.GetInfo ( (Ifx32.SQL_INFO) Ifx32.SQL_INFO.DATABASE_NAME );
+				int cbActual = this.GetInfo ( Ifx32.SQL_INFO.DATABASE_NAME );
 				database = Marshal.PtrToStringUni ( this._buffer.Ptr, cbActual / 2 );
 			}
 
@@ -700,7 +700,7 @@ namespace IBM.Data.Prireria
           // cost no round trip.
           if (this._dbcWrapper.ServerVersion.Length == 0)
           {
-            int cb = GetInfo ( (Ifx32.SQL_INFO) Ifx32.SQL_INFO.DBMS_VER );
+            int cb = GetInfo ( Ifx32.SQL_INFO.DBMS_VER );
 
             // GetInfo returns a length in bytes, and UTF-16 uses 2 bytes per character, so 20
             // bytes give 10 characters.
@@ -1774,7 +1774,7 @@ namespace IBM.Data.Prireria
 		    if (flag) { IfxTrace.PDData1(446824841u, 100u, 13u, 0, retcode); }
 	    } else 
 	    {
-	      retcode = (Ifx32.RETCODE)Ifx32.RETCODE.INVALID_HANDLE;
+	      retcode = Ifx32.RETCODE.INVALID_HANDLE;
 	    } 
 
 	    if (retcode != Ifx32.RETCODE.SUCCESS)

@@ -1342,7 +1342,7 @@ namespace IBM.Data.Prireria
                                 // are kept only when disposing and do not stop the statement from
                                 // being freed.
                                 Ifx32.RETCODE enderr = (Ifx32.RETCODE)UnsafeNativeMethods.Ifx32.SQLEndTran(2, Connection._dbcWrapper._dbc, 0);
-                                if (disposing && ((Ifx32.RETCODE)enderr) != Ifx32.RETCODE.SUCCESS)
+                                if (disposing && enderr != Ifx32.RETCODE.SUCCESS)
                                 {
                                     IfxException exc = (IfxException)Connection.HandleErrorNoThrow(Connection._dbcWrapper._dbc, Ifx32.SQL_HANDLE.DBC, enderr);
                                     ADP.TraceException(exc);
@@ -6745,7 +6745,7 @@ namespace IBM.Data.Prireria
             }
             // The buffer layout is the column name in the first 0x100 bytes, then the returned
             // length at offset 0x100.
-            IntPtr cbColName = (IntPtr)_buffer.Ptr;
+            IntPtr cbColName = _buffer.Ptr;
             IntPtr strIntBuf = ADP.IntPtrOffset(_buffer.Ptr, 0x100);
             bool nameAccurate = true;
 
@@ -6925,7 +6925,7 @@ namespace IBM.Data.Prireria
 
             // Buffer layout: column name at 0, index name at 0x100, ordinal at 0x200, then the
             // three length words at 0x208, 0x210 and 0x218. This takes 0x220 bytes in total.
-            IntPtr colNameBuf = (IntPtr)_buffer.Ptr;
+            IntPtr colNameBuf = _buffer.Ptr;
             IntPtr indexNameBuf = ADP.IntPtrOffset(_buffer.Ptr, 0x100);
             IntPtr ordinalBuf = ADP.IntPtrOffset(_buffer.Ptr, 0x200);
             IntPtr indexNameLenBuf = ADP.IntPtrOffset(_buffer.Ptr, 0x208);

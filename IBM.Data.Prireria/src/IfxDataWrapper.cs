@@ -769,20 +769,20 @@ namespace IBM.Data.Prireria
                     case DWTypes.TimeSpan:
                         return m_TimeSpanValue;
                     case DWTypes.String:
-                        return (String)m_IfxClob.Value;
+                        return m_IfxClob.Value;
                     case DWTypes.Bytes:
                     case DWTypes.RowId:
                         // RowId values are returned as plain byte arrays here; only GetIfxValue
                         // keeps them as IfxRowId.
-                        return (Byte[])m_IfxBlob.Value;
+                        return m_IfxBlob.Value;
                     case DWTypes.CharacterStream:
                         // The call loads and caches the stream-backed CLOB, and m_IfxClob, which
                         // it has just set, is then read.
                         IfxClob clob = IfxClobValue();
-                        return (String)m_IfxClob.Value;
+                        return m_IfxClob.Value;
                     case DWTypes.BinaryStream:
                         IfxBlob blob = IfxBlobValue();
-                        return (Byte[])m_IfxBlob.Value;
+                        return m_IfxBlob.Value;
                     case DWTypes.XmlBytes:
                         return m_IfxXml.GetString();
                     case DWTypes.XmlStream:
@@ -842,7 +842,7 @@ namespace IBM.Data.Prireria
                         }
                     case DWTypes.IfxReal370:
                         if (!m_bDBNull) {
-                            return (IfxReal370)m_IfxReal370Value;
+                            return m_IfxReal370Value;
                         }
                         else {
                             return IfxReal370.Null;
@@ -856,7 +856,7 @@ namespace IBM.Data.Prireria
                         }
                     case DWTypes.IfxDecimal:
                         if (!m_bDBNull) {
-                            return (IfxDecimal)m_IfxDecimalValue;
+                            return m_IfxDecimalValue;
                         }
                         else {
                             return IfxDecimal.Null;
@@ -878,7 +878,7 @@ namespace IBM.Data.Prireria
                     case DWTypes.IfxDateTime:
                     case DWTypes.IfxDateTimeExt:
                         if (!m_bDBNull) {
-                            return (IfxDateTime)m_IfxDateTimeValue;
+                            return m_IfxDateTimeValue;
                         }
                         else {
                             return IfxDateTime.Null;
