@@ -1341,7 +1341,7 @@ namespace IBM.Data.Prireria
                                 // transaction is committed here unless the user opened one. Errors
                                 // are kept only when disposing and do not stop the statement from
                                 // being freed.
-                                Ifx32.RETCODE enderr = (Ifx32.RETCODE)UnsafeNativeMethods.Ifx32.SQLEndTran(2, Connection._dbcWrapper._dbc, 0);
+                                Ifx32.RETCODE enderr = (Ifx32.RETCODE)UnsafeNativeMethods.Ifx32.SQLEndTran((short)Ifx32.SQL_HANDLE.DBC, Connection._dbcWrapper._dbc, (short)Ifx32.COMPLETE_TYPE.COMMIT);
                                 if (disposing && enderr != Ifx32.RETCODE.SUCCESS)
                                 {
                                     IfxException exc = (IfxException)Connection.HandleErrorNoThrow(Connection._dbcWrapper._dbc, Ifx32.SQL_HANDLE.DBC, enderr);

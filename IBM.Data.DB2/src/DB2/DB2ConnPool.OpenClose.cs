@@ -962,7 +962,7 @@ namespace IBM.Data.DB2
                         }
                         // Any rollback error is kept and thrown only after the connection has been
                         // returned or closed, so the pool lock and chain stay consistent.
-                        rc = (DB232.RETCODE) UnsafeNativeMethods.DB232.SQLEndTran(2, pConn._hDbc, 1);
+                        rc = (DB232.RETCODE) UnsafeNativeMethods.DB232.SQLEndTran((short)DB232.SQL_HANDLE.DBC, pConn._hDbc, (short)DB232.SQL_TXN.ROLLBACK);
 
                         if (rc != DB232.RETCODE.SUCCESS)
                         {
