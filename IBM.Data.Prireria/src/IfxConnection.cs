@@ -52,15 +52,15 @@ namespace IBM.Data.Prireria
     {
       // Trace calls are skipped once the runtime is shutting down, because the trace machinery may
       // already be torn down; every member below uses the same guard.
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if (flag) { IfxTrace.PDEntry(446890013u); }
+      if (bTrace) { IfxTrace.PDEntry(446890013u); }
 
       // The process-wide pool is created lazily on first construction, and again after
       // ResetConnPoolRef has set it to null.
       if (g_ConnPool == null)
       {
-        if (flag) { IfxTrace.PDData1(446890013u, 10u, 6u, 0, "PROBE ONLY"); }
+        if (bTrace) { IfxTrace.PDData1(446890013u, 10u, 6u, 0, "PROBE ONLY"); }
         g_ConnPool = new IfxConnPool();
       }
 
@@ -73,19 +73,19 @@ namespace IBM.Data.Prireria
       // attribute is assigned before a handle exists.
       _SetiInfoStruct.bitMask = 0;
 
-      if (flag) { IfxTrace.PDExit(446890013u, 0, 0); }
+      if (bTrace) { IfxTrace.PDExit(446890013u, 0, 0); }
     }
 
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.IfxConnection1"]/*' />
     public IfxConnection(string connectionString)
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if (flag) { IfxTrace.PDEntry1(446890014u, 446693377u, 0, RemoveConnectionStringPassword(connectionString, true)); }
+      if (bTrace) { IfxTrace.PDEntry1(446890014u, 446693377u, 0, RemoveConnectionStringPassword(connectionString, true)); }
 
       if (g_ConnPool == null)
       {
-        if (flag) { IfxTrace.PDData1(446890014u, 10u, 6u, 0, "PROBE ONLY"); }
+        if (bTrace) { IfxTrace.PDData1(446890014u, 10u, 6u, 0, "PROBE ONLY"); }
         g_ConnPool = new IfxConnPool();
       }
 
@@ -105,7 +105,7 @@ namespace IBM.Data.Prireria
         ConnectionString = connectionString;
       }
 
-      if (flag) { IfxTrace.PDExit(446890014u, 0, 0); }
+      if (bTrace) { IfxTrace.PDExit(446890014u, 0, 0); }
     }
 
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.DbProviderFactory"]/*' />
@@ -141,9 +141,9 @@ namespace IBM.Data.Prireria
 
 		/// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.InternalOpNumber1"]/*' />
     public string InternalOperation1 (){
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if(flag){ IfxTrace.PDEntry(446824674u); }
+      if(bTrace){ IfxTrace.PDEntry(446824674u); }
 
       string conn_Str;
 
@@ -166,7 +166,7 @@ namespace IBM.Data.Prireria
         conn_Str = connectionString;
       }
 
-      if (flag) { IfxTrace.PDExit(446824674u, 0, 0); }
+      if (bTrace) { IfxTrace.PDExit(446824674u, 0, 0); }
 
       return conn_Str;
 		}
@@ -174,18 +174,18 @@ namespace IBM.Data.Prireria
 		/// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.HiddenPW"]/*' />
     public void HidePassword()
 		{
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if (flag) { IfxTrace.PDEntry(446890439u); }
+      if (bTrace) { IfxTrace.PDEntry(446890439u); }
 
       // Both flags follow the persist setting. The "Always" flag keeps the password hidden even
       // after a later ConnectionString assignment, which would otherwise clear hidePassword.
       this.hidePassword = ! _connSettings._bPersist;
       this.hidePasswordAlways = !_connSettings._bPersist;
 
-      if (flag) { IfxTrace.PDData1(446890439u, 10u, 34u, 0, this.hidePassword); }
+      if (bTrace) { IfxTrace.PDData1(446890439u, 10u, 34u, 0, this.hidePassword); }
 
-			if (flag) { IfxTrace.PDExit(446890439u, 0, 0); }
+			if (bTrace) { IfxTrace.PDExit(446890439u, 0, 0); }
 		}
 
 		/// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.InternalConnectionHandle"]/*' />
@@ -261,18 +261,18 @@ namespace IBM.Data.Prireria
       {
         get 
         {
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
           UInt64 traceFlags = 0;
 
-          if (flag) { IfxTrace.PDEntry(446825518u); }
+          if (bTrace) { IfxTrace.PDEntry(446825518u); }
           // The factory is created once per connection on first use and kept for its lifetime.
           if (_metaData == null)
           {
-            if (flag) { traceFlags |= (1 << 0); }
+            if (bTrace) { traceFlags |= (1 << 0); }
             _metaData = new IfxMetaDataFactory(this);               
           }
 
-          if (flag) { IfxTrace.PDExit(446825518u, 0, traceFlags); }
+          if (bTrace) { IfxTrace.PDExit(446825518u, 0, traceFlags); }
 
           return _metaData;
         }
@@ -405,19 +405,19 @@ namespace IBM.Data.Prireria
       {
         get
         {
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry(446890181u); }
-          if (flag) { IfxTrace.PDExit1(446890181u, 0, 0, 34u, 0, _bDebug); }
+          if (bTrace) { IfxTrace.PDEntry(446890181u); }
+          if (bTrace) { IfxTrace.PDExit1(446890181u, 0, 0, 34u, 0, _bDebug); }
           return _bDebug;
         }
         set
         {
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry1(446890182u, 34u, 0, value); }
+          if (bTrace) { IfxTrace.PDEntry1(446890182u, 34u, 0, value); }
           _bDebug = value;
-          if (flag) { IfxTrace.PDExit(446890182u, 0, 0); }
+          if (bTrace) { IfxTrace.PDExit(446890182u, 0, 0); }
         }
       }
 
@@ -430,11 +430,11 @@ namespace IBM.Data.Prireria
         public override int ConnectionTimeout {
         get {
 
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry(446890017u); }
+          if (bTrace) { IfxTrace.PDEntry(446890017u); }
 
-          if (flag) { IfxTrace.PDExit1(446890017u, 0, 0, 13u, 0, this._connSettings._iConnectionTimeout); }
+          if (bTrace) { IfxTrace.PDExit1(446890017u, 0, 0, 13u, 0, this._connSettings._iConnectionTimeout); }
 
           return (int)this._connSettings._iConnectionTimeout;
         }
@@ -452,9 +452,9 @@ namespace IBM.Data.Prireria
       		[SecuritySafeCritical]
       		get 
       		{
-            bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+            bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-            if (flag) { IfxTrace.PDEntry(446890019u); }
+            if (bTrace) { IfxTrace.PDEntry(446890019u); }
 
             string database = string.Empty;
             
@@ -464,7 +464,7 @@ namespace IBM.Data.Prireria
 				database = Marshal.PtrToStringUni ( this._buffer.Ptr, cbActual / 2 );
 			}
 
-            if (flag) { IfxTrace.PDExit1(446890019u, 0, 0, 6u, 0, database); }
+            if (bTrace) { IfxTrace.PDExit1(446890019u, 0, 0, 6u, 0, database); }
 			
 			return database;
 		}
@@ -475,15 +475,15 @@ namespace IBM.Data.Prireria
       {
         get 
         {
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry(446890075u); }
+          if (bTrace) { IfxTrace.PDEntry(446890075u); }
 
           // State masks everything except Open, so this test is true exactly when the Open bit is
           // set.
           bool isOpen = ( 1 == ( (int) this.State & (int) ConnectionState.Open ) );
 
-          if (flag) { IfxTrace.PDExit1(446890075u, 0, 0, 34u, 0, isOpen); }
+          if (bTrace) { IfxTrace.PDExit1(446890075u, 0, 0, 34u, 0, isOpen); }
 
           return isOpen; 
         }
@@ -495,18 +495,18 @@ namespace IBM.Data.Prireria
       {
         get 
         {
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry(446891225u); }
-          if (flag) { IfxTrace.PDExit1(446891225u, 0, 0, 34u, 0, this._bCacheData); }
+          if (bTrace) { IfxTrace.PDEntry(446891225u); }
+          if (bTrace) { IfxTrace.PDExit1(446891225u, 0, 0, 34u, 0, this._bCacheData); }
 
           return  this._bCacheData; 
         }     
         set 
         {
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry1(446891226u, 34u, 0, value); }
+          if (bTrace) { IfxTrace.PDEntry1(446891226u, 34u, 0, value); }
 
           this._bCacheData = value; 
           // Changing this setting marks the connection as customized, which stops
@@ -514,7 +514,7 @@ namespace IBM.Data.Prireria
           // transaction ID.
           this.canChangeConnUnderCovers = false;
 
-          if (flag) { IfxTrace.PDExit(446891226u, 0, 0); }
+          if (bTrace) { IfxTrace.PDExit(446891226u, 0, 0); }
         }
       }
 
@@ -524,23 +524,23 @@ namespace IBM.Data.Prireria
       {
         get
         {
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry(446891399u); }
-          if (flag) { IfxTrace.PDExit1(446891399u, 0, 0, 34u, 0, this._bExprNameAsEmptyStr); }
+          if (bTrace) { IfxTrace.PDEntry(446891399u); }
+          if (bTrace) { IfxTrace.PDExit1(446891399u, 0, 0, 34u, 0, this._bExprNameAsEmptyStr); }
 
           return this._bExprNameAsEmptyStr;
         }
         set 
         {
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry1(446891400u, 34u, 0, value); }
+          if (bTrace) { IfxTrace.PDEntry1(446891400u, 34u, 0, value); }
 
           this._bExprNameAsEmptyStr = value;
           this.canChangeConnUnderCovers = false;
 
-          if (flag) { IfxTrace.PDExit(446891400u, 0, 0); }
+          if (bTrace) { IfxTrace.PDExit(446891400u, 0, 0); }
         }
 
       }
@@ -551,23 +551,23 @@ namespace IBM.Data.Prireria
       {
         get 
         {
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry(446891401u); }
-          if (flag) { IfxTrace.PDExit1(446891401u, 0, 0, 34u, 0, this._bParamStreaming); }
+          if (bTrace) { IfxTrace.PDEntry(446891401u); }
+          if (bTrace) { IfxTrace.PDExit1(446891401u, 0, 0, 34u, 0, this._bParamStreaming); }
 
           return  this._bParamStreaming; 
         }
         set 
         { 
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry1(446891402u, 34u, 0, value); }
+          if (bTrace) { IfxTrace.PDEntry1(446891402u, 34u, 0, value); }
 
           this._bParamStreaming = value; 
           this.canChangeConnUnderCovers = false;
 
-          if (flag) { IfxTrace.PDExit(446891402u, 0, 0); }
+          if (bTrace) { IfxTrace.PDExit(446891402u, 0, 0); }
         }
       }
 
@@ -577,9 +577,9 @@ namespace IBM.Data.Prireria
       {
         get 
         {
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry(446891197u); }
+          if (bTrace) { IfxTrace.PDEntry(446891197u); }
 
           IfxRoundingMode roundmode;
 
@@ -594,7 +594,7 @@ namespace IBM.Data.Prireria
             roundmode = IfxRoundingMode.HalfEven;
           }
 
-          if (flag) { IfxTrace.PDExit1(446891197u, 0, 0, 6u, 0, roundmode); }
+          if (bTrace) { IfxTrace.PDExit1(446891197u, 0, 0, 6u, 0, roundmode); }
 
           return roundmode;
         }
@@ -603,9 +603,9 @@ namespace IBM.Data.Prireria
         [SecuritySafeCritical]
         set 
         { 
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry1(446891198u, 6u, 0, value); }
+          if (bTrace) { IfxTrace.PDEntry1(446891198u, 6u, 0, value); }
 
           if (_dbcWrapper._dbc != IntPtr.Zero)
           {
@@ -653,7 +653,7 @@ namespace IBM.Data.Prireria
 
           this.canChangeConnUnderCovers = false;
 
-          if (flag) { IfxTrace.PDExit(446891198u, 0, 0); }
+          if (bTrace) { IfxTrace.PDExit(446891198u, 0, 0); }
         }
       }
 
@@ -687,9 +687,9 @@ namespace IBM.Data.Prireria
       public override string ServerVersion {
         [SecuritySafeCritical]
         get {
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry(446890076u); }
+          if (bTrace) { IfxTrace.PDEntry(446890076u); }
 
           if (!IsOpen)
           {
@@ -707,7 +707,7 @@ namespace IBM.Data.Prireria
             this._dbcWrapper.ServerVersion = Marshal.PtrToStringUni( this._buffer.Ptr, cb / 2 );
           }
 
-          if (flag) { IfxTrace.PDExit1(446890076u, 0, 0, 6u, 0, this._dbcWrapper.ServerVersion); }
+          if (bTrace) { IfxTrace.PDExit1(446890076u, 0, 0, 6u, 0, this._dbcWrapper.ServerVersion); }
 
           return this._dbcWrapper.ServerVersion;
         }
@@ -721,14 +721,14 @@ namespace IBM.Data.Prireria
         ] 
         public string ServerType {
           get {
-            bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+            bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-            if (flag) { IfxTrace.PDEntry(446890083u); }
+            if (bTrace) { IfxTrace.PDEntry(446890083u); }
 
             if (!IsOpen)
               throw ADP.ClosedConnectionError();
 
-            if (flag) { IfxTrace.PDExit1(446890083u, 0, 0, 6u, 0, this._dbcWrapper.ServerType); }
+            if (bTrace) { IfxTrace.PDExit1(446890083u, 0, 0, 6u, 0, this._dbcWrapper.ServerType); }
 
             return this._dbcWrapper.ServerType;
           }
@@ -757,16 +757,16 @@ namespace IBM.Data.Prireria
       {
 		get
 		{
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry(446891541u); }
+          if (bTrace) { IfxTrace.PDEntry(446891541u); }
 
           // This parses fixed positions in a version string such as "11.70.0000": characters 0-1
           // give the major version, 3-4 the minor, 6-7 the build and 8-9 the revision. A shorter
           // or differently laid out string throws.
           int afterDecc = int.Parse(this.ServerVersion.Substring(0,2));
 
-          if (flag) { IfxTrace.PDExit1(446891541u, 0, 0, 13u, 0, afterDecc); }  
+          if (bTrace) { IfxTrace.PDExit1(446891541u, 0, 0, 13u, 0, afterDecc); }  
 
           return afterDecc;
 		}
@@ -777,14 +777,14 @@ namespace IBM.Data.Prireria
       {
 		get
 		{
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry(446891542u); }
+          if (bTrace) { IfxTrace.PDEntry(446891542u); }
 
           // Characters 3-4, for example "70" in "11.70.0000".
           int afterDecc = int.Parse(ServerVersion.Substring(3,2));
 
-          if (flag) { IfxTrace.PDExit1(446891542u, 0, 0, 13u, 0, afterDecc); }
+          if (bTrace) { IfxTrace.PDExit1(446891542u, 0, 0, 13u, 0, afterDecc); }
 
           return afterDecc;
 		}
@@ -795,14 +795,14 @@ namespace IBM.Data.Prireria
       {
 		get
 		{
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry(446891543u); }
+          if (bTrace) { IfxTrace.PDEntry(446891543u); }
 
           // Characters 6-7 of the version string.
           int afterDecc = int.Parse(ServerVersion.Substring(6,2));
 
-          if (flag) { IfxTrace.PDExit1(446891543u, 0, 0, 13u, 0, afterDecc); }
+          if (bTrace) { IfxTrace.PDExit1(446891543u, 0, 0, 13u, 0, afterDecc); }
 
           return afterDecc;
 		}
@@ -813,14 +813,14 @@ namespace IBM.Data.Prireria
       {
 		get
 		{
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry(446891544u); }
+          if (bTrace) { IfxTrace.PDEntry(446891544u); }
 
           // Characters 8-9 of the version string.
           int afterDecc = int.Parse(ServerVersion.Substring(8,2));
 
-          if (flag) { IfxTrace.PDExit1(446891544u, 0, 0, 13u, 0, afterDecc); }
+          if (bTrace) { IfxTrace.PDExit1(446891544u, 0, 0, 13u, 0, afterDecc); }
 
           return afterDecc;
 		}
@@ -831,13 +831,13 @@ namespace IBM.Data.Prireria
       {
         get 
         {
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
-          if (flag) { IfxTrace.PDEntry(446890020u); }
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          if (bTrace) { IfxTrace.PDEntry(446890020u); }
 
           // This reports the database name rather than a server or host name.
           string dataSource = Database;
 
-          if (flag) { IfxTrace.PDExit1(446890020u, 0, 0, 6u, 0, dataSource); }
+          if (bTrace) { IfxTrace.PDExit1(446890020u, 0, 0, 6u, 0, dataSource); }
 
           return dataSource;
         }
@@ -847,11 +847,11 @@ namespace IBM.Data.Prireria
       {
         get
         {
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry(446891545u); }
+          if (bTrace) { IfxTrace.PDEntry(446891545u); }
 
-          if (flag) { IfxTrace.PDExit1(446891545u, 0, 0, 6u, 0, this._UserId); }
+          if (bTrace) { IfxTrace.PDExit1(446891545u, 0, 0, 6u, 0, this._UserId); }
 
           return this._UserId;
         }
@@ -860,18 +860,18 @@ namespace IBM.Data.Prireria
 	/// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.SetConnectionString"]/*' />
     public void SetConnectionString(IfxConnection conn1) 
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if (flag) { IfxTrace.PDEntry1(446890216u, 6u, 0, conn1); }
+      if (bTrace) { IfxTrace.PDEntry1(446890216u, 6u, 0, conn1); }
 
       // Only the connection strings are copied. Parsed settings and the native wrapper are left
       // untouched.
       this.connectionString = conn1.connectionString;
       this.normalizedConnStr = conn1.normalizedConnStr;
 
-      if (flag) { IfxTrace.PDData1(446890216u, 10u, 6u, 0, IfxConnection.RemoveConnectionStringPassword (this.connectionString, true)); }
+      if (bTrace) { IfxTrace.PDData1(446890216u, 10u, 6u, 0, IfxConnection.RemoveConnectionStringPassword (this.connectionString, true)); }
 
-      if (flag) { IfxTrace.PDExit(446890216u, 0, 0); }
+      if (bTrace) { IfxTrace.PDExit(446890216u, 0, 0); }
     }
 
       internal IfxServerTypes eServerType
@@ -908,21 +908,21 @@ namespace IBM.Data.Prireria
     {
      get 
      {
-       bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+       bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-       if (flag) { IfxTrace.PDEntry (446890406u); }
+       if (bTrace) { IfxTrace.PDEntry (446890406u); }
        string userName = InternalClientUser;
 
-       if (flag) { IfxTrace.PDExit1(446890406u, 0, 0, 6u, 0, userName); }
+       if (bTrace) { IfxTrace.PDExit1(446890406u, 0, 0, 6u, 0, userName); }
 
        return userName;
      }
       
       set
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry1(446890407u, 6u, 0, value); }
+        if (bTrace) { IfxTrace.PDEntry1(446890407u, 6u, 0, value); }
 
         try
         {          
@@ -930,7 +930,7 @@ namespace IBM.Data.Prireria
         }
         finally
         {
-          if (flag) { IfxTrace.PDExit(446890407u, 0, 0); }
+          if (bTrace) { IfxTrace.PDExit(446890407u, 0, 0); }
         }
       }
     }
@@ -969,21 +969,21 @@ namespace IBM.Data.Prireria
     {
       get 
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry(446890408u); }
+        if (bTrace) { IfxTrace.PDEntry(446890408u); }
         string workstationName = InternalClientWorkStation;
 
-        if (flag) { IfxTrace.PDExit1(446890408u, 0, 0, 6u, 0, workstationName); }
+        if (bTrace) { IfxTrace.PDExit1(446890408u, 0, 0, 6u, 0, workstationName); }
 
         return workstationName;
       }
       
       set
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry1(446890409u, 6u, 0, value); }
+        if (bTrace) { IfxTrace.PDEntry1(446890409u, 6u, 0, value); }
         
         try
         {          
@@ -991,7 +991,7 @@ namespace IBM.Data.Prireria
         }
         finally
         {
-          if (flag) { IfxTrace.PDExit(446890409u, 0, 0); }
+          if (bTrace) { IfxTrace.PDExit(446890409u, 0, 0); }
         }
       }
     }
@@ -1057,21 +1057,21 @@ namespace IBM.Data.Prireria
     {
       get 
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry(446890412u); }
+        if (bTrace) { IfxTrace.PDEntry(446890412u); }
         string accInfo = InternalClientAccountingInformation;
 
-        if (flag) { IfxTrace.PDExit1(446890412u, 0, 0, 6u, 0, accInfo); }
+        if (bTrace) { IfxTrace.PDExit1(446890412u, 0, 0, 6u, 0, accInfo); }
 
         return accInfo;
       }
       
       set
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry1(446890413u, 6u, 0, value); }
+        if (bTrace) { IfxTrace.PDEntry1(446890413u, 6u, 0, value); }
 
         try
         {          
@@ -1079,7 +1079,7 @@ namespace IBM.Data.Prireria
         }
         finally
         {
-          if (flag) { IfxTrace.PDExit(446890413u, 0, 0); }
+          if (bTrace) { IfxTrace.PDExit(446890413u, 0, 0); }
         }
       }
     }  
@@ -1118,21 +1118,21 @@ namespace IBM.Data.Prireria
     {
       get
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry(446890410u); }
+        if (bTrace) { IfxTrace.PDEntry(446890410u); }
         string appInfo = InternalClientApplicationInformation;
 
-        if (flag) { IfxTrace.PDExit1(446890410u, 0, 0, 6u, 0, appInfo); }
+        if (bTrace) { IfxTrace.PDExit1(446890410u, 0, 0, 6u, 0, appInfo); }
 
         return appInfo;
       }
 
       set
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry1(446890411u, 6u, 0, value); }
+        if (bTrace) { IfxTrace.PDEntry1(446890411u, 6u, 0, value); }
 
         try
         {          
@@ -1140,7 +1140,7 @@ namespace IBM.Data.Prireria
         }
         finally
         {
-          if (flag) { IfxTrace.PDExit(446890411u, 0, 0); }
+          if (bTrace) { IfxTrace.PDExit(446890411u, 0, 0); }
         }
       }
     }
@@ -1182,20 +1182,20 @@ namespace IBM.Data.Prireria
     {
       get 
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry(446891387u); }
+        if (bTrace) { IfxTrace.PDEntry(446891387u); }
         string programName = InternalClientProgramName;
 
-        if (flag) { IfxTrace.PDExit1(446891387u, 0, 0, 6u, 0, programName); }
+        if (bTrace) { IfxTrace.PDExit1(446891387u, 0, 0, 6u, 0, programName); }
 
         return programName;
       }
       set 
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry1(446891388u, 6u, 0, value); }
+        if (bTrace) { IfxTrace.PDEntry1(446891388u, 6u, 0, value); }
 
         try
         {              
@@ -1203,7 +1203,7 @@ namespace IBM.Data.Prireria
         }
         finally
         {
-          if (flag) { IfxTrace.PDExit(446890409u, 0, 0); }
+          if (bTrace) { IfxTrace.PDExit(446890409u, 0, 0); }
         }
       }
     }
@@ -1245,22 +1245,22 @@ namespace IBM.Data.Prireria
     {
       get 
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry(446890414u); }
+        if (bTrace) { IfxTrace.PDEntry(446890414u); }
         string pstr_progid=string.Empty;
 
           pstr_progid = InternalClientProgramID;
 
-        if (flag) { IfxTrace.PDExit1(446890414u, 0, 0, 6u, 0, pstr_progid); }
+        if (bTrace) { IfxTrace.PDExit1(446890414u, 0, 0, 6u, 0, pstr_progid); }
 
         return pstr_progid;
       }
       set 
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry1(446890415u, 6u, 0, value); }
+        if (bTrace) { IfxTrace.PDEntry1(446890415u, 6u, 0, value); }
 
         try
         {          
@@ -1268,7 +1268,7 @@ namespace IBM.Data.Prireria
         }
         finally
         {
-          if (flag) { IfxTrace.PDExit(446890415u, 0, 0); }
+          if (bTrace) { IfxTrace.PDExit(446890415u, 0, 0); }
         }
       }
     }
@@ -1310,20 +1310,20 @@ namespace IBM.Data.Prireria
     {
       get
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry(446891799u); }
+        if (bTrace) { IfxTrace.PDEntry(446891799u); }
         string id = InternalClientCorrelationToken;
 
-        if (flag) { IfxTrace.PDExit1(446891799u, 0, 0, 6u, 0, id); }
+        if (bTrace) { IfxTrace.PDExit1(446891799u, 0, 0, 6u, 0, id); }
 
         return id;
       }
       set
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry1(446891798u, 6u, 0, value); }
+        if (bTrace) { IfxTrace.PDEntry1(446891798u, 6u, 0, value); }
 
         try
         {          
@@ -1331,7 +1331,7 @@ namespace IBM.Data.Prireria
         }
         finally
         {
-          if (flag) { IfxTrace.PDExit(446891798u, 0, 0); }
+          if (bTrace) { IfxTrace.PDExit(446891798u, 0, 0); }
         }
       }
     }
@@ -1392,13 +1392,13 @@ namespace IBM.Data.Prireria
      {
         get 
         {
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry(446890021u); }
+          if (bTrace) { IfxTrace.PDEntry(446890021u); }
 
           // Only the Open bit is exposed; the Executing and Fetching bits used internally are
           // hidden from callers.
-          if (flag) { IfxTrace.PDExit1(446890021u, 0, 0, 6u, 0, ConnectionState.Open & state); }
+          if (bTrace) { IfxTrace.PDExit1(446890021u, 0, 0, 6u, 0, ConnectionState.Open & state); }
 
           return ConnectionState.Open & state;
         }
@@ -1411,23 +1411,23 @@ namespace IBM.Data.Prireria
       {
         add
         {
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry1(446891546u, 6u, 0, value); }
+          if (bTrace) { IfxTrace.PDEntry1(446891546u, 6u, 0, value); }
 
           infoMessageEventHandler += value;
 
-          if (flag) { IfxTrace.PDExit(446891546u, 0, 0); }
+          if (bTrace) { IfxTrace.PDExit(446891546u, 0, 0); }
         }
         remove
         {
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry1(446891547u, 6u, 0, value); }
+          if (bTrace) { IfxTrace.PDEntry1(446891547u, 6u, 0, value); }
 
           infoMessageEventHandler -= value;
 
-          if (flag) { IfxTrace.PDExit(446891547u, 0, 0); }
+          if (bTrace) { IfxTrace.PDExit(446891547u, 0, 0); }
         }
       }
 
@@ -1446,22 +1446,22 @@ namespace IBM.Data.Prireria
       {
         get
         {
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry(446891147u); }
-          if (flag) { IfxTrace.PDExit1(446891147u, 0, 0, 34u, 0, _bUseLocalTransaction); }
+          if (bTrace) { IfxTrace.PDEntry(446891147u); }
+          if (bTrace) { IfxTrace.PDExit1(446891147u, 0, 0, 34u, 0, _bUseLocalTransaction); }
 
           return _bUseLocalTransaction;
         }
         set
         {
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry1(446891548u, 34u, 0, value); }
+          if (bTrace) { IfxTrace.PDEntry1(446891548u, 34u, 0, value); }
 
           _bUseLocalTransaction = value;
 
-          if (flag) { IfxTrace.PDExit(446891548u, 0, 0); }
+          if (bTrace) { IfxTrace.PDExit(446891548u, 0, 0); }
         }
       }
 
@@ -1472,23 +1472,23 @@ namespace IBM.Data.Prireria
       {
         add
         {
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry1(446891549u, 6u, 0, value); }
+          if (bTrace) { IfxTrace.PDEntry1(446891549u, 6u, 0, value); }
 
           stateChangeEventHandler += value;
 
-          if (flag) { IfxTrace.PDExit(446891549u, 0, 0); }
+          if (bTrace) { IfxTrace.PDExit(446891549u, 0, 0); }
         }
         remove
         {
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry1(446891550u, 6u, 0, value); }
+          if (bTrace) { IfxTrace.PDEntry1(446891550u, 6u, 0, value); }
 
           stateChangeEventHandler -= value;
 
-          if (flag) { IfxTrace.PDExit(446891550u, 0, 0); }
+          if (bTrace) { IfxTrace.PDExit(446891550u, 0, 0); }
         }
       }
 
@@ -1510,11 +1510,11 @@ namespace IBM.Data.Prireria
       {
         get 
         {
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-          if (flag) { IfxTrace.PDEntry(446891744u); }
+          if (bTrace) { IfxTrace.PDEntry(446891744u); }
 
-          if (flag) { IfxTrace.PDExit1(446891744u, 0, 0, 34u, 0, _isConnFromPool); }
+          if (bTrace) { IfxTrace.PDExit1(446891744u, 0, 0, 34u, 0, _isConnFromPool); }
 
           return this._isConnFromPool;
         }
@@ -1523,9 +1523,9 @@ namespace IBM.Data.Prireria
         /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.Clone"]/*' />
         object ICloneable.Clone() 
 	  {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry(446890078u); }
+        if (bTrace) { IfxTrace.PDEntry(446890078u); }
 
         // The clone gets settings and strings but never the native handle; the clone must be
         // opened on its own.
@@ -1550,7 +1550,7 @@ namespace IBM.Data.Prireria
 
 		clonedConnection._bResultSetAsReturnValue = this._bResultSetAsReturnValue;
 
-  	  if (flag) { IfxTrace.PDExit(446890078u, 0, 0); }
+  	  if (bTrace) { IfxTrace.PDExit(446890078u, 0, 0); }
 
 	    return clonedConnection;
 	  }
@@ -1558,9 +1558,9 @@ namespace IBM.Data.Prireria
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.Dispose1"]/*' />
     protected override void Dispose(bool disposing) 
     {
-       bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+       bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if (flag) { IfxTrace.PDEntry1(446890032u, 34u, 0, disposing); }
+      if (bTrace) { IfxTrace.PDEntry1(446890032u, 34u, 0, disposing); }
 
       // If this is an explicit Dispose(), clear the connectionstring and destroy the buffer
 
@@ -1593,15 +1593,15 @@ namespace IBM.Data.Prireria
         // The finalizer is suppressed even when disposing is false.
         GC.SuppressFinalize(this);
 
-      if (flag) { IfxTrace.PDExit(446890032u, 0, 0); }
+      if (bTrace) { IfxTrace.PDExit(446890032u, 0, 0); }
     }
 
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.DisposeClose"]/*' />
     internal void DisposeClose() 
     {
-       bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+       bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if (flag) { IfxTrace.PDEntry(446824537u); }
+      if (bTrace) { IfxTrace.PDEntry(446824537u); }
 
 	    // An open chain is ended before the handle is released, so that queued statements reach
 	    // the server.
@@ -1706,7 +1706,7 @@ namespace IBM.Data.Prireria
 		    HandleError( this._dbcWrapper._dbc , Ifx32.SQL_HANDLE.DBC, retcodeCAR );
 		  }
 
-      if (flag) { IfxTrace.PDExit(446824537u, (int) retcodeCAR, 0); }
+      if (bTrace) { IfxTrace.PDExit(446824537u, (int) retcodeCAR, 0); }
     }
 
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.GetConnectAttr"]/*' />
@@ -1757,21 +1757,21 @@ namespace IBM.Data.Prireria
 	  [SecuritySafeCritical]
 	  internal int GetInfo(Ifx32.SQL_INFO info) 
 		{
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if (flag) { IfxTrace.PDEntry(446824841u); }
+      if (bTrace) { IfxTrace.PDEntry(446824841u); }
 
 	    Ifx32.RETCODE retcode;
 	    Int16 cchActual = 0;
 	    if (this._dbcWrapper._dbc != IntPtr.Zero) 
 	    {
-        if (flag) { IfxTrace.PDData1(446824841u, 10u, 1u, 0, this._dbcWrapper._dbc); }
+        if (bTrace) { IfxTrace.PDData1(446824841u, 10u, 1u, 0, this._dbcWrapper._dbc); }
 
 		    // The buffer length is narrowed to Int16. This is fine for the 1024-byte buffer
 		    // allocated in Open, but a buffer over 32767 bytes would overflow.
 		    retcode = (Ifx32.RETCODE)UnsafeNativeMethods.Ifx32.SQLGetInfoW ( this._dbcWrapper._dbc, (Int16) info, this._buffer.Ptr, (Int16) this._buffer.Length, out cchActual );
       
-		    if (flag) { IfxTrace.PDData1(446824841u, 100u, 13u, 0, retcode); }
+		    if (bTrace) { IfxTrace.PDData1(446824841u, 100u, 13u, 0, retcode); }
 	    } else 
 	    {
 	      retcode = Ifx32.RETCODE.INVALID_HANDLE;
@@ -1782,7 +1782,7 @@ namespace IBM.Data.Prireria
 	      HandleError(this._dbcWrapper._dbc, Ifx32.SQL_HANDLE.DBC, retcode);
 	    }
 
-      if (flag) { IfxTrace.PDExit1(446824841u, 0, 0, 13u, 0, cchActual); }
+      if (bTrace) { IfxTrace.PDExit1(446824841u, 0, 0, 13u, 0, cchActual); }
 
       // The result is a byte count, so callers halve it for UTF-16 characters.
       return cchActual; // in bytes, not chars
@@ -1791,9 +1791,9 @@ namespace IBM.Data.Prireria
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.HandleErrorNoThrow"]/*' />
     internal Exception HandleErrorNoThrow(IntPtr hHandle, Ifx32.SQL_HANDLE hType, Ifx32.RETCODE retcode)
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if (flag) { IfxTrace.PDEntry(446824599u); }
+      if (bTrace) { IfxTrace.PDEntry(446824599u); }
 
       try
       {
@@ -1801,7 +1801,7 @@ namespace IBM.Data.Prireria
       }
       finally
       {
-        if (flag) { IfxTrace.PDExit(446824599u, 0, 0); }
+        if (bTrace) { IfxTrace.PDExit(446824599u, 0, 0); }
       }
     }
 
@@ -1810,9 +1810,9 @@ namespace IBM.Data.Prireria
     [ResourceConsumption(ResourceScope.Process, ResourceScope.Process)]
     internal Exception HandleErrorNoThrow(IntPtr hHandle, Ifx32.SQL_HANDLE hType, Ifx32.RETCODE retcode, bool markForCleanup)
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if (flag) { IfxTrace.PDEntry(446824599u); }
+      if (bTrace) { IfxTrace.PDEntry(446824599u); }
 
       try
       {
@@ -1907,7 +1907,7 @@ namespace IBM.Data.Prireria
       }
       finally
       {
-        if (flag) { IfxTrace.PDExit(446824599u, 0, 0); }
+        if (bTrace) { IfxTrace.PDExit(446824599u, 0, 0); }
       }
     }
 
@@ -1916,9 +1916,9 @@ namespace IBM.Data.Prireria
     [ResourceConsumption(ResourceScope.Process, ResourceScope.Process)]
     internal static Exception HandleErrorStatic(IntPtr hHandle, Ifx32.SQL_HANDLE hType, Ifx32.RETCODE retcode, IfxConnection pConn)
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-   if (flag) { IfxTrace.PDEntry(446824700u); }
+   if (bTrace) { IfxTrace.PDEntry(446824700u); }
 
    try
    {
@@ -1983,7 +1983,7 @@ namespace IBM.Data.Prireria
       }
       finally
       {
-        if (flag) { IfxTrace.PDExit(446824700u, 0, 0); }
+        if (bTrace) { IfxTrace.PDExit(446824700u, 0, 0); }
       }
     }
                      
@@ -1992,18 +1992,18 @@ namespace IBM.Data.Prireria
     [ResourceConsumption(ResourceScope.Process, ResourceScope.Process)]
     internal void HandleError(IntPtr hHandle, Ifx32.SQL_HANDLE hType, Ifx32.RETCODE retcode )
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if (flag) { IfxTrace.PDEntry(446824600u); }
+      if (bTrace) { IfxTrace.PDEntry(446824600u); }
 
       Exception e = HandleErrorNoThrow (hHandle, hType, retcode);
       if (null != e) 
       {
-        if (flag) { IfxTrace.PDExit(446824600u, 1, 0); }
+        if (bTrace) { IfxTrace.PDExit(446824600u, 1, 0); }
         throw e;
       }
 
-      if (flag) { IfxTrace.PDExit(446824600u, 0, 0); }
+      if (bTrace) { IfxTrace.PDExit(446824600u, 0, 0); }
     }
 
 		internal  bool InsertStmtListLink(IntPtr pNewItem ,ref IntPtr pListLock)
@@ -2043,9 +2043,9 @@ namespace IBM.Data.Prireria
       [SecuritySafeCritical]
       public override void Open ()
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry(446890028u); }
+        if (bTrace) { IfxTrace.PDEntry(446890028u); }
 
         // make sure the connection string is valid
 
@@ -2134,7 +2134,7 @@ namespace IBM.Data.Prireria
 
           	if (this._dbcWrapper._pListLock != IntPtr.Zero)
           	{
-          		if (flag) { IfxTrace.PDData1(446890028u, 88u, 1u, 0, this._dbcWrapper._pListLock); }
+          		if (bTrace) { IfxTrace.PDData1(446890028u, 88u, 1u, 0, this._dbcWrapper._pListLock); }
           		IntPtr hListLock = this._dbcWrapper._pListLock;
 
           		// The native statement-list lock is an atomic flag at offset 8 of the native
@@ -2146,7 +2146,7 @@ namespace IBM.Data.Prireria
           			System.Threading.Thread.Sleep(0);
           		}
           		{
-          			if (flag) { IfxTrace.PDData1(446890028u, 89u, 6u, 0, "PROBE ONLY"); }
+          			if (bTrace) { IfxTrace.PDData1(446890028u, 89u, 6u, 0, "PROBE ONLY"); }
           		}
           		try 
           		{
@@ -2188,7 +2188,7 @@ namespace IBM.Data.Prireria
           throw e;
         }
 
-        if (flag) { IfxTrace.PDExit(446890028u, 0, 0); }
+        if (bTrace) { IfxTrace.PDExit(446890028u, 0, 0); }
       }
 
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.OpenNull"]/*' />
@@ -2196,9 +2196,9 @@ namespace IBM.Data.Prireria
       [ResourceConsumption(ResourceScope.Process, ResourceScope.Process)]
       internal void OpenNull (IfxContext.IfxContextInternal context)
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry(446824679u); }
+        if (bTrace) { IfxTrace.PDEntry(446824679u); }
 
         _bNullConnect = true;
         contextInternal = context;
@@ -2208,7 +2208,7 @@ namespace IBM.Data.Prireria
         this.ConnectionString = "DATABASE=NULLCONNECT;UID=STP;POOLING=FALSE";
         this.Open();
 
-        if (flag) { IfxTrace.PDExit(446824679u, 0, 0); }
+        if (bTrace) { IfxTrace.PDExit(446824679u, 0, 0); }
       }
 
       /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.EnlistTransaction"]/*' />
@@ -2228,9 +2228,9 @@ namespace IBM.Data.Prireria
 		[SecuritySafeCritical]
       private void EnlistDistributedTransaction2 (Object iTxn)
       {
-		bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+		bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-		if (flag) { IfxTrace.PDEntry1(446890373u, 6u, 0, iTxn); }
+		if (bTrace) { IfxTrace.PDEntry1(446890373u, 6u, 0, iTxn); }
 
 		Ifx32.RETCODE retcode;
 		ManagedConnectionWrapper matchedConnWrapper = null;
@@ -2374,7 +2374,7 @@ namespace IBM.Data.Prireria
           {
             Int32 refCount = Marshal.Release(valPtr);
 
-            if (flag) { IfxTrace.PDData1(446890373u, 10u, 13u, 0, refCount); }
+            if (bTrace) { IfxTrace.PDData1(446890373u, 10u, 13u, 0, refCount); }
             if (refCount < 0)
             {
               ADP.TraceException(new Exception("IfxConnection.EnlistDistributedTransaction - Marshal.Release returned refCount of " + refCount.ToString() + " (it must be 0 or greater!)"));
@@ -2383,22 +2383,22 @@ namespace IBM.Data.Prireria
         }
         }
 
-        if (flag) { IfxTrace.PDExit(446890373u, 0, 0); }
+        if (bTrace) { IfxTrace.PDExit(446890373u, 0, 0); }
       }
 
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.AddRsRef"]/*' />
 		internal bool AddRsRef ( IfxDataReader dr )
 		{
-			bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+			bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-			if (flag) { IfxTrace.PDEntry(446824703u); }
+			if (bTrace) { IfxTrace.PDEntry(446824703u); }
 
 			if (this._bNullConnect) 
 			{			
 				this.contextInternal.AddResult(dr);
 			}
 
-			if (flag) { IfxTrace.PDExit(446824703u, 0, 0); }
+			if (bTrace) { IfxTrace.PDExit(446824703u, 0, 0); }
 
 			return this._bNullConnect;
 		}
@@ -2406,41 +2406,41 @@ namespace IBM.Data.Prireria
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.DelRsRef"]/*' />
 		internal void DelRsRef ( IfxDataReader dr )
 		{
-			bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+			bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-			if (flag) { IfxTrace.PDEntry(446824704u); }
+			if (bTrace) { IfxTrace.PDEntry(446824704u); }
 
 			if (this._bNullConnect) 
 			{
 				this.contextInternal.DelResult(dr);
 			}
 
-			if (flag) { IfxTrace.PDExit(446824704u, 0, 0); }
+			if (bTrace) { IfxTrace.PDExit(446824704u, 0, 0); }
 		}
 
       /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.ReleaseObjectPool"]/*' />
       public static void ReleaseObjectPool ()
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry(446890074u); }
+        if (bTrace) { IfxTrace.PDEntry(446890074u); }
 
         IfxConnPool.FreeIfxConnPool();
 
-        if (flag) { IfxTrace.PDExit(446890074u, 0, 0); }
+        if (bTrace) { IfxTrace.PDExit(446890074u, 0, 0); }
       }
 
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.ResetConnPoolRef"]/*' />
 		internal static void ResetConnPoolRef ()
 		{
-		  bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+		  bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-		  if (flag) { IfxTrace.PDEntry(446824869u); }
+		  if (bTrace) { IfxTrace.PDEntry(446824869u); }
 
 		  // After this, the next constructor creates a new pool object.
 		  g_ConnPool = null;
 
-		  if (flag) { IfxTrace.PDExit(446824869u, 0, 0); }
+		  if (bTrace) { IfxTrace.PDExit(446824869u, 0, 0); }
 		}
 
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.SetStateExecuting"]/*' />
@@ -2534,16 +2534,16 @@ namespace IBM.Data.Prireria
     internal Ifx32.RETCODE SetIsolationLevel(IsolationLevel isolevel, IntPtr hDbc)
     {
       Ifx32.RETCODE retcode = Ifx32.RETCODE.SUCCESS;
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if (flag) { IfxTrace.PDEntry(446824886u); }
+      if (bTrace) { IfxTrace.PDEntry(446824886u); }
 
       try
       {
         IntPtr conn = hDbc == IntPtr.Zero
         ? this._dbcWrapper._dbc : hDbc;
 
-        if (flag) 
+        if (bTrace) 
         { 
           IfxTrace.PDData3(446824886u, 10u,
           6u, 0,
@@ -2615,8 +2615,8 @@ namespace IBM.Data.Prireria
 	  }
       finally
       {
-        if (flag) { IfxTrace.PDData1(446824886u, 200u, 6u, 0, "Current Isolevel=" + _current_isolevel); }
-        if (flag) { IfxTrace.PDExit(446824886u, 0, 0); }
+        if (bTrace) { IfxTrace.PDData1(446824886u, 200u, 6u, 0, "Current Isolevel=" + _current_isolevel); }
+        if (bTrace) { IfxTrace.PDExit(446824886u, 0, 0); }
       }
     }
 
@@ -2629,9 +2629,9 @@ namespace IBM.Data.Prireria
       IfxNmpSetiInfoSettings bitmask)
     {
       Ifx32.RETCODE retcode = Ifx32.RETCODE.SUCCESS;
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if (flag) { IfxTrace.PDEntry3(446824880u, 6u, 0, attr, 6u, 0, str, 6u, 0, bitmask);  }
+      if (bTrace) { IfxTrace.PDEntry3(446824880u, 6u, 0, attr, 6u, 0, str, 6u, 0, bitmask);  }
 
       try
       {
@@ -2662,7 +2662,7 @@ namespace IBM.Data.Prireria
       }
       finally
       {
-        if (flag) { IfxTrace.PDExit(446824880u, (int) retcode, 0); }
+        if (bTrace) { IfxTrace.PDExit(446824880u, (int) retcode, 0); }
       }
       return retcode;
     }
@@ -2675,13 +2675,13 @@ namespace IBM.Data.Prireria
     /// </devdoc>
     public override DataTable GetSchema() 
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if (flag) { IfxTrace.PDEntry(446890528u); }
+      if (bTrace) { IfxTrace.PDEntry(446890528u); }
 
       DataTable table = this.GetSchema(IfxMetaDataCollectionNames.MetaDataCollections, null);
 
-      if (flag) { IfxTrace.PDExit1(446890528u, 0, 0, 6u, 0, table); }
+      if (bTrace) { IfxTrace.PDExit1(446890528u, 0, 0, 6u, 0, table); }
 
       return table; 
     }
@@ -2694,13 +2694,13 @@ namespace IBM.Data.Prireria
     /// </devdoc>
     public override DataTable GetSchema(string collectionName) 
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if (flag) { IfxTrace.PDEntry1(446890532u, 6u, 0, collectionName); }
+      if (bTrace) { IfxTrace.PDEntry1(446890532u, 6u, 0, collectionName); }
 
       DataTable table = this.GetSchema(collectionName, null);
 
-      if (flag) { IfxTrace.PDExit1(446890532u, 0, 0, 6u, 0, table); }
+      if (bTrace) { IfxTrace.PDExit1(446890532u, 0, 0, 6u, 0, table); }
 
       return table;
     }
@@ -2716,13 +2716,13 @@ namespace IBM.Data.Prireria
 	[ResourceConsumption(ResourceScope.Process, ResourceScope.Process)]
     public override DataTable GetSchema(string collectionName, string[] restrictionValues) 
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if (flag) { IfxTrace.PDEntry2(446890533u, 6u, 0, collectionName, 6u, 0, IfxConnPool.DumpObjectArrayAsString(restrictionValues)); }
+      if (bTrace) { IfxTrace.PDEntry2(446890533u, 6u, 0, collectionName, 6u, 0, IfxConnPool.DumpObjectArrayAsString(restrictionValues)); }
 
       DataTable table = MetaDataFactory.GetSchema(collectionName, restrictionValues);
 
-      if (flag) { IfxTrace.PDExit1(446890533u, 0, 0, 6u, 0, table); }
+      if (bTrace) { IfxTrace.PDExit1(446890533u, 0, 0, 6u, 0, table); }
 
       return table;
     }
@@ -2792,10 +2792,10 @@ namespace IBM.Data.Prireria
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.RegisterXs7"]/*' />
     private String RegisterXmlSchema(String schema, String name, String[] schemaLocations, Object[] docUrls, Object[] docPropertyUrls, String schemaPropertyUrl, Boolean isUsedForDecomposition)
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
       UInt64 traceFlags = 0;
 
-      if (flag) { IfxTrace.PDEntry7(446890604u, 6u, 0, schema, 6u, 0, name, 6u, 0, IfxConnPool.DumpObjectArrayAsString(schemaLocations), 6u, 0, IfxConnPool.DumpObjectArrayAsString(docUrls), 6u, 0, IfxConnPool.DumpObjectArrayAsString(docPropertyUrls), 6u, 0, schemaPropertyUrl, 34u, 0, isUsedForDecomposition); }
+      if (bTrace) { IfxTrace.PDEntry7(446890604u, 6u, 0, schema, 6u, 0, name, 6u, 0, IfxConnPool.DumpObjectArrayAsString(schemaLocations), 6u, 0, IfxConnPool.DumpObjectArrayAsString(docUrls), 6u, 0, IfxConnPool.DumpObjectArrayAsString(docPropertyUrls), 6u, 0, schemaPropertyUrl, 34u, 0, isUsedForDecomposition); }
 
       Boolean bRollback = false;
       Int32 docUrlCount = 0;
@@ -3020,7 +3020,7 @@ namespace IBM.Data.Prireria
       
       if (! bRollback)
       {
-        if (flag) { traceFlags |= 0x08000000; }
+        if (bTrace) { traceFlags |= 0x08000000; }
 
         txn.Commit();
       }
@@ -3037,7 +3037,7 @@ namespace IBM.Data.Prireria
       // The returned name is the server-assigned output, or the input name on Ifx_400.
       name_out = pName.Value as String;
 
-      if (flag) { IfxTrace.PDExit1(446890604u, 0, traceFlags, 6u, 0, name_out); }
+      if (bTrace) { IfxTrace.PDExit1(446890604u, 0, traceFlags, 6u, 0, name_out); }
 
       return name_out;
     }
@@ -3045,9 +3045,9 @@ namespace IBM.Data.Prireria
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.GetXmlSchemaSet"]/*' />
     internal XmlSchemaSet GetXmlSchemaSet(String schema, String name )
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if (flag) { IfxTrace.PDEntry2(446890606u, 6u, 0, schema, 6u, 0, name); }
+      if (bTrace) { IfxTrace.PDEntry2(446890606u, 6u, 0, schema, 6u, 0, name); }
 
       XmlSchemaSet returnSchemaSet = null;
 
@@ -3062,7 +3062,7 @@ namespace IBM.Data.Prireria
         throw ADP.NotSupported ();
       }
 
-      if (flag) { IfxTrace.PDExit1(446890606u, 0, 0, 6u, 0, returnSchemaSet); }
+      if (bTrace) { IfxTrace.PDExit1(446890606u, 0, 0, 6u, 0, returnSchemaSet); }
 
       return returnSchemaSet;
     }
@@ -3070,10 +3070,10 @@ namespace IBM.Data.Prireria
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.GetXScheName9"]/*' />
     internal Object GetXmlSchemaSetOrCollection(String schema, String name, long iObjectId, bool bSchemaSet)
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
       UInt64 traceFlags = 0;
 
-      if (flag) { IfxTrace.PDEntry4(446825072u, 6u, 0, schema, 6u, 0, name, 6u, 0, iObjectId.ToString(), 34u, 0, bSchemaSet); }
+      if (bTrace) { IfxTrace.PDEntry4(446825072u, 6u, 0, schema, 6u, 0, name, 6u, 0, iObjectId.ToString(), 34u, 0, bSchemaSet); }
 
       IfxCommand cmd;
       StringBuilder bld;
@@ -3118,7 +3118,7 @@ namespace IBM.Data.Prireria
         }
         cmd.Parameters.Add("OBJECTID", iObjectId);
 
-        if (flag) { IfxTrace.PDData1(446825072u, 10u, 6u, 0, cmd.CommandText); }
+        if (bTrace) { IfxTrace.PDData1(446825072u, 10u, 6u, 0, cmd.CommandText); }
       }
       else if (null == name)
       {
@@ -3149,7 +3149,7 @@ namespace IBM.Data.Prireria
           if (null == schema || schema.Length == 0)
 		  {
             bld.Append ("o.xsrobjectschema = 'SYSXSR'");
-            if(flag) { traceFlags |= 0x80; }
+            if(bTrace) { traceFlags |= 0x80; }
           }
           else
           {
@@ -3169,7 +3169,7 @@ namespace IBM.Data.Prireria
 		  {
             bld.Append ("o.xsrobjectschema = ");
             bld.Append (this.CurrentSchemaSqlString);
-            if(flag) { traceFlags |= 0x100; }
+            if(bTrace) { traceFlags |= 0x100; }
 		  }
           else
 		  {
@@ -3188,7 +3188,7 @@ namespace IBM.Data.Prireria
           {
 			  bld.Append ("c.objectschema = ");
 			  bld.Append (this.CurrentSchemaSqlString);
-               if(flag) { traceFlags |= 0x200; }
+               if(bTrace) { traceFlags |= 0x200; }
 		  }
           else
 		  {
@@ -3199,7 +3199,7 @@ namespace IBM.Data.Prireria
 
         cmd.CommandText = bld.ToString();
 
-        if (flag) { IfxTrace.PDData1(446825072u, 20u, 6u, 0, cmd.CommandText); }
+        if (bTrace) { IfxTrace.PDData1(446825072u, 20u, 6u, 0, cmd.CommandText); }
       }
 
       List<IfxXsrComponent> components = new List<IfxXsrComponent>();
@@ -3246,7 +3246,7 @@ namespace IBM.Data.Prireria
         {
           bld.Append (component.ToString() + Environment.NewLine);
         }
-        if (flag) { IfxTrace.PDData1(446825072u, 100u, 6u, 0, bld.ToString()); }
+        if (bTrace) { IfxTrace.PDData1(446825072u, 100u, 6u, 0, bld.ToString()); }
       }
       Object schemaSetOrCol = null;
 
@@ -3260,7 +3260,7 @@ namespace IBM.Data.Prireria
           ((XmlSchemaSet)schemaSetOrCol).XmlResolver = resolver;
         }
 
-        if (flag) { IfxTrace.PDData1(446825072u, 105u, 1u, 0, schemaSetOrCol); }
+        if (bTrace) { IfxTrace.PDData1(446825072u, 105u, 1u, 0, schemaSetOrCol); }
         if (null == schemaSetOrCol)
         {
           ADP.TraceException(new Exception("No schemaSetOrCol object created"));
@@ -3272,10 +3272,10 @@ namespace IBM.Data.Prireria
           // component consumed, so none is added twice.
           foreach (IfxXsrComponent component in components)
           {
-            if (flag) { traceFlags |= 0x80000; }
+            if (bTrace) { traceFlags |= 0x80000; }
             if (!component.IsPrimaryDoc()) 
             {
-              if (flag) { traceFlags |= 0x200000; }
+              if (bTrace) { traceFlags |= 0x200000; }
               continue;
             }
             AddXsrComponent (schemaSetOrCol, component, bSchemaSet, resolver);
@@ -3283,31 +3283,31 @@ namespace IBM.Data.Prireria
 
           foreach (IfxXsrComponent component in components)
           {
-            if (flag) { traceFlags |= 0x20000000; }
+            if (bTrace) { traceFlags |= 0x20000000; }
             if ((component._targetNamespace == null || component._targetNamespace.Length == 0) && !component.IsPrimaryDoc())
             {
-              if (flag) { traceFlags |= 1; }
+              if (bTrace) { traceFlags |= 1; }
               AddXsrComponent (schemaSetOrCol, component, bSchemaSet, resolver);
             }
             if (!component._bConsumed)
             {
-              if (flag) { traceFlags |= 2; }
+              if (bTrace) { traceFlags |= 2; }
               AddXsrComponent (schemaSetOrCol, component, bSchemaSet, resolver);
             }
           }
         }
       }
-      if (flag) { IfxTrace.PDExit1(446825072u, 0, traceFlags, 6u, 0, schemaSetOrCol); }
+      if (bTrace) { IfxTrace.PDExit1(446825072u, 0, traceFlags, 6u, 0, schemaSetOrCol); }
       return schemaSetOrCol;
     }
 
     private static void AddXsrComponent(Object schemaSetOrCol, IfxXsrComponent xsrComponent, bool bSchemaSet, IfxResolver resolver)
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if (flag) { IfxTrace.PDEntry(446825488u); }
+      if (bTrace) { IfxTrace.PDEntry(446825488u); }
 
-      if (flag) { IfxTrace.PDData1(446825488u, 5u, 1u, 0, schemaSetOrCol); }
+      if (bTrace) { IfxTrace.PDData1(446825488u, 5u, 1u, 0, schemaSetOrCol); }
       if (null == schemaSetOrCol)
       {
         ADP.TraceException(new Exception("schemaSetOrColl == null"));
@@ -3320,7 +3320,7 @@ namespace IBM.Data.Prireria
       {
         targetNamespace = xsrComponent._targetNamespace;
       }
-      if (flag) { IfxTrace.PDData3(446825488u, 10u, 6u, 0, targetNamespace, 6u, 0, xsrComponent._componentId.ToString (), 6u, 0, xsrComponent._schemaLocation); }
+      if (bTrace) { IfxTrace.PDData3(446825488u, 10u, 6u, 0, targetNamespace, 6u, 0, xsrComponent._componentId.ToString (), 6u, 0, xsrComponent._schemaLocation); }
          
       if (bSchemaSet)
       {
@@ -3331,14 +3331,14 @@ namespace IBM.Data.Prireria
       }
       xsrComponent._bConsumed = true;
 
-	    if (flag) { IfxTrace.PDExit(446825488u, 0, 0); }
+	    if (bTrace) { IfxTrace.PDExit(446825488u, 0, 0); }
     }
 
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.RegisterXs1"]/*' />
     internal String RegisterDTD(String schema, String name, String systemId, String publicId, String dtdContent)
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
-      if (flag) { IfxTrace.PDEntry5(446890609u, 6u, 0, schema, 6u, 0, name, 6u, 0, systemId, 6u, 0, publicId, 6u, 0, dtdContent); }
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      if (bTrace) { IfxTrace.PDEntry5(446890609u, 6u, 0, schema, 6u, 0, name, 6u, 0, systemId, 6u, 0, publicId, 6u, 0, dtdContent); }
       this.CheckState("RegisterDTD");
 
       if (this.ServerSupports(IfxServerFeatures.XML))
@@ -3386,16 +3386,16 @@ namespace IBM.Data.Prireria
 
           String name_out = pName.Value as String;
 
-          if (flag) { IfxTrace.PDExit1(446890609u, 0, 0, 6u, 0, name_out); }
+          if (bTrace) { IfxTrace.PDExit1(446890609u, 0, 0, 6u, 0, name_out); }
 
           return name_out;
         }
-        if (flag) { IfxTrace.PDExit(446890609u, -1, 0); }
+        if (bTrace) { IfxTrace.PDExit(446890609u, -1, 0); }
 
         throw ADP.NotSupported();
       }
 
-      if (flag) { IfxTrace.PDExit(446890609u, -2, 0); }
+      if (bTrace) { IfxTrace.PDExit(446890609u, -2, 0); }
 
       throw ADP.NotSupported();
     }
@@ -3403,9 +3403,9 @@ namespace IBM.Data.Prireria
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.GetDTD"]/*' />
     internal String GetDTD(String schema, String name)
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
       UInt64 traceFlags = 0;
-      if (flag) { IfxTrace.PDEntry2(446890610u, 6u, 0, schema, 6u, 0, name); }
+      if (bTrace) { IfxTrace.PDEntry2(446890610u, 6u, 0, schema, 6u, 0, name); }
 
       this.CheckState("GetDTD");
       
@@ -3436,7 +3436,7 @@ namespace IBM.Data.Prireria
             
           cmd.CommandText = bld.ToString();
 
-          if (flag) { IfxTrace.PDData1(446890610u, 10u, 6u, 0, cmd.CommandText); }
+          if (bTrace) { IfxTrace.PDData1(446890610u, 10u, 6u, 0, cmd.CommandText); }
             
           byte[] blobbuf = null;
           String dtdContent = String.Empty;
@@ -3445,7 +3445,7 @@ namespace IBM.Data.Prireria
           try {
           while(rdr.Read())
           {
-            if (flag) { IfxTrace.PDData1(446890610u, 15u, 34u, 0, rdr.IsDBNull(0)); }
+            if (bTrace) { IfxTrace.PDData1(446890610u, 15u, 34u, 0, rdr.IsDBNull(0)); }
                   
             if (rdr.IsDBNull(0))
             {
@@ -3460,17 +3460,17 @@ namespace IBM.Data.Prireria
             // big-endian, and anything else is read as UTF-8.
             if (len >= 2 && blobbuf[0] == 0xff && blobbuf[1] == 0xfe) 
             {
-              if (flag) { traceFlags |= 0x80000; }
+              if (bTrace) { traceFlags |= 0x80000; }
               dtdContent = System.Text.Encoding.Unicode.GetString(blobbuf);
             }
             else if (len >= 2 && blobbuf[0] == 0xfe && blobbuf[1] == 0xff)
             {
-              if (flag) { traceFlags |= 0x100000; }
+              if (bTrace) { traceFlags |= 0x100000; }
               dtdContent = System.Text.Encoding.BigEndianUnicode.GetString(blobbuf);
             }
             else
             {
-              if (flag) { traceFlags |= 0x200000; }
+              if (bTrace) { traceFlags |= 0x200000; }
               dtdContent = System.Text.Encoding.UTF8.GetString(blobbuf);
             }
           }
@@ -3479,17 +3479,17 @@ namespace IBM.Data.Prireria
             rdr.Close();
           }
 
-          if (flag) { IfxTrace.PDExit1(446890610u, 0, traceFlags, 6u, 0, dtdContent); }
+          if (bTrace) { IfxTrace.PDExit1(446890610u, 0, traceFlags, 6u, 0, dtdContent); }
 
           return dtdContent;
         }
 
-        if (flag) { IfxTrace.PDExit(446890610u, 0, traceFlags); }
+        if (bTrace) { IfxTrace.PDExit(446890610u, 0, traceFlags); }
             
         throw ADP.NotSupported();
       }
 
-      if (flag) { IfxTrace.PDExit(446890610u, 0, traceFlags); }
+      if (bTrace) { IfxTrace.PDExit(446890610u, 0, traceFlags); }
 
       throw ADP.NotSupported();
     }
@@ -3497,8 +3497,8 @@ namespace IBM.Data.Prireria
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.DropDTD"]/*' />
     internal void DropDTD(String schema, String name)
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
-      if (flag) { IfxTrace.PDEntry2(446890611u, 6u, 0, schema, 6u, 0, name); }
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      if (bTrace) { IfxTrace.PDEntry2(446890611u, 6u, 0, schema, 6u, 0, name); }
 
       this.CheckState("DropDTD");
 
@@ -3507,12 +3507,12 @@ namespace IBM.Data.Prireria
           && (this.ServerMajorVersion > 9 || this.ServerMajorVersion == 9 && this.ServerMinorVersion >= 5))
       {
         DropXmlSchema(schema, name);
-        if (flag) { IfxTrace.PDExit(446890611u, 0, 0); }
+        if (bTrace) { IfxTrace.PDExit(446890611u, 0, 0); }
 
         return;
       }
 
-      if (flag) { IfxTrace.PDExit(446890611u, 0, 0); }
+      if (bTrace) { IfxTrace.PDExit(446890611u, 0, 0); }
         
       throw ADP.NotSupported ();
     }
@@ -3520,8 +3520,8 @@ namespace IBM.Data.Prireria
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.XmlSchemaCollectionRemove"]/*' />
     internal void DropXmlSchema(String schema, String name)
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
-      if (flag) { IfxTrace.PDEntry2(446890612u, 6u, 0, schema, 6u, 0, name); }
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      if (bTrace) { IfxTrace.PDEntry2(446890612u, 6u, 0, schema, 6u, 0, name); }
       this.CheckState("DropXmlSchema");
       if (this.ServerSupports(IfxServerFeatures.XML))
       {
@@ -3560,7 +3560,7 @@ namespace IBM.Data.Prireria
         throw ADP.NotSupported ();
       }
 
-      if (flag) { IfxTrace.PDExit(446890612u, 0, 0); }
+      if (bTrace) { IfxTrace.PDExit(446890612u, 0, 0); }
     }
 
     // Delimits an identifier, doubling any embedded double quotes.
@@ -3605,60 +3605,60 @@ namespace IBM.Data.Prireria
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.GetLatchIfConfigured"]/*' />
     internal void GetLatchIfConfigured(string callerMsg)
 	{
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if(flag) { IfxTrace.PDEntry(446825719u); }
+      if(bTrace) { IfxTrace.PDEntry(446825719u); }
 
       // The mutex is taken only when latching is configured or an update batch holds the
       // connection. The matching release tests the same condition, so that condition must not
       // change between the two calls.
       if ( UseLatch || _bLockedbyUpdateBatch)
 	    {
-        if(flag) { IfxTrace.PDData1(446825719u, 10u, 6u, 0, callerMsg); }
+        if(bTrace) { IfxTrace.PDData1(446825719u, 10u, 6u, 0, callerMsg); }
         _mutex.WaitOne();
 	    }
 
-      if(flag) { IfxTrace.PDExit(446825719u, 0, 0); }
+      if(bTrace) { IfxTrace.PDExit(446825719u, 0, 0); }
 	  }
 
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.GetLatch"]/*' />
     internal void GetLatch(string callerMsg)
 	{
-	  bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
-      if (flag) { IfxTrace.PDEntry1(446825604u, 6u, 0, callerMsg); }
+	  bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      if (bTrace) { IfxTrace.PDEntry1(446825604u, 6u, 0, callerMsg); }
 
       // This always waits, unlike the configured variant. Close uses it.
       _mutex.WaitOne();
 
-      if(flag) { IfxTrace.PDExit(446825604u, 0, 0); }
+      if(bTrace) { IfxTrace.PDExit(446825604u, 0, 0); }
 	  }
 
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.ReleaseLatchIfConfigured"]/*' />
     internal void ReleaseLatchIfConfigured(string callerMsg)
 	{
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if(flag) { IfxTrace.PDEntry(446825720u); }
+      if(bTrace) { IfxTrace.PDEntry(446825720u); }
 
       if ( UseLatch || _bLockedbyUpdateBatch)
 	    {
-        if(flag) { IfxTrace.PDData1(446825720u, 10u, 6u, 0, callerMsg); } 
+        if(bTrace) { IfxTrace.PDData1(446825720u, 10u, 6u, 0, callerMsg); } 
         _mutex.ReleaseMutex();
 	    }
 
-      if(flag) { IfxTrace.PDExit(446825720u, 0, 0); }
+      if(bTrace) { IfxTrace.PDExit(446825720u, 0, 0); }
 	  }
 
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.ReleaseLatch"]/*' />
     internal void ReleaseLatch(string callerMsg)
 	{
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if(flag) { IfxTrace.PDEntry1(446825605u, 6u, 0, callerMsg); }
+      if(bTrace) { IfxTrace.PDEntry1(446825605u, 6u, 0, callerMsg); }
 
       _mutex.ReleaseMutex();
 
-      if(flag) { IfxTrace.PDExit(446825605u, 0, 0); }
+      if(bTrace) { IfxTrace.PDExit(446825605u, 0, 0); }
 	  }
 
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.InternalOpNumber4"]/*' />
@@ -3923,9 +3923,9 @@ namespace IBM.Data.Prireria
     {
       get 
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry(446891766u); }
+        if (bTrace) { IfxTrace.PDEntry(446891766u); }
         bool ret = true;
         if(_dbcWrapper != null && _dbcWrapper._pConn != null)
         {
@@ -3936,16 +3936,16 @@ namespace IBM.Data.Prireria
         	ret = this._cacheUsrlibl;
         }
 
-        if (flag) { IfxTrace.PDExit1(446891766u, 0, 0, 34u, 0, ret); }
+        if (bTrace) { IfxTrace.PDExit1(446891766u, 0, 0, 34u, 0, ret); }
 
         return ret;
       }
 
       set 
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry1(446891767u, 34u, 0, value); }
+        if (bTrace) { IfxTrace.PDEntry1(446891767u, 34u, 0, value); }
 
     	if(_dbcWrapper != null && _dbcWrapper._pConn != null)
         {
@@ -3956,7 +3956,7 @@ namespace IBM.Data.Prireria
         	_cacheUsrlibl = value;
         	_cacheUsrliblSet = true;
         }
-        if (flag) { IfxTrace.PDExit(446891767u, 0, 0); }
+        if (bTrace) { IfxTrace.PDExit(446891767u, 0, 0); }
       }
     }
      
@@ -3966,9 +3966,9 @@ namespace IBM.Data.Prireria
     /// </summary> 
 	public void ClearUSRLIBLCache ()
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if (flag) { IfxTrace.PDEntry(446891768u); }
+      if (bTrace) { IfxTrace.PDEntry(446891768u); }
 
       if(_dbcWrapper != null && _dbcWrapper._pConn != null)
       {
@@ -3979,7 +3979,7 @@ namespace IBM.Data.Prireria
       	_clearUsrliblCache = true;
       }
 
-      if (flag) { IfxTrace.PDExit(446891768u, 0, 0); }
+      if (bTrace) { IfxTrace.PDExit(446891768u, 0, 0); }
     }
 
 		/// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.ARMCorrelator"]/*' />
@@ -3990,9 +3990,9 @@ namespace IBM.Data.Prireria
 			[SecuritySafeCritical]
 			set
 			{
-				bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+				bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-				if (flag) { IfxTrace.PDEntry1(446891540u, 4u, 0, value); }
+				if (bTrace) { IfxTrace.PDEntry1(446891540u, 4u, 0, value); }
 
 				// Arrays are compared by reference, so a new array with the same bytes is still
 				// sent to the driver.
@@ -4024,7 +4024,7 @@ namespace IBM.Data.Prireria
 					  }
 					}
 				}
-				if (flag) { IfxTrace.PDExit(446891540u, 0, 0); }
+				if (bTrace) { IfxTrace.PDExit(446891540u, 0, 0); }
 			}
 		}
 
@@ -4079,20 +4079,20 @@ namespace IBM.Data.Prireria
     {
       get 
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry(446891394u); }
+        if (bTrace) { IfxTrace.PDEntry(446891394u); }
 
-        if (flag) { IfxTrace.PDExit1(446891394u, 0, 0, 34u, 0, this._bResultSetAsReturnValue); }
+        if (bTrace) { IfxTrace.PDExit1(446891394u, 0, 0, 34u, 0, this._bResultSetAsReturnValue); }
         
         return this._bResultSetAsReturnValue;
       }
 
       set 
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry1(446891395u, 34u, 0, value); }
+        if (bTrace) { IfxTrace.PDEntry1(446891395u, 34u, 0, value); }
 
 		// The check runs only while the connection is open. When it is closed, the value is
 		// accepted and not checked until later use.
@@ -4106,7 +4106,7 @@ namespace IBM.Data.Prireria
 
         this.canChangeConnUnderCovers = false;
 
-        if (flag) { IfxTrace.PDExit(446891395u, 0, 0); }
+        if (bTrace) { IfxTrace.PDExit(446891395u, 0, 0); }
       }
     }
 
@@ -4126,11 +4126,11 @@ namespace IBM.Data.Prireria
     {
       get 
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry(446891792u); }
+        if (bTrace) { IfxTrace.PDEntry(446891792u); }
 
-        if (flag) { IfxTrace.PDExit1(446891792u, 0, 0, 34u, 0, _bSystemNaming); }
+        if (bTrace) { IfxTrace.PDExit1(446891792u, 0, 0, 34u, 0, _bSystemNaming); }
 
         return _bSystemNaming; 
       }
@@ -4140,9 +4140,9 @@ namespace IBM.Data.Prireria
       [SecuritySafeCritical]
       set 
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry1(446891793u, 34u, 0, value); }
+        if (bTrace) { IfxTrace.PDEntry1(446891793u, 34u, 0, value); }
 
         if (_bSystemNaming != value)
         {
@@ -4156,7 +4156,7 @@ namespace IBM.Data.Prireria
             }
           }
         }
-        if (flag) { IfxTrace.PDExit(446891793u, 0, 0); }
+        if (bTrace) { IfxTrace.PDExit(446891793u, 0, 0); }
       }
     }
     
@@ -4172,11 +4172,11 @@ namespace IBM.Data.Prireria
     {
       get 
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry(446891496u); }
+        if (bTrace) { IfxTrace.PDEntry(446891496u); }
 
-        if (flag) { IfxTrace.PDExit1(446891496u, 0, 0, 34u, 0, _bRetryParameterBindingOnError); }
+        if (bTrace) { IfxTrace.PDExit1(446891496u, 0, 0, 34u, 0, _bRetryParameterBindingOnError); }
 
         return _bRetryParameterBindingOnError; 
        }
@@ -4186,9 +4186,9 @@ namespace IBM.Data.Prireria
        [SecuritySafeCritical]
        set 
        {
-         bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+         bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-         if (flag) { IfxTrace.PDEntry1(446891497u, 34u, 0, value); }
+         if (bTrace) { IfxTrace.PDEntry1(446891497u, 34u, 0, value); }
 
          if (_bRetryParameterBindingOnError != value)
          {
@@ -4203,7 +4203,7 @@ namespace IBM.Data.Prireria
            }
          }
 
-         if (flag) { IfxTrace.PDExit(446891497u, 0, 0); }
+         if (bTrace) { IfxTrace.PDExit(446891497u, 0, 0); }
        }
      }
 
@@ -4220,11 +4220,11 @@ namespace IBM.Data.Prireria
     {
       get
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry(446890601u); }
+        if (bTrace) { IfxTrace.PDEntry(446890601u); }
 
-        if (flag) { IfxTrace.PDExit1(446890601u, 0, 0, 34u, 0, this._bChainStarted); }
+        if (bTrace) { IfxTrace.PDExit1(446890601u, 0, 0, 34u, 0, this._bChainStarted); }
 
         return this._bChainStarted;
       }
@@ -4247,15 +4247,15 @@ namespace IBM.Data.Prireria
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.StartChainUnchecked"]/*' />
     public void BeginChain()
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
       UInt64 traceFlags = 0;
 
-      if (flag) { IfxTrace.PDEntry(446890599u); }
+      if (bTrace) { IfxTrace.PDEntry(446890599u); }
       try
       {
         if (this._bLockedbyUpdateBatch)
         {
-          if (flag) { traceFlags |= 0x4000; }
+          if (bTrace) { traceFlags |= 0x4000; }
           throw ADP.ConnectionBusyWithUpdateBatch("BeginChain");
         }
 
@@ -4268,13 +4268,13 @@ namespace IBM.Data.Prireria
         // time.
         if (!this.ServerSupports(IfxServerFeatures.CHAINING))
         {
-          if (flag) { traceFlags |= 0x200; }
+          if (bTrace) { traceFlags |= 0x200; }
           return;
         }
 
         if (this._bChainStarted)
         {
-          if (flag) { traceFlags |= 0x80000; }
+          if (bTrace) { traceFlags |= 0x80000; }
           return; //Already chaining
         }
 
@@ -4282,14 +4282,14 @@ namespace IBM.Data.Prireria
 
         if (null != this.weakTransaction)
         {
-          if (flag) { traceFlags |= 0x1000000; }
+          if (bTrace) { traceFlags |= 0x1000000; }
           _cmdChain.Transaction = (IfxTransaction)this.weakTransaction.Target;
         }
         _cmdChain.CommandText = "BEGIN COMPOUND NOT ATOMIC STATIC";
 
         _cmdChain.ExecuteNonQuery();
 
-        if (flag) { IfxTrace.PDData1(446890599u, 30u, 34u, 0, this._bChainStarted); }
+        if (bTrace) { IfxTrace.PDData1(446890599u, 30u, 34u, 0, this._bChainStarted); }
 	      // The flag is expected to be set already by the command's execution path. If not, that
 	      // is only traced, and the flag is then forced on here.
 	      if (! _bChainStarted)
@@ -4303,7 +4303,7 @@ namespace IBM.Data.Prireria
       }
       finally
       {
-        if (flag) { IfxTrace.PDExit(446890599u, 0, traceFlags); }
+        if (bTrace) { IfxTrace.PDExit(446890599u, 0, traceFlags); }
       }
     }
 
@@ -4339,30 +4339,30 @@ namespace IBM.Data.Prireria
 		/// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.EndChain"]/*' />
 		public void EndChain()
 		{
-		  bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+		  bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 		  UInt64 traceFlags = 0;
 
-		  if (flag) { IfxTrace.PDEntry(446890600u); }
+		  if (bTrace) { IfxTrace.PDEntry(446890600u); }
       if(this._bLockedbyUpdateBatch)
       {
-        if (flag) { traceFlags |= 0x1; }
+        if (bTrace) { traceFlags |= 0x1; }
         throw ADP.ConnectionBusyWithUpdateBatch("EndChain");
       }
 
 		  if (! this._bChainStarted || null == _cmdChain)
 		  {
-        if (flag) { traceFlags |= 0x200; }
+        if (bTrace) { traceFlags |= 0x200; }
 		  }
 		  else
 		  {
-		  if (flag) { traceFlags |= 0x80000; }
+		  if (bTrace) { traceFlags |= 0x80000; }
 		  // The flag is cleared before END COMPOUND runs, so a failure there cannot leave the
 		  // connection believing it is still chaining.
 		  this._bChainStarted = false; //may not be necessary, but improper Dispose processing motivates
 		  this._iChainRequestCount = 0;
 		  this._iRecordsAffected = -1;
 
-      if (flag) { IfxTrace.PDData1(446890600u, 10u, 13u, 0, _iChainRequestsCompleteCount); }
+      if (bTrace) { IfxTrace.PDData1(446890600u, 10u, 13u, 0, _iChainRequestsCompleteCount); }
 
 		  _cmdChain.CommandText = "END COMPOUND";
 
@@ -4376,7 +4376,7 @@ namespace IBM.Data.Prireria
         // END COMPOUND throws.
         this._iRecordsAffected = this._cmdChain.m_iRowsAffected;
 
-        if (flag) { IfxTrace.PDData1(446890600u, 50u, 13u, 0, this._iRecordsAffected); }
+        if (bTrace) { IfxTrace.PDData1(446890600u, 50u, 13u, 0, this._iRecordsAffected); }
 
 		    this.m_errors = new IfxErrorCollection();
 
@@ -4385,19 +4385,19 @@ namespace IBM.Data.Prireria
       }
 		  }
 
-		  if (flag) { IfxTrace.PDExit(446890600u, 0, traceFlags); }
+		  if (bTrace) { IfxTrace.PDExit(446890600u, 0, traceFlags); }
     }
 
     internal void UpdateChain (int updateBatchSize)
     {
-    	bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+    	bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
     	UInt64 traceFlags = 0;
 
-    	if (flag) { IfxTrace.PDEntry1(446825541u, 13u, 0, updateBatchSize); }
+    	if (bTrace) { IfxTrace.PDEntry1(446825541u, 13u, 0, updateBatchSize); }
 
   	  if (! this._bChainStarted )
   	  {
-      if (flag) { traceFlags |= 0x1; }
+      if (bTrace) { traceFlags |= 0x1; }
   	  this.BeginChain();
   	  }
   	  this._iChainRequestsCompleteCount++;
@@ -4406,7 +4406,7 @@ namespace IBM.Data.Prireria
       // rather than thrown.
       if (this._iChainRequestsCompleteCount == updateBatchSize)
       {
-      if (flag) { traceFlags |= 0x2; }
+      if (bTrace) { traceFlags |= 0x2; }
         try
         {
         this.EndChain ();
@@ -4417,19 +4417,19 @@ namespace IBM.Data.Prireria
       }
     }
 
-      if (flag) { IfxTrace.PDExit(446825541u, 0, traceFlags); }
+      if (bTrace) { IfxTrace.PDExit(446825541u, 0, traceFlags); }
     }
 
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.BeginDbTransaction"]/*' />
     protected override DbTransaction BeginDbTransaction(IsolationLevel isolevel) 
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if (flag) { IfxTrace.PDEntry1(446824994u, 6u, 0, isolevel); }
+      if (bTrace) { IfxTrace.PDEntry1(446824994u, 6u, 0, isolevel); }
 
       DbTransaction transaction = this.BeginTransaction(isolevel);
 
-      if (flag) { IfxTrace.PDExit1(446824994u, 0, 0, 6u, 0, transaction); }
+      if (bTrace) { IfxTrace.PDExit1(446824994u, 0, 0, 6u, 0, transaction); }
 
       return transaction;
     }
@@ -4443,15 +4443,15 @@ namespace IBM.Data.Prireria
     /// </devdoc>
     public IfxTransaction BeginTransaction() 
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if (flag) { IfxTrace.PDEntry(446890023u); }
+      if (bTrace) { IfxTrace.PDEntry(446890023u); }
 
       // A level parsed from the connection string takes precedence over the connection's default
       // level.
       IfxTransaction transaction = BeginTransaction((this._settingsInternal._iIsoLevel != IsolationLevel.Unspecified) ?
                               this._settingsInternal._iIsoLevel : this._default_isolevel);
-      if (flag) { IfxTrace.PDExit1(446890023u, 0, 0, 6u, 0, transaction); }
+      if (bTrace) { IfxTrace.PDExit1(446890023u, 0, 0, 6u, 0, transaction); }
 
       return transaction;
     }
@@ -4459,13 +4459,13 @@ namespace IBM.Data.Prireria
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.IDbConnection.BeginTransaction"]/*' />
     System.Data.IDbTransaction System.Data.IDbConnection.BeginTransaction() 
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if (flag) { IfxTrace.PDEntry(446890024u); }
+      if (bTrace) { IfxTrace.PDEntry(446890024u); }
 
       IDbTransaction transaction = this.BeginTransaction();
 
-      if (flag) { IfxTrace.PDExit1(446890024u, 0, 0, 6u, 0, transaction); }
+      if (bTrace) { IfxTrace.PDExit1(446890024u, 0, 0, 6u, 0, transaction); }
 
       return transaction;
     }
@@ -4473,13 +4473,13 @@ namespace IBM.Data.Prireria
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.BeginTransaction1"]/*' />
     public IfxTransaction BeginTransaction(IsolationLevel isolevel) 
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if (flag) { IfxTrace.PDEntry1(446890025u, 6u, 0, isolevel); }
+      if (bTrace) { IfxTrace.PDEntry1(446890025u, 6u, 0, isolevel); }
 
       IfxTransaction transaction = (IfxTransaction) this.BeginTransactionObject(isolevel);
 
-      if (flag) { IfxTrace.PDExit1(446890025u, 0, 0, 6u, 0, transaction); }
+      if (bTrace) { IfxTrace.PDExit1(446890025u, 0, 0, 6u, 0, transaction); }
 
       return transaction;
     }
@@ -4487,22 +4487,22 @@ namespace IBM.Data.Prireria
     /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.IDbConnection.BeginTransaction1"]/*' />
     System.Data.IDbTransaction System.Data.IDbConnection.BeginTransaction(IsolationLevel isolevel) 
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if (flag) { IfxTrace.PDEntry1(446890026u, 6u, 0, isolevel); }
+      if (bTrace) { IfxTrace.PDEntry1(446890026u, 6u, 0, isolevel); }
 
       IDbTransaction transaction = this.BeginTransaction(isolevel);
 
-      if (flag) { IfxTrace.PDExit1(446890026u, 0, 0, 6u, 0, transaction); }
+      if (bTrace) { IfxTrace.PDExit1(446890026u, 0, 0, 6u, 0, transaction); }
 
       return transaction;
     }
 
     internal Object BeginTransactionObject(IsolationLevel isolevel) 
     {
-      bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+      bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-      if (flag) { IfxTrace.PDEntry(446824541u); }
+      if (bTrace) { IfxTrace.PDEntry(446824541u); }
 
       this.CheckState("BeginTransaction");
       // Only one transaction can be active at one time per connection
@@ -4527,7 +4527,7 @@ namespace IBM.Data.Prireria
       this._dbcWrapper._isInTransaction = true;
       this.weakTransaction = new WeakReference(transaction);
 
-      if (flag) { IfxTrace.PDExit(446824541u, 0, 0); }
+      if (bTrace) { IfxTrace.PDExit(446824541u, 0, 0); }
 
       return transaction;
     }
@@ -4538,9 +4538,9 @@ namespace IBM.Data.Prireria
 		[SecuritySafeCritical]
       public override void ChangeDatabase(string value) 
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry1(446890027u, 6u, 0, value); }
+        if (bTrace) { IfxTrace.PDEntry1(446890027u, 6u, 0, value); }
 
         if( !IsOpen )
 		{
@@ -4573,7 +4573,7 @@ namespace IBM.Data.Prireria
 		this.connectionString = connectionString.Replace(oldDB, value);
         this.normalizedConnStr = normalizedConnStr.Replace(oldDB.ToUpper(), value.ToUpper());
 	    
-        if( flag) { IfxTrace.PDData1(446890027u, 20u, 6u, 0, IfxConnection.RemoveConnectionStringPassword(connectionString, true)); }
+        if( bTrace) { IfxTrace.PDData1(446890027u, 20u, 6u, 0, IfxConnection.RemoveConnectionStringPassword(connectionString, true)); }
 
 	    try
 	    {
@@ -4591,7 +4591,7 @@ namespace IBM.Data.Prireria
             throw ex;
 	}
 
-        if (flag) { IfxTrace.PDExit(446890027u, 0, 0); }
+        if (bTrace) { IfxTrace.PDExit(446890027u, 0, 0); }
       }
 
       /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.CheckState"]/*' />
@@ -4727,9 +4727,9 @@ namespace IBM.Data.Prireria
 		[SecuritySafeCritical]
       private bool ConnectionIsAlive()
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry(446824557u); }
+        if (bTrace) { IfxTrace.PDEntry(446824557u); }
 
     	Ifx32.RETCODE retcode;
     	int cbActual = 0;
@@ -4760,7 +4760,7 @@ namespace IBM.Data.Prireria
 	    }
       }
 
-      if (flag) { IfxTrace.PDExit1(446824557u, 0, 0, 34u, 0, isAlive); }
+      if (bTrace) { IfxTrace.PDExit1(446824557u, 0, 0, 34u, 0, isAlive); }
 
       return isAlive;
     }
@@ -4773,13 +4773,13 @@ namespace IBM.Data.Prireria
       /// </devdoc>
       protected override DbCommand CreateDbCommand()
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry(446824995u); }
+        if (bTrace) { IfxTrace.PDEntry(446824995u); }
 
         DbCommand command = new IfxCommand(String.Empty, this);
 
-        if (flag) { IfxTrace.PDExit1(446824995u, 0, 0, 6u, 0, command); }
+        if (bTrace) { IfxTrace.PDExit1(446824995u, 0, 0, 6u, 0, command); }
 
         return command;
       }
@@ -4792,13 +4792,13 @@ namespace IBM.Data.Prireria
       /// </devdoc>
       public IfxCommand CreateCommand() 
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry(446890030u); }
+        if (bTrace) { IfxTrace.PDEntry(446890030u); }
 
         IfxCommand command = new IfxCommand(String.Empty, this);
 
-        if (flag) { IfxTrace.PDExit1(446890030u, 0, 0, 6u, 0, command); }
+        if (bTrace) { IfxTrace.PDExit1(446890030u, 0, 0, 6u, 0, command); }
 
         return command;
       }
@@ -4806,13 +4806,13 @@ namespace IBM.Data.Prireria
       /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.IDbConnection.CreateCommand"]/*' />
       System.Data.IDbCommand System.Data.IDbConnection.CreateCommand() 
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry(446890031u); }
+        if (bTrace) { IfxTrace.PDEntry(446890031u); }
 
         System.Data.IDbCommand command = this.CreateCommand();
 
-        if (flag) { IfxTrace.PDExit1(446890031u, 0, 0, 6u, 0, command); }
+        if (bTrace) { IfxTrace.PDExit1(446890031u, 0, 0, 6u, 0, command); }
 
         return command;
       }
@@ -4831,9 +4831,9 @@ namespace IBM.Data.Prireria
 	    get 
 	    {
 		  string retstr = string.Empty;
-		  bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+		  bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-		  if (flag) { IfxTrace.PDEntry(446890015u); }
+		  if (bTrace) { IfxTrace.PDEntry(446890015u); }
 		  if (null != connectionString) 
 		  {
 		    if (hidePassword)
@@ -4846,21 +4846,21 @@ namespace IBM.Data.Prireria
 			}
 		  }
 
-		  if (flag) { IfxTrace.PDExit1(446890015u, 0, 0, 446693377u, 0, IfxConnection.RemoveConnectionStringPassword(retstr, false)); }
+		  if (bTrace) { IfxTrace.PDExit1(446890015u, 0, 0, 446693377u, 0, IfxConnection.RemoveConnectionStringPassword(retstr, false)); }
 
 		  return retstr;
 	    }
 			
 	    set 
 	    {
-          bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+          bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
           if (null == value) 
           {
             value = string.Empty;
           }
 
-          if (flag) { IfxTrace.PDEntry1(446890016u, 6u, 0, IfxConnection.RemoveConnectionStringPassword(value, false)); }
+          if (bTrace) { IfxTrace.PDEntry1(446890016u, 6u, 0, IfxConnection.RemoveConnectionStringPassword(value, false)); }
 
           // The string can only change while closed, because the native handle was created from
           // the old one.
@@ -4901,16 +4901,16 @@ namespace IBM.Data.Prireria
         this.supportedSQLTypes = 0;
         this.testedSQLTypes = 0;
 
-			if (flag) { IfxTrace.PDExit(446890016u, 0, 0); }
+			if (bTrace) { IfxTrace.PDExit(446890016u, 0, 0); }
 		}
 	  }
 
       /// <include file='doc/IfxConnection.uex' path='docs/doc[@for="IfxConnection.Close"]/*' />
       public override void Close() 
       {
-        bool flag = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
+        bool bTrace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 
-        if (flag) { IfxTrace.PDEntry(446890029u); }
+        if (bTrace) { IfxTrace.PDEntry(446890029u); }
         // The latch serializes Close with other latched operations. It is released in finally so
         // that a failing close does not leave the mutex held.
         this.GetLatch("IfxConnection.Close");
@@ -4928,7 +4928,7 @@ namespace IBM.Data.Prireria
           this.ReleaseLatch("IfxConnection.Close");
         }
 
-        if (flag) { IfxTrace.PDExit(446890029u, 0, 0); }
+        if (bTrace) { IfxTrace.PDExit(446890029u, 0, 0); }
       }
 
 		internal System.Threading.Mutex _mutex = null;
