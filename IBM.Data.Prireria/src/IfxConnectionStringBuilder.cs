@@ -101,7 +101,7 @@ namespace IBM.Data.Prireria
             ADP.CheckArgumentNull(keyword, "keyword");
 
             Keywords index;
-            bool flag = false;
+            bool removed = false;
             // Unknown keywords return false rather than throwing; lookup is case-insensitive and
             // accepts every alias in _keywords.
             if (_keywords.TryGetValue(keyword, out index))
@@ -136,10 +136,10 @@ namespace IBM.Data.Prireria
                 {
                     Remove("ClientEncAlg");
                 }
-                flag = true;
+                removed = true;
             }
-            if (trace) IfxTrace.PDExit1(446891129u, 0, 0, 34, 0, flag);
-            return flag;
+            if (trace) IfxTrace.PDExit1(446891129u, 0, 0, 34, 0, removed);
+            return removed;
         }
 
         /// <summary>
@@ -153,16 +153,16 @@ namespace IBM.Data.Prireria
             ADP.CheckArgumentNull(keyword, "keyword");
 
             Keywords keyIndex;
-            bool flag = false;
+            bool hasValue = false;
             // A keyword counts as serialisable only when it is known and its canonical name is
             // present in the base dictionary; aliases resolve to the canonical name first.
             if (_keywords.TryGetValue(keyword, out keyIndex) && base.ShouldSerialize(_validKeywords[(int)keyIndex]))
             {
-                flag = true;
+                hasValue = true;
             }
 
-            if (trace) IfxTrace.PDExit1(446891559u, 0, 0, 34, 0, flag);
-            return flag;
+            if (trace) IfxTrace.PDExit1(446891559u, 0, 0, 34, 0, hasValue);
+            return hasValue;
         }
 
         /// <summary>
@@ -174,7 +174,7 @@ namespace IBM.Data.Prireria
         {
             bool trace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
             if (trace) IfxTrace.PDEntry2(446891560u, 6, 0, keyword, 6, 0, null);
-            bool flag = false;
+            bool found = false;
             value = null;
 
             // Surrounding whitespace is trimmed before lookup; a null keyword is passed on to
@@ -189,11 +189,11 @@ namespace IBM.Data.Prireria
             if (_keywords.TryGetValue(keyword, out keyIndex))
             {
                 value = GetKeywordValue(keyIndex);
-                flag = true;
+                found = true;
             }
 
-            if (trace) IfxTrace.PDExit1(446891560u, 0, 0, 34, 0, flag);
-            return flag;
+            if (trace) IfxTrace.PDExit1(446891560u, 0, 0, 34, 0, found);
+            return found;
         }
 
         /// <summary>
@@ -298,9 +298,9 @@ namespace IBM.Data.Prireria
             ADP.CheckArgumentNull(keyword, "keyword");
             // True for any known keyword or alias, whether or not it has been set; use
             // ShouldSerialize to ask whether it is present in the string.
-            bool flag = _keywords.ContainsKey(keyword);
-            if (trace) IfxTrace.PDExit1(446891101u, 0, 0, 34, 0, flag);
-            return flag;
+            bool known = _keywords.ContainsKey(keyword);
+            if (trace) IfxTrace.PDExit1(446891101u, 0, 0, 34, 0, known);
+            return known;
         }
         #endregion
 
@@ -2021,14 +2021,14 @@ namespace IBM.Data.Prireria
                     }
                 }
 
-                bool flag;
+                bool result;
                 try {
-                    flag = Convert.ToBoolean(value);
+                    result = Convert.ToBoolean(value);
                 }
                 catch (FormatException e) {
                     throw ADP.Argument(e.Message);
                 }
-                return flag;
+                return result;
             }
         }
         #endregion
