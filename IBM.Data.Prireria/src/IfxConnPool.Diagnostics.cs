@@ -111,8 +111,8 @@ namespace IBM.Data.Prireria
 			{
 				try
 				{
-					System.Reflection.Assembly My_Http = System.Reflection.Assembly.Load(new AssemblyName("System.Web"));
-					_HttpExceptionType = My_Http.GetType("System.Web.HttpException", true, true);
+					System.Reflection.Assembly systemWeb = System.Reflection.Assembly.Load(new AssemblyName("System.Web"));
+					_HttpExceptionType = systemWeb.GetType("System.Web.HttpException", true, true);
 					_HttpExceptionTypeLoaded = true;
 				}
 				catch (Exception cLoadEx)

@@ -806,7 +806,7 @@ namespace IBM.Data.Prireria
 			/// <summary> lock this pool with a wait time.</summary>
 			internal bool LockPool(TimeSpan WaitTime)
 			{
-				bool myBool=false;
+				bool lockObtained=false;
 				bool bTraceOn = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 				ulong bitmask = 0;
 			
@@ -819,16 +819,16 @@ namespace IBM.Data.Prireria
 				{
 					// Returns false on timeout or any other wait error, so the caller must not
 					// unlock; an abandoned mutex is still acquired and returns true.
-					if (_mPool.WaitOne(WaitTime, false)) myBool 	 = true;
+					if (_mPool.WaitOne(WaitTime, false)) lockObtained 	 = true;
 				}
 				catch(AbandonedMutexException)
 				{
-					myBool = true;
+					lockObtained = true;
 				}
 				catch{}
 				if(bTraceOn) IfxTrace.PDExit1(446824687u, 0, bitmask,
-					34, 0/*var len*/, myBool);
-				return myBool;
+					34, 0/*var len*/, lockObtained);
+				return lockObtained;
 			}
 			
 			/// <summary> unlock this pool.</summary>

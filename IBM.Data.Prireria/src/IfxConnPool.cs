@@ -200,14 +200,14 @@ namespace IBM.Data.Prireria
                 // object, so the descriptor is read the same way for both.
                 hFileMapTest = SafeNativeMethods.OpenFileMapping (readAccess, false, fileMappingName);				
 
-				IntPtr xp1 = IntPtr.Zero; 
+				IntPtr defDacl = IntPtr.Zero; 
 				SafeNativeMethods.GetSecurityInfo(hFileMapTest, 
                                                     SafeNativeMethods.SE_OBJECT_TYPE.SE_KERNEL_OBJECT,       
                                                     SafeNativeMethods.SECURITY_INFORMATION.ALL_SECURITY_INFORMATION_BUT_SACL,   
-                                                    out xp1,
-				                                    out xp1, 
-                                                    out xp1,
-				                                    out xp1,
+                                                    out defDacl,
+				                                    out defDacl, 
+                                                    out defDacl,
+				                                    out defDacl,
 				                                    out oldSDPecurityDescriptor); 
 				UInt64 outLength = 0;
 			        SafeNativeMethods.ConvertSecurityDescriptorToStringSecurityDescriptor(oldSDPecurityDescriptor, 
