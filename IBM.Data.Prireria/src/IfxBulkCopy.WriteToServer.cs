@@ -22,7 +22,7 @@ namespace IBM.Data.Prireria
         private unsafe void WriteToServer()
         {
             bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-            ulong mySerialize = 0;
+            ulong codePath = 0;
             if(bScopeAuto) IfxTrace.PDEntry1(EID_IfxBulkCopy_WriteToServer, PD_IDData.FID_IfxBulkCopy, 0, m_destinationTableName);
 
             int rowsCopied = 0;
@@ -214,7 +214,7 @@ namespace IBM.Data.Prireria
                 }
                 m_command = null;
                 m_hStmt = IntPtr.Zero;
-                if(bScopeAuto) IfxTrace.PDExit1(EID_IfxBulkCopy_WriteToServer, 0, mySerialize, PD_IDData.FID_Int4, 0, rowsCopied);
+                if(bScopeAuto) IfxTrace.PDExit1(EID_IfxBulkCopy_WriteToServer, 0, codePath, PD_IDData.FID_Int4, 0, rowsCopied);
             }
         }
     }

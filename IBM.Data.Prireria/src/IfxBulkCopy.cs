@@ -125,7 +125,7 @@ namespace IBM.Data.Prireria
         public IfxBulkCopy(string connString)
         {
             bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-            ulong mySerialize = 0;
+            ulong codePath = 0;
 
             if(bScopeAuto) IfxTrace.PDEntry1(PD_IDData.EID_IfxBulkCopy_Constructors_1, PD_IDData.FID_IfxBulkCopy_Constructors, 0, IfxConnection.RemoveConnectionStringPassword(connString, false));
 
@@ -138,13 +138,13 @@ namespace IBM.Data.Prireria
             m_connection.Open();
             m_bMyConnection = true;
 
-            if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_Constructors_1, 0, mySerialize);
+            if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_Constructors_1, 0, codePath);
         }
 
         public IfxBulkCopy(IfxConnection connection)
         {
             bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-            ulong mySerialize = 0;
+            ulong codePath = 0;
 
             if(bScopeAuto) IfxTrace.PDEntry1(PD_IDData.EID_IfxBulkCopy_Constructors_2, PD_IDData.FID_IfxBulkCopy, 0, connection);
 
@@ -154,13 +154,13 @@ namespace IBM.Data.Prireria
             // copying.
             m_connection = connection;
 
-            if(bScopeAuto) IfxTrace.PDExit1(PD_IDData.EID_IfxBulkCopy_Constructors_2, 0, mySerialize, PD_IDData.FID_IfxBulkCopy_Constructors, 0, IfxConnection.RemoveConnectionStringPassword(m_connection.ConnectionString, false));
+            if(bScopeAuto) IfxTrace.PDExit1(PD_IDData.EID_IfxBulkCopy_Constructors_2, 0, codePath, PD_IDData.FID_IfxBulkCopy_Constructors, 0, IfxConnection.RemoveConnectionStringPassword(m_connection.ConnectionString, false));
         }
 
         public IfxBulkCopy(string connString, IfxBulkCopyOptions options)
         {
             bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-            ulong mySerialize = 0;
+            ulong codePath = 0;
 
             if(bScopeAuto) IfxTrace.PDEntry2(PD_IDData.EID_IfxBulkCopy_Constructors_3, PD_IDData.FID_IfxBulkCopy_Constructors, 0, IfxConnection.RemoveConnectionStringPassword(connString, false), PD_IDData.FID_IfxBulkCopy, 0, options);
 
@@ -171,13 +171,13 @@ namespace IBM.Data.Prireria
             m_bMyConnection = true;
             m_copyOptions = options;
 
-            if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_Constructors_3, 0, mySerialize);
+            if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_Constructors_3, 0, codePath);
         }
 
         public IfxBulkCopy(IfxConnection connection, IfxBulkCopyOptions options)
         {
             bool  bScopeAuto = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-            ulong mySerialize = 0;
+            ulong codePath = 0;
 
             if(bScopeAuto) IfxTrace.PDEntry2(PD_IDData.EID_IfxBulkCopy_Constructors_4, PD_IDData.FID_IfxBulkCopy, 0, connection, PD_IDData.FID_IfxBulkCopy, 0, options);
 
@@ -186,7 +186,7 @@ namespace IBM.Data.Prireria
             m_connection = connection;
             m_copyOptions = options;
 
-            if(bScopeAuto) IfxTrace.PDExit1(PD_IDData.EID_IfxBulkCopy_Constructors_4, 0, mySerialize, PD_IDData.FID_IfxBulkCopy_Constructors, 0, IfxConnection.RemoveConnectionStringPassword(m_connection.ConnectionString, false));
+            if(bScopeAuto) IfxTrace.PDExit1(PD_IDData.EID_IfxBulkCopy_Constructors_4, 0, codePath, PD_IDData.FID_IfxBulkCopy_Constructors, 0, IfxConnection.RemoveConnectionStringPassword(m_connection.ConnectionString, false));
         }
 
         #endregion
@@ -197,7 +197,7 @@ namespace IBM.Data.Prireria
         public void Dispose()
         {
             bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-            ulong mySerialize = 0;
+            ulong codePath = 0;
 
             if(bScopeAuto) IfxTrace.PDEntry(PD_IDData.EID_IfxBulkCopy_Dispose);
 
@@ -218,7 +218,7 @@ namespace IBM.Data.Prireria
                 m_connection = null;
             }
 
-            if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_Dispose, 0, mySerialize);
+            if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_Dispose, 0, codePath);
         }
 
         public string DestinationTableName
@@ -226,20 +226,20 @@ namespace IBM.Data.Prireria
             get
             {
                 bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-                ulong mySerialize = 0;
+                ulong codePath = 0;
                 if(bScopeAuto) IfxTrace.PDEntry(PD_IDData.EID_IfxBulkCopy_Get_DestinationTableName);
                 if(m_bIsClosed) throw ADP.InvalidOperation();
-                if(bScopeAuto) IfxTrace.PDExit1(PD_IDData.EID_IfxBulkCopy_Get_DestinationTableName, 0, mySerialize, PD_IDData.FID_IfxBulkCopy_Get_DestinationTableName, 0, m_destinationTableName);
+                if(bScopeAuto) IfxTrace.PDExit1(PD_IDData.EID_IfxBulkCopy_Get_DestinationTableName, 0, codePath, PD_IDData.FID_IfxBulkCopy_Get_DestinationTableName, 0, m_destinationTableName);
                 return m_destinationTableName;
             }
             set
             {
                 bool bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-                ulong mySerialize = 0;
+                ulong codePath = 0;
                 if(bScopeAuto) IfxTrace.PDEntry1(PD_IDData.EID_IfxBulkCopy_Set_DestinationTableName, PD_IDData.FID_IfxBulkCopy_Get_DestinationTableName, 0, value);
                 if(m_bIsClosed) throw ADP.InvalidOperation();
                 m_destinationTableName = value;
-                if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_Set_DestinationTableName, 0, mySerialize);
+                if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_Set_DestinationTableName, 0, codePath);
             }
         }
 
@@ -248,22 +248,22 @@ namespace IBM.Data.Prireria
             get
             {
                 bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-                ulong mySerialize = 0;
+                ulong codePath = 0;
                 if(bScopeAuto) IfxTrace.PDEntry(PD_IDData.EID_IfxBulkCopy_Get_BulkCopyTimeout);
                 if(m_bIsClosed) throw ADP.InvalidOperation();
-                if(bScopeAuto) IfxTrace.PDExit1(PD_IDData.EID_IfxBulkCopy_Get_BulkCopyTimeout, 0, mySerialize, PD_IDData.FID_Int4, 0, m_bulkCopyTimeout);
+                if(bScopeAuto) IfxTrace.PDExit1(PD_IDData.EID_IfxBulkCopy_Get_BulkCopyTimeout, 0, codePath, PD_IDData.FID_Int4, 0, m_bulkCopyTimeout);
                 return m_bulkCopyTimeout;
             }
             set
             {
                 bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-                ulong mySerialize = 0;
+                ulong codePath = 0;
                 if(bScopeAuto) IfxTrace.PDEntry1(PD_IDData.EID_IfxBulkCopy_Set_BulkCopyTimeout, PD_IDData.FID_Int4, 0, value);
                 if(m_bIsClosed) throw ADP.InvalidOperation();
                 // Zero is allowed and means no timeout; only negative values are rejected.
                 if(value < 0) throw ADP.ArgumentOutOfRange("BulkCopyTimeout");
                 m_bulkCopyTimeout = value;
-                if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_Set_BulkCopyTimeout, 0, mySerialize);
+                if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_Set_BulkCopyTimeout, 0, codePath);
             }
         }
 
@@ -272,24 +272,24 @@ namespace IBM.Data.Prireria
             get
             {
                 bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-                ulong mySerialize = 0;
+                ulong codePath = 0;
                 if(bScopeAuto) IfxTrace.PDEntry(PD_IDData.EID_IfxBulkCopy_Get_ColumnMappings);
                 if(m_bIsClosed) throw ADP.InvalidOperation();
                 // Created on first read, so callers can add mappings without assigning a
                 // collection. Setting it to null is allowed, and null or empty means mapping by
                 // position.
                 if(m_columnMappings == null) m_columnMappings = new IfxBulkCopyColumnMappingCollection();
-                if(bScopeAuto) IfxTrace.PDExit1(PD_IDData.EID_IfxBulkCopy_Get_ColumnMappings, 0, mySerialize, PD_IDData.FID_Int4, 0, m_columnMappings.Count);
+                if(bScopeAuto) IfxTrace.PDExit1(PD_IDData.EID_IfxBulkCopy_Get_ColumnMappings, 0, codePath, PD_IDData.FID_Int4, 0, m_columnMappings.Count);
                 return m_columnMappings;
             }
             set
             {
                 bool  bScopeAuto = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-                ulong mySerialize = 0;
+                ulong codePath = 0;
                 if(bScopeAuto) IfxTrace.PDEntry1(PD_IDData.EID_IfxBulkCopy_Set_ColumnMappings, PD_IDData.FID_Int4, 0, (value == null) ? 0 : value.Count);
                 if(m_bIsClosed) throw ADP.InvalidOperation();
                 m_columnMappings = value;
-                if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_Set_ColumnMappings, 0, mySerialize);
+                if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_Set_ColumnMappings, 0, codePath);
             }
         }
 
@@ -298,23 +298,23 @@ namespace IBM.Data.Prireria
             get
             {
                 bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-                ulong mySerialize = 0;
+                ulong codePath = 0;
                 if(bScopeAuto) IfxTrace.PDEntry(PD_IDData.EID_IfxBulkCopy_Get_NotifyAfter);
                 if(m_bIsClosed) throw ADP.InvalidOperation();
-                if(bScopeAuto) IfxTrace.PDExit1(PD_IDData.EID_IfxBulkCopy_Get_NotifyAfter, 0, mySerialize, PD_IDData.FID_Int4, 0, m_notifyAfter);
+                if(bScopeAuto) IfxTrace.PDExit1(PD_IDData.EID_IfxBulkCopy_Get_NotifyAfter, 0, codePath, PD_IDData.FID_Int4, 0, m_notifyAfter);
                 return m_notifyAfter;
             }
 
             set
             {
                 bool  bScopeAuto = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-                ulong mySerialize = 0;
+                ulong codePath = 0;
                 if(bScopeAuto) IfxTrace.PDEntry1(PD_IDData.EID_IfxBulkCopy_Set_NotifyAfter, PD_IDData.FID_Int4, 0, value);
                 if(m_bIsClosed) throw ADP.InvalidOperation();
                 // Zero is allowed; only negative values are rejected.
                 if(value < 0) throw ADP.ArgumentOutOfRange("NotifyAfter");
                 m_notifyAfter = value;
-                if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_Set_NotifyAfter, 0, mySerialize);
+                if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_Set_NotifyAfter, 0, codePath);
             }
         }
 
@@ -323,27 +323,27 @@ namespace IBM.Data.Prireria
           add
           {
             bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-            ulong mySerialize = 0;
+            ulong codePath = 0;
             if(bScopeAuto) IfxTrace.PDEntry1(PD_IDData.EID_IfxBulkCopy_Add_IfxRowsCopied, PD_IDData.FID_IfxBulkCopy, 0, value);
             if(m_bIsClosed) throw ADP.InvalidOperation();
             m_rowsCopiedEventHandler += value;
-            if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_Add_IfxRowsCopied, 0, mySerialize);
+            if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_Add_IfxRowsCopied, 0, codePath);
           }
           remove
           {
             bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-            ulong mySerialize = 0;
+            ulong codePath = 0;
             if(bScopeAuto) IfxTrace.PDEntry1(PD_IDData.EID_IfxBulkCopy_Remove_IfxRowsCopied, PD_IDData.FID_IfxBulkCopy, 0, value);
             if(m_bIsClosed) throw ADP.InvalidOperation();
             m_rowsCopiedEventHandler -= value;
-            if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_Remove_IfxRowsCopied, 0, mySerialize);
+            if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_Remove_IfxRowsCopied, 0, codePath);
           }
         }
 
         private void OnRowsCopied(IfxRowsCopiedEventArgs args)
         {
             bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-            ulong mySerialize = 0;
+            ulong codePath = 0;
             if(bScopeAuto) IfxTrace.PDEntry2(PD_IDData.EID_IfxBulkCopy_OnRowsCopied, PD_IDData.FID_Int4, 10, args.RowsCopied, PD_IDData.FID_Boolean, 20, args.Abort);
 
             try
@@ -365,7 +365,7 @@ namespace IBM.Data.Prireria
             }
             finally
             {
-                if(bScopeAuto) IfxTrace.PDExit1(PD_IDData.EID_IfxBulkCopy_OnRowsCopied, 0, mySerialize, PD_IDData.FID_Boolean, 0, args.Abort);
+                if(bScopeAuto) IfxTrace.PDExit1(PD_IDData.EID_IfxBulkCopy_OnRowsCopied, 0, codePath, PD_IDData.FID_Boolean, 0, args.Abort);
             }
         }
 
@@ -374,10 +374,10 @@ namespace IBM.Data.Prireria
             get
             {
                 bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-                ulong mySerialize = 0;
+                ulong codePath = 0;
                 if(bScopeAuto) IfxTrace.PDEntry(PD_IDData.EID_IfxBulkCopy_Get_Errors);
                 if(m_bIsClosed) throw ADP.InvalidOperation();
-                if(bScopeAuto) IfxTrace.PDExit1(PD_IDData.EID_IfxBulkCopy_Get_Errors, 0, mySerialize, PD_IDData.FID_Int4, 0, (m_errors == null) ? 0 : m_errors.Count);
+                if(bScopeAuto) IfxTrace.PDExit1(PD_IDData.EID_IfxBulkCopy_Get_Errors, 0, codePath, PD_IDData.FID_Int4, 0, (m_errors == null) ? 0 : m_errors.Count);
                 return m_errors;
             }
         }
@@ -385,7 +385,7 @@ namespace IBM.Data.Prireria
         public void WriteToServer(DataRow[] dataRow)
         {
             bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-            ulong mySerialize = 0;
+            ulong codePath = 0;
             if(bScopeAuto) IfxTrace.PDEntry1(PD_IDData.EID_IfxBulkCopy_WriteToServer_1, PD_IDData.FID_IfxBulkCopy, 0, dataRow);
             try
             {
@@ -435,14 +435,14 @@ namespace IBM.Data.Prireria
             }
             finally
             {
-                if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_WriteToServer_1, 0, mySerialize);
+                if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_WriteToServer_1, 0, codePath);
             }
         }
 
         public void WriteToServer(DataTable dataTable)
         {
             bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-            ulong mySerialize = 0;
+            ulong codePath = 0;
             if(bScopeAuto) IfxTrace.PDEntry1(PD_IDData.EID_IfxBulkCopy_WriteToServer_2, PD_IDData.FID_IfxBulkCopy, 0, dataTable);
             try
             {
@@ -469,14 +469,14 @@ namespace IBM.Data.Prireria
             }
             finally
             {
-                if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_WriteToServer_2, 0, mySerialize);
+                if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_WriteToServer_2, 0, codePath);
             }
         }
 
         public void WriteToServer(DataTable dataTable, DataRowState rowState)
         {
             bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-            ulong mySerialize = 0;
+            ulong codePath = 0;
             if(bScopeAuto) IfxTrace.PDEntry2(PD_IDData.EID_IfxBulkCopy_WriteToServer_3, PD_IDData.FID_IfxBulkCopy, 0, dataTable, PD_IDData.FID_IfxBulkCopy, 0, rowState);
             try
             {
@@ -506,14 +506,14 @@ namespace IBM.Data.Prireria
             }
             finally
             {
-                if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_WriteToServer_3, 0, mySerialize);
+                if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_WriteToServer_3, 0, codePath);
             }
         }
 
         public void WriteToServer(IDataReader dataReader)
         {
             bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-            ulong mySerialize = 0;
+            ulong codePath = 0;
             if(bScopeAuto) IfxTrace.PDEntry1(PD_IDData.EID_IfxBulkCopy_WriteToServer_4, PD_IDData.FID_IfxBulkCopy, 0, dataReader);
             try
             {
@@ -544,20 +544,20 @@ namespace IBM.Data.Prireria
             }
             finally
             {
-                if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_WriteToServer_4, 0, mySerialize);
+                if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_WriteToServer_4, 0, codePath);
             }
         }
 
         public void Close()
         {
             bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-            ulong mySerialize = 0;
+            ulong codePath = 0;
             if(bScopeAuto) IfxTrace.PDEntry(PD_IDData.EID_IfxBulkCopy_Close);
             // This reads m_connection.State with no null check. After a Dispose that released an
             // owned connection, m_connection is null.
             if(bScopeAuto) IfxTrace.PDData1(PD_IDData.EID_IfxBulkCopy_Close, 10, PD_IDData.ConFlagIdx, 0, m_connection.State.ToString());
             Dispose();
-            if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_Close, 0, mySerialize);
+            if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_Close, 0, codePath);
         }
 
         #endregion
@@ -568,7 +568,7 @@ namespace IBM.Data.Prireria
         internal bool ReadSource()
         {
             bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-            ulong mySerialize = 0;
+            ulong codePath = 0;
             if(bScopeAuto) IfxTrace.PDEntry(PD_IDData.EID_IfxBulkCopy_ReadSource);
 
             bool returnBool;
@@ -680,7 +680,7 @@ namespace IBM.Data.Prireria
             }
             finally
             {
-                if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_ReadSource, 0, mySerialize);
+                if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_ReadSource, 0, codePath);
             }
             return returnBool;
         }
@@ -689,7 +689,7 @@ namespace IBM.Data.Prireria
         internal IfxParamInfo[] GetParameters(IfxParameterCollection parameters, int[] listOfSrcOrdinalsToCopy, int numColsToCopy)
         {
             bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-            ulong mySerialize = 0;
+            ulong codePath = 0;
             if(bScopeAuto) IfxTrace.PDEntry(PD_IDData.EID_IfxBulkCopy_GetParams);
 
             try
@@ -781,7 +781,7 @@ namespace IBM.Data.Prireria
             }
             finally
             {
-                if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_GetParams, 0, mySerialize);
+                if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_GetParams, 0, codePath);
             }
         }
 
@@ -793,7 +793,7 @@ namespace IBM.Data.Prireria
         internal void Cancel()
         {
             bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-            ulong mySerialize = 0;
+            ulong codePath = 0;
             if(bScopeAuto) IfxTrace.PDEntry(PD_IDData.EID_IfxBulkCopy_Cancel);
             // Once closed, or before a command exists, there is nothing to cancel, and the abort
             // flags stay as they are.
@@ -804,7 +804,7 @@ namespace IBM.Data.Prireria
                 // Every cancel from here is recorded as a bulk copy timeout.
                 m_causeOfAbort = IfxBulkCopyAbortTypes.BulkCopyTimeout;
             }
-            if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_Cancel, 0, mySerialize);
+            if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_Cancel, 0, codePath);
         }
 
         /// <summary>
@@ -814,18 +814,18 @@ namespace IBM.Data.Prireria
         internal static void AbortBulkCopy(Object state)
         {
             bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-            ulong mySerialize = 0;
+            ulong codePath = 0;
             if(bScopeAuto) IfxTrace.PDEntry(PD_IDData.EID_IfxBulkCopy_AbortBulkCopy);
 
             IfxBulkCopy myLocalBulkCopy = (IfxBulkCopy)state;
             myLocalBulkCopy.Cancel();
-            if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_AbortBulkCopy, 0, mySerialize);
+            if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_AbortBulkCopy, 0, codePath);
         }
 
         internal void SetAbortTimer()
         {
             bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-            ulong mySerialize = 0;
+            ulong codePath = 0;
             if(bScopeAuto) IfxTrace.PDEntry1(PD_IDData.EID_IfxBulkCopy_SetAbortTimer, PD_IDData.FID_Int4, 10, m_bulkCopyTimeout);
 
             try
@@ -851,7 +851,7 @@ namespace IBM.Data.Prireria
             }
             finally
             {
-                if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_SetAbortTimer, 0, mySerialize);
+                if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_SetAbortTimer, 0, codePath);
             }
         }
 
@@ -892,7 +892,7 @@ namespace IBM.Data.Prireria
         internal bool BuildInternalColumnMapping(out int[] listOfSrcOrdinalsToCopy, out int numColsToCopy)
         {
             bool  bScopeAuto  = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn ();
-            ulong mySerialize = 0;
+            ulong codePath = 0;
             if(bScopeAuto) IfxTrace.PDEntry(PD_IDData.EID_IfxBulkCopy_BuildInternalColMapping);
 
             IfxDataReader destinationDataReader = null; // Datareader for schema only
@@ -1078,7 +1078,7 @@ namespace IBM.Data.Prireria
                             {
                                 listOfSrcOrdinalsToCopy[destinationOrdinal] = sourceOrdinal;
                                 numColsToCopy++;
-                                if(bScopeAuto) mySerialize |= 1;
+                                if(bScopeAuto) codePath |= 1;
                             }
 
                             if(bScopeAuto) IfxTrace.PDData5(PD_IDData.EID_IfxBulkCopy_BuildInternalColMapping, 60, PD_IDData.FID_Int4, 0, (Int32)sourceOrdinal, PD_IDData.FID_Int4, 0, (Int32)destinationOrdinal, PD_IDData.FID_WString, 0, sourceColumnName, PD_IDData.FID_WString, 0, destinationColumnName, PD_IDData.FID_WString, 0, destMetaData[destinationOrdinal].baseColumnName);
@@ -1099,7 +1099,7 @@ namespace IBM.Data.Prireria
                 if(destinationDataReader != null)
                     destinationDataReader.Close();
 
-                if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_BuildInternalColMapping, 0, mySerialize);
+                if(bScopeAuto) IfxTrace.PDExit(PD_IDData.EID_IfxBulkCopy_BuildInternalColMapping, 0, codePath);
             }
             // The result is true when at least one destination column gets no source column. For
             // example, with 5 destination columns and 3 mapped, 3 < 5 gives true, and the caller
