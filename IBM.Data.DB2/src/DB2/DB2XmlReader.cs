@@ -1550,7 +1550,7 @@ namespace IBM.Data.DB2
         /// The XQuery text goes through the InternalClass1 command on the same connection, and the
         /// result is loaded into the out document.
         /// </summary>
-        public void InternalMethod1(out XPathDocument xpd, string xquery)
+        public void Fill(out XPathDocument xpd, string xquery)
         {
             if (!Environment.HasShutdownStarted && DB2Trace.IsTraceOn())
             {
