@@ -424,7 +424,7 @@ namespace IBM.Data.Prireria
 
                 string shareName = null;
                 IntPtr hFileMap = System.IntPtr.Zero;
-				IntPtr xp1PSharedHandle2 = IntPtr.Zero; 
+				IntPtr viewOfFile = IntPtr.Zero; 
 
                 if (bTraceOn)
                 { 
@@ -439,14 +439,14 @@ namespace IBM.Data.Prireria
 					hFileMap = SafeNativeMethods.OpenFileMapping (983045u, false, _szDebugFile);
 					if(hFileMap != System.IntPtr.Zero)
 					{
-						IntPtr xp1PSharedHandle = IntPtr.Zero; 
+						IntPtr pDefDacl = IntPtr.Zero; 
                         SafeNativeMethods.GetSecurityInfo(hFileMap, 
                                                           SafeNativeMethods.SE_OBJECT_TYPE.SE_KERNEL_OBJECT,       
                                                           SafeNativeMethods.SECURITY_INFORMATION.ALL_SECURITY_INFORMATION_BUT_SACL,   
-                                                          out xp1PSharedHandle,
-				                                          out xp1PSharedHandle, 
-                                                          out xp1PSharedHandle,
-				                                          out xp1PSharedHandle,
+                                                          out pDefDacl,
+				                                          out pDefDacl, 
+                                                          out pDefDacl,
+				                                          out pDefDacl,
 				                                          out oldSDPecurityDescriptor); 
 				        UInt64 outLength = 0;
                         SafeNativeMethods.ConvertSecurityDescriptorToStringSecurityDescriptor(oldSDPecurityDescriptor, 
@@ -476,15 +476,15 @@ namespace IBM.Data.Prireria
 						}
 
 						// A size of 0 maps the whole object.
-						xp1PSharedHandle2 = SafeNativeMethods.MapViewOfFile (hFileMap, 
+						viewOfFile = SafeNativeMethods.MapViewOfFile (hFileMap, 
 																			 983045u, 
 																			 0, 
 																			 0, 
 																			 0);
-						if (xp1PSharedHandle2 != System.IntPtr.Zero)
+						if (viewOfFile != System.IntPtr.Zero)
 						{
 							// initialize our timeout 
-							Int32 commandTimeoutInSec = Marshal.ReadInt32(xp1PSharedHandle2);  
+							Int32 commandTimeoutInSec = Marshal.ReadInt32(viewOfFile);  
 							// Zero or a negative value leaves the default command timeout
 							// unchanged.
 							if(commandTimeoutInSec > 0)
@@ -493,8 +493,8 @@ namespace IBM.Data.Prireria
 							}
 
 							// Read the str len from shred memory 
-							IntPtr sChar = new IntPtr(xp1PSharedHandle2.ToInt64() + 4);   
-							Int32 iLen = Marshal.ReadInt32(sChar); 
+							IntPtr pConnStringLength = new IntPtr(viewOfFile.ToInt64() + 4);   
+							Int32 iLen = Marshal.ReadInt32(pConnStringLength); 
 
 							// The length counts characters, not bytes. Anything over 1024 is
 							// refused before any string data is read.
@@ -505,9 +505,9 @@ namespace IBM.Data.Prireria
 																"max length: " + 1024.ToString()) ;
 
 							}    
-							IntPtr ptr2 = new IntPtr(xp1PSharedHandle2.ToInt64() + 8);   
+							IntPtr pConnString = new IntPtr(viewOfFile.ToInt64() + 8);   
 							// For example, iLen = 20 reads 20 characters starting at offset 8.
-							shareName = Marshal.PtrToStringAuto(ptr2, iLen);
+							shareName = Marshal.PtrToStringAuto(pConnString, iLen);
 							// The optional ",P<id>" field limits debugging to one process. For
 							// "x,P1234,y", start points just after ",P", end is the next comma,
 							// and procIdStr is "1234". With no later comma, the field runs to the
@@ -562,9 +562,9 @@ namespace IBM.Data.Prireria
 
 					// Unmapped before the mapping handle is closed, and the descriptor buffers are
 					// freed last.
-					if (xp1PSharedHandle2 != IntPtr.Zero)
+					if (viewOfFile != IntPtr.Zero)
 					{
-						SafeNativeMethods.UnmapViewOfFile(xp1PSharedHandle2); 
+						SafeNativeMethods.UnmapViewOfFile(viewOfFile); 
 					}
 					if (hFileMap != IntPtr.Zero)
 					{
