@@ -122,8 +122,8 @@ namespace IBM.Data.Prireria
 					}
 					else if (m.Index != 0 && iOffset==szValue.Length)
 					{
-						string s1 = szValue.Substring(0, m.Index);
-						if (s1.Trim() == "=")
+						string textBeforeMatch = szValue.Substring(0, m.Index);
+						if (textBeforeMatch.Trim() == "=")
 						{
 							if (bTrace)
 							{

@@ -65,9 +65,9 @@ namespace IBM.Data.Prireria
                 // The getter returns the typed field value, so a keyword never set yields its
                 // default (for example "" for strings, 60 for Connection Lifetime, -1 for
                 // QueryTimeout) rather than throwing.
-                object x = GetKeywordValue(GetIndex(keyword));
+                object keywordValue = GetKeywordValue(GetIndex(keyword));
                 if (trace) IfxTrace.PDExit(446890569u, 0, 0);
-                return x;
+                return keywordValue;
             }
             set
             {
@@ -1998,11 +1998,11 @@ namespace IBM.Data.Prireria
                 // Only the integers 1 and 0 map to true and false; any other integer such as 2 is
                 // refused rather than treated as true.
                 if (value is int) {
-                    int int32 = (int)value;
-                    if (int32 == 1) {
+                    int intValue = (int)value;
+                    if (intValue == 1) {
                         return true;
                     }
-                    if (int32 == 0) {
+                    if (intValue == 0) {
                         return false;
                     }
                     throw ADP.Argument("value=" + value.ToString()); // invalid int#
@@ -2051,16 +2051,16 @@ namespace IBM.Data.Prireria
             {
 		bool trace = !Environment.HasShutdownStarted && IfxTrace.IsTraceOn();
 		if (trace) IfxTrace.PDEntry(446825563u);
-		bool x;
+		bool canConvert;
                 // InstanceDescriptor support is what allows design-time code generation to
                 // recreate the builder.
                 if (typeof(InstanceDescriptor) == destinationType) {
-                    x =  true;
+                    canConvert =  true;
                 } else {
-                    x =  base.CanConvertTo(context, destinationType);
+                    canConvert =  base.CanConvertTo(context, destinationType);
                 }
-		if (trace) IfxTrace.PDExit1(446825563u, 0, 0, 6, 0, x.ToString());
-		return x;
+		if (trace) IfxTrace.PDExit1(446825563u, 0, 0, 6, 0, canConvert.ToString());
+		return canConvert;
             }
 
             [SecuritySafeCritical]

@@ -332,7 +332,7 @@ public class IfxResource : IEnumerator {
     if (dbTraceOn)
       IfxTrace.PDEntry(446891721u);
     // End Debug Trace
-    bool b1;
+    bool moved;
     // A null current node means the walk has ended or no NLS_STRINGS root was found, so it stays
     // ended until Reset.
     if (m_currNode != null) {
@@ -348,21 +348,21 @@ public class IfxResource : IEnumerator {
           m_currNode = m_currNode.NextSibling;
 
       if (m_currNode != null) {
-          b1 = true;
+          moved = true;
       }
       else {
-          b1 = false;
+          moved = false;
       }
     }
     else {
-        b1 = false;
+        moved = false;
     }
     // Debug Trace
     if (dbTraceOn)
       IfxTrace.PDExit1(446891721u, 0, startTime, 
-                       34u, 0, b1);
+                       34u, 0, moved);
     // End Debug Trace
-    return b1;
+    return moved;
 
   }
 
