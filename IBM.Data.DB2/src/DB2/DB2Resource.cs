@@ -291,7 +291,7 @@ public class DB2Resource : IEnumerator {
     if (dbTraceOn)
       DB2Trace.PDEntry(446891723u);
     // End Debug Trace
-    bool b1;
+    bool moved;
     // A null current node means the walk has ended or no NLS_STRINGS root was found, so it stays
     // ended until Reset.
     if (m_currNode != null) {
@@ -307,21 +307,21 @@ public class DB2Resource : IEnumerator {
           m_currNode = m_currNode.NextSibling;
 
       if (m_currNode != null) {
-          b1 = true;
+          moved = true;
       }
       else {
-          b1 = false;
+          moved = false;
       }
     }
     else {
-        b1 = false;
+        moved = false;
     }
     // Debug Trace
     if (dbTraceOn)
       DB2Trace.PDExit1(446891723u, 0, startTime, 
-                       34u, 0, b1);
+                       34u, 0, moved);
     // End Debug Trace
-    return b1;
+    return moved;
 
   }
 
