@@ -651,23 +651,16 @@ public class IfxResources : IEnumerator
   private IfxResource GetResource(System.Globalization.CultureInfo cultureInfo)
   {
     IfxResource resource;
-    // All reads happen under the lock; the check is repeated inside so only one thread builds a
-    // given culture's resource. The dictionary is not made for reads during a write.
+    // Reads and adds happen under one lock, so only one thread builds a given culture's resource
+    // and no read meets a write. The dictionary is not made for reads during a write.
     lock (this) {
-    if (m_resourceTable.ContainsKey(cultureInfo)) 
-      resource = (IfxResource)m_resourceTable[cultureInfo];
-    else
-    {
-      lock (this) {
-        if (m_resourceTable.ContainsKey(cultureInfo)) {
-          resource = (IfxResource)m_resourceTable[cultureInfo];
-        }
-        else {
-          resource = new IfxResource(cultureInfo, m_resFileName);
-          m_resourceTable.Add(cultureInfo, resource);
-        }
-      } // end lock
-    }
+      if (m_resourceTable.ContainsKey(cultureInfo)) {
+        resource = (IfxResource)m_resourceTable[cultureInfo];
+      }
+      else {
+        resource = new IfxResource(cultureInfo, m_resFileName);
+        m_resourceTable.Add(cultureInfo, resource);
+      }
     } // end lock
     return resource; 
   }

@@ -436,23 +436,16 @@ public class DB2Resources : IEnumerator
   private DB2Resource GetResource(System.Globalization.CultureInfo cultureInfo)
   {
     DB2Resource resource;
-    // All reads happen under the lock; the check is repeated inside so only one thread builds a
-    // given culture's resource. The dictionary is not made for reads during a write.
+    // Reads and adds happen under one lock, so only one thread builds a given culture's resource
+    // and no read meets a write. The dictionary is not made for reads during a write.
     lock (this) {
-    if (m_resourceTable.ContainsKey(cultureInfo)) 
-      resource = (DB2Resource)m_resourceTable[cultureInfo];
-    else
-    {
-      lock (this) {
-        if (m_resourceTable.ContainsKey(cultureInfo)) {
-          resource = (DB2Resource)m_resourceTable[cultureInfo];
-        }
-        else {
-          resource = new DB2Resource(cultureInfo, m_resFileName);
-          m_resourceTable.Add(cultureInfo, resource);
-        }
-      } // end lock
-    }
+      if (m_resourceTable.ContainsKey(cultureInfo)) {
+        resource = (DB2Resource)m_resourceTable[cultureInfo];
+      }
+      else {
+        resource = new DB2Resource(cultureInfo, m_resFileName);
+        m_resourceTable.Add(cultureInfo, resource);
+      }
     } // end lock
     return resource; 
   }
