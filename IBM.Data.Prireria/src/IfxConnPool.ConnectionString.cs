@@ -291,10 +291,9 @@ namespace IBM.Data.Prireria
 							else
 							{
 								// Without a colon, port 50000 is assumed. The hostname variable
-								// then holds the already extended "host;port=50000" string, not
-								// the bare host.
-								value = value + ";port=50000";
+								// keeps the bare host.
 								hostname = value;
+								value = value + ";port=50000";
 								port = "50000";
 							}
 

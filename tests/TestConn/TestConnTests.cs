@@ -89,6 +89,10 @@ namespace Tests.TestConn
             Assert.Contains("Extended Insight configuration for database " + m_root.Db.ToUpperInvariant(), output);
             Assert.Contains("Step 4: Connecting using \"" + ConnStr + "\"", output);
             EndsWith("Test passed.", output);
+
+            // A server without a port is reported with the port assumed for it.
+            m_root.Run(out output, "-validateei", ConnStr + ";server=localhost");
+            Assert.Contains(" at localhost:50000", output);
         }
 
         [Fact]

@@ -372,9 +372,9 @@ namespace IBM.Data.DB2
                             {
                                 // With no colon, port 50000 is appended: "srv" becomes
                                 // "srv;port=50000".
-                                szParsedValue = szParsedValue + ";port=50000";
-
                                 hostNameIp = szParsedValue;
+
+                                szParsedValue = szParsedValue + ";port=50000";
                                 port_ori = "50000";
                             }
 
